@@ -786,7 +786,7 @@ public class Suuji : MonoBehaviour
 	/// 62-77 to row 64. For example, 40 becomes cell 4 of row 256 (a=128) and 50 becomes cell 1 of
 	/// row 320 (a=32).
 	/// </summary>
-	public void paint_suuji_one(int num, int color, float sx, float sy, float bai, int kage = 0)
+	public void paint_suuji_one(int num, int color, float sx, float sy, float bai = 1.0f, int kage = 0)
 	{
 		if (num > 77)
 		{

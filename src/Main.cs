@@ -1,0 +1,779 @@
+using UnityEngine;
+
+public class Main : MonoBehaviour
+{
+	public int allmap_dispmode;
+	public int AllMapDispNum;
+	public int AllMapIdoTeam;
+	public int AllMapOldDispNum;
+	public int alpha_count;
+	public bool b_AutoMode;
+	public bool b_AutoMove;
+	public bool b_AutoNoSkip;
+	public bool b_CanCall;
+	public bool b_CanCamp;
+	public bool b_DrawFatig;
+	public bool b_DrawLife;
+	public bool b_DrawLifeTekiNomi;
+	public bool b_Escape;
+	public bool b_EventData;
+	public bool b_EventData145;
+	public bool b_FireKeyEnable;
+	public bool b_FireKeyOn;
+	public bool b_ItemKeyEnable;
+	public bool b_ItemKeyOn;
+	public bool b_KeyPressd;
+	public bool b_KyouseiScroll;
+	public bool b_MCCFlg;
+	public bool b_Mouseinflag;
+	public bool b_OpenEvent;
+	public bool b_OutOfMouse;
+	public bool b_ScrollLock;
+	public bool b_ScrollTyousei;
+	public bool b_SpeedScroll;
+	public bool b_StatusDraw;
+	public bool b_USE_AUTOCHG;
+	public bool b_USE_CROSKEY_ITEM;
+	public bool b_USE_F_ICON;
+	public bool b_USE_F_ICON_BAR;
+	public bool b_USE_F_ICON_NAME;
+	public bool b_USE_KOTEIKEY;
+	public bool b_UseMapDirect;
+	public bool b_YN_MODE;
+	public bool bDispUnderBar_Push;
+	public AssetBundle BGMBundleCache;
+	public float BGMBundleProg;
+	public bool Bottan_L;
+	public bool Bottan_R;
+	public int Camp_Start;
+	public int camp_state;
+	public AssetBundle CharaBundleCache;
+	public float CharaBundleProg;
+	public int CHEIS_SX;
+	public int CHEIS_SY;
+	public int CIL_SUU;
+	public int[] CIL_Table;
+	public int[] CIL_Table_Flag;
+	public int[] CIL_Table_use;
+	public int Click_Hito;
+	public int[] CommandCode;
+	public int Control_Hito;
+	public int Control_Hito_GX;
+	public int Control_Hito_GY;
+	public int Control_Key;
+	public int Control_Map_GX;
+	public int Control_Map_GY;
+	public int Control_Team;
+	public int corsor_keypos;
+	public int DialogX;
+	public int DialogY;
+	public int DispGage;
+	public int DispMapX;
+	public int DispMapY;
+	public int DispMark;
+	public int DistanceX;
+	public int DistanceY;
+	public bool DragFlag;
+	public int Draw_Offset_X;
+	public int Draw_Offset_Y;
+	public int effect_count;
+	public int Effect_Fade_color;
+	public int Effect_Fadein_count;
+	public int Effect_Fadein_count_dec;
+	public int Effect_Fadeout_count;
+	public int Effect_Fadeout_count_dec;
+	public AssetBundle EffectBundleCache;
+	public float EffectBundleProg;
+	public int Event_Fadein_count;
+	public int Event_Fadeout_count;
+	public int EventData_Start;
+	public int eventflagsetyoyaku;
+	public float f_ZentaizuMove;
+	public int Fade_count_dec;
+	public int Fade_count_dec_org;
+	public int[] FQ1AUTOEVENT;
+	public float fScale;
+	public int fukidasi_c;
+	public int fukidasi_num;
+	public int fukidasi_off;
+	public int fukidasi_x;
+	public int fukidasi_xl;
+	public int fukidasi_y;
+	public int fukidasi_yl;
+	public bool g_bDispTITLE_BAR;
+	public bool g_bDispUnderBar;
+	public bool g_bDispYMDF;
+	public bool g_bStatusDraw_s;
+	public bool g_bUseMoveCenter;
+	public float g_fCrossKeyX;
+	public float g_fCrossKeyY;
+	public int g_iAdsPoint;
+	public int g_iCrossKeyIn;
+	public int g_iKoukanPoint;
+	public bool g_isTouchOK;
+	public int g_MapScrlStep;
+	public int g_MapScrlYoff;
+	public int g_TouchCount;
+	public int GameInitStep;
+	public int GameLevel;
+	public int GameMode;
+	public int GameStep;
+	public int GameSX;
+	public int GameSY;
+	public int gCHN_D;
+	public float gf_WindVx;
+	public float gf_WindVy;
+	public int gi_Effect;
+	public int giCrossKey_dx;
+	public int giCrossKey_dy;
+	public byte[] grbufdata;
+	public byte[] grbufdata_1;
+	public byte[] grbufdata_2;
+	public byte[] grbufdata_ango1;
+	public byte[] grbufdata_ango2;
+	public byte[] grbufdata_ran1;
+	public int grbufdataloaded;
+	public int i_EventAnime;
+	public int i_MagicNum;
+	public int i_Pouse;
+	public int i_ShoukanCout;
+	public int i_YN;
+	public int iLoad_error;
+	public int irekae_hito;
+	public int irekae_hito_team;
+	public int irekae_team1;
+	public int irekae_team2;
+	public bool isAllMap;
+	public bool isAllMapSenyou;
+	public bool isAllNamedisp;
+	public bool isCrossKey;
+	public int iSetumeiStae;
+	public bool isKoteiKey;
+	public bool isPurchasDone;
+	public bool isSikouStop;
+	public bool isTatenaga;
+	public int item_hito;
+	public int item_hito_team;
+	public int item_suu;
+	public int jisin_Count;
+	public int jisin_CountLimmit;
+	public int jisin_DY;
+	public int jisin_DYMAX;
+	public int jisin_Y;
+	public int Kabe_len;
+	public int LDMapNum;
+	public int LDMapNumPush;
+	public int MANUAL_NUM;
+	public int Manual_Ypos;
+	public AssetBundle ManualeBundleCache;
+	public float ManualeBundleProg;
+	public int MAP_H;
+	public int[] MAP_ITEM;
+	public int[] MAP_KANTI;
+	public int Map_Mouse_X;
+	public int Map_Mouse_Y;
+	public int Map_SX;
+	public int Map_SY;
+	public int MAP_W;
+	public int[] MAP_WARP;
+	public int MAP_XE;
+	public int MAP_XLM;
+	public int MAP_XLM_U;
+	public int MAP_XS;
+	public int MAP_YE;
+	public int MAP_YLM;
+	public int MAP_YLM_U;
+	public int MAP_YS;
+	public byte[] mapatrdata;
+	public int mapatrdataloaded;
+	public AssetBundle MapBundleCache;
+	public float MapBundleProg;
+	public int MapDatProg;
+	public int MapHeight;
+	public int MapHeightUp;
+	public int maploaded;
+	public Texture MapLtex;
+	public int MapNum;
+	public int MapNum_Teki;
+	public int mapoptloaded;
+	public int MapOptProg;
+	public int[] MapOutCheck;
+	public int MapOutCode;
+	public int MapOutCode_1;
+	public int MapOutCode_2;
+	public int MapOutDir;
+	public int MapProg;
+	public int MapStartX;
+	public int MapStartY;
+	public Texture Maptextex;
+	public float MapTotalProg;
+	public int mapuploaded;
+	public int MapUpProg;
+	public int MapWidth;
+	public int MapWidthUp;
+	public int[,] MEMBER_HAGURE;
+	public int MiniST_X;
+	public int MiniST_XL;
+	public int MiniST_Y;
+	public int MiniST_YL;
+	public bool MouseBK;
+	public int MouseMemCatch;
+	public int MouseMemPos;
+	public int MouseX;
+	public int MouseY;
+	public int MT_DispMen_CHNNum;
+	public int MT_DispMen_LevelNum;
+	public int MT_DispMen_Num;
+	public int MT_DispMen_WorkNum;
+	public int MT_ItemGetCont;
+	public int MT_ItemGetMess;
+	public int MT_ItemGetNum;
+	public int MT_ItemGetStat;
+	public int MT_KaijyoCont;
+	public int MT_KaijyoTeam;
+	public int MT_KeikokuCont;
+	public int MT_KeikokuItemNum;
+	public int MT_KeikokuNum;
+	public int MT_KeikokuNum2;
+	public int MT_KeikokuY;
+	public int MT_Message_X;
+	public int MT_Message_Y;
+	public int MT_MessageCont;
+	public int MT_MessageEvent;
+	public int MT_MessageNum;
+	public int MT_MessageNum_AT;
+	public int MT_NextMessageNum;
+	public int MT_PointGet;
+	public int MT_PointGetCont;
+	public int MT_PurchasInit;
+	public int MT_PurchasNum;
+	public int n_MapIdouCount;
+	public int NextMapNum;
+	public int NextMapNum_1;
+	public int NextMapNum_2;
+	public int NextMapNum_Teki;
+	public int NowMyTeam;
+	public int Open_Fadein_count;
+	public int Open_Fadeout_count;
+	public int Paint_count;
+	public int PCount_S;
+	public int PCount_T;
+	public int Ran_1;
+	public int Ran_2;
+	public int Ran_3;
+	public int Ran_4;
+	public int Ran_5;
+	public int Ran_6;
+	public float Ran_Step_XL;
+	public int randloaded;
+	public int Rangai_XL;
+	public bool savedataloaded;
+	public bool savedatasaved;
+	public int Screen_Hito;
+	public int SHUJINKOU;
+	public int SoundVol;
+	public string strMyUrl;
+	public int Suuji_Start;
+	public int Sys_Count1;
+	public int Sys_Count2;
+	public int Sys_fpsCount;
+	public float Sys_SikouWait;
+	public float Sys_SikouWait_event;
+	public bool test_debug_disp;
+	public int u_EventCount;
+	public bool UseFQ1Serif_T;
+	public int UseSave;
+	public int wk_hito1;
+	public int wk_hito2;
+	public int wk_team1;
+	public int wk_team2;
+	public int y_corsor;
+	public int YaManeger_Start;
+	public int CASIMOTOHOSEI;
+	public int CHEIS_SXL;
+	public int CHEIS_SYL;
+	public int DEAD_MOTION;
+	public int DRAW_ALLTEAM_XL;
+	public int DRAW_SCR_X;
+	public int DRAW_SCR_Y;
+	public int EFLAGMAX;
+	public int EFLAGSTART;
+	public int FLAG_KOUDOU_132_op;
+	public int FLAG_KOUDOU_60;
+	public int FLAG_KOUDOU_60_h;
+	public int FLAG_KOUDOU_60_op;
+	public string[] FQ1Serif;
+	public string[] FQ1Serif_T;
+	public int GK_OIKAKE_L;
+	public int GK_OIKAKE_S;
+	public int GK_SARTCH;
+	public int GRADMAX;
+	public int KAIKOBUTAI;
+	public int MAP_HEYA;
+	public int MAP_HEYAMAX;
+	public int MAXMORAL;
+	public int MEMBERMAX;
+	public int MYTEAMMAX;
+	public int OBJMAX;
+	public int PHITOMAX;
+	public int Pouse_ALLMAP;
+	public int Pouse_BOOK;
+	public int Pouse_CCHANGE;
+	public int Pouse_ICHANGE;
+	public int Pouse_ITEMYN;
+	public int Pouse_MAGIC;
+	public int Pouse_MANUAL;
+	public int Pouse_MAPOUTME;
+	public int Pouse_MAPSEL;
+	public int Pouse_off;
+	public int Pouse_RELOAD;
+	public int Pouse_SYSTEM;
+	public int RANGAI_XLMAX;
+	public int SERIF_XMAX;
+	public int SERIF_YMAX;
+	public int SERIFDISPOFFX;
+	public int SERIFDISPOFFY;
+	public int SERIFLIM_DOWN;
+	public int SERIFLIM_LEFT;
+	public int SERIFLIM_RIGHT;
+	public int SERIFLIM_UP;
+	public int SET_GAMELEVEL;
+	public int SITA_STATE_HYOUJI;
+	public int SITA_STATE_Y_PARA_TATE;
+	public int SITA_STATE_YL;
+	public int SITA_STATE_YLMAX;
+	public int SKIPBOTTAN_DY;
+	public int SKIPBOTTAN_RX;
+	public int TITLE_BAR_YL;
+	public int TITLE_BAR_YLMAX;
+	public int TKTEAMMAX;
+	public int YARARE_CHECK;
+	public void allobj_cls()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int allteam_chnsuu(int chn)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void AUTOEVENT_End()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void AUTOEVENT_StartInit()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void change_allmap()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void change_underbar()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int check_myteam_inmap(int MapNum)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int check_tekiteam_inmap(int mapNum, bool flag)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public bool CheckTekiTeam()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void debug_tekizenmetu()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void doJoinDowaf()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void doJoinKentouros()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void FQ_Main()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Game_Analaze(int mode)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public bool Game_Start_OK()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int Get_grbuf(int team, int grbufIdx)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int Get_grbuf_mannum(int team, int slot)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int Get_hpara(int hito, int hparaIdx)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int Get_hparaW(int hito, int hparaIdx)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int get_item_MD(int itemId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int get_item_YD(int itemId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public Texture GetManualFromAssetBundle(string fname)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public bool Hani_chk(float x1, float y1, float x2, float y2, float len)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public bool Headon_m(float x, float y, int tx, int ty, float rate, int sizeX, int sizeY)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int iJoinCamerott()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int iJoinElf()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void InputCheck_main()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public bool isHonpen()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public bool IsYadoya(int MapNum)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int item_check(int team, int slot)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int item_dec(int team, int itemId, int count)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void item_del_inteam(int team, int itemId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int item_id_check(int team, int itemId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int item_id_inteam(int team, int itemId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int item_id_suu_check(int team, int hito)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public bool item_kaisyuu(int itemId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void item_set(int team, int itemId, int count, bool flag)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int item_set_sim(int team, int itemId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void item_sort(int team)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int item_team_suu_1(int team, int itemId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int item_team_suu_2(int team, int itemId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public bool ItemBuffa_Check(int flagId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void ItemBuffa_Set(int flagId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void itempack_koukan(int team, int hito, int toTeam, int itemId)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void itempack_tuika(int team, int hito, int toTeam)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Kakudai_Init()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public float kyori(float x1, float y1, float x2, float y2)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int mahoubougyo(int item, int dt, int chn)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public bool make_newteam(int hito, int team)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Manti_Fire()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Manti_jisin()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Manti_L_panchi()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Manti_R_panchi()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Manti_Tail()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void ManualBundleRelease()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Map_EventSet_46()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Map_EventSet_47()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public bool map_hani_atari(float x, float y, int sizeX, int sizeY)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Map_HanyouFlag_cls()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void member_swap(int hito1, int team1, int hito2, int team2, int mode)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void OpeningEventEnd()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void ParaInit()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void ParaLoad_opening()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int random(int n)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Screen_ParaSet(bool force)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void SE_IconON()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int SefiruChange(int serifCod, int serifEv)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void SefiruEvent()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Set_Draw_Offset()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Set_gage()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Set_grbuf(int team, int grbufIdx, int value)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Set_hpara(int hito, int hparaIdx, int value)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void SetAllmapPara()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Setgrbufdata2work()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void SetMap(int mapNum)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void SetMapPara()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void SetTama(int slot, int a1, int a2, int a3, int a4, float speed)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Setwork2grbufdata()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void TamaCls(int tooshiNum)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Tamasetdasu(int ia)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void team_taieki()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void USE_F_ICON_SET()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void Ya_SetOne_send(int chn, int hito, float x, float y, int zokuj)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public int yabougyo(int item, int dt, int chn)
+	{
+		throw new System.NotImplementedException();
+	}
+
+}
+
+public enum FG_Control_Key
+{
+	Key_U = 0,
+	Key_L = 1,
+	Key_D = 2,
+	Key_R = 3,
+}
