@@ -410,7 +410,61 @@ public class Main : MonoBehaviour
 
 	public void FQ_Main()
 	{
-		throw new System.NotImplementedException();
+		// Steps below 20 load a map; 20, 25 and 30 are taken on by paint_main; 40 is field play.
+		if (GameStep < 20)
+		{
+			MapLoad_Step();
+		}
+		else if (GameStep == 40)
+		{
+			Field_Step();
+		}
+		else if (GameStep == 50)
+		{
+			Camp_Step();
+		}
+		else if ((GameStep >= 60) && (GameStep <= 78))
+		{
+			MapChange_Step();
+		}
+		else if ((GameStep >= 89) && (GameStep <= 92))
+		{
+			Reload_Step();
+		}
+		else if (GameStep >= 80)
+		{
+			End_Step();
+		}
+	}
+
+	void MapLoad_Step()
+	{
+		throw new System.NotImplementedException("issue 5: Maps: loading, drawing, scrolling and walls");
+	}
+
+	void Field_Step()
+	{
+		throw new System.NotImplementedException("issue 6: Units and battle: TeamManeger and the field tick");
+	}
+
+	void Camp_Step()
+	{
+		throw new System.NotImplementedException("issue 9: The camp");
+	}
+
+	void MapChange_Step()
+	{
+		throw new System.NotImplementedException("issue 5: Maps: loading, drawing, scrolling and walls");
+	}
+
+	void Reload_Step()
+	{
+		throw new System.NotImplementedException("issue 4: Save data, starting a new game and continuing a saved one");
+	}
+
+	void End_Step()
+	{
+		throw new System.NotImplementedException("issue 10: Defeat, retry, the prologue's end, the ending and the result roll");
 	}
 
 	public void Game_Analaze(int mode)
