@@ -423,6 +423,10 @@ public class Main : MonoBehaviour
 		{
 			Camp_Step();
 		}
+		else if ((GameStep >= 71) && (GameStep <= 73))
+		{
+			AllMap_Step();
+		}
 		else if ((GameStep >= 60) && (GameStep <= 78))
 		{
 			MapChange_Step();
@@ -455,6 +459,23 @@ public class Main : MonoBehaviour
 	void MapChange_Step()
 	{
 		throw new System.NotImplementedException("issue 5: Maps: loading, drawing, scrolling and walls");
+	}
+
+	void AllMap_Step()
+	{
+		throw new System.NotImplementedException("issue 9: The camp: teams, items, the world map");
+	}
+
+	// Events and speech bubbles, once per field tick.
+	void Event_Tick()
+	{
+		throw new System.NotImplementedException("issue 8: Events, dialogue and the prologue");
+	}
+
+	// Enters the camp (GameStep 50) from the camp icon.
+	public void Camp_Enter()
+	{
+		throw new System.NotImplementedException("issue 9: The camp");
 	}
 
 	void Reload_Step()
