@@ -296,8 +296,8 @@ public class Main : MonoBehaviour
 	public int DRAW_ALLTEAM_XL;
 	public int DRAW_SCR_X;
 	public int DRAW_SCR_Y;
-	public int EFLAGMAX;
-	public int EFLAGSTART;
+	public int EFLAGMAX = 1999;
+	public int EFLAGSTART = 1800;
 	public int FLAG_KOUDOU_132_op;
 	public int FLAG_KOUDOU_60;
 	public int FLAG_KOUDOU_60_h;
@@ -307,15 +307,15 @@ public class Main : MonoBehaviour
 	public int GK_OIKAKE_L;
 	public int GK_OIKAKE_S;
 	public int GK_SARTCH;
-	public int GRADMAX;
-	public int KAIKOBUTAI;
+	public int GRADMAX = 3824;
+	public int KAIKOBUTAI = 32;
 	public int MAP_HEYA;
 	public int MAP_HEYAMAX;
 	public int MAXMORAL;
-	public int MEMBERMAX;
-	public int MYTEAMMAX;
+	public int MEMBERMAX = 16;
+	public int MYTEAMMAX = 12;
 	public int OBJMAX;
-	public int PHITOMAX;
+	public int PHITOMAX = 128;
 	public int Pouse_ALLMAP;
 	public int Pouse_BOOK;
 	public int Pouse_CCHANGE;
@@ -337,7 +337,7 @@ public class Main : MonoBehaviour
 	public int SERIFLIM_LEFT;
 	public int SERIFLIM_RIGHT;
 	public int SERIFLIM_UP;
-	public int SET_GAMELEVEL;
+	public int SET_GAMELEVEL = 1990;
 	public int SITA_STATE_HYOUJI;
 	public int SITA_STATE_Y_PARA_TATE;
 	public int SITA_STATE_YL;
@@ -346,8 +346,13 @@ public class Main : MonoBehaviour
 	public int SKIPBOTTAN_RX;
 	public int TITLE_BAR_YL;
 	public int TITLE_BAR_YLMAX;
-	public int TKTEAMMAX;
+	public int TKTEAMMAX = 20;
 	public int YARARE_CHECK;
+	public int GRFLAG = 64;
+	public int GRTEAM = 320;
+	public int GRTEAMSIZE = 48;
+	public int GRMEN = 16;
+	public int GRPACK = 1904;
 	public void allobj_cls()
 	{
 		throw new System.NotImplementedException();
@@ -498,24 +503,47 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// grbufdata, the save buffer. binary/Fq1dataCL16 (prologue) and Fq1dataCL26 (main chapter) hold its
+	// start values and are of equal length; binary/Fq1sabd, the save mask, is as long. Bytes:
+	//   0-1      checksum, written by FQWEB.savefile_sub
+	//   2        chapter: 0 prologue, 1 main chapter
+	//   3 SHUJINKOU, 4 team.LevelMax, 5 GameLevel, 6 NowMyTeam, 7 MapNum, 8-9 n_MapIdouCount,
+	//   10-13 g_iAdsPoint, 14-17 g_iKoukanPoint (words low byte first)
+	//   GRFLAG   256 bytes of flags: flag n is bit (n & 7) of byte n >> 3 (ItemBuffa_Check/Set)
+	//   GRTEAM   teams 0..KAIKOBUTAI of GRTEAMSIZE bytes: the TM_* fields, then from GRMEN MEMBERMAX
+	//            person numbers of 2 bytes, leader first, 0xffff empty; players 0..MYTEAMMAX-1,
+	//            enemies MYTEAMMAX..MYTEAMMAX+TKTEAMMAX-1 (person numbers 1000+ are class units)
+	//   GRPACK   item packs of teams 0..MYTEAMMAX-1: status.ITEMMAX slots of (item id, count)
+	//   GRADMAX  persons 0..PHITOMAX-1 of 32 bytes: the Hp_* fields (Hp_GETTW, Hp_GETMW are words)
+	// Setwork2grbufdata/Setgrbufdata2work carry the header; the rest is read and written in place.
 	public int Get_grbuf(int team, int grbufIdx)
 	{
-		throw new System.NotImplementedException();
+		return grbufdata[GRTEAM + team * GRTEAMSIZE + grbufIdx];
 	}
 
 	public int Get_grbuf_mannum(int team, int slot)
 	{
-		throw new System.NotImplementedException();
+		int ad = GRTEAM + team * GRTEAMSIZE + GRMEN + slot * 2;
+		int hito = grbufdata[ad] + (grbufdata[ad + 1] << 8);
+		if (hito == 0xffff) return -1;
+		return hito;
+	}
+
+	public void Set_grbuf_mannum(int team, int slot, int hito)
+	{
+		int ad = GRTEAM + team * GRTEAMSIZE + GRMEN + slot * 2;
+		grbufdata[ad] = (byte)hito;
+		grbufdata[ad + 1] = (byte)(hito >> 8);
 	}
 
 	public int Get_hpara(int hito, int hparaIdx)
 	{
-		throw new System.NotImplementedException();
+		return grbufdata[GRADMAX + hito * 32 + hparaIdx];
 	}
 
 	public int Get_hparaW(int hito, int hparaIdx)
 	{
-		throw new System.NotImplementedException();
+		return Get_hpara(hito, hparaIdx) + (Get_hpara(hito, hparaIdx + 1) << 8);
 	}
 
 	public int get_item_MD(int itemId)
@@ -630,12 +658,12 @@ public class Main : MonoBehaviour
 
 	public bool ItemBuffa_Check(int flagId)
 	{
-		throw new System.NotImplementedException();
+		return (grbufdata[GRFLAG + (flagId >> 3)] & (1 << (flagId & 7))) != 0;
 	}
 
 	public void ItemBuffa_Set(int flagId)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRFLAG + (flagId >> 3)] |= (byte)(1 << (flagId & 7));
 	}
 
 	public void itempack_koukan(int team, int hito, int toTeam, int itemId)
@@ -775,12 +803,12 @@ public class Main : MonoBehaviour
 
 	public void Set_grbuf(int team, int grbufIdx, int value)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRTEAM + team * GRTEAMSIZE + grbufIdx] = (byte)value;
 	}
 
 	public void Set_hpara(int hito, int hparaIdx, int value)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRADMAX + hito * 32 + hparaIdx] = (byte)value;
 	}
 
 	public void SetAllmapPara()
