@@ -10,6 +10,17 @@ namespace FQStart
 	public static class Scenes
 	{
 		public static InputID inputID;
+		static FQStubs.AssetServer assetServer;
+
+		// The asset server's address that Main.strMyUrl is set to: FQ_ASSET_URL, else the stand-in
+		// server started here on the AssetServer folder.
+		public static string AssetUrl()
+		{
+			string url = System.Environment.GetEnvironmentVariable("FQ_ASSET_URL");
+			if (!string.IsNullOrEmpty(url)) return url;
+			if (assetServer == null) assetServer = new FQStubs.AssetServer(FQStubs.AssetServer.FindFolder());
+			return assetServer.Url;
+		}
 
 		public static void Register()
 		{
@@ -34,7 +45,7 @@ namespace FQStart
 		static void BuildScene1()
 		{
 			GameObject cam = new GameObject("MainCamera");
-			cam.AddComponent<Main>();
+			cam.AddComponent<Main>().strMyUrl = AssetUrl();
 			FQWEB web = cam.AddComponent<FQWEB>();
 			cam.AddComponent<Camp>();
 			cam.AddComponent<Status>();

@@ -2,6 +2,26 @@ using UnityEngine;
 
 public class Main : MonoBehaviour
 {
+	static FQWEB Fqweb;
+	static Status status;
+	static Grand grand;
+	static TeamManeger team;
+	static DataTable datatb;
+	static EventData eventdata;
+	static YaManeger ya;
+
+	void Awake()
+	{
+		GameObject mc = GameObject.Find("MainCamera");
+		Fqweb = mc.GetComponent<FQWEB>();
+		status = mc.GetComponent<Status>();
+		grand = mc.GetComponent<Grand>();
+		team = mc.GetComponent<TeamManeger>();
+		datatb = mc.GetComponent<DataTable>();
+		eventdata = mc.GetComponent<EventData>();
+		ya = mc.GetComponent<YaManeger>();
+	}
+
 	public int allmap_dispmode;
 	public int AllMapDispNum;
 	public int AllMapIdoTeam;
@@ -282,7 +302,7 @@ public class Main : MonoBehaviour
 	public bool test_debug_disp;
 	public int u_EventCount;
 	public bool UseFQ1Serif_T;
-	public int UseSave;
+	public int UseSave = 1;
 	public int wk_hito1;
 	public int wk_hito2;
 	public int wk_team1;
@@ -393,9 +413,21 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// True when an enemy team stands on MapNum. MapNum_Teki is the map of an enemy team that shares
+	// its map with a team of the player's, or -1.
 	public bool CheckTekiTeam()
 	{
-		throw new System.NotImplementedException();
+		bool b = false;
+		MapNum_Teki = -1;
+		for (int i = MYTEAMMAX; i < MYTEAMMAX + TKTEAMMAX; i++) {
+			if (Get_grbuf(i, team.TM_NINZU) == 0) continue;
+			int map = Get_grbuf(i, team.TM_MAP);
+			if (map == MapNum) b = true;
+			for (int j = 0; j < MYTEAMMAX && MapNum_Teki < 0; j++) {
+				if (Get_grbuf(j, team.TM_NINZU) > 0 && Get_grbuf(j, team.TM_MAP) == map) MapNum_Teki = map;
+			}
+		}
+		return b;
 	}
 
 	public void debug_tekizenmetu()
@@ -485,7 +517,23 @@ public class Main : MonoBehaviour
 
 	void Reload_Step()
 	{
-		throw new System.NotImplementedException("issue 4: Save data, starting a new game and continuing a saved one");
+		// 89 reloads the autosave, 90 the camp's save (else the autosave); 91 and 92 restart the
+		// prologue or the main chapter. A save that does not load starts the prologue anew.
+		allobj_cls();
+		if (GameStep == 89) {
+			Fqweb.ParaLoad();
+		} else if (GameStep == 90) {
+			if (!Fqweb.ParaLoad_sub("Fq1s_data", "Fq2s_data", false)) Fqweb.ParaLoad();
+		} else {
+			grbufdataloaded = 0;
+			if (GameStep == 92) Fqweb.ParaReLoad_Honpen();
+			else Fqweb.ParaReLoad();
+		}
+		BundleLoadStart();
+		CheckTekiTeam();
+		isAllMap = false;
+		i_Pouse = Pouse_off;
+		GameStep = 0;
 	}
 
 	void End_Step()
@@ -493,14 +541,20 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException("issue 10: Defeat, retry, the prologue's end, the ending and the result roll");
 	}
 
+	// Takes a buffer fresh from Fq1dataCL16 (mode 0) or Fq1dataCL26 (mode 1) as the working state;
+	// only the points carry over from before.
 	public void Game_Analaze(int mode)
 	{
-		throw new System.NotImplementedException();
+		Setwork2grbufdata();
+		grbufdata[2] = (byte)mode;
+		Setgrbufdata2work();
+		savedataloaded = false;
+		savedatasaved = false;
 	}
 
 	public bool Game_Start_OK()
 	{
-		throw new System.NotImplementedException();
+		return GameInitStep >= 1 && Camp_Start > 0 && EventData_Start > 0 && Suuji_Start > 0 && YaManeger_Start > 0;
 	}
 
 	// grbufdata, the save buffer. binary/Fq1dataCL16 (prologue) and Fq1dataCL26 (main chapter) hold its
@@ -758,7 +812,16 @@ public class Main : MonoBehaviour
 
 	public void ParaInit()
 	{
-		throw new System.NotImplementedException();
+		grbufdataloaded = 0;
+		savedataloaded = false;
+		savedatasaved = false;
+		SHUJINKOU = team.HM_CONSTANTIN;
+		GameLevel = 1;
+		NowMyTeam = 0;
+		MapNum = 0;
+		n_MapIdouCount = 0;
+		iLoad_error = 0;
+		BundleLoadStart();
 	}
 
 	public void ParaLoad_opening()
@@ -766,9 +829,66 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	System.Random rnd = new System.Random();
+
+	// The five asset bundles, downloaded from the asset server at strMyUrl; the loading steps
+	// wait for them. A failed download sets iLoad_error 2, whose retry (GameStep 90) starts again.
+	void BundleLoadStart()
+	{
+		if (!bundleLoading && (MapBundleCache == null || CharaBundleCache == null || EffectBundleCache == null || BGMBundleCache == null || ManualeBundleCache == null)) {
+			bundleLoading = true;
+			StartCoroutine(BundleLoad());
+		}
+	}
+
+	bool bundleLoading;
+
+	System.Collections.IEnumerator BundleLoad()
+	{
+		string[] name = { "Map", "Chara", "Effect", "BGM", "Manual" };
+		for (int i = 0; i < name.Length; i++) {
+			if (BundleProg(i, 0) >= 1f) continue;
+			WWW www = new WWW(strMyUrl + "/" + name[i] + ".zip");
+			while (!www.isDone) {
+				BundleProg(i, www.progress);
+				yield return null;
+			}
+			AssetBundle b = www.error == null ? www.assetBundle : null;
+			if (b == null) {
+				Debug.LogError("BundleLoad " + www.url + " error: " + www.error);
+				iLoad_error = 2;
+				bundleLoading = false;
+				yield break;
+			}
+			if (i == 0) MapBundleCache = b;
+			if (i == 1) CharaBundleCache = b;
+			if (i == 2) EffectBundleCache = b;
+			if (i == 3) BGMBundleCache = b;
+			if (i == 4) ManualeBundleCache = b;
+			BundleProg(i, 1f);
+			Debug.Log("BundleLoad " + name[i] + " done");
+			yield return null;
+		}
+		bundleLoading = false;
+	}
+
+	// Sets the progress of bundle i when p is above it, and returns it.
+	float BundleProg(int i, float p)
+	{
+		float[] prog = { MapBundleProg, CharaBundleProg, EffectBundleProg, BGMBundleProg, ManualeBundleProg };
+		if (p <= prog[i]) return prog[i];
+		if (i == 0) MapBundleProg = p;
+		if (i == 1) CharaBundleProg = p;
+		if (i == 2) EffectBundleProg = p;
+		if (i == 3) BGMBundleProg = p;
+		if (i == 4) ManualeBundleProg = p;
+		return p;
+	}
+
 	public int random(int n)
 	{
-		throw new System.NotImplementedException();
+		if (n <= 0) return 0;
+		return rnd.Next(n);
 	}
 
 	public void Screen_ParaSet(bool force)
@@ -818,7 +938,14 @@ public class Main : MonoBehaviour
 
 	public void Setgrbufdata2work()
 	{
-		throw new System.NotImplementedException();
+		SHUJINKOU = grbufdata[3];
+		team.LevelMax = grbufdata[4];
+		GameLevel = grbufdata[5];
+		NowMyTeam = grbufdata[6];
+		MapNum = grbufdata[7];
+		n_MapIdouCount = grbufdata[8] + (grbufdata[9] << 8);
+		g_iAdsPoint = System.BitConverter.ToInt32(grbufdata, 10);
+		g_iKoukanPoint = System.BitConverter.ToInt32(grbufdata, 14);
 	}
 
 	public void SetMap(int mapNum)
@@ -838,7 +965,19 @@ public class Main : MonoBehaviour
 
 	public void Setwork2grbufdata()
 	{
-		throw new System.NotImplementedException();
+		// A buffer not yet taken as the working state (grbufdataloaded 0, fresh from the data file)
+		// keeps its start values; the points carry over.
+		if (grbufdataloaded != 0) {
+			grbufdata[3] = (byte)SHUJINKOU;
+			grbufdata[4] = (byte)team.LevelMax;
+			grbufdata[5] = (byte)GameLevel;
+			grbufdata[6] = (byte)NowMyTeam;
+			grbufdata[7] = (byte)MapNum;
+			grbufdata[8] = (byte)n_MapIdouCount;
+			grbufdata[9] = (byte)(n_MapIdouCount >> 8);
+		}
+		System.BitConverter.GetBytes(g_iAdsPoint).CopyTo(grbufdata, 10);
+		System.BitConverter.GetBytes(g_iKoukanPoint).CopyTo(grbufdata, 14);
 	}
 
 	public void TamaCls(int tooshiNum)

@@ -24,6 +24,11 @@ namespace UnityEngine
 		internal static Texture2D FromPng(string name, byte[] data)
 		{
 			// PNG: 8-byte signature, then the IHDR chunk with width and height (big endian).
+			if (data != null && data.Length >= 10 && data[0] == (byte)'G' && data[1] == (byte)'I' && data[2] == (byte)'F')
+			{
+				// GIF: width and height (little endian) follow the 6-byte signature.
+				return new Texture2D(data[6] | (data[7] << 8), data[8] | (data[9] << 8)) { name = name };
+			}
 			if (data == null || data.Length < 24 || data[1] != (byte)'P' || data[2] != (byte)'N' || data[3] != (byte)'G')
 			{
 				return null;
@@ -160,7 +165,8 @@ namespace UnityEngine
 		public T LoadAsset<T>(string name) where T : Object
 		{
 			KeyValuePair<string, byte[]> e;
-			if (!entries.TryGetValue(name.ToLowerInvariant(), out e))
+			// Unity finds an asset by its name with or without the file's extension.
+			if (!entries.TryGetValue(name.ToLowerInvariant(), out e) && !entries.TryGetValue(Path.GetFileNameWithoutExtension(name).ToLowerInvariant(), out e))
 			{
 				return null;
 			}

@@ -241,7 +241,7 @@ namespace UnityEngine.StandIn
 		{
 			ext = ext.ToLowerInvariant();
 			Object o = null;
-			if (ext == ".png" || ext == ".jpg")
+			if (ext == ".png" || ext == ".jpg" || ext == ".gif")
 			{
 				Texture2D t = Texture2D.FromPng(name, data);
 				if (t != null && typeof(Sprite).IsAssignableFrom(type))
