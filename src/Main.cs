@@ -548,8 +548,10 @@ public class Main : MonoBehaviour
 		Setwork2grbufdata();
 		grbufdata[2] = (byte)mode;
 		Setgrbufdata2work();
+		grbufdataloaded = 1;
 		savedataloaded = false;
 		savedatasaved = false;
+		Debug.Log("*Game_Analaze mode=" + mode + " SHUJINKOU=" + SHUJINKOU + " MapNum=" + MapNum + " NowMyTeam=" + NowMyTeam);
 	}
 
 	public bool Game_Start_OK()

@@ -1,0 +1,132 @@
+using System.IO;
+using FQStart;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+[Collection("engine")]
+public class SaveTests
+{
+	static Main Start(string prefs)
+	{
+		Engine.prefsPath = prefs;
+		Runner r = new Runner(new StringWriter());
+		r.EnterID("alice", "secret");
+		r.Run(6);
+		return GameObject.Find("MainCamera").GetComponent<Main>();
+	}
+
+	static string NewPrefs()
+	{
+		string p = Path.Combine(Path.GetTempPath(), "fq-save-" + System.Guid.NewGuid() + ".json");
+		return p;
+	}
+
+	static TeamManeger Team(Main m) { return m.gameObject.GetComponent<TeamManeger>(); }
+
+	[Fact]
+	public void FirstStartIsANewGameWithAnAutosave()
+	{
+		string prefs = NewPrefs();
+		Main m = Start(prefs);
+		Assert.False(m.savedataloaded);
+		Assert.Equal(7920, PlayerPrefs.GetString("Fq1data", "").Length);
+		Assert.Equal(7920, PlayerPrefs.GetString("Fq2data", "").Length);
+		Assert.Equal(Team(m).HM_CONSTANTIN, m.SHUJINKOU);
+		Assert.Equal(30, Team(m).LevelMax);
+		Assert.Equal(152, m.MapNum);
+		Assert.Equal(m.SHUJINKOU, m.Get_grbuf_mannum(0, 0));
+		Assert.True(m.Get_grbuf(3, Team(m).TM_NINZU) > 0 && m.Get_grbuf(9, Team(m).TM_NINZU) > 0);
+		Assert.Equal(-1, m.Get_grbuf_mannum(0, m.Get_grbuf(0, Team(m).TM_NINZU)));
+		Assert.NotNull(m.CharaBundleCache.LoadAsset<Texture>("C07.png"));
+		Assert.Null(m.CharaBundleCache.LoadAsset<Texture>("C57.png"));
+		Assert.Equal(1f, m.ManualeBundleProg);
+		File.Delete(prefs);
+	}
+
+	[Fact]
+	public void SavedStateComesBackOnTheNextStart()
+	{
+		string prefs = NewPrefs();
+		Main m = Start(prefs);
+		TeamManeger t = Team(m);
+		m.ItemBuffa_Set(1925);
+		m.Set_hpara(13, t.Hp_LV, 7);
+		m.Set_hpara(13, t.Hp_GETTW, 0x34);
+		m.Set_hpara(13, t.Hp_GETTW + 1, 0x12);
+		m.Set_grbuf(3, t.TM_MAP, 42);
+		m.NowMyTeam = 3;
+		m.MapNum = 42;
+		m.GameLevel = 2;
+		m.n_MapIdouCount = 300;
+		m.g_iAdsPoint = 123456;
+		Assert.True(m.gameObject.GetComponent<FQWEB>().savefile());
+
+		m = Start(prefs);
+		t = Team(m);
+		Assert.True(m.savedataloaded);
+		Assert.True(m.ItemBuffa_Check(1925));
+		Assert.False(m.ItemBuffa_Check(1924));
+		Assert.Equal(7, m.Get_hpara(13, t.Hp_LV));
+		Assert.Equal(0x1234, m.Get_hparaW(13, t.Hp_GETTW));
+		Assert.Equal(42, m.Get_grbuf(3, t.TM_MAP));
+		Assert.Equal(3, m.NowMyTeam);
+		Assert.Equal(42, m.MapNum);
+		Assert.Equal(2, m.GameLevel);
+		Assert.Equal(300, m.n_MapIdouCount);
+		Assert.Equal(123456, m.g_iAdsPoint);
+		Assert.Equal(t.HM_CONSTANTIN, m.SHUJINKOU);
+		File.Delete(prefs);
+	}
+
+	[Fact]
+	public void ADamagedSaveStartsANewGame()
+	{
+		string prefs = NewPrefs();
+		Main m = Start(prefs);
+		m.MapNum = 42;
+		m.gameObject.GetComponent<FQWEB>().savefile();
+		char[] s = PlayerPrefs.GetString("Fq1data", "").ToCharArray();
+		s[100] = (char)(s[100] ^ 0x02);
+		PlayerPrefs.SetString("Fq1data", new string(s));
+		PlayerPrefs.Save();
+
+		m = Start(prefs);
+		Assert.False(m.savedataloaded);
+		Assert.Equal(152, m.MapNum);
+		Assert.Contains(Engine.log, l => l.Contains("Check Sam Error"));
+		File.Delete(prefs);
+	}
+
+	[Fact]
+	public void AChapterStartTakesTheFileAndKeepsThePoints()
+	{
+		string prefs = NewPrefs();
+		Main m = Start(prefs);
+		m.grbufdata = (Resources.Load("binary/Fq1dataCL26", typeof(TextAsset)) as TextAsset).bytes;
+		m.grbufdataloaded = 0;
+		m.g_iAdsPoint = 70;
+		m.NowMyTeam = 5;
+		m.Game_Analaze(1);
+		Assert.Equal(Team(m).HM_RITCHIMOND, m.SHUJINKOU);
+		Assert.Equal(50, Team(m).LevelMax);
+		Assert.Equal(0, m.NowMyTeam);
+		Assert.Equal(m.Get_grbuf(0, Team(m).TM_MAP), m.MapNum);
+		Assert.Equal(70, m.g_iAdsPoint);
+		Assert.Equal(1, m.grbufdata[2]);
+		File.Delete(prefs);
+	}
+
+	[Fact]
+	public void AnEnemyOnTheCampMapIsFound()
+	{
+		string prefs = NewPrefs();
+		Main m = Start(prefs);
+		m.MapNum = 152;
+		Assert.False(m.CheckTekiTeam());
+		m.MapNum = 21;
+		Assert.True(m.CheckTekiTeam());
+		Assert.Equal(21, m.MapNum_Teki);
+		File.Delete(prefs);
+	}
+}
