@@ -644,7 +644,7 @@ public class Main : MonoBehaviour
 
 	public bool isHonpen()
 	{
-		throw new System.NotImplementedException();
+		return grbufdata[2] != 0;
 	}
 
 	public bool IsYadoya(int MapNum)

@@ -282,7 +282,23 @@ public class TeamManeger : MonoBehaviour
 
 	public void HitoToGrBuf(int MyStartTeam)
 	{
-		throw new System.NotImplementedException();
+		// Writes the persons of on-map team MyStartTeam back into their save records: stats that
+		// class changes and level-ups raise, fatigue, the held item and the kill counts.
+		Main fqmain = Status.fqmain;
+		for (int i = 0; i < Total_Hito; i++) {
+			Gocha h = hito_[i];
+			if (h == null || h.TM_NUM != MyStartTeam || h.HITO_NUM < 0 || h.HITO_NUM >= fqmain.PHITOMAX) continue;
+			int[] para = { Hp_CHR, h.CHN, Hp_LV, h.LV, Hp_LVC, h.LEVELC, Hp_LIFE, h.MLIF / LIFEBAI, Hp_HEAL, h.HEAL,
+				Hp_AT, h.PAT, Hp_AR, h.PAR, Hp_DF, h.PDF, Hp_DR, h.PDR, Hp_YD, h.PYD, Hp_MD, h.PMD, Hp_HGUR, h.PYR,
+				Hp_HIROU, h.FATIG / HIROUBAI, Hp_MOLA, h.LSHIP, Hp_ITEM, h.ITEM, Hp_GETT, h.GET_TEKIHEI, Hp_GETM, h.GET_MONSTER };
+			for (int j = 0; j < para.Length; j += 2) {
+				fqmain.Set_hpara(h.HITO_NUM, para[j], System.Math.Min(para[j + 1], 255));
+			}
+			fqmain.Set_hpara(h.HITO_NUM, Hp_GETTW, h.GET_TEKIHEI);
+			fqmain.Set_hpara(h.HITO_NUM, Hp_GETTW + 1, h.GET_TEKIHEI >> 8);
+			fqmain.Set_hpara(h.HITO_NUM, Hp_GETMW, h.GET_MONSTER);
+			fqmain.Set_hpara(h.HITO_NUM, Hp_GETMW + 1, h.GET_MONSTER >> 8);
+		}
 	}
 
 	public bool knock(int toosi_num, int p, int p2, int p3)

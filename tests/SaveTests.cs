@@ -129,4 +129,30 @@ public class SaveTests
 		Assert.Equal(21, m.MapNum_Teki);
 		File.Delete(prefs);
 	}
+
+	[Fact]
+	public void AUnitIsWrittenBackToItsPerson()
+	{
+		string prefs = NewPrefs();
+		Main m = Start(prefs);
+		TeamManeger t = Team(m);
+		Gocha g = new GameObject("unit").AddComponent<Gocha>();
+		g.TM_NUM = 0;
+		g.HITO_NUM = 13;
+		g.LV = 9;
+		g.MLIF = 62 * t.LIFEBAI;
+		g.FATIG = 25 * t.HIROUBAI;
+		g.ITEM = t.ITEM_YAKUSOU;
+		g.GET_TEKIHEI = 300;
+		t.hito_ = new Gocha[] { g };
+		t.Total_Hito = 1;
+		t.HitoToGrBuf(0);
+		Assert.Equal(9, m.Get_hpara(13, t.Hp_LV));
+		Assert.Equal(62, m.Get_hpara(13, t.Hp_LIFE));
+		Assert.Equal(25, m.Get_hpara(13, t.Hp_HIROU));
+		Assert.Equal(t.ITEM_YAKUSOU, m.Get_hpara(13, t.Hp_ITEM));
+		Assert.Equal(255, m.Get_hpara(13, t.Hp_GETT));
+		Assert.Equal(300, m.Get_hparaW(13, t.Hp_GETTW));
+		File.Delete(prefs);
+	}
 }
