@@ -2,6 +2,26 @@ using UnityEngine;
 
 public class Main : MonoBehaviour
 {
+	static FQWEB Fqweb;
+	static Status status;
+	static Grand grand;
+	static TeamManeger team;
+	static DataTable datatb;
+	static EventData eventdata;
+	static YaManeger ya;
+
+	void Awake()
+	{
+		GameObject mc = GameObject.Find("MainCamera");
+		Fqweb = mc.GetComponent<FQWEB>();
+		status = mc.GetComponent<Status>();
+		grand = mc.GetComponent<Grand>();
+		team = mc.GetComponent<TeamManeger>();
+		datatb = mc.GetComponent<DataTable>();
+		eventdata = mc.GetComponent<EventData>();
+		ya = mc.GetComponent<YaManeger>();
+	}
+
 	public int allmap_dispmode;
 	public int AllMapDispNum;
 	public int AllMapIdoTeam;
@@ -743,9 +763,84 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// Logical screen size, fScale (logical -> pixels) and the layout that follows from them.
+	// Landscape keeps 480 logical lines (wider screens up to f_SCREEN_MAX_X); portrait keeps
+	// f_SCREEN_TATE_X logical columns.
 	public void Screen_ParaSet(bool force)
 	{
-		throw new System.NotImplementedException();
+		FQWEB fw = Fqweb;
+		int w = Screen.width;
+		int h = Screen.height;
+		if (!force && w == fw.SCREEN_MOTO_X_OLD && h == fw.SCREEN_MOTO_Y_OLD) return;
+		fw.SCREEN_MOTO_X_OLD = fw.SCREEN_MOTO_X = w;
+		fw.SCREEN_MOTO_Y_OLD = fw.SCREEN_MOTO_Y = h;
+		fw.f_SCREEN_MOTO_X = w;
+		fw.f_SCREEN_MOTO_Y = h;
+		isTatenaga = (h > w);
+		if (isTatenaga) {
+			fScale = w / fw.f_SCREEN_TATE_X;
+		} else {
+			fScale = h / fw.f_SCREEN_MINI_Y;
+			if (w / fScale > fw.f_SCREEN_MAX_X) fScale = w / fw.f_SCREEN_MAX_X;
+		}
+		fw.f_SCREEN_X = w / fScale;
+		fw.f_SCREEN_Y = h / fScale;
+		fw.SCREEN_X = (int)fw.f_SCREEN_X;
+		fw.SCREEN_Y = (int)fw.f_SCREEN_Y;
+		int sx = fw.SCREEN_X;
+		int sy = fw.SCREEN_Y;
+
+		TITLE_BAR_YLMAX = 40;
+		RANGAI_XLMAX = 40;
+		if (isTatenaga) {
+			TITLE_BAR_YL = 80;
+			SITA_STATE_YL = 320;
+			SITA_STATE_Y_PARA_TATE = 168;
+			Rangai_XL = 0;
+		} else {
+			TITLE_BAR_YL = 40;
+			SITA_STATE_YL = 88;
+			SITA_STATE_Y_PARA_TATE = 0;
+			Rangai_XL = (sx >= 640) ? 28 : 0;
+		}
+		SITA_STATE_YLMAX = SITA_STATE_YL;
+		SITA_STATE_HYOUJI = SITA_STATE_YL;
+		// Status rows: six under each other in portrait, three in landscape.
+		int rs = sy - SITA_STATE_YL + 6;
+		int rh = 26;
+		Ran_1 = rs;
+		Ran_2 = rs + rh;
+		Ran_3 = rs + rh * 2;
+		Ran_4 = rs + rh * 3;
+		Ran_5 = rs + rh * 4;
+		Ran_6 = rs + rh * 5;
+		Ran_Step_XL = (sx - 16 - Rangai_XL) / 8.0f;
+
+		GameSX = 0;
+		GameSY = TITLE_BAR_YL;
+		DRAW_SCR_X = sx;
+		DRAW_SCR_Y = sy - TITLE_BAR_YL - SITA_STATE_YL;
+		DialogX = sx / 2;
+		DialogY = TITLE_BAR_YL + DRAW_SCR_Y / 2;
+		DRAW_ALLTEAM_XL = (sx > 432) ? 400 : sx - 32;
+		MiniST_XL = 96;
+		MiniST_YL = 64;
+		SERIF_XMAX = sx * 3 / 5;
+		SERIF_YMAX = DRAW_SCR_Y * 2 / 3;
+		SERIFLIM_LEFT = 0;
+		SERIFLIM_RIGHT = sx;
+		SERIFLIM_UP = TITLE_BAR_YL;
+		SERIFLIM_DOWN = sy - SITA_STATE_YL;
+		SERIFDISPOFFX = 16;
+		SERIFDISPOFFY = -24;
+		SKIPBOTTAN_RX = 136;
+		SKIPBOTTAN_DY = 72;
+		CHEIS_SXL = sx / 8;
+		CHEIS_SYL = DRAW_SCR_Y / 8;
+		CASIMOTOHOSEI = 8;
+		g_MapScrlYoff = CASIMOTOHOSEI;
+		g_MapScrlStep = DRAW_SCR_Y / 6;
+		status.IconResize();
 	}
 
 	public void SE_IconON()
