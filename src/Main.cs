@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class Main : MonoBehaviour
 {
@@ -9,6 +10,14 @@ public class Main : MonoBehaviour
 	static DataTable datatb;
 	static EventData eventdata;
 	static YaManeger ya;
+	static Camp camp;
+
+	// Map loads started (a newer one ends an older one).
+	int MapLoadNo;
+	string MAPATR_CHR = ".#=_";
+	int[] MAPATR_VAL = { 0x00, 0x75, 0x76, 0x03 };
+	// Maps with an inn.
+	int[] YADOYAMAP = { 60 };
 
 	void Awake()
 	{
@@ -20,6 +29,7 @@ public class Main : MonoBehaviour
 		datatb = mc.GetComponent<DataTable>();
 		eventdata = mc.GetComponent<EventData>();
 		ya = mc.GetComponent<YaManeger>();
+		camp = mc.GetComponent<Camp>();
 	}
 
 	public int allmap_dispmode;
@@ -182,20 +192,20 @@ public class Main : MonoBehaviour
 	public int jisin_Y;
 	public int Kabe_len;
 	public int LDMapNum;
-	public int LDMapNumPush;
+	public int LDMapNumPush = -1;
 	public int MANUAL_NUM;
 	public int Manual_Ypos;
 	public AssetBundle ManualeBundleCache;
 	public float ManualeBundleProg;
 	public int MAP_H;
-	public int[] MAP_ITEM;
-	public int[] MAP_KANTI;
+	public int[] MAP_ITEM = new int[8 * 4];
+	public int[] MAP_KANTI = new int[16 * 6];
 	public int Map_Mouse_X;
 	public int Map_Mouse_Y;
 	public int Map_SX;
 	public int Map_SY;
 	public int MAP_W;
-	public int[] MAP_WARP;
+	public int[] MAP_WARP = new int[160];
 	public int MAP_XE;
 	public int MAP_XLM;
 	public int MAP_XLM_U;
@@ -217,7 +227,7 @@ public class Main : MonoBehaviour
 	public int MapNum_Teki;
 	public int mapoptloaded;
 	public int MapOptProg;
-	public int[] MapOutCheck;
+	public int[] MapOutCheck = new int[2];
 	public int MapOutCode;
 	public int MapOutCode_1;
 	public int MapOutCode_2;
@@ -329,8 +339,8 @@ public class Main : MonoBehaviour
 	public int GK_SARTCH;
 	public int GRADMAX;
 	public int KAIKOBUTAI;
-	public int MAP_HEYA;
-	public int MAP_HEYAMAX;
+	public int MAP_HEYA = 60;
+	public int MAP_HEYAMAX = 201;
 	public int MAXMORAL;
 	public int MEMBERMAX;
 	public int MYTEAMMAX;
@@ -388,9 +398,22 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// The world map over the field (Pouse_ALLMAP) and back.
 	public void change_allmap()
 	{
-		throw new System.NotImplementedException();
+		if (i_Pouse == Pouse_ALLMAP) {
+			i_Pouse = Pouse_off;
+			isAllMap = false;
+			Kakudai_Init();
+			grand.Grand_init();
+			return;
+		}
+		i_Pouse = Pouse_ALLMAP;
+		isAllMap = true;
+		SetAllmapPara();
+		grand.Grand_init_base();
+		Kakudai_Init();
+		camp.Hito_screen_set(MapNum);
 	}
 
 	public void change_underbar()
@@ -437,6 +460,7 @@ public class Main : MonoBehaviour
 		}
 		else if (GameStep == 40)
 		{
+			MapScroll_Step();
 			Field_Step();
 		}
 		else if (GameStep == 50)
@@ -461,9 +485,51 @@ public class Main : MonoBehaviour
 		}
 	}
 
+	// Steps 0-2: the map of NowMyTeam is loaded, its teams placed, characters, events and BGM
+	// set, then 20.
 	void MapLoad_Step()
 	{
-		throw new System.NotImplementedException("issue 5: Maps: loading, drawing, scrolling and walls");
+		switch (GameStep) {
+		case 0:
+			Screen_ParaSet(false);
+			MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
+			Fqweb.MapDataLoad(true);
+			GameStep = 1;
+			break;
+		case 1:
+			MapTotalProg = (MapProg + MapUpProg + MapOptProg + MapDatProg) / 4.0f;
+			if (maploaded == 0 || mapuploaded == 0 || mapoptloaded == 0 || mapatrdataloaded == 0) break;
+			MapWidth = MapLtex.width;
+			MapHeight = MapLtex.height;
+			MAP_W = MapLtex.width;
+			MAP_H = MapLtex.height;
+			MapWidthUp = Maptextex.width;
+			MapHeightUp = Maptextex.height;
+			Fqweb.MapDataLoadDone();
+			grand.Grand_init();
+			GameStep = 2;
+			break;
+		default:
+			team.allhito_dasu();
+			Fqweb.CharaLoad();
+			eventdata.Map_EventSet(MapNum);
+			if (b_EventData) AUTOEVENT_StartInit();
+			Fqweb.BgmLoad(true);
+			Fqweb.engun_iru_mawari_();
+			ya.Init_YaManeger();
+			Paint_count = 0;
+			GameStep = 20;
+			break;
+		}
+	}
+
+	// The units' scroll requests (DistanceX/Y, one step each way), applied once a tick.
+	void MapScroll_Step()
+	{
+		int pitch = b_SpeedScroll ? 8 : 4;
+		if (DistanceX != 0) grand.MapScroll((DistanceX < 0) ? 3 : 1, pitch);
+		if (DistanceY != 0) grand.MapScroll((DistanceY < 0) ? 2 : 0, pitch);
+		DistanceX = DistanceY = 0;
 	}
 
 	void Field_Step()
@@ -476,9 +542,30 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException("issue 9: The camp");
 	}
 
+	// 60: the team leaves for NextMapNum. 70: the same by the world map (71-73). 75: team
+	// NowMyTeam is deployed on its map: the field is cleared and the map loaded (steps 0-19).
 	void MapChange_Step()
 	{
-		throw new System.NotImplementedException("issue 5: Maps: loading, drawing, scrolling and walls");
+		switch (GameStep) {
+		case 60:
+		case 70:
+			AllMapIdoTeam = NowMyTeam;
+			AllMapOldDispNum = MapNum;
+			AllMapDispNum = NextMapNum;
+			f_ZentaizuMove = 1.0f;
+			Set_grbuf(NowMyTeam, team.TM_MAP, NextMapNum);
+			GameStep = (GameStep == 70) ? 71 : 75;
+			break;
+		case 75:
+			allobj_cls();
+			n_MapIdouCount++;
+			savedatasaved = false;
+			GameStep = 0;
+			break;
+		default:
+			GameStep = 0;
+			break;
+		}
 	}
 
 	void AllMap_Step()
@@ -555,7 +642,7 @@ public class Main : MonoBehaviour
 
 	public bool Hani_chk(float x1, float y1, float x2, float y2, float len)
 	{
-		throw new System.NotImplementedException();
+		return kyori(x1, y1, x2, y2) <= len;
 	}
 
 	public bool Headon_m(float x, float y, int tx, int ty, float rate, int sizeX, int sizeY)
@@ -578,14 +665,15 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// The main chapter: the prologue (the opening) is over.
 	public bool isHonpen()
 	{
-		throw new System.NotImplementedException();
+		return !b_OpenEvent;
 	}
 
 	public bool IsYadoya(int MapNum)
 	{
-		throw new System.NotImplementedException();
+		return System.Array.IndexOf(YADOYAMAP, MapNum) >= 0;
 	}
 
 	public int item_check(int team, int slot)
@@ -668,14 +756,17 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// Zoom for the map now shown: 1 on the world map, else the field's last zoom.
 	public void Kakudai_Init()
 	{
-		throw new System.NotImplementedException();
+		Fqweb.g_fKakudai = isAllMap ? 1.0f : Fqweb.g_fKakudai_old;
+		Set_Draw_Offset();
+		grand.MapScroll(0, 0);
 	}
 
 	public float kyori(float x1, float y1, float x2, float y2)
 	{
-		throw new System.NotImplementedException();
+		return (float)System.Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
 	}
 
 	public int mahoubougyo(int item, int dt, int chn)
@@ -730,12 +821,18 @@ public class Main : MonoBehaviour
 
 	public bool map_hani_atari(float x, float y, int sizeX, int sizeY)
 	{
-		throw new System.NotImplementedException();
+		return grand.map_hani_atari(x, y, sizeX, sizeY);
 	}
 
+	// Per-map work cleared for a new map.
 	public void Map_HanyouFlag_cls()
 	{
-		throw new System.NotImplementedException();
+		Screen_Hito = -1;
+		Click_Hito = -1;
+		DistanceX = DistanceY = 0;
+		jisin_Count = jisin_Y = 0;
+		eventflagsetyoyaku = 0;
+		b_KyouseiScroll = false;
 	}
 
 	public void member_swap(int hito1, int team1, int hito2, int team2, int mode)
@@ -858,9 +955,12 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// A map smaller than the view is centred in it.
 	public void Set_Draw_Offset()
 	{
-		throw new System.NotImplementedException();
+		float k = Fqweb.g_fKakudai;
+		Draw_Offset_X = System.Math.Max(0, (int)(DRAW_SCR_X - grand.scr_w() * k) / 2);
+		Draw_Offset_Y = System.Math.Max(0, (int)(DRAW_SCR_Y - grand.scr_h() * k) / 2);
 	}
 
 	public void Set_gage()
@@ -878,9 +978,14 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// The world map (map202 visual, map203 course) in place of the field; maploaded says it is there.
 	public void SetAllmapPara()
 	{
-		throw new System.NotImplementedException();
+		Fqweb.Allmap_graphicload();
+		if (Fqweb.ALLMAPAL == null || MapBundleCache == null) {
+			Fqweb.ALLMAPAL = MapAsset_Load((allmap_dispmode == 1) ? "map202" : "map203", typeof(Texture)) as Texture;
+		}
+		maploaded = (Fqweb.ALLMAPAL != null) ? 1 : 0;
 	}
 
 	public void Setgrbufdata2work()
@@ -888,14 +993,98 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// Loads the four parts of map mapNum, each with its progress and loaded flag.
 	public void SetMap(int mapNum)
 	{
-		throw new System.NotImplementedException();
+		maploaded = mapuploaded = mapoptloaded = mapatrdataloaded = 0;
+		MapProg = MapUpProg = MapOptProg = MapDatProg = 0;
+		MapTotalProg = 0f;
+		StartCoroutine(MapLoad_co(mapNum, ++MapLoadNo));
 	}
 
+	IEnumerator MapLoad_co(int mapNum, int no)
+	{
+		string fn = "map" + mapNum.ToString("000");
+		MapLtex = MapAsset_Load(fn, typeof(Texture)) as Texture;
+		MapProg = 1;
+		maploaded = 1;
+		yield return null;
+		if (no != MapLoadNo) yield break;
+		Maptextex = MapAsset_Load(fn + "u", typeof(Texture)) as Texture;
+		MapUpProg = 1;
+		mapuploaded = 1;
+		yield return null;
+		if (no != MapLoadNo) yield break;
+		MapOpt_Set(MapAsset_Load(fn + "o", typeof(TextAsset)) as TextAsset);
+		MapOptProg = 1;
+		mapoptloaded = 1;
+		yield return null;
+		if (no != MapLoadNo) yield break;
+		MapAtr_Set(MapAsset_Load(fn + "a", typeof(TextAsset)) as TextAsset);
+		MapDatProg = 1;
+		mapatrdataloaded = 1;
+		if (MapLtex == null || Maptextex == null) Debug.LogError("SetMap " + fn + " image missing");
+	}
+
+	// From the map bundle, else from Resources/Maps.
+	Object MapAsset_Load(string fn, System.Type t)
+	{
+		Object o = null;
+		if (MapBundleCache != null) {
+			o = (t == typeof(TextAsset)) ? (Object)MapBundleCache.LoadAsset<TextAsset>(fn) : MapBundleCache.LoadAsset<Texture>(fn);
+		}
+		if (o == null) o = Resources.Load("Maps/" + fn, t);
+		return o;
+	}
+
+	// Opt layer, a line each: "ITEM x y mark flag" (MAP_ITEM, 8 at most) and
+	// "KANTI x1 y1 x2 y2 p num" (MAP_KANTI, event triggers, 16 at most).
+	void MapOpt_Set(TextAsset ta)
+	{
+		System.Array.Clear(MAP_ITEM, 0, MAP_ITEM.Length);
+		System.Array.Clear(MAP_KANTI, 0, MAP_KANTI.Length);
+		if (ta == null) return;
+		int ni = 0, nk = 0;
+		foreach (string l in ta.text.Split('\n')) {
+			string[] w = l.Trim().Split(' ');
+			if (w[0] == "ITEM" && w.Length == 5 && ni < 8) {
+				for (int i = 0; i < 4; i++) MAP_ITEM[ni * 4 + i] = int.Parse(w[i + 1]);
+				ni++;
+			} else if (w[0] == "KANTI" && w.Length == 7 && nk < 16) {
+				for (int i = 0; i < 6; i++) MAP_KANTI[nk * 6 + i] = int.Parse(w[i + 1]);
+				nk++;
+			}
+		}
+	}
+
+	// Attribute data: a line a tile row, a character a tile (MAPATR_CHR, values in MAPATR_VAL:
+	// ground, wall, side wall, indoor floor); digits 1-7 are ground whose passage for shots is
+	// that number. Bits 0-1 kind (what of the upper image covers a unit), bit 2 wall for units,
+	// bits 4-6 passage for shots.
+	void MapAtr_Set(TextAsset ta)
+	{
+		if (ta == null) {
+			mapatrdata = new byte[0];
+			Debug.LogError("SetMap attribute data missing");
+			return;
+		}
+		string[] rows = ta.text.Replace("\r", "").Trim().Split('\n');
+		int w = rows[0].Length;
+		mapatrdata = new byte[w * rows.Length];
+		for (int y = 0; y < rows.Length; y++) {
+			for (int x = 0; x < w && x < rows[y].Length; x++) {
+				char c = rows[y][x];
+				int k = MAPATR_CHR.IndexOf(c);
+				mapatrdata[y * w + x] = (byte)((k >= 0) ? MAPATR_VAL[k] : ((c >= '1' && c <= '7') ? (c - '0') << 4 : 0));
+			}
+		}
+	}
+
+	// The map asked for is the one loaded: its parts are all there.
 	public void SetMapPara()
 	{
-		throw new System.NotImplementedException();
+		maploaded = mapuploaded = mapoptloaded = mapatrdataloaded = 1;
+		MapProg = MapUpProg = MapOptProg = MapDatProg = 1;
 	}
 
 	public void SetTama(int slot, int a1, int a2, int a3, int a4, float speed)
