@@ -170,9 +170,14 @@ public class TeamManeger : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// The field view centred on the leader's place kept for team NowMyTeam.
 	public void Get_MapDispAd(int NowMyTeam)
 	{
-		throw new System.NotImplementedException();
+		GameObject mc = GameObject.Find("MainCamera");
+		Main m = mc.GetComponent<Main>();
+		int x = m.Get_grbuf(NowMyTeam, TM_LEADX) + (m.Get_grbuf(NowMyTeam, TM_LEADX + 1) << 8);
+		int y = m.Get_grbuf(NowMyTeam, TM_LEADY) + (m.Get_grbuf(NowMyTeam, TM_LEADY + 1) << 8);
+		mc.GetComponent<Grand>().Hito_screen_d(x * 16f, y * 16f, 0);
 	}
 
 	public int GetBoss(int param)
