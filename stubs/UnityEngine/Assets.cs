@@ -89,6 +89,9 @@ namespace UnityEngine
 
 	public static class Resources
 	{
+		// Nothing is held apart from the objects themselves: unloading lets the collector have them.
+		public static void UnloadAsset(Object assetToUnload) { }
+
 		public static Object Load(string path)
 		{
 			return Load(path, typeof(Object));
