@@ -1,0 +1,225 @@
+using System.IO;
+using FQStart;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+[Collection("engine")]
+public class InputTests
+{
+	// Scene1 built as the start builds it, on the field (GameStep 40) of a 960x640 landscape screen.
+	static Main Scene()
+	{
+		new Runner(new StringWriter());
+		Engine.LoadScene("Scene1");
+		GameObject mc = GameObject.Find("MainCamera");
+		Main m = mc.GetComponent<Main>();
+		FQWEB w = mc.GetComponent<FQWEB>();
+		Status.fqmain = m;
+		Status.Fqweb = w;
+		Status.team = mc.GetComponent<TeamManeger>();
+		w.SCREEN_X = 960;
+		w.SCREEN_Y = 640;
+		m.fScale = 1;
+		m.TITLE_BAR_YL = 40;
+		m.SITA_STATE_YL = m.SITA_STATE_YLMAX = 88;
+		m.RANGAI_XLMAX = 40;
+		St(m).IconResize();
+		m.GameStep = 40;
+		m.GameMode = 3;
+		m.CommandCode = new int[8];
+		return m;
+	}
+
+	static Status St(Main m) { return m.gameObject.GetComponent<Status>(); }
+
+	static void Send(Main m, EventType t, float x, float y, KeyCode k = KeyCode.None)
+	{
+		Event.current = new Event(t) { mousePosition = new Vector2(x, y), keyCode = k };
+		m.InputCheck_main();
+	}
+
+	static void Tap(Main m, float x, float y)
+	{
+		Send(m, EventType.MouseDown, x, y);
+		Send(m, EventType.Repaint, x, y);
+		Send(m, EventType.MouseUp, x, y);
+	}
+
+	[Theory]
+	[InlineData(KeyCode.UpArrow, 0)]
+	[InlineData(KeyCode.LeftArrow, 1)]
+	[InlineData(KeyCode.DownArrow, 2)]
+	[InlineData(KeyCode.RightArrow, 3)]
+	[InlineData(KeyCode.Space, 5)]
+	[InlineData(KeyCode.X, 6)]
+	[InlineData(KeyCode.Escape, 99)]
+	public void KeyIsControlKeyWhileHeld(KeyCode k, int code)
+	{
+		Main m = Scene();
+		m.GameStep = 50;
+		Send(m, EventType.KeyDown, 0, 0, k);
+		Send(m, EventType.Repaint, 0, 0);
+		Assert.Equal(code, m.Control_Key);
+		Assert.True(m.b_KeyPressd);
+		Send(m, EventType.KeyUp, 0, 0, k);
+		Assert.Equal(-1, m.Control_Key);
+		Assert.False(m.b_KeyPressd);
+	}
+
+	[Fact]
+	public void ReturnConfirmsLikeAClick()
+	{
+		Main m = Scene();
+		Send(m, EventType.KeyDown, 0, 0, KeyCode.Return);
+		Assert.True(m.Bottan_L && m.b_KeyPressd);
+		Assert.Equal(-1, m.Control_Key);
+		m.MouseBK = true;
+		Send(m, EventType.KeyUp, 0, 0, KeyCode.Return);
+		Assert.False(m.Bottan_L || m.b_KeyPressd || m.MouseBK);
+	}
+
+	[Fact]
+	public void PressIsHeldInLogicalUnitsUntilRelease()
+	{
+		Main m = Scene();
+		m.fScale = 2;
+		Send(m, EventType.MouseDown, 200, 300);
+		Send(m, EventType.Repaint, 200, 300);
+		Assert.Equal(100, m.MouseX);
+		Assert.Equal(150, m.MouseY);
+		Assert.True(m.Bottan_L);
+		m.MouseBK = true;
+		Send(m, EventType.MouseUp, 200, 300);
+		Assert.False(m.Bottan_L || m.MouseBK);
+	}
+
+	[Fact]
+	public void TitleIconsOpenAndCloseTheirMenus()
+	{
+		Main m = Scene();
+		Status st = St(m);
+		Tap(m, st.ic_system + 24, st.ic_y + 24);
+		Assert.Equal(m.Pouse_SYSTEM, m.i_Pouse);
+		Tap(m, st.ic_book + 24, st.ic_y + 24);
+		Assert.Equal(m.Pouse_BOOK, m.i_Pouse);
+		Tap(m, st.ic_book + 24, st.ic_y + 24);
+		Assert.Equal(m.Pouse_off, m.i_Pouse);
+		Tap(m, st.ic_soku + 24, st.ic_y + 24);
+		Assert.Equal(m.Pouse_MANUAL, m.i_Pouse);
+		Tap(m, st.ic_pouse + 24, st.ic_y + 24);
+		Assert.Equal(m.Pouse_off, m.i_Pouse);
+		Tap(m, st.ic_pouse + 24, st.ic_y + 24);
+		Assert.Equal(1, m.i_Pouse);
+		Send(m, EventType.KeyDown, 0, 0, KeyCode.Escape);
+		Assert.Equal(m.Pouse_off, m.i_Pouse);
+		Assert.Equal(-1, m.Control_Key);
+	}
+
+	[Fact]
+	public void IconEdgeAndOpenYesNoAreLeftAlone()
+	{
+		Main m = Scene();
+		Status st = St(m);
+		Tap(m, st.ic_system, st.ic_y + 24);
+		Assert.Equal(m.Pouse_off, m.i_Pouse);
+		m.i_Pouse = m.Pouse_RELOAD;
+		Tap(m, st.ic_system + 24, st.ic_y + 24);
+		Tap(m, st.ic_pouse + 24, st.ic_y + 24);
+		Assert.Equal(m.Pouse_RELOAD, m.i_Pouse);
+	}
+
+	[Fact]
+	public void CommandIconsSetTheTeamsCommand()
+	{
+		Main m = Scene();
+		Status st = St(m);
+		m.Control_Team = 2;
+		int[] ic = { st.ic_tuujyo, st.ic_kouige, st.ic_nige, st.ic_teisi };
+		for (int i = 3; i >= 0; i--)
+		{
+			Tap(m, ic[i] + 24, st.ic_y + 24);
+			Assert.Equal(i, m.CommandCode[2]);
+		}
+	}
+
+	[Fact]
+	public void NoIconsWhileASceneRunsOrInKanaMode()
+	{
+		Main m = Scene();
+		Status st = St(m);
+		m.b_OutOfMouse = true;
+		Send(m, EventType.MouseDown, st.ic_system + 24, st.ic_y + 24);
+		Assert.True(m.Bottan_L);
+		Assert.False(m.MouseBK);
+		Send(m, EventType.MouseUp, st.ic_system + 24, st.ic_y + 24);
+		m.b_OutOfMouse = false;
+		m.b_AutoMode = true;
+		Tap(m, st.ic_system + 24, st.ic_y + 24);
+		Assert.Equal(m.Pouse_off, m.i_Pouse);
+	}
+
+	[Fact]
+	public void FieldPressWalksTowardTheTileUntilRelease()
+	{
+		Main m = Scene();
+		m.GameSY = 40;
+		m.DispMapX = 160;
+		Send(m, EventType.MouseDown, 480, 300);
+		Assert.True(m.DragFlag);
+		Assert.Equal(40, m.Map_Mouse_X);
+		Assert.Equal(16, m.Map_Mouse_Y);
+		Send(m, EventType.MouseDrag, 500, 340);
+		Assert.Equal(41, m.Map_Mouse_X);
+		Send(m, EventType.MouseUp, 500, 340);
+		Assert.False(m.DragFlag);
+		Send(m, EventType.MouseDown, 480, 620);
+		Assert.False(m.DragFlag);
+	}
+
+	[Fact]
+	public void WorldMapPadFollowsTheDrag()
+	{
+		Main m = Scene();
+		m.isAllMap = true;
+		Send(m, EventType.MouseDown, 480, 300);
+		Assert.True(m.isCrossKey);
+		Assert.Equal(5, m.g_iCrossKeyIn);
+		Send(m, EventType.MouseDrag, 520, 310);
+		Assert.Equal(3, m.g_iCrossKeyIn);
+		Assert.Equal(2, m.giCrossKey_dx);
+		Send(m, EventType.MouseDrag, 470, 250);
+		Assert.Equal(0, m.g_iCrossKeyIn);
+		Assert.Equal(-3, m.giCrossKey_dy);
+		Send(m, EventType.MouseUp, 470, 250);
+		Assert.False(m.isCrossKey);
+		Assert.Equal(-1, m.g_iCrossKeyIn);
+	}
+
+	[Fact]
+	public void UnderBarHidesAndComesBack()
+	{
+		Main m = Scene();
+		m.g_bDispUnderBar = false;
+		m.change_underbar();
+		Assert.Equal(0, m.SITA_STATE_YL);
+		m.g_bDispUnderBar = true;
+		m.change_underbar();
+		Assert.Equal(88, m.SITA_STATE_YL);
+	}
+
+	[Theory]
+	[InlineData(0, true, true, false)]
+	[InlineData(1, true, false, false)]
+	[InlineData(2, true, false, true)]
+	[InlineData(3, false, false, false)]
+	public void GaugeRowSetsTheBars(int row, bool life, bool fatig, bool tekiNomi)
+	{
+		Main m = Scene();
+		m.DispGage = row;
+		m.Set_gage();
+		Assert.Equal(life, m.b_DrawLife);
+		Assert.Equal(fatig, m.b_DrawFatig);
+		Assert.Equal(tekiNomi, m.b_DrawLifeTekiNomi);
+	}
+}
