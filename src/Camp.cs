@@ -2834,7 +2834,7 @@ public class Camp : MonoBehaviour
 		j++;
 		int k;
 		for (k = 2; k < 30; k++) {
-			i = datatbl.Get_point_koukan_item (i2, j);
+			i = datatbl.Get_point_koukan_item (i2, k);
 			if (i > 0) {
 				int p = status.get_item_point (i);
 				if (p > 0) {

@@ -31,7 +31,7 @@ public class InputID : MonoBehaviour {
 		this.inputField_ID.text = string.Empty;
 
 		str_pass = this.inputField_pass.text;
-		if (str_ID != null) {
+		if (str_pass != null) {
 			this.text_pass.text = str_pass;
 		} 
 

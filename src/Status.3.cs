@@ -20,7 +20,7 @@ public partial class Status : MonoBehaviour {
 			for(int j=0;j<itn;j++){
 				// Width is estimated as 20 px per character at font size 20. For example, an
 				// 8-char entry gives 160 + FONTSIZE_L. It only grows past the 100 px minimum.
-				strW = (SYSTEMMENU[j].Length)*20;
+				strW = (MANUALMENU[j].Length)*20;
 				if(strW+FONTSIZE_L > wd){ wd = strW+FONTSIZE_L; }
 			}
 		}
@@ -145,9 +145,7 @@ public partial class Status : MonoBehaviour {
 		this.g_setFont(20);
 		
 		string ml = point.ToString() + "ポイントを手に入れた！";
-		// Here width subtracts FONTSIZE_L, where the item message adds it. The point dialog is
-		// therefore narrower for the same text length.
-		int pWT, sizeX = (ml.Length)*20-FONTSIZE_L;
+		int pWT, sizeX = (ml.Length)*20+FONTSIZE_L;
 		int sizeY = 26;
 		int cX = fqmain.DialogX - (sizeX+FONTSIZE_4L)/2;
 		int cY = fqmain.DialogY - (sizeY+13)/2+FONTSIZE_4L;
@@ -286,8 +284,7 @@ public partial class Status : MonoBehaviour {
 			// is the lower area, and any other negative value is the centre.
 			if(sy==-3){	//キャラ付近指定
 				if(this.i_EventTooshiNum<0){
-					// With no event character, X is centred on SCREEN_Y rather than SCREEN_X.
-					cX = Fqweb.SCREEN_Y / 2 - sizeW/2;
+					cX = Fqweb.SCREEN_X / 2 - sizeW/2;
 					cY = Fqweb.SCREEN_Y / 4 - sizeH2/2;
 				}else{
 					//自キャラの位置とイベント中心

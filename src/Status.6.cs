@@ -760,14 +760,13 @@ public partial class Status : MonoBehaviour
 					}
 				}
 			}
-			// imgx keeps its value after being set, so from then on the selected marker is drawn
-			// again on every pass of the loop and ends on top.
-			if (imgx >= 0)
-			{
-				g_drawImage_xlyl(Fqweb.FQ_Icon2, x, y, 16, 16
-					, imgx, 129
-					, 16, 15);
-			}
+		}
+		// The selected marker is drawn once, after the loop, so it ends on top.
+		if (imgx >= 0)
+		{
+			g_drawImage_xlyl(Fqweb.FQ_Icon2, x, y, 16, 16
+				, imgx, 129
+				, 16, 15);
 		}
 		Fqweb.DrawBoxGL_DO();
 		//-------

@@ -153,9 +153,9 @@ public class Tama : MonoBehaviour
 
             case 2://メテオ
                 XL = 48; YL = 48;
-                // For kinds 2, 5 and 7, DIR holds a frame-counter value instead of a direction;
+                // For kinds 2, 5 and 7, DIR holds the last seen Sys_Count2 instead of a direction;
                 // calc_gxgy compares against it to step the animation.
-                DIR = fqmain.Sys_Count1;
+                DIR = fqmain.Sys_Count2;
                 Speed = 0.00f;
                 break;
 

@@ -1244,8 +1244,9 @@ public class YaManeger : MonoBehaviour
 	{
 		int damege, yu;
 		// Ya_damege only checks slots 0-63 and returns the first nonzero damage from a shot of
-		// another ZOKUJ, so at most one shot hits per call. A zero result leaves aite and ya_dir
-		// holding the last shot tested, not a hitter.
+		// another ZOKUJ, so at most one shot hits per call; only that shot sets aite and ya_dir.
+		PYD = yabougyo(item, PYD, CHN);
+		PMD = mahoubougyo(item, PMD, CHN);
 		for(int ia=0; ia< 64; ia++)
 		{
 			if ((YA_DERU_FLG0[ia] & 8) == 0 &&
@@ -1254,15 +1255,8 @@ public class YaManeger : MonoBehaviour
 				yu =  tama[ia].ZOKUJ;
 				if (zokuj != yu)
 				{	// Not same char type
-					// PYD and PMD are updated inside the loop, so every shot of another ZOKUJ adds
-					// the item bonus again. With an item bonus of 5, the third shot tested sees
-					// PYD + 15, not PYD + 5.
-					PYD = yabougyo(item, PYD, CHN);
-					PMD = mahoubougyo(item, PMD, CHN);
 					damege = tama[ia].damege(x, y, size, zokuj, PYD,
 					                         PMD, PYR, FATIG);
-					aite = tama[ia].HITO;
-					ya_dir = tama[ia].DIR;
 					// tama의 ID가 1일 때
 					if (tama[ia].CHN == 1)
 					{
@@ -1277,7 +1271,7 @@ public class YaManeger : MonoBehaviour
 							//	 방패에 방어되는 처리.
 							//   방패 방어 방향: 화살이 날아온 방향과 유닛이 향한 방향이 반대일 때.
 							if ((CTOK & 8) != 0
-							    && DIR == ((ya_dir + 2) & 3)	// 방향이 상하좌우 중 하나
+							    && DIR == ((tama[ia].DIR + 2) & 3)	// 방향이 상하좌우 중 하나
 							    && fqmain.random(3) > 0)		// 3회에 2회 방어
                             {
 								damege = 0;
@@ -1288,6 +1282,8 @@ public class YaManeger : MonoBehaviour
 					// may still land.
 					if (damege != 0)
 					{	//	ダメージがあったならここで終了
+						aite = tama[ia].HITO;
+						ya_dir = tama[ia].DIR;
 						return damege;
 					}
 				}

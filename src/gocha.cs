@@ -312,7 +312,7 @@ public class Gocha : MonoBehaviour {
 		CHN = chn;
 		TM_NUM = team_num;
 		TM_ZNUM = zt_num;
-		TM_POS1 = pos + 1;
+		TM_POS1 = pos;
 		TM_BOSS = boss;
 		
 		// Only the unit whose serial number matches the controlled person takes input.
@@ -616,7 +616,7 @@ public class Gocha : MonoBehaviour {
 		Image_Off_Y = 0;
 		
 		MAP_W = fqmain.MAP_W;
-		MAP_H = fqmain.MAP_W;
+		MAP_H = fqmain.MAP_H;
 
 		WAKIDASI_C = 0;
 		
@@ -1028,7 +1028,7 @@ public class Gocha : MonoBehaviour {
       				set_speed();
       				if( event_move() ) i = true;
 					
-      			}else if( (FLG3 & 0x4) != 0 ){
+      			}else if( (FLG2 & 0x400) != 0 ){
 					
       				stop_dir( EVENT_DIR & 0x3 );
       				FLG2 &= ~0x400;
@@ -1102,8 +1102,8 @@ public class Gocha : MonoBehaviour {
   	    				if( TEKI_LEN >= 0 && CHN == team.CHN_KANGOSI ){ engo = true; }
       				}
 				
-      				// A squad leader on the player's side with nobody in view, with dialogue
-      				// pending and a living boss, targets its boss so it walks over to talk.
+      				// A squad's first follower on the player's side with nobody in view, with
+      				// dialogue pending and a living boss, targets its boss so it walks over to talk.
       				if( TEKI_LEN < 0 && TM_NUM != fqmain.Control_Team
                   		&&  ZOKUJ == team.Hito_ZOKUJ(fqmain.Control_Hito) &&
                   	   	TM_POS1 == 1 && SERIFEV != 0 && team.sonzai_chk(TM_BOSS) ){
@@ -2115,7 +2115,7 @@ public class Gocha : MonoBehaviour {
 				// the lowest game level, 5 otherwise.
 				if( team.sonzai_chk(AITE_A) 
 				    && (team.hito_[AITE_A].CTOK  & 192) != 0) {//通常の敵だったら
-						if( fqmain.GameLevel < 1 ){
+						if( fqmain.GameLevel <= 1 ){
 							team.levelup( AITE_A, 0, K_YUMI_NIGE );
 						}else{
 							team.levelup( AITE_A, 0, 5 );
@@ -2401,7 +2401,7 @@ public class Gocha : MonoBehaviour {
 		if( CUNT1 > 0 ){
 			j = grand.go_keisan( DIR_H,f_X,f_Y,CTOK,C_SIZE );
 			if( j >= 0 && j < 4) set_dir(j);
-			CUNT1 = 0;
+			CUNT1--;
 			return j;
 		}
 		
@@ -3436,7 +3436,7 @@ public class Gocha : MonoBehaviour {
   						s1 |= d2;
 					}
 				
-					if( mov_y < 0 && j2 - 1 < y_movmin ){
+					if( mov_y < 0 && j2 - 1 >= y_movmin ){
   						s2 = fqmain.mapatrdata[(j2 - 1)*MAP_XLM_U + j]; s2 &= 3;
   						s1 |= s2;
 					}else if( mov_y > 0 && j2 + 1 < y_movmax ){
@@ -3576,7 +3576,7 @@ public class Gocha : MonoBehaviour {
   							ss1 |= ss3;
 						}
 					
-						if( mov_y < 0 && j2 - 1 < y_movmin){
+						if( mov_y < 0 && j2 - 1 >= y_movmin){
   							ss2 = fqmain.mapatrdata[(j2 - 1)*MAP_XLM_U + j]; ss2 &= 3;
   							s1 |= ss2;
 						}else if( mov_y > 0 && j2 + 2 < y_movmax ){
@@ -3667,12 +3667,12 @@ public class Gocha : MonoBehaviour {
   							ss2 |= ss4;
 						}
 					
-						if( mov_y < 0 && j2 - 1 < y_movmin ){
+						if( mov_y < 0 && j2 - 1 >= y_movmin ){
   							ss5 = fqmain.mapatrdata[(j2 - 1)*MAP_XLM_U + j]; ss5 &= 3;
   							s1 |= ss5;
 						}
 						else if( mov_y > 0 && j2 + 2 < y_movmax){
-  							ss6 = fqmain.mapatrdata[(j2 + 2)*MAP_XLM_U + j]; ss6 &= 3;
+  							ss6 = fqmain.mapatrdata[(j2 + 4)*MAP_XLM_U + j]; ss6 &= 3;
   							ss2 |= ss6;
 						}
 					
