@@ -51,19 +51,19 @@ public class FaultsTests
 		YaManeger ya = cam.GetComponent<YaManeger>();
 		team.HirouMax = 100;
 		team.MDAMBAI = 1;
-		// Two enemy fireballs far off, then one on the unit at (10,10).
+		// Two enemy daggers far off, then one on the unit at (10,10).
 		float[] x = { 40, 10, 10 }, y = { 10, 40, 10 };
 		for (int i = 0; i < 3; i++) {
 			Tama t = ya.tama[i] = new GameObject("tama").AddComponent<Tama>();
-			t.Tama_Init(i, 10, 1, 5 + i, 0, x[i], y[i], i, 40, 1, 0);
+			t.Tama_Init(i, 1, 3, 5 + i, 0, x[i], y[i], i, 40, 1, 0);
 			ya.YA_DERU_FLG0[i] = 0x8000;
 		}
 		int aite = -1, dir = -1;
-		// PYD 10, +10 for the doll class, against power 40.
-		Assert.Equal(20, ya.Ya_damege(10, 10, 2, 0, 10, 0, 0, 0, team.CHN_GAME_GURUMI, 0, 0, 0, 1, ref aite, ref dir));
+		// PMD 10, +10 for the doll class, against power 40.
+		Assert.Equal(20, ya.Ya_damege(10, 10, 2, 0, 0, 10, 0, 0, team.CHN_GOJI_GURUMI, 0, 0, 0, 1, ref aite, ref dir));
 		Assert.Equal(new[] { 7, 2 }, new[] { aite, dir });
 		aite = dir = -1;
-		Assert.Equal(0, ya.Ya_damege(10, 10, 2, 0, 10, 0, 0, 0, team.CHN_GAME_GURUMI, 0, 0, 0, 1, ref aite, ref dir));
+		Assert.Equal(0, ya.Ya_damege(10, 10, 2, 0, 0, 10, 0, 0, team.CHN_GOJI_GURUMI, 0, 0, 0, 1, ref aite, ref dir));
 		Assert.Equal(new[] { -1, -1 }, new[] { aite, dir });
 	}
 
