@@ -67,13 +67,16 @@ public class FaultsTests
 		Assert.Equal(new[] { -1, -1 }, new[] { aite, dir });
 	}
 
-	[Fact(Skip = "needs CharaData.HMBUF_GET and HITO_PARA_GET (data part), Main.Get_hpara (Main part)")]
-	public void LeaderTakesPositionZero()
+	[Fact(Skip = "needs CharaData.HMBUF_GET, HITO_PARA_GET, Main.Get_hpara, Get_hparaW, isHonpen and TeamManeger.MyTeam_MapOut (issue 6)")]
+	public void LeaderTakesPositionZeroAndLeavesTheMapAtItsEdge()
 	{
-		Scene1();
+		Main m = Scene1().GetComponent<Main>();
 		Gocha g = new GameObject("hito").AddComponent<Gocha>();
-		g.initialize(0, 1, 0, 0, 0, 0, 0, 0, 0, 20, 20, 0, 0, -1, 0, 0, 0, 0, 0);
+		g.initialize(0, 1, 0, 0, 0, 0, 0, 0, 0, 20, 20, 0, 0, 0, 0, 0, 0, 0, 0);
 		Assert.Equal(0, g.TM_POS1);
+		// Pushing the top edge (update_hito's last check) asks the team to leave: the exit prompt opens.
+		typeof(Gocha).GetMethod("map_limmit", Any).Invoke(g, new object[] { 0 });
+		Assert.Equal(5, m.i_Pouse);
 	}
 
 	[Fact(Skip = "needs DataTable.Get_point_koukan_item (data part)")]
