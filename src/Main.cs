@@ -625,13 +625,14 @@ public class Main : MonoBehaviour
 	{
 		// 89 reloads the autosave, 90 the camp's save (else the autosave); 91 and 92 restart the
 		// prologue or the main chapter. A save that does not load starts the prologue anew.
+		// The working state is dropped first, so a fresh buffer keeps its start values.
 		allobj_cls();
+		grbufdataloaded = 0;
 		if (GameStep == 89) {
 			Fqweb.ParaLoad();
 		} else if (GameStep == 90) {
 			if (!Fqweb.ParaLoad_sub("Fq1s_data", "Fq2s_data", false)) Fqweb.ParaLoad();
 		} else {
-			grbufdataloaded = 0;
 			if (GameStep == 92) Fqweb.ParaReLoad_Honpen();
 			else Fqweb.ParaReLoad();
 		}
