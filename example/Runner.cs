@@ -69,8 +69,9 @@ namespace FQStart
 						else Command(c);
 					}
 				}
+				int at = sceneFrame;
 				Frame();
-				if (print) PrintScreen();
+				if (print) PrintScreen(at);
 			}
 		}
 
@@ -141,7 +142,12 @@ namespace FQStart
 
 		public void PrintScreen()
 		{
-			output.WriteLine("=== screen at frame " + sceneFrame + " (" + Engine.screen.Count + " draws) ===");
+			PrintScreen(sceneFrame);
+		}
+
+		public void PrintScreen(int at)
+		{
+			output.WriteLine("=== screen at frame " + at + " (" + Engine.screen.Count + " draws) ===");
 			foreach (Draw d in Engine.screen)
 			{
 				if (printAllDraws || d.kind != "quad" || d.texture != null)
