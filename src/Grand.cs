@@ -199,7 +199,7 @@ public class Grand : MonoBehaviour
 	}
 
 	// Keeps the view inside the map.
-	void scr_limit()
+	public void scr_limit()
 	{
 		int mx = scr_w() - (int)(fqmain.DRAW_SCR_X / Fqweb.g_fKakudai);
 		int my = scr_h() - (int)(fqmain.DRAW_SCR_Y / Fqweb.g_fKakudai);
@@ -247,7 +247,6 @@ public class Grand : MonoBehaviour
 		}
 		DispMapX_push = DispMapY_push = -1;
 		fqmain.Set_Draw_Offset();
-		scr_limit();
 	}
 
 	// Entering the world map: the field view is kept for the way back.
@@ -258,7 +257,6 @@ public class Grand : MonoBehaviour
 			DispMapY_push = fqmain.DispMapY;
 		}
 		fqmain.Set_Draw_Offset();
-		scr_limit();
 	}
 
 	// Layout changed (bars, screen, load): the view is fitted again and follows the unit.
@@ -268,8 +266,6 @@ public class Grand : MonoBehaviour
 		fqmain.Set_Draw_Offset();
 		if (!fqmain.isAllMap && fqmain.Control_Hito >= 0 && team.hito_ != null && team.hito_[fqmain.Control_Hito] != null) {
 			Hito_screen_d(team.hito_[fqmain.Control_Hito].f_X * 16f, team.hito_[fqmain.Control_Hito].f_Y * 16f, 0);
-		} else {
-			scr_limit();
 		}
 	}
 

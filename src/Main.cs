@@ -761,7 +761,6 @@ public class Main : MonoBehaviour
 	{
 		Fqweb.g_fKakudai = isAllMap ? 1.0f : Fqweb.g_fKakudai_old;
 		Set_Draw_Offset();
-		grand.MapScroll(0, 0);
 	}
 
 	public float kyori(float x1, float y1, float x2, float y2)
@@ -955,12 +954,13 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
-	// A map smaller than the view is centred in it.
+	// A map smaller than the view is centred in it; the view is kept inside the map.
 	public void Set_Draw_Offset()
 	{
 		float k = Fqweb.g_fKakudai;
 		Draw_Offset_X = System.Math.Max(0, (int)(DRAW_SCR_X - grand.scr_w() * k) / 2);
 		Draw_Offset_Y = System.Math.Max(0, (int)(DRAW_SCR_Y - grand.scr_h() * k) / 2);
+		grand.scr_limit();
 	}
 
 	public void Set_gage()
