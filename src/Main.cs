@@ -1004,6 +1004,13 @@ public class Main : MonoBehaviour
 
 	IEnumerator MapLoad_co(int mapNum, int no)
 	{
+		// The alternate layouts that MapDataLoad picks by items share files through DAIYOUMAPTAB too.
+		for (int i = 0; datatb.DAIYOUMAPTAB_GET(i) >= 0; i += 2) {
+			if (datatb.DAIYOUMAPTAB_GET(i) == mapNum) {
+				mapNum = datatb.DAIYOUMAPTAB_GET(i + 1);
+				break;
+			}
+		}
 		string fn = "map" + mapNum.ToString("000");
 		MapLtex = MapAsset_Load(fn, typeof(Texture)) as Texture;
 		MapProg = 1;

@@ -12,7 +12,7 @@ public class MapTests
 	Grand g;
 	FQWEB w;
 
-	// Scene1 built, and map 0 (the 60x40-tile field) loaded through loading step 1.
+	// Scene1 built, and a map loaded through loading step 1 (map 0: the 60x40-tile field).
 	void Load(int map)
 	{
 		r = new Runner(new StringWriter());
@@ -53,7 +53,8 @@ public class MapTests
 	[Fact]
 	public void MapPartsLoadAndTheFieldIsDrawnAtTheView()
 	{
-		Load(0);
+		// 171, map 46's layout after the quake, shares the field layout map000.
+		Load(171);
 		Assert.Equal(2, m.GameStep);
 		Assert.Equal(960, m.MapWidth);
 		Assert.Equal(60, m.MAP_XLM_U);
