@@ -312,7 +312,7 @@ public class Main : MonoBehaviour
 	public bool test_debug_disp;
 	public int u_EventCount;
 	public bool UseFQ1Serif_T;
-	public int UseSave;
+	public int UseSave = 1;
 	public int wk_hito1;
 	public int wk_hito2;
 	public int wk_team1;
@@ -326,8 +326,8 @@ public class Main : MonoBehaviour
 	public int DRAW_ALLTEAM_XL;
 	public int DRAW_SCR_X;
 	public int DRAW_SCR_Y;
-	public int EFLAGMAX;
-	public int EFLAGSTART;
+	public int EFLAGMAX = 1999;
+	public int EFLAGSTART = 1800;
 	public int FLAG_KOUDOU_132_op;
 	public int FLAG_KOUDOU_60;
 	public int FLAG_KOUDOU_60_h;
@@ -337,15 +337,15 @@ public class Main : MonoBehaviour
 	public int GK_OIKAKE_L;
 	public int GK_OIKAKE_S;
 	public int GK_SARTCH;
-	public int GRADMAX;
-	public int KAIKOBUTAI;
+	public int GRADMAX = 3824;
+	public int KAIKOBUTAI = 32;
 	public int MAP_HEYA = 60;
 	public int MAP_HEYAMAX = 201;
 	public int MAXMORAL;
-	public int MEMBERMAX;
-	public int MYTEAMMAX;
+	public int MEMBERMAX = 16;
+	public int MYTEAMMAX = 12;
 	public int OBJMAX;
-	public int PHITOMAX;
+	public int PHITOMAX = 128;
 	public int Pouse_ALLMAP;
 	public int Pouse_BOOK;
 	public int Pouse_CCHANGE;
@@ -367,7 +367,7 @@ public class Main : MonoBehaviour
 	public int SERIFLIM_LEFT;
 	public int SERIFLIM_RIGHT;
 	public int SERIFLIM_UP;
-	public int SET_GAMELEVEL;
+	public int SET_GAMELEVEL = 1990;
 	public int SITA_STATE_HYOUJI;
 	public int SITA_STATE_Y_PARA_TATE;
 	public int SITA_STATE_YL;
@@ -376,8 +376,13 @@ public class Main : MonoBehaviour
 	public int SKIPBOTTAN_RX;
 	public int TITLE_BAR_YL;
 	public int TITLE_BAR_YLMAX;
-	public int TKTEAMMAX;
+	public int TKTEAMMAX = 20;
 	public int YARARE_CHECK;
+	public int GRFLAG = 64;
+	public int GRTEAM = 320;
+	public int GRTEAMSIZE = 48;
+	public int GRMEN = 16;
+	public int GRPACK = 1904;
 	public void allobj_cls()
 	{
 		throw new System.NotImplementedException();
@@ -431,9 +436,21 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// True when an enemy team stands on MapNum. MapNum_Teki is the map of an enemy team that shares
+	// its map with a team of the player's, or -1.
 	public bool CheckTekiTeam()
 	{
-		throw new System.NotImplementedException();
+		bool b = false;
+		MapNum_Teki = -1;
+		for (int i = MYTEAMMAX; i < MYTEAMMAX + TKTEAMMAX; i++) {
+			if (Get_grbuf(i, team.TM_NINZU) == 0) continue;
+			int map = Get_grbuf(i, team.TM_MAP);
+			if (map == MapNum) b = true;
+			for (int j = 0; j < MYTEAMMAX && MapNum_Teki < 0; j++) {
+				if (Get_grbuf(j, team.TM_NINZU) > 0 && Get_grbuf(j, team.TM_MAP) == map) MapNum_Teki = map;
+			}
+		}
+		return b;
 	}
 
 	public void debug_tekizenmetu()
@@ -491,6 +508,8 @@ public class Main : MonoBehaviour
 	{
 		switch (GameStep) {
 		case 0:
+			// The five bundles first: maps, characters and BGM come from them.
+			if (MapBundleCache == null || CharaBundleCache == null || EffectBundleCache == null || BGMBundleCache == null || ManualeBundleCache == null) break;
 			Screen_ParaSet(false);
 			MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
 			Fqweb.MapDataLoad(true);
@@ -587,7 +606,23 @@ public class Main : MonoBehaviour
 
 	void Reload_Step()
 	{
-		throw new System.NotImplementedException("issue 4: Save data, starting a new game and continuing a saved one");
+		// 89 reloads the autosave, 90 the camp's save (else the autosave); 91 and 92 restart the
+		// prologue or the main chapter. A save that does not load starts the prologue anew.
+		allobj_cls();
+		if (GameStep == 89) {
+			Fqweb.ParaLoad();
+		} else if (GameStep == 90) {
+			if (!Fqweb.ParaLoad_sub("Fq1s_data", "Fq2s_data", false)) Fqweb.ParaLoad();
+		} else {
+			grbufdataloaded = 0;
+			if (GameStep == 92) Fqweb.ParaReLoad_Honpen();
+			else Fqweb.ParaReLoad();
+		}
+		BundleLoadStart();
+		CheckTekiTeam();
+		isAllMap = false;
+		i_Pouse = Pouse_off;
+		GameStep = 0;
 	}
 
 	void End_Step()
@@ -595,34 +630,63 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException("issue 10: Defeat, retry, the prologue's end, the ending and the result roll");
 	}
 
+	// Takes a buffer fresh from Fq1dataCL16 (mode 0) or Fq1dataCL26 (mode 1) as the working state;
+	// only the points carry over from before.
 	public void Game_Analaze(int mode)
 	{
-		throw new System.NotImplementedException();
+		Setwork2grbufdata();
+		grbufdata[2] = (byte)mode;
+		Setgrbufdata2work();
+		savedataloaded = false;
+		savedatasaved = false;
 	}
 
 	public bool Game_Start_OK()
 	{
-		throw new System.NotImplementedException();
+		return GameInitStep >= 1 && Camp_Start > 0 && EventData_Start > 0 && Suuji_Start > 0 && YaManeger_Start > 0;
 	}
 
+	// grbufdata, the save buffer. binary/Fq1dataCL16 (prologue) and Fq1dataCL26 (main chapter) hold its
+	// start values and are of equal length; binary/Fq1sabd, the save mask, is as long. Bytes:
+	//   0-1      checksum, written by FQWEB.savefile_sub
+	//   2        chapter: 0 prologue, 1 main chapter
+	//   3 SHUJINKOU, 4 team.LevelMax, 5 GameLevel, 6 NowMyTeam, 7 MapNum, 8-9 n_MapIdouCount,
+	//   10-13 g_iAdsPoint, 14-17 g_iKoukanPoint (words low byte first)
+	//   GRFLAG   256 bytes of flags: flag n is bit (n & 7) of byte n >> 3 (ItemBuffa_Check/Set)
+	//   GRTEAM   teams 0..KAIKOBUTAI of GRTEAMSIZE bytes: the TM_* fields, then from GRMEN MEMBERMAX
+	//            person numbers of 2 bytes, leader first, 0xffff empty; players 0..MYTEAMMAX-1,
+	//            enemies MYTEAMMAX..MYTEAMMAX+TKTEAMMAX-1 (person numbers 1000+ are class units)
+	//   GRPACK   item packs of teams 0..MYTEAMMAX-1: status.ITEMMAX slots of (item id, count)
+	//   GRADMAX  persons 0..PHITOMAX-1 of 32 bytes: the Hp_* fields (Hp_GETTW, Hp_GETMW are words)
+	// Setwork2grbufdata/Setgrbufdata2work carry the header; the rest is read and written in place.
 	public int Get_grbuf(int team, int grbufIdx)
 	{
-		throw new System.NotImplementedException();
+		return grbufdata[GRTEAM + team * GRTEAMSIZE + grbufIdx];
 	}
 
 	public int Get_grbuf_mannum(int team, int slot)
 	{
-		throw new System.NotImplementedException();
+		int ad = GRTEAM + team * GRTEAMSIZE + GRMEN + slot * 2;
+		int hito = grbufdata[ad] + (grbufdata[ad + 1] << 8);
+		if (hito == 0xffff) return -1;
+		return hito;
+	}
+
+	public void Set_grbuf_mannum(int team, int slot, int hito)
+	{
+		int ad = GRTEAM + team * GRTEAMSIZE + GRMEN + slot * 2;
+		grbufdata[ad] = (byte)hito;
+		grbufdata[ad + 1] = (byte)(hito >> 8);
 	}
 
 	public int Get_hpara(int hito, int hparaIdx)
 	{
-		throw new System.NotImplementedException();
+		return grbufdata[GRADMAX + hito * 32 + hparaIdx];
 	}
 
 	public int Get_hparaW(int hito, int hparaIdx)
 	{
-		throw new System.NotImplementedException();
+		return Get_hpara(hito, hparaIdx) + (Get_hpara(hito, hparaIdx + 1) << 8);
 	}
 
 	public int get_item_MD(int itemId)
@@ -738,12 +802,12 @@ public class Main : MonoBehaviour
 
 	public bool ItemBuffa_Check(int flagId)
 	{
-		throw new System.NotImplementedException();
+		return (grbufdata[GRFLAG + (flagId >> 3)] & (1 << (flagId & 7))) != 0;
 	}
 
 	public void ItemBuffa_Set(int flagId)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRFLAG + (flagId >> 3)] |= (byte)(1 << (flagId & 7));
 	}
 
 	public void itempack_koukan(int team, int hito, int toTeam, int itemId)
@@ -846,7 +910,16 @@ public class Main : MonoBehaviour
 
 	public void ParaInit()
 	{
-		throw new System.NotImplementedException();
+		grbufdataloaded = 0;
+		savedataloaded = false;
+		savedatasaved = false;
+		SHUJINKOU = team.HM_CONSTANTIN;
+		GameLevel = 1;
+		NowMyTeam = 0;
+		MapNum = 0;
+		n_MapIdouCount = 0;
+		iLoad_error = 0;
+		BundleLoadStart();
 	}
 
 	public void ParaLoad_opening()
@@ -854,9 +927,66 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	System.Random rnd = new System.Random();
+
+	// The five asset bundles, downloaded from the asset server at strMyUrl; the loading steps
+	// wait for them. A failed download sets iLoad_error 2, whose retry (GameStep 90) starts again.
+	void BundleLoadStart()
+	{
+		if (!bundleLoading && (MapBundleCache == null || CharaBundleCache == null || EffectBundleCache == null || BGMBundleCache == null || ManualeBundleCache == null)) {
+			bundleLoading = true;
+			StartCoroutine(BundleLoad());
+		}
+	}
+
+	bool bundleLoading;
+
+	System.Collections.IEnumerator BundleLoad()
+	{
+		string[] name = { "Map", "Chara", "Effect", "BGM", "Manual" };
+		for (int i = 0; i < name.Length; i++) {
+			if (BundleProg(i, 0) >= 1f) continue;
+			WWW www = new WWW(strMyUrl + "/" + name[i] + ".zip");
+			while (!www.isDone) {
+				BundleProg(i, www.progress);
+				yield return null;
+			}
+			AssetBundle b = www.error == null ? www.assetBundle : null;
+			if (b == null) {
+				Debug.LogError("BundleLoad " + www.url + " error: " + www.error);
+				iLoad_error = 2;
+				bundleLoading = false;
+				yield break;
+			}
+			if (i == 0) MapBundleCache = b;
+			if (i == 1) CharaBundleCache = b;
+			if (i == 2) EffectBundleCache = b;
+			if (i == 3) BGMBundleCache = b;
+			if (i == 4) ManualeBundleCache = b;
+			BundleProg(i, 1f);
+			Debug.Log("BundleLoad " + name[i] + " done");
+			yield return null;
+		}
+		bundleLoading = false;
+	}
+
+	// Sets the progress of bundle i when p is above it, and returns it.
+	float BundleProg(int i, float p)
+	{
+		float[] prog = { MapBundleProg, CharaBundleProg, EffectBundleProg, BGMBundleProg, ManualeBundleProg };
+		if (p <= prog[i]) return prog[i];
+		if (i == 0) MapBundleProg = p;
+		if (i == 1) CharaBundleProg = p;
+		if (i == 2) EffectBundleProg = p;
+		if (i == 3) BGMBundleProg = p;
+		if (i == 4) ManualeBundleProg = p;
+		return p;
+	}
+
 	public int random(int n)
 	{
-		throw new System.NotImplementedException();
+		if (n <= 0) return 0;
+		return rnd.Next(n);
 	}
 
 	// Logical screen size, fScale (logical -> pixels) and the layout that follows from them.
@@ -970,30 +1100,35 @@ public class Main : MonoBehaviour
 
 	public void Set_grbuf(int team, int grbufIdx, int value)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRTEAM + team * GRTEAMSIZE + grbufIdx] = (byte)value;
 	}
 
 	public void Set_hpara(int hito, int hparaIdx, int value)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRADMAX + hito * 32 + hparaIdx] = (byte)value;
 	}
 
 	// The world map (map202 visual, map203 course) in place of the field; maploaded says it is there.
 	public void SetAllmapPara()
 	{
 		Fqweb.Allmap_graphicload();
-		if (Fqweb.ALLMAPAL == null || MapBundleCache == null) {
-			Fqweb.ALLMAPAL = MapAsset_Load((allmap_dispmode == 1) ? "map202" : "map203", typeof(Texture)) as Texture;
-		}
 		maploaded = (Fqweb.ALLMAPAL != null) ? 1 : 0;
 	}
 
 	public void Setgrbufdata2work()
 	{
-		throw new System.NotImplementedException();
+		SHUJINKOU = grbufdata[3];
+		team.LevelMax = grbufdata[4];
+		GameLevel = grbufdata[5];
+		NowMyTeam = grbufdata[6];
+		MapNum = grbufdata[7];
+		n_MapIdouCount = grbufdata[8] + (grbufdata[9] << 8);
+		g_iAdsPoint = System.BitConverter.ToInt32(grbufdata, 10);
+		g_iKoukanPoint = System.BitConverter.ToInt32(grbufdata, 14);
 	}
 
-	// Loads the four parts of map mapNum, each with its progress and loaded flag.
+	// Loads the four parts of map mapNum from the map bundle (mapNNN.png lower image, mapNNNu.png
+	// upper, mapNNNo.txt opt layer, mapNNNa.txt attributes), each with its progress and flag.
 	public void SetMap(int mapNum)
 	{
 		maploaded = mapuploaded = mapoptloaded = mapatrdataloaded = 0;
@@ -1012,36 +1147,25 @@ public class Main : MonoBehaviour
 			}
 		}
 		string fn = "map" + mapNum.ToString("000");
-		MapLtex = MapAsset_Load(fn, typeof(Texture)) as Texture;
+		MapLtex = MapBundleCache.LoadAsset<Texture>(fn + ".png");
 		MapProg = 1;
 		maploaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		Maptextex = MapAsset_Load(fn + "u", typeof(Texture)) as Texture;
+		Maptextex = MapBundleCache.LoadAsset<Texture>(fn + "u.png");
 		MapUpProg = 1;
 		mapuploaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		MapOpt_Set(MapAsset_Load(fn + "o", typeof(TextAsset)) as TextAsset);
+		MapOpt_Set(MapBundleCache.LoadAsset<TextAsset>(fn + "o.txt"));
 		MapOptProg = 1;
 		mapoptloaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		MapAtr_Set(MapAsset_Load(fn + "a", typeof(TextAsset)) as TextAsset);
+		MapAtr_Set(MapBundleCache.LoadAsset<TextAsset>(fn + "a.txt"));
 		MapDatProg = 1;
 		mapatrdataloaded = 1;
 		if (MapLtex == null || Maptextex == null) Debug.LogError("SetMap " + fn + " image missing");
-	}
-
-	// From the map bundle, else from Resources/Maps.
-	Object MapAsset_Load(string fn, System.Type t)
-	{
-		Object o = null;
-		if (MapBundleCache != null) {
-			o = (t == typeof(TextAsset)) ? (Object)MapBundleCache.LoadAsset<TextAsset>(fn) : MapBundleCache.LoadAsset<Texture>(fn);
-		}
-		if (o == null) o = Resources.Load("Maps/" + fn, t);
-		return o;
 	}
 
 	// Opt layer, a line each: "ITEM x y mark flag" (MAP_ITEM, 8 at most) and
@@ -1101,7 +1225,19 @@ public class Main : MonoBehaviour
 
 	public void Setwork2grbufdata()
 	{
-		throw new System.NotImplementedException();
+		// A buffer not yet taken as the working state (grbufdataloaded 0, fresh from the data file)
+		// keeps its start values; the points carry over.
+		if (grbufdataloaded != 0) {
+			grbufdata[3] = (byte)SHUJINKOU;
+			grbufdata[4] = (byte)team.LevelMax;
+			grbufdata[5] = (byte)GameLevel;
+			grbufdata[6] = (byte)NowMyTeam;
+			grbufdata[7] = (byte)MapNum;
+			grbufdata[8] = (byte)n_MapIdouCount;
+			grbufdata[9] = (byte)(n_MapIdouCount >> 8);
+		}
+		System.BitConverter.GetBytes(g_iAdsPoint).CopyTo(grbufdata, 10);
+		System.BitConverter.GetBytes(g_iKoukanPoint).CopyTo(grbufdata, 14);
 	}
 
 	public void TamaCls(int tooshiNum)

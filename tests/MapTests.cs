@@ -22,7 +22,7 @@ public class MapTests
 		m = mc.GetComponent<Main>();
 		g = mc.GetComponent<Grand>();
 		w = mc.GetComponent<FQWEB>();
-		if (Status.fqmain == null) { Status.fqmain = m; Status.Fqweb = w; }
+		for (int i = 0; i < 40 && m.ManualeBundleCache == null; i++) r.Frame();
 		m.Screen_ParaSet(true);
 		m.SetMap(map);
 		m.GameStep = 1;
