@@ -64,7 +64,7 @@ public class MapTests
 		m.DispMapY = 40;
 		r.Frame();
 		g.paint_grand();
-		Assert.Contains(Engine.screen, d => d.texture == "map000");
+		Assert.Contains(Engine.screen, d => d.texture == "map000.png");
 	}
 
 	[Fact]
