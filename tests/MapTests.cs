@@ -104,4 +104,17 @@ public class MapTests
 		g.kaihi_hosei(20, 14, 20, 9, 0, 2);
 		Assert.Equal(10f, g.moku_Y);
 	}
+
+	[Fact]
+	public void WorldMapShowsTheTeamsMap()
+	{
+		Load(0);
+		GameObject.Find("MainCamera").GetComponent<Camp>().allmapmode_set(5);
+		Assert.Equal(1, m.maploaded);
+		Assert.Equal((3 + 5 * 3) * 32 - 360, m.DispMapX);
+		Assert.Equal(0, m.DispMapY);
+		r.Frame();
+		g.paint_grand();
+		Assert.Contains(Engine.screen, d => d.texture == "map203.png");
+	}
 }
