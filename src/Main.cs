@@ -1355,21 +1355,14 @@ public class Main : MonoBehaviour
 
 		TITLE_BAR_YLMAX = 40;
 		RANGAI_XLMAX = 40;
-		if (isTatenaga) {
-			TITLE_BAR_YL = 80;
-			SITA_STATE_YL = 320;
-			SITA_STATE_Y_PARA_TATE = 168;
-			Rangai_XL = 0;
-		} else {
-			TITLE_BAR_YL = 40;
-			SITA_STATE_YL = 88;
-			SITA_STATE_Y_PARA_TATE = 0;
-			Rangai_XL = (sx >= 640) ? 28 : 0;
-		}
-		SITA_STATE_YLMAX = SITA_STATE_YL;
-		SITA_STATE_HYOUJI = SITA_STATE_YL;
+		TITLE_BAR_YL = isTatenaga ? 80 : 40;
+		SITA_STATE_YLMAX = isTatenaga ? 320 : 88;
+		SITA_STATE_Y_PARA_TATE = isTatenaga ? 168 : 0;
+		Rangai_XL = (!isTatenaga && sx >= 640) ? 28 : 0;
+		// The under bar as shown now (SITA_STATE_YL), then what follows from it.
+		change_underbar();
 		// Status rows: six under each other in portrait, three in landscape.
-		int rs = sy - SITA_STATE_YL + 6;
+		int rs = sy - SITA_STATE_YLMAX + 6;
 		int rh = 26;
 		Ran_1 = rs;
 		Ran_2 = rs + rh;
@@ -1403,7 +1396,6 @@ public class Main : MonoBehaviour
 		CASIMOTOHOSEI = 8;
 		g_MapScrlYoff = CASIMOTOHOSEI;
 		g_MapScrlStep = DRAW_SCR_Y / 6;
-		status.IconResize();
 	}
 
 	public void SE_IconON()
