@@ -82,9 +82,10 @@ public class Main : MonoBehaviour
 	public int CHEIS_SX;
 	public int CHEIS_SY;
 	public int CIL_SUU;
-	public int[] CIL_Table;
-	public int[] CIL_Table_Flag;
-	public int[] CIL_Table_use;
+	// Character image stock, OBJMAX slots (FQWEB.CharaImage).
+	public int[] CIL_Table = new int[64];
+	public int[] CIL_Table_Flag = new int[64];
+	public int[] CIL_Table_use = new int[64];
 	public int Click_Hito = -1;
 	public int[] CommandCode;
 	public int Control_Hito;
@@ -344,7 +345,7 @@ public class Main : MonoBehaviour
 	public int MAXMORAL;
 	public int MEMBERMAX = 16;
 	public int MYTEAMMAX = 12;
-	public int OBJMAX;
+	public int OBJMAX = 64;
 	public int PHITOMAX = 128;
 	public int Pouse_ALLMAP = 16;
 	public int Pouse_BOOK = 9;
