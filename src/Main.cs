@@ -82,9 +82,10 @@ public class Main : MonoBehaviour
 	public int CHEIS_SX;
 	public int CHEIS_SY;
 	public int CIL_SUU;
-	public int[] CIL_Table;
-	public int[] CIL_Table_Flag;
-	public int[] CIL_Table_use;
+	// Character image stock, OBJMAX slots (FQWEB.CharaImage).
+	public int[] CIL_Table = new int[64];
+	public int[] CIL_Table_Flag = new int[64];
+	public int[] CIL_Table_use = new int[64];
 	public int Click_Hito = -1;
 	public int[] CommandCode;
 	public int Control_Hito;
@@ -344,7 +345,7 @@ public class Main : MonoBehaviour
 	public int MAXMORAL;
 	public int MEMBERMAX = 16;
 	public int MYTEAMMAX = 12;
-	public int OBJMAX;
+	public int OBJMAX = 64;
 	public int PHITOMAX = 128;
 	public int Pouse_ALLMAP = 16;
 	public int Pouse_BOOK = 9;
@@ -527,6 +528,8 @@ public class Main : MonoBehaviour
 	{
 		switch (GameStep) {
 		case 0:
+			// The five bundles first: maps, characters and BGM come from them.
+			if (MapBundleCache == null || CharaBundleCache == null || EffectBundleCache == null || BGMBundleCache == null || ManualeBundleCache == null) break;
 			Screen_ParaSet(false);
 			MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
 			Fqweb.MapDataLoad(true);
@@ -1161,7 +1164,6 @@ public class Main : MonoBehaviour
 	{
 		Fqweb.g_fKakudai = isAllMap ? 1.0f : Fqweb.g_fKakudai_old;
 		Set_Draw_Offset();
-		grand.MapScroll(0, 0);
 	}
 
 	public float kyori(float x1, float y1, float x2, float y2)
@@ -1357,21 +1359,14 @@ public class Main : MonoBehaviour
 
 		TITLE_BAR_YLMAX = 40;
 		RANGAI_XLMAX = 40;
-		if (isTatenaga) {
-			TITLE_BAR_YL = 80;
-			SITA_STATE_YL = 320;
-			SITA_STATE_Y_PARA_TATE = 168;
-			Rangai_XL = 0;
-		} else {
-			TITLE_BAR_YL = 40;
-			SITA_STATE_YL = 88;
-			SITA_STATE_Y_PARA_TATE = 0;
-			Rangai_XL = (sx >= 640) ? 28 : 0;
-		}
-		SITA_STATE_YLMAX = SITA_STATE_YL;
-		SITA_STATE_HYOUJI = SITA_STATE_YL;
+		TITLE_BAR_YL = isTatenaga ? 80 : 40;
+		SITA_STATE_YLMAX = isTatenaga ? 320 : 88;
+		SITA_STATE_Y_PARA_TATE = isTatenaga ? 168 : 0;
+		Rangai_XL = (!isTatenaga && sx >= 640) ? 28 : 0;
+		// The under bar as shown now (SITA_STATE_YL), then what follows from it.
+		change_underbar();
 		// Status rows: six under each other in portrait, three in landscape.
-		int rs = sy - SITA_STATE_YL + 6;
+		int rs = sy - SITA_STATE_YLMAX + 6;
 		int rh = 26;
 		Ran_1 = rs;
 		Ran_2 = rs + rh;
@@ -1405,7 +1400,6 @@ public class Main : MonoBehaviour
 		CASIMOTOHOSEI = 8;
 		g_MapScrlYoff = CASIMOTOHOSEI;
 		g_MapScrlStep = DRAW_SCR_Y / 6;
-		status.IconResize();
 	}
 
 	public void SE_IconON()
@@ -1424,12 +1418,13 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
-	// A map smaller than the view is centred in it.
+	// A map smaller than the view is centred in it; the view is kept inside the map.
 	public void Set_Draw_Offset()
 	{
 		float k = Fqweb.g_fKakudai;
 		Draw_Offset_X = System.Math.Max(0, (int)(DRAW_SCR_X - grand.scr_w() * k) / 2);
 		Draw_Offset_Y = System.Math.Max(0, (int)(DRAW_SCR_Y - grand.scr_h() * k) / 2);
+		grand.scr_limit();
 	}
 
 	public void Set_gage()
@@ -1454,9 +1449,6 @@ public class Main : MonoBehaviour
 	public void SetAllmapPara()
 	{
 		Fqweb.Allmap_graphicload();
-		if (Fqweb.ALLMAPAL == null || MapBundleCache == null) {
-			Fqweb.ALLMAPAL = MapAsset_Load((allmap_dispmode == 1) ? "map202" : "map203", typeof(Texture)) as Texture;
-		}
 		maploaded = (Fqweb.ALLMAPAL != null) ? 1 : 0;
 	}
 
@@ -1472,7 +1464,8 @@ public class Main : MonoBehaviour
 		g_iKoukanPoint = System.BitConverter.ToInt32(grbufdata, 14);
 	}
 
-	// Loads the four parts of map mapNum, each with its progress and loaded flag.
+	// Loads the four parts of map mapNum from the map bundle (mapNNN.png lower image, mapNNNu.png
+	// upper, mapNNNo.txt opt layer, mapNNNa.txt attributes), each with its progress and flag.
 	public void SetMap(int mapNum)
 	{
 		maploaded = mapuploaded = mapoptloaded = mapatrdataloaded = 0;
@@ -1483,37 +1476,33 @@ public class Main : MonoBehaviour
 
 	IEnumerator MapLoad_co(int mapNum, int no)
 	{
+		// The alternate layouts that MapDataLoad picks by items share files through DAIYOUMAPTAB too.
+		for (int i = 0; datatb.DAIYOUMAPTAB_GET(i) >= 0; i += 2) {
+			if (datatb.DAIYOUMAPTAB_GET(i) == mapNum) {
+				mapNum = datatb.DAIYOUMAPTAB_GET(i + 1);
+				break;
+			}
+		}
 		string fn = "map" + mapNum.ToString("000");
-		MapLtex = MapAsset_Load(fn, typeof(Texture)) as Texture;
+		MapLtex = MapBundleCache.LoadAsset<Texture>(fn + ".png");
 		MapProg = 1;
 		maploaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		Maptextex = MapAsset_Load(fn + "u", typeof(Texture)) as Texture;
+		Maptextex = MapBundleCache.LoadAsset<Texture>(fn + "u.png");
 		MapUpProg = 1;
 		mapuploaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		MapOpt_Set(MapAsset_Load(fn + "o", typeof(TextAsset)) as TextAsset);
+		MapOpt_Set(MapBundleCache.LoadAsset<TextAsset>(fn + "o.txt"));
 		MapOptProg = 1;
 		mapoptloaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		MapAtr_Set(MapAsset_Load(fn + "a", typeof(TextAsset)) as TextAsset);
+		MapAtr_Set(MapBundleCache.LoadAsset<TextAsset>(fn + "a.txt"));
 		MapDatProg = 1;
 		mapatrdataloaded = 1;
 		if (MapLtex == null || Maptextex == null) Debug.LogError("SetMap " + fn + " image missing");
-	}
-
-	// From the map bundle, else from Resources/Maps.
-	Object MapAsset_Load(string fn, System.Type t)
-	{
-		Object o = null;
-		if (MapBundleCache != null) {
-			o = (t == typeof(TextAsset)) ? (Object)MapBundleCache.LoadAsset<TextAsset>(fn) : MapBundleCache.LoadAsset<Texture>(fn);
-		}
-		if (o == null) o = Resources.Load("Maps/" + fn, t);
-		return o;
 	}
 
 	// Opt layer, a line each: "ITEM x y mark flag" (MAP_ITEM, 8 at most) and
