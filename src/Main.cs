@@ -298,6 +298,7 @@ public class Main : MonoBehaviour
 	public int Sys_Count2;
 	public int Sys_fpsCount;
 	public float Sys_SikouWait;
+	public float Sys_SikouTime;
 	public float Sys_SikouWait_event;
 	public bool test_debug_disp;
 	public int u_EventCount;
@@ -375,12 +376,21 @@ public class Main : MonoBehaviour
 	public int GRPACK = 1904;
 	public void allobj_cls()
 	{
-		throw new System.NotImplementedException();
+		team.allhito_cls();
+		ya.Init_YaManeger();
 	}
 
 	public int allteam_chnsuu(int chn)
 	{
-		throw new System.NotImplementedException();
+		// Persons of class chn in all of the player's squads.
+		int n = 0;
+		for (int t = 0; t < MYTEAMMAX; t++) {
+			for (int i = 0; i < MEMBERMAX && i < Get_grbuf(t, team.TM_NINZU); i++) {
+				int h = Get_grbuf_mannum(t, i);
+				if (h >= 0 && h < PHITOMAX && Get_hpara(h, team.Hp_CHR) == chn) n++;
+			}
+		}
+		return n;
 	}
 
 	public void AUTOEVENT_End()
@@ -405,12 +415,23 @@ public class Main : MonoBehaviour
 
 	public int check_myteam_inmap(int MapNum)
 	{
-		throw new System.NotImplementedException();
+		// A squad of the player's other than NowMyTeam on the map, or -1.
+		for (int t = 0; t < MYTEAMMAX; t++) {
+			if (MapNum >= 0 && t != NowMyTeam && Get_grbuf(t, team.TM_NINZU) > 0 && Get_grbuf(t, team.TM_MAP) == MapNum) return t;
+		}
+		return -1;
 	}
 
 	public int check_tekiteam_inmap(int mapNum, bool flag)
 	{
-		throw new System.NotImplementedException();
+		// An enemy squad on the map, or -1; with flag only one the world map shows.
+		for (int t = MYTEAMMAX; t < MYTEAMMAX + TKTEAMMAX; t++) {
+			if (mapNum < 0 || Get_grbuf(t, team.TM_NINZU) == 0 || Get_grbuf(t, team.TM_MAP) != mapNum) continue;
+			int k = Get_grbuf(t, team.TM_TEKI) & 3;
+			if (flag && (k == 1 || (k == 3 && (Get_grbuf(t, team.TM_SETFLAG) & 1) == 0))) continue;
+			return t;
+		}
+		return -1;
 	}
 
 	// True when an enemy team stands on MapNum. MapNum_Teki is the map of an enemy team that shares
@@ -485,7 +506,47 @@ public class Main : MonoBehaviour
 
 	void Field_Step()
 	{
-		throw new System.NotImplementedException("issue 6: Units and battle: TeamManeger and the field tick");
+		// The world stands while paused; otherwise one tick per Sys_SikouWait seconds (the event's
+		// speed while a scene runs).
+		if (i_Pouse != Pouse_off) return;
+		float w = (b_EventData || b_EventData145) ? Sys_SikouWait_event : Sys_SikouWait;
+		if (Time.realtimeSinceStartup - Sys_SikouTime < w - 0.001f) return;
+		Sys_SikouTime = Time.realtimeSinceStartup;
+		Sys_Count1++;
+		Sys_fpsCount++;
+		if ((Sys_Count1 & 3) == 0) {
+			Sys_Count2++;
+			if (MT_KeikokuCont > 0 && --MT_KeikokuCont == 0) MT_KeikokuY = 0;
+			if (MT_ItemGetCont > 0) MT_ItemGetCont--;
+			if (MT_PointGetCont > 0) MT_PointGetCont--;
+		}
+		if (MT_KaijyoCont > 0) MT_KaijyoCont--;
+		if (!isSikouStop) {
+			team.update_team();
+			ya.update_tama();
+			Senkyou_Check();
+		}
+		Event_Tick();
+	}
+
+	// The end of a battle. Lost: the squad is stored back, and control passes to another squad of
+	// the player's (step 75) or, with none left, the defeat begins (step 80, issue 10). Won: the
+	// way out and the camp stay open.
+	void Senkyou_Check()
+	{
+		int k = team.senkyou();
+		if (k > 0) Debug.Log("Map " + MapNum + " won");
+		if (k >= 0) return;
+		team.Team_Back(NowMyTeam, team.MyStartTeam);
+		int t = 0;
+		for (; t < MYTEAMMAX; t++) if (Get_grbuf(t, team.TM_NINZU) > 0) break;
+		Debug.Log("Map " + MapNum + " lost, team " + NowMyTeam);
+		if (t < MYTEAMMAX) {
+			NowMyTeam = t;
+			GameStep = 75;
+		} else {
+			GameStep = 80;
+		}
 	}
 
 	void Camp_Step()
@@ -602,12 +663,12 @@ public class Main : MonoBehaviour
 
 	public int get_item_MD(int itemId)
 	{
-		throw new System.NotImplementedException();
+		return status.get_item_MD(itemId);
 	}
 
 	public int get_item_YD(int itemId)
 	{
-		throw new System.NotImplementedException();
+		return status.get_item_YD(itemId);
 	}
 
 	public Texture GetManualFromAssetBundle(string fname)
@@ -742,7 +803,7 @@ public class Main : MonoBehaviour
 
 	public int mahoubougyo(int item, int dt, int chn)
 	{
-		throw new System.NotImplementedException();
+		return ya.mahoubougyo(item, dt, chn);
 	}
 
 	public bool make_newteam(int hito, int team)
@@ -918,7 +979,10 @@ public class Main : MonoBehaviour
 
 	public void Set_gage()
 	{
-		throw new System.NotImplementedException();
+		// DispGage 0 no bars, 1 life, 2 life and fatigue, 3 enemies' life only.
+		b_DrawLife = DispGage != 0;
+		b_DrawFatig = DispGage == 2;
+		b_DrawLifeTekiNomi = DispGage == 3;
 	}
 
 	public void Set_grbuf(int team, int grbufIdx, int value)
@@ -960,7 +1024,12 @@ public class Main : MonoBehaviour
 
 	public void SetTama(int slot, int a1, int a2, int a3, int a4, float speed)
 	{
-		throw new System.NotImplementedException();
+		// Shot slot: a component of its own object, numbered a1, drawn at depth a4.
+		Tama t = new GameObject("Tama" + slot).AddComponent<Tama>();
+		t.TOOSHINUM = a1;
+		t.drawz = a4;
+		t.Speed = speed;
+		ya.tama[slot] = t;
 	}
 
 	public void Setwork2grbufdata()
@@ -982,12 +1051,14 @@ public class Main : MonoBehaviour
 
 	public void TamaCls(int tooshiNum)
 	{
-		throw new System.NotImplementedException();
+		ya.YA_DERU_FLG0[tooshiNum] |= 0x0F;
+		ya.YA_DERU_FLG0[tooshiNum] &= ~0x8000;
+		ya.tama[tooshiNum].FC = 0;
 	}
 
 	public void Tamasetdasu(int ia)
 	{
-		throw new System.NotImplementedException();
+		if (!ya.tama[ia]) SetTama(ia, ia, ia / 2, 2, 12 + ia / 4, 15.0f);
 	}
 
 	public void team_taieki()
@@ -1002,12 +1073,14 @@ public class Main : MonoBehaviour
 
 	public void Ya_SetOne_send(int chn, int hito, float x, float y, int zokuj)
 	{
-		throw new System.NotImplementedException();
+		// The burst a dagger (3) or nail (17, 23) leaves where it hits, as update_tama adds it.
+		if (chn == 3) ya.Ya_SetOne(4, 2, hito, -1, x, y, 0, 10, zokuj, 0);
+		else ya.Ya_SetOne(16, 5, hito, -1, x, y, 0, 10, zokuj, 0);
 	}
 
 	public int yabougyo(int item, int dt, int chn)
 	{
-		throw new System.NotImplementedException();
+		return ya.yabougyo(item, dt, chn);
 	}
 
 }

@@ -107,6 +107,8 @@ public class TeamManeger : MonoBehaviour
 	public int[] TEKI_CNT;
 	public int[] FORM_ABS;
 	public int LEVELUP_EXP = 10;
+	public int HITO_MAP = -1;
+	public bool TEKI_ITA;
 	static Main fqmain;
 	static Grand grand;
 	static Status status;
@@ -169,6 +171,8 @@ public class TeamManeger : MonoBehaviour
 		}
 		for (int i = 0; i < 20; i++) Point_cntbuf[i] = 0;
 		MyStartTeam = -1;
+		HITO_MAP = -1;
+		TEKI_ITA = false;
 	}
 
 	// Places one unit in a free slot; returns its TOOSI_NUM or -1 when every slot is taken.
@@ -240,7 +244,7 @@ public class TeamManeger : MonoBehaviour
 					fl = -1; x = (int)hito_[boss].f_X - 6; y = (int)hito_[boss].f_Y - 6;
 				}
 			}
-			int n = hito_set(chn, s, hm, pos, boss, fl, x, y, x + 12, y + 12, my == 1 ? 0 : 2, my == 1 ? 2 : 0, zt, dir, 0, 0, 0);
+			int n = hito_set(chn, s, hm, pos, boss, fl, x, y, x + 12, y + 12, my == 1 ? 0 : 1, my == 1 ? 2 : 0, zt, dir, 0, 0, 0);
 			if (n < 0) break;
 			if (boss < 0) { boss = n; hito_[n].TM_BOSS = n; LEADER[s] = n; }
 			hito_[n].XFOR = Formation_X(form, pos - 1);
@@ -256,6 +260,8 @@ public class TeamManeger : MonoBehaviour
 	// NowMyTeam first, which becomes MyStartTeam and the controlled team.
 	public void allhito_dasu()
 	{
+		if (HITO_MAP != fqmain.MapNum) allhito_cls();
+		HITO_MAP = fqmain.MapNum;
 		int s = team_dasu(fqmain.NowMyTeam);
 		if (s >= 0 && NINZU[s] > 0) {
 			MyStartTeam = s;
@@ -302,6 +308,26 @@ public class TeamManeger : MonoBehaviour
 			TEKI[fqmain.MT_KaijyoTeam] = 0;
 			TEKI_CNT[fqmain.MT_KaijyoTeam] = 0;
 		}
+	}
+
+	// The battle on the map: 1 when the last unit against the player's side has fallen, -1 when
+	// the player's team is gone, else 0. A squad wiped out leaves grbuf.
+	public int senkyou()
+	{
+		int t = MyStartTeam, teki = 0, mikata = 0;
+		for (int i = 0; i < Total_Hito; i++) {
+			if (!deru(i)) continue;
+			if (hito_[i].TM_NUM == t) mikata++;
+			if (sonzai_chk(i) && hito_[i].ZOKUA == 0 && (hito_[i].FLG2 & 0x20) == 0) teki++;
+		}
+		for (int s = 0; s < TEAM_SUU; s++) {
+			if (NINZU[s] == 0 && TM_GRTEAM[s] >= 0 && s != t) { fqmain.Set_grbuf(TM_GRTEAM[s], TM_NINZU, 0); TM_GRTEAM[s] = -1; }
+		}
+		if (t < 0 || t >= TEAM_SUU) return 0;
+		if (mikata == 0) return -1;
+		if (teki > 0) TEKI_ITA = true;
+		else if (TEKI_ITA) { TEKI_ITA = false; return 1; }
+		return 0;
 	}
 
 	// The living member nearest the head of team t becomes its leader.

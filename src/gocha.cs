@@ -489,6 +489,8 @@ public class Gocha : MonoBehaviour {
 		
 		LIFE_TARGET = 0;
 		
+		// Class units (1000 and up) have no person record to count kills in.
+		if( hm_num >= 1000 ){ GET_TEKIHEI = 0; GET_MONSTER = 0; }else
 		if(fqmain.isHonpen()){
 			GET_TEKIHEI   = fqmain.Get_hparaW(HITO_NUM,team.Hp_GETTW);
 			GET_MONSTER   = fqmain.Get_hparaW(HITO_NUM,team.Hp_GETMW);
