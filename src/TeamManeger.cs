@@ -127,11 +127,7 @@ public class TeamManeger : MonoBehaviour
 		charadata = cam.GetComponent<CharaData>();
 		hito_ = new Gocha[HITOMAX];
 		DERU_FLG0 = new int[HITOMAX];
-		// Each unit is its own object; the slots are reused from map to map.
-		for (int i = 0; i < HITOMAX; i++) {
-			hito_[i] = new GameObject("Hito" + i).AddComponent<Gocha>();
-			DERU_FLG0[i] = 0x0F;
-		}
+		for (int i = 0; i < HITOMAX; i++) DERU_FLG0[i] = 0x0F;
 		TEKI = new int[TEAMMAX];
 		TEKI_CNT = new int[TEAMMAX];
 		MOVE_DIR = new int[TEAMMAX];
@@ -143,6 +139,15 @@ public class TeamManeger : MonoBehaviour
 		Point_xbuf = new int[20];
 		Point_ybuf = new int[20];
 		FORM_ABS = new int[20 * 6];
+		// The squad orders are kept per team slot of the map.
+		if (fqmain.CommandCode == null) fqmain.CommandCode = new int[TEAMMAX];
+	}
+
+	// Each unit is its own object, made once every manager is on MainCamera; the slots are reused
+	// from map to map.
+	void Start()
+	{
+		for (int i = 0; i < HITOMAX; i++) hito_[i] = new GameObject("Hito" + i).AddComponent<Gocha>();
 	}
 
 	// Slot n holds a unit placed on the map and not yet gone.
@@ -162,7 +167,7 @@ public class TeamManeger : MonoBehaviour
 	{
 		for (int i = 0; i < HITOMAX; i++) {
 			DERU_FLG0[i] = 0x0F;
-			hito_[i].FLG0 = 8;
+			if (hito_[i]) hito_[i].FLG0 = 8;
 		}
 		Total_Hito = 0;
 		TEAM_SUU = 0;
