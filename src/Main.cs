@@ -664,6 +664,7 @@ public class Main : MonoBehaviour
 	void Mouse_Down()
 	{
 		if (GameStep == 40 && (Icon_Tap() || TateKey_Tap())) { return; }
+		if (GameStep == 50 && TITLE_BAR_YL > 0 && Camp_Icon_Tap()) { return; }
 		if (MouseY <= TITLE_BAR_YL || MouseY >= Fqweb.SCREEN_Y - SITA_STATE_YL) { return; }
 		if (isAllMap) {
 			// The world map scrolls with a pad put down where the press is.
@@ -746,15 +747,47 @@ public class Main : MonoBehaviour
 	{
 		if (i_Pouse == Pouse_ALLMAP) {
 			AllMap_Exit();
-		} else if (i_Pouse == Pouse_MANUAL && MANUAL_NUM > 0) {
-			MANUAL_NUM = 0;
-			if (Fqweb.ManualBmp != null) { ManualBundleRelease(); }
+		} else if (i_Pouse == Pouse_MANUAL && Manual_Back()) {
 		} else if (Menu_Mode()) {
 			i_Pouse = Pouse_off;
 		} else {
 			return false;
 		}
 		corsor_keypos = 0;
+		return true;
+	}
+
+	// From a manual page back to the manual menu.
+	bool Manual_Back()
+	{
+		if (MANUAL_NUM <= 0) { return false; }
+		MANUAL_NUM = 0;
+		if (Fqweb.ManualBmp != null) { ManualBundleRelease(); }
+		return true;
+	}
+
+	// The camp's title icons as Camp.title_draw shows them: the settings book (70), the manual (80),
+	// and back, which is the back key.
+	bool Camp_Icon_Tap()
+	{
+		Status st = status;
+		int y = st.ic_y;
+		int cs = camp_state;
+		if (Icon_Hit(st.ic_book_c, y) && (cs == 2 || cs == 70)) {
+			camp_state = (cs == 2) ? 70 : 2;
+		} else if (Icon_Hit(st.ic_soku_c, y) && (cs == 2 || cs == 80)) {
+			if (cs == 2) {
+				camp_state = 80;
+			} else if (!Manual_Back()) {
+				camp_state = 2;
+			}
+		} else if (Icon_Hit(st.ic_camp_c, y) && cs != 1 && cs != 2 && !b_YN_MODE) {
+			if (cs != 80 || !Manual_Back()) { Control_Key = 99; }
+		} else {
+			return false;
+		}
+		MouseBK = true;
+		SE_IconON();
 		return true;
 	}
 
@@ -903,7 +936,7 @@ public class Main : MonoBehaviour
 			// Confirm: the menus take a held key with the button as a click.
 			b_KeyPressd = true;
 			Bottan_L = true;
-		} else if (c == 99 && GameStep == 40 && Menu_Close()) {
+		} else if (c == 99 && ((GameStep == 40 && Menu_Close()) || (GameStep == 50 && camp_state == 80 && Manual_Back()))) {
 			Control_Key = -1;
 		} else if (c >= 0) {
 			Control_Key = c;

@@ -117,6 +117,26 @@ public class InputTests
 	}
 
 	[Fact]
+	public void CampIconsOpenTheBookAndManualAndGoBack()
+	{
+		Main m = Scene();
+		Status st = St(m);
+		m.GameStep = 50;
+		m.camp_state = 2;
+		Tap(m, st.ic_book_c + 24, st.ic_y + 24);
+		Assert.Equal(70, m.camp_state);
+		Tap(m, st.ic_book_c + 24, st.ic_y + 24);
+		Tap(m, st.ic_soku_c + 24, st.ic_y + 24);
+		Assert.Equal(80, m.camp_state);
+		m.MANUAL_NUM = 3;
+		Tap(m, st.ic_camp_c + 24, st.ic_y + 24);
+		Assert.Equal(0, m.MANUAL_NUM);
+		Assert.Equal(-1, m.Control_Key);
+		Tap(m, st.ic_camp_c + 24, st.ic_y + 24);
+		Assert.Equal(99, m.Control_Key);
+	}
+
+	[Fact]
 	public void IconEdgeAndOpenYesNoAreLeftAlone()
 	{
 		Main m = Scene();
