@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class Main : MonoBehaviour
 {
@@ -9,6 +10,14 @@ public class Main : MonoBehaviour
 	static DataTable datatb;
 	static EventData eventdata;
 	static YaManeger ya;
+	static Camp camp;
+
+	// Map loads started (a newer one ends an older one).
+	int MapLoadNo;
+	string MAPATR_CHR = ".#=_";
+	int[] MAPATR_VAL = { 0x00, 0x75, 0x76, 0x03 };
+	// Maps with an inn.
+	int[] YADOYAMAP = { 60 };
 
 	void Awake()
 	{
@@ -20,6 +29,7 @@ public class Main : MonoBehaviour
 		datatb = mc.GetComponent<DataTable>();
 		eventdata = mc.GetComponent<EventData>();
 		ya = mc.GetComponent<YaManeger>();
+		camp = mc.GetComponent<Camp>();
 	}
 
 	public int allmap_dispmode;
@@ -182,20 +192,20 @@ public class Main : MonoBehaviour
 	public int jisin_Y;
 	public int Kabe_len;
 	public int LDMapNum;
-	public int LDMapNumPush;
+	public int LDMapNumPush = -1;
 	public int MANUAL_NUM;
 	public int Manual_Ypos;
 	public AssetBundle ManualeBundleCache;
 	public float ManualeBundleProg;
 	public int MAP_H;
-	public int[] MAP_ITEM;
-	public int[] MAP_KANTI;
+	public int[] MAP_ITEM = new int[8 * 4];
+	public int[] MAP_KANTI = new int[16 * 6];
 	public int Map_Mouse_X;
 	public int Map_Mouse_Y;
 	public int Map_SX;
 	public int Map_SY;
 	public int MAP_W;
-	public int[] MAP_WARP;
+	public int[] MAP_WARP = new int[160];
 	public int MAP_XE;
 	public int MAP_XLM;
 	public int MAP_XLM_U;
@@ -217,7 +227,7 @@ public class Main : MonoBehaviour
 	public int MapNum_Teki;
 	public int mapoptloaded;
 	public int MapOptProg;
-	public int[] MapOutCheck;
+	public int[] MapOutCheck = new int[2];
 	public int MapOutCode;
 	public int MapOutCode_1;
 	public int MapOutCode_2;
@@ -302,7 +312,7 @@ public class Main : MonoBehaviour
 	public bool test_debug_disp;
 	public int u_EventCount;
 	public bool UseFQ1Serif_T;
-	public int UseSave;
+	public int UseSave = 1;
 	public int wk_hito1;
 	public int wk_hito2;
 	public int wk_team1;
@@ -316,8 +326,8 @@ public class Main : MonoBehaviour
 	public int DRAW_ALLTEAM_XL;
 	public int DRAW_SCR_X;
 	public int DRAW_SCR_Y;
-	public int EFLAGMAX;
-	public int EFLAGSTART;
+	public int EFLAGMAX = 1999;
+	public int EFLAGSTART = 1800;
 	public int FLAG_KOUDOU_132_op;
 	public int FLAG_KOUDOU_60;
 	public int FLAG_KOUDOU_60_h;
@@ -327,15 +337,15 @@ public class Main : MonoBehaviour
 	public int GK_OIKAKE_L;
 	public int GK_OIKAKE_S;
 	public int GK_SARTCH;
-	public int GRADMAX;
-	public int KAIKOBUTAI;
-	public int MAP_HEYA;
-	public int MAP_HEYAMAX;
+	public int GRADMAX = 3824;
+	public int KAIKOBUTAI = 32;
+	public int MAP_HEYA = 60;
+	public int MAP_HEYAMAX = 201;
 	public int MAXMORAL;
-	public int MEMBERMAX;
-	public int MYTEAMMAX;
+	public int MEMBERMAX = 16;
+	public int MYTEAMMAX = 12;
 	public int OBJMAX;
-	public int PHITOMAX;
+	public int PHITOMAX = 128;
 	public int Pouse_ALLMAP = 16;
 	public int Pouse_BOOK = 9;
 	public int Pouse_CCHANGE = 3;
@@ -357,7 +367,7 @@ public class Main : MonoBehaviour
 	public int SERIFLIM_LEFT;
 	public int SERIFLIM_RIGHT;
 	public int SERIFLIM_UP;
-	public int SET_GAMELEVEL;
+	public int SET_GAMELEVEL = 1990;
 	public int SITA_STATE_HYOUJI;
 	public int SITA_STATE_Y_PARA_TATE;
 	public int SITA_STATE_YL;
@@ -366,8 +376,13 @@ public class Main : MonoBehaviour
 	public int SKIPBOTTAN_RX;
 	public int TITLE_BAR_YL;
 	public int TITLE_BAR_YLMAX;
-	public int TKTEAMMAX;
+	public int TKTEAMMAX = 20;
 	public int YARARE_CHECK;
+	public int GRFLAG = 64;
+	public int GRTEAM = 320;
+	public int GRTEAMSIZE = 48;
+	public int GRMEN = 16;
+	public int GRPACK = 1904;
 	public void allobj_cls()
 	{
 		throw new System.NotImplementedException();
@@ -388,33 +403,22 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// The world map over the field (Pouse_ALLMAP) and back.
 	public void change_allmap()
 	{
-		// The manual menu's last row: the world map over the field, set up as the camp sets it.
-		allmap_hito = Control_Hito;
+		if (i_Pouse == Pouse_ALLMAP) {
+			i_Pouse = Pouse_off;
+			isAllMap = false;
+			Kakudai_Init();
+			grand.Grand_init();
+			return;
+		}
 		i_Pouse = Pouse_ALLMAP;
-		MouseBK = true;
-		Fqweb.Allmap_graphicload();
-		gameObject.GetComponent<Camp>().allmapmode_set(Get_grbuf(NowMyTeam, team.TM_MAP));
-	}
-
-	int allmap_hito = -1;
-
-	// Back from the world map to the team's field map (camp_state 53 and 54 do the same).
-	void AllMap_Exit()
-	{
-		MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
-		Fqweb.MapDataLoad(true);
-		isAllMap = false;
-		MapWidth = MAP_W = MapLtex.width;
-		MapHeight = MAP_H = MapLtex.height;
-		MapWidthUp = Maptextex.width;
-		MapHeightUp = Maptextex.height;
-		grand.Grand_init();
+		isAllMap = true;
+		SetAllmapPara();
+		grand.Grand_init_base();
 		Kakudai_Init();
-		team.Get_MapDispAd(NowMyTeam);
-		Control_Hito = allmap_hito;
-		i_Pouse = Pouse_off;
+		camp.Hito_screen_set(MapNum);
 	}
 
 	public void change_underbar()
@@ -439,9 +443,21 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// True when an enemy team stands on MapNum. MapNum_Teki is the map of an enemy team that shares
+	// its map with a team of the player's, or -1.
 	public bool CheckTekiTeam()
 	{
-		throw new System.NotImplementedException();
+		bool b = false;
+		MapNum_Teki = -1;
+		for (int i = MYTEAMMAX; i < MYTEAMMAX + TKTEAMMAX; i++) {
+			if (Get_grbuf(i, team.TM_NINZU) == 0) continue;
+			int map = Get_grbuf(i, team.TM_MAP);
+			if (map == MapNum) b = true;
+			for (int j = 0; j < MYTEAMMAX && MapNum_Teki < 0; j++) {
+				if (Get_grbuf(j, team.TM_NINZU) > 0 && Get_grbuf(j, team.TM_MAP) == map) MapNum_Teki = map;
+			}
+		}
+		return b;
 	}
 
 	public void debug_tekizenmetu()
@@ -468,6 +484,7 @@ public class Main : MonoBehaviour
 		}
 		else if (GameStep == 40)
 		{
+			MapScroll_Step();
 			Field_Step();
 		}
 		else if (GameStep == 50)
@@ -492,9 +509,51 @@ public class Main : MonoBehaviour
 		}
 	}
 
+	// Steps 0-2: the map of NowMyTeam is loaded, its teams placed, characters, events and BGM
+	// set, then 20.
 	void MapLoad_Step()
 	{
-		throw new System.NotImplementedException("issue 5: Maps: loading, drawing, scrolling and walls");
+		switch (GameStep) {
+		case 0:
+			Screen_ParaSet(false);
+			MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
+			Fqweb.MapDataLoad(true);
+			GameStep = 1;
+			break;
+		case 1:
+			MapTotalProg = (MapProg + MapUpProg + MapOptProg + MapDatProg) / 4.0f;
+			if (maploaded == 0 || mapuploaded == 0 || mapoptloaded == 0 || mapatrdataloaded == 0) break;
+			MapWidth = MapLtex.width;
+			MapHeight = MapLtex.height;
+			MAP_W = MapLtex.width;
+			MAP_H = MapLtex.height;
+			MapWidthUp = Maptextex.width;
+			MapHeightUp = Maptextex.height;
+			Fqweb.MapDataLoadDone();
+			grand.Grand_init();
+			GameStep = 2;
+			break;
+		default:
+			team.allhito_dasu();
+			Fqweb.CharaLoad();
+			eventdata.Map_EventSet(MapNum);
+			if (b_EventData) AUTOEVENT_StartInit();
+			Fqweb.BgmLoad(true);
+			Fqweb.engun_iru_mawari_();
+			ya.Init_YaManeger();
+			Paint_count = 0;
+			GameStep = 20;
+			break;
+		}
+	}
+
+	// The units' scroll requests (DistanceX/Y, one step each way), applied once a tick.
+	void MapScroll_Step()
+	{
+		int pitch = b_SpeedScroll ? 8 : 4;
+		if (DistanceX != 0) grand.MapScroll((DistanceX < 0) ? 3 : 1, pitch);
+		if (DistanceY != 0) grand.MapScroll((DistanceY < 0) ? 2 : 0, pitch);
+		DistanceX = DistanceY = 0;
 	}
 
 	void Field_Step()
@@ -507,9 +566,30 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException("issue 9: The camp");
 	}
 
+	// 60: the team leaves for NextMapNum. 70: the same by the world map (71-73). 75: team
+	// NowMyTeam is deployed on its map: the field is cleared and the map loaded (steps 0-19).
 	void MapChange_Step()
 	{
-		throw new System.NotImplementedException("issue 5: Maps: loading, drawing, scrolling and walls");
+		switch (GameStep) {
+		case 60:
+		case 70:
+			AllMapIdoTeam = NowMyTeam;
+			AllMapOldDispNum = MapNum;
+			AllMapDispNum = NextMapNum;
+			f_ZentaizuMove = 1.0f;
+			Set_grbuf(NowMyTeam, team.TM_MAP, NextMapNum);
+			GameStep = (GameStep == 70) ? 71 : 75;
+			break;
+		case 75:
+			allobj_cls();
+			n_MapIdouCount++;
+			savedatasaved = false;
+			GameStep = 0;
+			break;
+		default:
+			GameStep = 0;
+			break;
+		}
 	}
 
 	void AllMap_Step()
@@ -531,7 +611,23 @@ public class Main : MonoBehaviour
 
 	void Reload_Step()
 	{
-		throw new System.NotImplementedException("issue 4: Save data, starting a new game and continuing a saved one");
+		// 89 reloads the autosave, 90 the camp's save (else the autosave); 91 and 92 restart the
+		// prologue or the main chapter. A save that does not load starts the prologue anew.
+		allobj_cls();
+		if (GameStep == 89) {
+			Fqweb.ParaLoad();
+		} else if (GameStep == 90) {
+			if (!Fqweb.ParaLoad_sub("Fq1s_data", "Fq2s_data", false)) Fqweb.ParaLoad();
+		} else {
+			grbufdataloaded = 0;
+			if (GameStep == 92) Fqweb.ParaReLoad_Honpen();
+			else Fqweb.ParaReLoad();
+		}
+		BundleLoadStart();
+		CheckTekiTeam();
+		isAllMap = false;
+		i_Pouse = Pouse_off;
+		GameStep = 0;
 	}
 
 	void End_Step()
@@ -539,34 +635,63 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException("issue 10: Defeat, retry, the prologue's end, the ending and the result roll");
 	}
 
+	// Takes a buffer fresh from Fq1dataCL16 (mode 0) or Fq1dataCL26 (mode 1) as the working state;
+	// only the points carry over from before.
 	public void Game_Analaze(int mode)
 	{
-		throw new System.NotImplementedException();
+		Setwork2grbufdata();
+		grbufdata[2] = (byte)mode;
+		Setgrbufdata2work();
+		savedataloaded = false;
+		savedatasaved = false;
 	}
 
 	public bool Game_Start_OK()
 	{
-		throw new System.NotImplementedException();
+		return GameInitStep >= 1 && Camp_Start > 0 && EventData_Start > 0 && Suuji_Start > 0 && YaManeger_Start > 0;
 	}
 
+	// grbufdata, the save buffer. binary/Fq1dataCL16 (prologue) and Fq1dataCL26 (main chapter) hold its
+	// start values and are of equal length; binary/Fq1sabd, the save mask, is as long. Bytes:
+	//   0-1      checksum, written by FQWEB.savefile_sub
+	//   2        chapter: 0 prologue, 1 main chapter
+	//   3 SHUJINKOU, 4 team.LevelMax, 5 GameLevel, 6 NowMyTeam, 7 MapNum, 8-9 n_MapIdouCount,
+	//   10-13 g_iAdsPoint, 14-17 g_iKoukanPoint (words low byte first)
+	//   GRFLAG   256 bytes of flags: flag n is bit (n & 7) of byte n >> 3 (ItemBuffa_Check/Set)
+	//   GRTEAM   teams 0..KAIKOBUTAI of GRTEAMSIZE bytes: the TM_* fields, then from GRMEN MEMBERMAX
+	//            person numbers of 2 bytes, leader first, 0xffff empty; players 0..MYTEAMMAX-1,
+	//            enemies MYTEAMMAX..MYTEAMMAX+TKTEAMMAX-1 (person numbers 1000+ are class units)
+	//   GRPACK   item packs of teams 0..MYTEAMMAX-1: status.ITEMMAX slots of (item id, count)
+	//   GRADMAX  persons 0..PHITOMAX-1 of 32 bytes: the Hp_* fields (Hp_GETTW, Hp_GETMW are words)
+	// Setwork2grbufdata/Setgrbufdata2work carry the header; the rest is read and written in place.
 	public int Get_grbuf(int team, int grbufIdx)
 	{
-		throw new System.NotImplementedException();
+		return grbufdata[GRTEAM + team * GRTEAMSIZE + grbufIdx];
 	}
 
 	public int Get_grbuf_mannum(int team, int slot)
 	{
-		throw new System.NotImplementedException();
+		int ad = GRTEAM + team * GRTEAMSIZE + GRMEN + slot * 2;
+		int hito = grbufdata[ad] + (grbufdata[ad + 1] << 8);
+		if (hito == 0xffff) return -1;
+		return hito;
+	}
+
+	public void Set_grbuf_mannum(int team, int slot, int hito)
+	{
+		int ad = GRTEAM + team * GRTEAMSIZE + GRMEN + slot * 2;
+		grbufdata[ad] = (byte)hito;
+		grbufdata[ad + 1] = (byte)(hito >> 8);
 	}
 
 	public int Get_hpara(int hito, int hparaIdx)
 	{
-		throw new System.NotImplementedException();
+		return grbufdata[GRADMAX + hito * 32 + hparaIdx];
 	}
 
 	public int Get_hparaW(int hito, int hparaIdx)
 	{
-		throw new System.NotImplementedException();
+		return Get_hpara(hito, hparaIdx) + (Get_hpara(hito, hparaIdx + 1) << 8);
 	}
 
 	public int get_item_MD(int itemId)
@@ -587,7 +712,7 @@ public class Main : MonoBehaviour
 
 	public bool Hani_chk(float x1, float y1, float x2, float y2, float len)
 	{
-		throw new System.NotImplementedException();
+		return kyori(x1, y1, x2, y2) <= len;
 	}
 
 	public bool Headon_m(float x, float y, int tx, int ty, float rate, int sizeX, int sizeY)
@@ -746,7 +871,7 @@ public class Main : MonoBehaviour
 	bool Menu_Close()
 	{
 		if (i_Pouse == Pouse_ALLMAP) {
-			AllMap_Exit();
+			change_allmap();
 		} else if (i_Pouse == Pouse_MANUAL && Manual_Back()) {
 		} else if (Menu_Mode()) {
 			i_Pouse = Pouse_off;
@@ -958,14 +1083,15 @@ public class Main : MonoBehaviour
 		}
 	}
 
+	// The main chapter: the prologue (the opening) is over.
 	public bool isHonpen()
 	{
-		throw new System.NotImplementedException();
+		return !b_OpenEvent;
 	}
 
 	public bool IsYadoya(int MapNum)
 	{
-		throw new System.NotImplementedException();
+		return System.Array.IndexOf(YADOYAMAP, MapNum) >= 0;
 	}
 
 	public int item_check(int team, int slot)
@@ -1030,12 +1156,12 @@ public class Main : MonoBehaviour
 
 	public bool ItemBuffa_Check(int flagId)
 	{
-		throw new System.NotImplementedException();
+		return (grbufdata[GRFLAG + (flagId >> 3)] & (1 << (flagId & 7))) != 0;
 	}
 
 	public void ItemBuffa_Set(int flagId)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRFLAG + (flagId >> 3)] |= (byte)(1 << (flagId & 7));
 	}
 
 	public void itempack_koukan(int team, int hito, int toTeam, int itemId)
@@ -1048,14 +1174,17 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// Zoom for the map now shown: 1 on the world map, else the field's last zoom.
 	public void Kakudai_Init()
 	{
-		throw new System.NotImplementedException();
+		Fqweb.g_fKakudai = isAllMap ? 1.0f : Fqweb.g_fKakudai_old;
+		Set_Draw_Offset();
+		grand.MapScroll(0, 0);
 	}
 
 	public float kyori(float x1, float y1, float x2, float y2)
 	{
-		throw new System.NotImplementedException();
+		return (float)System.Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
 	}
 
 	public int mahoubougyo(int item, int dt, int chn)
@@ -1112,12 +1241,18 @@ public class Main : MonoBehaviour
 
 	public bool map_hani_atari(float x, float y, int sizeX, int sizeY)
 	{
-		throw new System.NotImplementedException();
+		return grand.map_hani_atari(x, y, sizeX, sizeY);
 	}
 
+	// Per-map work cleared for a new map.
 	public void Map_HanyouFlag_cls()
 	{
-		throw new System.NotImplementedException();
+		Screen_Hito = -1;
+		Click_Hito = -1;
+		DistanceX = DistanceY = 0;
+		jisin_Count = jisin_Y = 0;
+		eventflagsetyoyaku = 0;
+		b_KyouseiScroll = false;
 	}
 
 	public void member_swap(int hito1, int team1, int hito2, int team2, int mode)
@@ -1132,7 +1267,16 @@ public class Main : MonoBehaviour
 
 	public void ParaInit()
 	{
-		throw new System.NotImplementedException();
+		grbufdataloaded = 0;
+		savedataloaded = false;
+		savedatasaved = false;
+		SHUJINKOU = team.HM_CONSTANTIN;
+		GameLevel = 1;
+		NowMyTeam = 0;
+		MapNum = 0;
+		n_MapIdouCount = 0;
+		iLoad_error = 0;
+		BundleLoadStart();
 	}
 
 	public void ParaLoad_opening()
@@ -1140,14 +1284,146 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
-	public int random(int n)
+	System.Random rnd = new System.Random();
+
+	// The five asset bundles, downloaded from the asset server at strMyUrl; the loading steps
+	// wait for them. A failed download sets iLoad_error 2, whose retry (GameStep 90) starts again.
+	void BundleLoadStart()
 	{
-		throw new System.NotImplementedException();
+		if (!bundleLoading && (MapBundleCache == null || CharaBundleCache == null || EffectBundleCache == null || BGMBundleCache == null || ManualeBundleCache == null)) {
+			bundleLoading = true;
+			StartCoroutine(BundleLoad());
+		}
 	}
 
+	bool bundleLoading;
+
+	System.Collections.IEnumerator BundleLoad()
+	{
+		string[] name = { "Map", "Chara", "Effect", "BGM", "Manual" };
+		for (int i = 0; i < name.Length; i++) {
+			if (BundleProg(i, 0) >= 1f) continue;
+			WWW www = new WWW(strMyUrl + "/" + name[i] + ".zip");
+			while (!www.isDone) {
+				BundleProg(i, www.progress);
+				yield return null;
+			}
+			AssetBundle b = www.error == null ? www.assetBundle : null;
+			if (b == null) {
+				Debug.LogError("BundleLoad " + www.url + " error: " + www.error);
+				iLoad_error = 2;
+				bundleLoading = false;
+				yield break;
+			}
+			if (i == 0) MapBundleCache = b;
+			if (i == 1) CharaBundleCache = b;
+			if (i == 2) EffectBundleCache = b;
+			if (i == 3) BGMBundleCache = b;
+			if (i == 4) ManualeBundleCache = b;
+			BundleProg(i, 1f);
+			Debug.Log("BundleLoad " + name[i] + " done");
+			yield return null;
+		}
+		bundleLoading = false;
+	}
+
+	// Sets the progress of bundle i when p is above it, and returns it.
+	float BundleProg(int i, float p)
+	{
+		float[] prog = { MapBundleProg, CharaBundleProg, EffectBundleProg, BGMBundleProg, ManualeBundleProg };
+		if (p <= prog[i]) return prog[i];
+		if (i == 0) MapBundleProg = p;
+		if (i == 1) CharaBundleProg = p;
+		if (i == 2) EffectBundleProg = p;
+		if (i == 3) BGMBundleProg = p;
+		if (i == 4) ManualeBundleProg = p;
+		return p;
+	}
+
+	public int random(int n)
+	{
+		if (n <= 0) return 0;
+		return rnd.Next(n);
+	}
+
+	// Logical screen size, fScale (logical -> pixels) and the layout that follows from them.
+	// Landscape keeps 480 logical lines (wider screens up to f_SCREEN_MAX_X); portrait keeps
+	// f_SCREEN_TATE_X logical columns.
 	public void Screen_ParaSet(bool force)
 	{
-		throw new System.NotImplementedException();
+		FQWEB fw = Fqweb;
+		int w = Screen.width;
+		int h = Screen.height;
+		if (!force && w == fw.SCREEN_MOTO_X_OLD && h == fw.SCREEN_MOTO_Y_OLD) return;
+		fw.SCREEN_MOTO_X_OLD = fw.SCREEN_MOTO_X = w;
+		fw.SCREEN_MOTO_Y_OLD = fw.SCREEN_MOTO_Y = h;
+		fw.f_SCREEN_MOTO_X = w;
+		fw.f_SCREEN_MOTO_Y = h;
+		isTatenaga = (h > w);
+		if (isTatenaga) {
+			fScale = w / fw.f_SCREEN_TATE_X;
+		} else {
+			fScale = h / fw.f_SCREEN_MINI_Y;
+			if (w / fScale > fw.f_SCREEN_MAX_X) fScale = w / fw.f_SCREEN_MAX_X;
+		}
+		fw.f_SCREEN_X = w / fScale;
+		fw.f_SCREEN_Y = h / fScale;
+		fw.SCREEN_X = (int)fw.f_SCREEN_X;
+		fw.SCREEN_Y = (int)fw.f_SCREEN_Y;
+		int sx = fw.SCREEN_X;
+		int sy = fw.SCREEN_Y;
+
+		TITLE_BAR_YLMAX = 40;
+		RANGAI_XLMAX = 40;
+		if (isTatenaga) {
+			TITLE_BAR_YL = 80;
+			SITA_STATE_YL = 320;
+			SITA_STATE_Y_PARA_TATE = 168;
+			Rangai_XL = 0;
+		} else {
+			TITLE_BAR_YL = 40;
+			SITA_STATE_YL = 88;
+			SITA_STATE_Y_PARA_TATE = 0;
+			Rangai_XL = (sx >= 640) ? 28 : 0;
+		}
+		SITA_STATE_YLMAX = SITA_STATE_YL;
+		SITA_STATE_HYOUJI = SITA_STATE_YL;
+		// Status rows: six under each other in portrait, three in landscape.
+		int rs = sy - SITA_STATE_YL + 6;
+		int rh = 26;
+		Ran_1 = rs;
+		Ran_2 = rs + rh;
+		Ran_3 = rs + rh * 2;
+		Ran_4 = rs + rh * 3;
+		Ran_5 = rs + rh * 4;
+		Ran_6 = rs + rh * 5;
+		Ran_Step_XL = (sx - 16 - Rangai_XL) / 8.0f;
+
+		GameSX = 0;
+		GameSY = TITLE_BAR_YL;
+		DRAW_SCR_X = sx;
+		DRAW_SCR_Y = sy - TITLE_BAR_YL - SITA_STATE_YL;
+		DialogX = sx / 2;
+		DialogY = TITLE_BAR_YL + DRAW_SCR_Y / 2;
+		DRAW_ALLTEAM_XL = (sx > 432) ? 400 : sx - 32;
+		MiniST_XL = 96;
+		MiniST_YL = 64;
+		SERIF_XMAX = sx * 3 / 5;
+		SERIF_YMAX = DRAW_SCR_Y * 2 / 3;
+		SERIFLIM_LEFT = 0;
+		SERIFLIM_RIGHT = sx;
+		SERIFLIM_UP = TITLE_BAR_YL;
+		SERIFLIM_DOWN = sy - SITA_STATE_YL;
+		SERIFDISPOFFX = 16;
+		SERIFDISPOFFY = -24;
+		SKIPBOTTAN_RX = 136;
+		SKIPBOTTAN_DY = 72;
+		CHEIS_SXL = sx / 8;
+		CHEIS_SYL = DRAW_SCR_Y / 8;
+		CASIMOTOHOSEI = 8;
+		g_MapScrlYoff = CASIMOTOHOSEI;
+		g_MapScrlStep = DRAW_SCR_Y / 6;
+		status.IconResize();
 	}
 
 	public void SE_IconON()
@@ -1166,9 +1442,12 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// A map smaller than the view is centred in it.
 	public void Set_Draw_Offset()
 	{
-		throw new System.NotImplementedException();
+		float k = Fqweb.g_fKakudai;
+		Draw_Offset_X = System.Math.Max(0, (int)(DRAW_SCR_X - grand.scr_w() * k) / 2);
+		Draw_Offset_Y = System.Math.Max(0, (int)(DRAW_SCR_Y - grand.scr_h() * k) / 2);
 	}
 
 	public void Set_gage()
@@ -1181,32 +1460,128 @@ public class Main : MonoBehaviour
 
 	public void Set_grbuf(int team, int grbufIdx, int value)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRTEAM + team * GRTEAMSIZE + grbufIdx] = (byte)value;
 	}
 
 	public void Set_hpara(int hito, int hparaIdx, int value)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRADMAX + hito * 32 + hparaIdx] = (byte)value;
 	}
 
+	// The world map (map202 visual, map203 course) in place of the field; maploaded says it is there.
 	public void SetAllmapPara()
 	{
-		throw new System.NotImplementedException();
+		Fqweb.Allmap_graphicload();
+		if (Fqweb.ALLMAPAL == null || MapBundleCache == null) {
+			Fqweb.ALLMAPAL = MapAsset_Load((allmap_dispmode == 1) ? "map202" : "map203", typeof(Texture)) as Texture;
+		}
+		maploaded = (Fqweb.ALLMAPAL != null) ? 1 : 0;
 	}
 
 	public void Setgrbufdata2work()
 	{
-		throw new System.NotImplementedException();
+		SHUJINKOU = grbufdata[3];
+		team.LevelMax = grbufdata[4];
+		GameLevel = grbufdata[5];
+		NowMyTeam = grbufdata[6];
+		MapNum = grbufdata[7];
+		n_MapIdouCount = grbufdata[8] + (grbufdata[9] << 8);
+		g_iAdsPoint = System.BitConverter.ToInt32(grbufdata, 10);
+		g_iKoukanPoint = System.BitConverter.ToInt32(grbufdata, 14);
 	}
 
+	// Loads the four parts of map mapNum, each with its progress and loaded flag.
 	public void SetMap(int mapNum)
 	{
-		throw new System.NotImplementedException();
+		maploaded = mapuploaded = mapoptloaded = mapatrdataloaded = 0;
+		MapProg = MapUpProg = MapOptProg = MapDatProg = 0;
+		MapTotalProg = 0f;
+		StartCoroutine(MapLoad_co(mapNum, ++MapLoadNo));
 	}
 
+	IEnumerator MapLoad_co(int mapNum, int no)
+	{
+		string fn = "map" + mapNum.ToString("000");
+		MapLtex = MapAsset_Load(fn, typeof(Texture)) as Texture;
+		MapProg = 1;
+		maploaded = 1;
+		yield return null;
+		if (no != MapLoadNo) yield break;
+		Maptextex = MapAsset_Load(fn + "u", typeof(Texture)) as Texture;
+		MapUpProg = 1;
+		mapuploaded = 1;
+		yield return null;
+		if (no != MapLoadNo) yield break;
+		MapOpt_Set(MapAsset_Load(fn + "o", typeof(TextAsset)) as TextAsset);
+		MapOptProg = 1;
+		mapoptloaded = 1;
+		yield return null;
+		if (no != MapLoadNo) yield break;
+		MapAtr_Set(MapAsset_Load(fn + "a", typeof(TextAsset)) as TextAsset);
+		MapDatProg = 1;
+		mapatrdataloaded = 1;
+		if (MapLtex == null || Maptextex == null) Debug.LogError("SetMap " + fn + " image missing");
+	}
+
+	// From the map bundle, else from Resources/Maps.
+	Object MapAsset_Load(string fn, System.Type t)
+	{
+		Object o = null;
+		if (MapBundleCache != null) {
+			o = (t == typeof(TextAsset)) ? (Object)MapBundleCache.LoadAsset<TextAsset>(fn) : MapBundleCache.LoadAsset<Texture>(fn);
+		}
+		if (o == null) o = Resources.Load("Maps/" + fn, t);
+		return o;
+	}
+
+	// Opt layer, a line each: "ITEM x y mark flag" (MAP_ITEM, 8 at most) and
+	// "KANTI x1 y1 x2 y2 p num" (MAP_KANTI, event triggers, 16 at most).
+	void MapOpt_Set(TextAsset ta)
+	{
+		System.Array.Clear(MAP_ITEM, 0, MAP_ITEM.Length);
+		System.Array.Clear(MAP_KANTI, 0, MAP_KANTI.Length);
+		if (ta == null) return;
+		int ni = 0, nk = 0;
+		foreach (string l in ta.text.Split('\n')) {
+			string[] w = l.Trim().Split(' ');
+			if (w[0] == "ITEM" && w.Length == 5 && ni < 8) {
+				for (int i = 0; i < 4; i++) MAP_ITEM[ni * 4 + i] = int.Parse(w[i + 1]);
+				ni++;
+			} else if (w[0] == "KANTI" && w.Length == 7 && nk < 16) {
+				for (int i = 0; i < 6; i++) MAP_KANTI[nk * 6 + i] = int.Parse(w[i + 1]);
+				nk++;
+			}
+		}
+	}
+
+	// Attribute data: a line a tile row, a character a tile (MAPATR_CHR, values in MAPATR_VAL:
+	// ground, wall, side wall, indoor floor); digits 1-7 are ground whose passage for shots is
+	// that number. Bits 0-1 kind (what of the upper image covers a unit), bit 2 wall for units,
+	// bits 4-6 passage for shots.
+	void MapAtr_Set(TextAsset ta)
+	{
+		if (ta == null) {
+			mapatrdata = new byte[0];
+			Debug.LogError("SetMap attribute data missing");
+			return;
+		}
+		string[] rows = ta.text.Replace("\r", "").Trim().Split('\n');
+		int w = rows[0].Length;
+		mapatrdata = new byte[w * rows.Length];
+		for (int y = 0; y < rows.Length; y++) {
+			for (int x = 0; x < w && x < rows[y].Length; x++) {
+				char c = rows[y][x];
+				int k = MAPATR_CHR.IndexOf(c);
+				mapatrdata[y * w + x] = (byte)((k >= 0) ? MAPATR_VAL[k] : ((c >= '1' && c <= '7') ? (c - '0') << 4 : 0));
+			}
+		}
+	}
+
+	// The map asked for is the one loaded: its parts are all there.
 	public void SetMapPara()
 	{
-		throw new System.NotImplementedException();
+		maploaded = mapuploaded = mapoptloaded = mapatrdataloaded = 1;
+		MapProg = MapUpProg = MapOptProg = MapDatProg = 1;
 	}
 
 	public void SetTama(int slot, int a1, int a2, int a3, int a4, float speed)
@@ -1216,7 +1591,19 @@ public class Main : MonoBehaviour
 
 	public void Setwork2grbufdata()
 	{
-		throw new System.NotImplementedException();
+		// A buffer not yet taken as the working state (grbufdataloaded 0, fresh from the data file)
+		// keeps its start values; the points carry over.
+		if (grbufdataloaded != 0) {
+			grbufdata[3] = (byte)SHUJINKOU;
+			grbufdata[4] = (byte)team.LevelMax;
+			grbufdata[5] = (byte)GameLevel;
+			grbufdata[6] = (byte)NowMyTeam;
+			grbufdata[7] = (byte)MapNum;
+			grbufdata[8] = (byte)n_MapIdouCount;
+			grbufdata[9] = (byte)(n_MapIdouCount >> 8);
+		}
+		System.BitConverter.GetBytes(g_iAdsPoint).CopyTo(grbufdata, 10);
+		System.BitConverter.GetBytes(g_iKoukanPoint).CopyTo(grbufdata, 14);
 	}
 
 	public void TamaCls(int tooshiNum)

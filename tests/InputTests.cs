@@ -7,24 +7,13 @@ using Xunit;
 [Collection("engine")]
 public class InputTests
 {
-	// Scene1 built as the start builds it, on the field (GameStep 40) of a 960x640 landscape screen.
+	// Scene1 built as the start builds it, on the field (GameStep 40) of the 960x640 screen.
 	static Main Scene()
 	{
 		new Runner(new StringWriter());
 		Engine.LoadScene("Scene1");
-		GameObject mc = GameObject.Find("MainCamera");
-		Main m = mc.GetComponent<Main>();
-		FQWEB w = mc.GetComponent<FQWEB>();
-		Status.fqmain = m;
-		Status.Fqweb = w;
-		Status.team = mc.GetComponent<TeamManeger>();
-		w.SCREEN_X = 960;
-		w.SCREEN_Y = 640;
-		m.fScale = 1;
-		m.TITLE_BAR_YL = 40;
-		m.SITA_STATE_YL = m.SITA_STATE_YLMAX = 88;
-		m.RANGAI_XLMAX = 40;
-		St(m).IconResize();
+		Main m = GameObject.Find("MainCamera").GetComponent<Main>();
+		m.Screen_ParaSet(true);
 		m.GameStep = 40;
 		m.GameMode = 3;
 		m.CommandCode = new int[8];
@@ -35,7 +24,7 @@ public class InputTests
 
 	static void Send(Main m, EventType t, float x, float y, KeyCode k = KeyCode.None)
 	{
-		Event.current = new Event(t) { mousePosition = new Vector2(x, y), keyCode = k };
+		Event.current = new Event(t) { mousePosition = new Vector2(x * m.fScale, y * m.fScale), keyCode = k };
 		m.InputCheck_main();
 	}
 
@@ -84,13 +73,14 @@ public class InputTests
 	{
 		Main m = Scene();
 		m.fScale = 2;
-		Send(m, EventType.MouseDown, 200, 300);
-		Send(m, EventType.Repaint, 200, 300);
+		Event.current = new Event(EventType.MouseDown) { mousePosition = new Vector2(200, 300) };
+		m.InputCheck_main();
+		Send(m, EventType.Repaint, 100, 150);
 		Assert.Equal(100, m.MouseX);
 		Assert.Equal(150, m.MouseY);
 		Assert.True(m.Bottan_L);
 		m.MouseBK = true;
-		Send(m, EventType.MouseUp, 200, 300);
+		Send(m, EventType.MouseUp, 100, 150);
 		Assert.False(m.Bottan_L || m.MouseBK);
 	}
 
@@ -193,7 +183,7 @@ public class InputTests
 		Assert.Equal(41, m.Map_Mouse_X);
 		Send(m, EventType.MouseUp, 500, 340);
 		Assert.False(m.DragFlag);
-		Send(m, EventType.MouseDown, 480, 620);
+		Send(m, EventType.MouseDown, 480, 450);
 		Assert.False(m.DragFlag);
 	}
 
