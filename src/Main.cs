@@ -406,19 +406,31 @@ public class Main : MonoBehaviour
 	// The world map over the field (Pouse_ALLMAP) and back.
 	public void change_allmap()
 	{
-		if (i_Pouse == Pouse_ALLMAP) {
-			i_Pouse = Pouse_off;
-			isAllMap = false;
-			Kakudai_Init();
-			grand.Grand_init();
-			return;
-		}
+		// The manual menu's last row: the world map over the field, set up as the camp sets it.
+		allmap_hito = Control_Hito;
 		i_Pouse = Pouse_ALLMAP;
-		isAllMap = true;
-		SetAllmapPara();
-		grand.Grand_init_base();
+		MouseBK = true;
+		Fqweb.Allmap_graphicload();
+		camp.allmapmode_set(Get_grbuf(NowMyTeam, team.TM_MAP));
+	}
+
+	int allmap_hito = -1;
+
+	// Back from the world map to the team's field map (camp_state 53 and 54 do the same).
+	void AllMap_Exit()
+	{
+		MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
+		Fqweb.MapDataLoad(true);
+		isAllMap = false;
+		MapWidth = MAP_W = MapLtex.width;
+		MapHeight = MAP_H = MapLtex.height;
+		MapWidthUp = Maptextex.width;
+		MapHeightUp = Maptextex.height;
+		grand.Grand_init();
 		Kakudai_Init();
-		camp.Hito_screen_set(MapNum);
+		team.Get_MapDispAd(NowMyTeam);
+		Control_Hito = allmap_hito;
+		i_Pouse = Pouse_off;
 	}
 
 	public void change_underbar()
@@ -871,7 +883,7 @@ public class Main : MonoBehaviour
 	bool Menu_Close()
 	{
 		if (i_Pouse == Pouse_ALLMAP) {
-			change_allmap();
+			AllMap_Exit();
 		} else if (i_Pouse == Pouse_MANUAL && Manual_Back()) {
 		} else if (Menu_Mode()) {
 			i_Pouse = Pouse_off;
