@@ -435,14 +435,8 @@ public class Main : MonoBehaviour
 
 	public void change_underbar()
 	{
-		// Landscape shows the under bar at its full height or not at all; portrait always keeps it.
-		if (isTatenaga) {
-			USE_F_ICON_SET();
-		} else {
-			SITA_STATE_YL = g_bDispUnderBar ? SITA_STATE_YLMAX : 0;
-			SITA_STATE_HYOUJI = SITA_STATE_YL;
-		}
-		status.IconResize();
+		// Screen_ParaSet lays the bars out again from g_bDispUnderBar and the status flags.
+		Screen_ParaSet(true);
 	}
 
 	public int check_myteam_inmap(int MapNum)
@@ -1399,6 +1393,13 @@ public class Main : MonoBehaviour
 			Rangai_XL = (sx >= 640) ? 28 : 0;
 		}
 		SITA_STATE_YLMAX = SITA_STATE_YL;
+		// The under bar as set in the menus: hidden in landscape, without the status part in portrait.
+		if (isTatenaga && !b_StatusDraw) {
+			SITA_STATE_YL -= SITA_STATE_Y_PARA_TATE;
+			SITA_STATE_Y_PARA_TATE = 0;
+		} else if (!isTatenaga && !g_bDispUnderBar) {
+			SITA_STATE_YL = 0;
+		}
 		SITA_STATE_HYOUJI = SITA_STATE_YL;
 		// Status rows: six under each other in portrait, three in landscape.
 		int rs = sy - SITA_STATE_YL + 6;
@@ -1635,13 +1636,7 @@ public class Main : MonoBehaviour
 
 	public void USE_F_ICON_SET()
 	{
-		// Portrait: the formation icons or the status rows sit above the command icons; with the
-		// status hidden the under bar shrinks to the commands and keys.
-		if (!isTatenaga) { return; }
-		int para = b_StatusDraw ? 168 : 0;
-		SITA_STATE_YL = SITA_STATE_YLMAX - 168 + para;
-		SITA_STATE_Y_PARA_TATE = para;
-		SITA_STATE_HYOUJI = SITA_STATE_YL;
+		change_underbar();
 	}
 
 	public void Ya_SetOne_send(int chn, int hito, float x, float y, int zokuj)

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using FQStart;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -10,8 +11,9 @@ public class InputTests
 	// Scene1 built as the start builds it, on the field (GameStep 40) of the 960x640 screen.
 	static Main Scene()
 	{
-		new Runner(new StringWriter());
-		Engine.LoadScene("Scene1");
+		Runner r = new Runner(new StringWriter());
+		r.EnterID("alice", "secret");
+		r.Frame();
 		Main m = GameObject.Find("MainCamera").GetComponent<Main>();
 		m.Screen_ParaSet(true);
 		m.GameStep = 40;
@@ -104,6 +106,30 @@ public class InputTests
 		Send(m, EventType.KeyDown, 0, 0, KeyCode.Escape);
 		Assert.Equal(m.Pouse_off, m.i_Pouse);
 		Assert.Equal(-1, m.Control_Key);
+	}
+
+	// A press at (x, y) seen by a Status menu at the Repaint, as Status.paint runs it.
+	static void MenuPress(Main m, string menu, float x, float y)
+	{
+		Send(m, EventType.MouseDown, x, y);
+		Send(m, EventType.Repaint, x, y);
+		typeof(Status).GetMethod(menu, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(St(m), null);
+		Send(m, EventType.MouseUp, x, y);
+	}
+
+	[Fact]
+	public void SystemMenuSetsTheSpeedAndHidesTheUnderBar()
+	{
+		Main m = Scene();
+		Status st = St(m);
+		Tap(m, st.ic_system + 24, st.ic_y + 24);
+		MenuPress(m, "system_menu", 440, 106);
+		Assert.Equal(0f, m.Sys_SikouWait);
+		MenuPress(m, "system_menu", 300, 246);
+		MenuPress(m, "system_menu", 440, 302);
+		Assert.False(m.g_bDispUnderBar);
+		Assert.Equal(0, m.SITA_STATE_YL);
+		Assert.Equal(m.Pouse_SYSTEM, m.i_Pouse);
 	}
 
 	[Fact]
