@@ -233,6 +233,38 @@ public class InputTests
 	}
 
 	[Fact]
+	public void PortraitFireKeyCommandsAndFixedCrossKey()
+	{
+		Engine.screenWidth = 640;
+		Engine.screenHeight = 960;
+		try
+		{
+			Main m = Scene();
+			Status st = St(m);
+			Send(m, EventType.MouseDown, st.ic_fire_kanti_xs + 8, st.ic_fire_y + 8);
+			Assert.True(m.b_FireKeyOn);
+			Send(m, EventType.MouseUp, st.ic_fire_kanti_xs + 8, st.ic_fire_y + 8);
+			Assert.False(m.b_FireKeyOn);
+			Tap(m, st.ic_nige + 24, st.ic_y2 + 24);
+			Assert.Equal(2, m.CommandCode[m.Control_Team]);
+			m.b_USE_KOTEIKEY = true;
+			m.change_underbar();
+			Send(m, EventType.MouseDown, st.croskey_kotei_x + 64, st.croskey_kotei_y + 10);
+			Assert.True(m.isKoteiKey);
+			Assert.Equal(0, m.g_iCrossKeyIn);
+			Send(m, EventType.MouseDrag, st.croskey_kotei_x + 120, st.croskey_kotei_y + 64);
+			Assert.Equal(3, m.g_iCrossKeyIn);
+			Send(m, EventType.MouseUp, st.croskey_kotei_x + 120, st.croskey_kotei_y + 64);
+			Assert.False(m.isKoteiKey);
+		}
+		finally
+		{
+			Engine.screenWidth = 960;
+			Engine.screenHeight = 640;
+		}
+	}
+
+	[Fact]
 	public void UnderBarHidesAndComesBack()
 	{
 		Main m = Scene();
