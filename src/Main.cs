@@ -864,7 +864,7 @@ public class Main : MonoBehaviour
 	// An icon opens its mode, or closes it when it is open; the pause icon closes any menu.
 	void Pouse_Set(int p)
 	{
-		if (i_Pouse == p || (p == 1 && i_Pouse != Pouse_off)) {
+		if (i_Pouse == p || (p == 1 && i_Pouse != Pouse_off) || (p == Pouse_MANUAL && i_Pouse == Pouse_ALLMAP)) {
 			Menu_Close();
 		} else if (i_Pouse == Pouse_off || Menu_Mode()) {
 			i_Pouse = p;
