@@ -78,8 +78,9 @@ namespace FQStart
 		void Command(string c)
 		{
 			string[] a = c.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-			float x = a.Length > 2 ? float.Parse(a[1], CultureInfo.InvariantCulture) : 0;
-			float y = a.Length > 2 ? float.Parse(a[2], CultureInfo.InvariantCulture) : 0;
+			bool key = a[0] == "key" || a[0] == "keyup";
+			float x = a.Length > 2 && !key ? float.Parse(a[1], CultureInfo.InvariantCulture) : 0;
+			float y = a.Length > 2 && !key ? float.Parse(a[2], CultureInfo.InvariantCulture) : 0;
 			switch (a[0])
 			{
 				case "tap":
