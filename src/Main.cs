@@ -446,14 +446,8 @@ public class Main : MonoBehaviour
 
 	public void change_underbar()
 	{
-		// Landscape shows the under bar at its full height or not at all; portrait always keeps it.
-		if (isTatenaga) {
-			USE_F_ICON_SET();
-		} else {
-			SITA_STATE_YL = g_bDispUnderBar ? SITA_STATE_YLMAX : 0;
-			SITA_STATE_HYOUJI = SITA_STATE_YL;
-		}
-		status.IconResize();
+		// Screen_ParaSet lays the bars out again from g_bDispUnderBar and the status flags.
+		Screen_ParaSet(true);
 	}
 
 	public int check_myteam_inmap(int MapNum)
@@ -868,6 +862,7 @@ public class Main : MonoBehaviour
 	void Mouse_Down()
 	{
 		if (GameStep == 40 && (Icon_Tap() || TateKey_Tap())) { return; }
+		if (GameStep == 50 && TITLE_BAR_YL > 0 && Camp_Icon_Tap()) { return; }
 		if (MouseY <= TITLE_BAR_YL || MouseY >= Fqweb.SCREEN_Y - SITA_STATE_YL) { return; }
 		if (isAllMap) {
 			// The world map scrolls with a pad put down where the press is.
@@ -936,7 +931,7 @@ public class Main : MonoBehaviour
 	// An icon opens its mode, or closes it when it is open; the pause icon closes any menu.
 	void Pouse_Set(int p)
 	{
-		if (i_Pouse == p || (p == 1 && i_Pouse != Pouse_off)) {
+		if (i_Pouse == p || (p == 1 && i_Pouse != Pouse_off) || (p == Pouse_MANUAL && i_Pouse == Pouse_ALLMAP)) {
 			Menu_Close();
 		} else if (i_Pouse == Pouse_off || Menu_Mode()) {
 			i_Pouse = p;
@@ -950,15 +945,47 @@ public class Main : MonoBehaviour
 	{
 		if (i_Pouse == Pouse_ALLMAP) {
 			AllMap_Exit();
-		} else if (i_Pouse == Pouse_MANUAL && MANUAL_NUM > 0) {
-			MANUAL_NUM = 0;
-			if (Fqweb.ManualBmp != null) { ManualBundleRelease(); }
+		} else if (i_Pouse == Pouse_MANUAL && Manual_Back()) {
 		} else if (Menu_Mode()) {
 			i_Pouse = Pouse_off;
 		} else {
 			return false;
 		}
 		corsor_keypos = 0;
+		return true;
+	}
+
+	// From a manual page back to the manual menu.
+	bool Manual_Back()
+	{
+		if (MANUAL_NUM <= 0) { return false; }
+		MANUAL_NUM = 0;
+		if (Fqweb.ManualBmp != null) { ManualBundleRelease(); }
+		return true;
+	}
+
+	// The camp's title icons as Camp.title_draw shows them: the settings book (70), the manual (80),
+	// and back, which is the back key.
+	bool Camp_Icon_Tap()
+	{
+		Status st = status;
+		int y = st.ic_y;
+		int cs = camp_state;
+		if (Icon_Hit(st.ic_book_c, y) && (cs == 2 || cs == 70)) {
+			camp_state = (cs == 2) ? 70 : 2;
+		} else if (Icon_Hit(st.ic_soku_c, y) && (cs == 2 || cs == 80)) {
+			if (cs == 2) {
+				camp_state = 80;
+			} else if (!Manual_Back()) {
+				camp_state = 2;
+			}
+		} else if (Icon_Hit(st.ic_camp_c, y) && cs != 1 && cs != 2 && !b_YN_MODE) {
+			if (cs != 80 || !Manual_Back()) { Control_Key = 99; }
+		} else {
+			return false;
+		}
+		MouseBK = true;
+		SE_IconON();
 		return true;
 	}
 
@@ -1107,7 +1134,7 @@ public class Main : MonoBehaviour
 			// Confirm: the menus take a held key with the button as a click.
 			b_KeyPressd = true;
 			Bottan_L = true;
-		} else if (c == 99 && GameStep == 40 && Menu_Close()) {
+		} else if (c == 99 && ((GameStep == 40 && Menu_Close()) || (GameStep == 50 && camp_state == 80 && Manual_Back()))) {
 			Control_Key = -1;
 		} else if (c >= 0) {
 			Control_Key = c;
@@ -1420,12 +1447,26 @@ public class Main : MonoBehaviour
 
 		TITLE_BAR_YLMAX = 40;
 		RANGAI_XLMAX = 40;
-		TITLE_BAR_YL = isTatenaga ? 80 : 40;
-		SITA_STATE_YLMAX = isTatenaga ? 320 : 88;
-		SITA_STATE_Y_PARA_TATE = isTatenaga ? 168 : 0;
-		Rangai_XL = (!isTatenaga && sx >= 640) ? 28 : 0;
-		// The under bar as shown now (SITA_STATE_YL), then what follows from it.
-		change_underbar();
+		if (isTatenaga) {
+			TITLE_BAR_YL = 80;
+			SITA_STATE_YL = 320;
+			SITA_STATE_Y_PARA_TATE = 168;
+			Rangai_XL = 0;
+		} else {
+			TITLE_BAR_YL = 40;
+			SITA_STATE_YL = 88;
+			SITA_STATE_Y_PARA_TATE = 0;
+			Rangai_XL = (sx >= 640) ? 28 : 0;
+		}
+		SITA_STATE_YLMAX = SITA_STATE_YL;
+		// The under bar as set in the menus: hidden in landscape, without the status part in portrait.
+		if (isTatenaga && !b_StatusDraw) {
+			SITA_STATE_YL -= SITA_STATE_Y_PARA_TATE;
+			SITA_STATE_Y_PARA_TATE = 0;
+		} else if (!isTatenaga && !g_bDispUnderBar) {
+			SITA_STATE_YL = 0;
+		}
+		SITA_STATE_HYOUJI = SITA_STATE_YL;
 		// Status rows: six under each other in portrait, three in landscape.
 		int rs = sy - SITA_STATE_YLMAX + 6;
 		int rh = 26;
@@ -1662,13 +1703,7 @@ public class Main : MonoBehaviour
 
 	public void USE_F_ICON_SET()
 	{
-		// Portrait: the formation icons or the status rows sit above the command icons; with the
-		// status hidden the under bar shrinks to the commands and keys.
-		if (!isTatenaga) { return; }
-		int para = b_StatusDraw ? 168 : 0;
-		SITA_STATE_YL = SITA_STATE_YLMAX - 168 + para;
-		SITA_STATE_Y_PARA_TATE = para;
-		SITA_STATE_HYOUJI = SITA_STATE_YL;
+		change_underbar();
 	}
 
 	public void Ya_SetOne_send(int chn, int hito, float x, float y, int zokuj)

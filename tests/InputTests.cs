@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using FQStart;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -7,24 +8,14 @@ using Xunit;
 [Collection("engine")]
 public class InputTests
 {
-	// Scene1 built as the start builds it, on the field (GameStep 40) of a 960x640 landscape screen.
+	// Scene1 built as the start builds it, on the field (GameStep 40) of the 960x640 screen.
 	static Main Scene()
 	{
-		new Runner(new StringWriter());
-		Engine.LoadScene("Scene1");
-		GameObject mc = GameObject.Find("MainCamera");
-		Main m = mc.GetComponent<Main>();
-		FQWEB w = mc.GetComponent<FQWEB>();
-		Status.fqmain = m;
-		Status.Fqweb = w;
-		Status.team = mc.GetComponent<TeamManeger>();
-		w.SCREEN_X = 960;
-		w.SCREEN_Y = 640;
-		m.fScale = 1;
-		m.TITLE_BAR_YL = 40;
-		m.SITA_STATE_YL = m.SITA_STATE_YLMAX = 88;
-		m.RANGAI_XLMAX = 40;
-		St(m).IconResize();
+		Runner r = new Runner(new StringWriter());
+		r.EnterID("alice", "secret");
+		r.Frame();
+		Main m = GameObject.Find("MainCamera").GetComponent<Main>();
+		m.Screen_ParaSet(true);
 		m.GameStep = 40;
 		m.GameMode = 3;
 		m.CommandCode = new int[8];
@@ -35,7 +26,7 @@ public class InputTests
 
 	static void Send(Main m, EventType t, float x, float y, KeyCode k = KeyCode.None)
 	{
-		Event.current = new Event(t) { mousePosition = new Vector2(x, y), keyCode = k };
+		Event.current = new Event(t) { mousePosition = new Vector2(x * m.fScale, y * m.fScale), keyCode = k };
 		m.InputCheck_main();
 	}
 
@@ -84,13 +75,14 @@ public class InputTests
 	{
 		Main m = Scene();
 		m.fScale = 2;
-		Send(m, EventType.MouseDown, 200, 300);
-		Send(m, EventType.Repaint, 200, 300);
+		Event.current = new Event(EventType.MouseDown) { mousePosition = new Vector2(200, 300) };
+		m.InputCheck_main();
+		Send(m, EventType.Repaint, 100, 150);
 		Assert.Equal(100, m.MouseX);
 		Assert.Equal(150, m.MouseY);
 		Assert.True(m.Bottan_L);
 		m.MouseBK = true;
-		Send(m, EventType.MouseUp, 200, 300);
+		Send(m, EventType.MouseUp, 100, 150);
 		Assert.False(m.Bottan_L || m.MouseBK);
 	}
 
@@ -114,6 +106,50 @@ public class InputTests
 		Send(m, EventType.KeyDown, 0, 0, KeyCode.Escape);
 		Assert.Equal(m.Pouse_off, m.i_Pouse);
 		Assert.Equal(-1, m.Control_Key);
+	}
+
+	// A press at (x, y) seen by a Status menu at the Repaint, as Status.paint runs it.
+	static void MenuPress(Main m, string menu, float x, float y)
+	{
+		Send(m, EventType.MouseDown, x, y);
+		Send(m, EventType.Repaint, x, y);
+		typeof(Status).GetMethod(menu, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(St(m), null);
+		Send(m, EventType.MouseUp, x, y);
+	}
+
+	[Fact]
+	public void SystemMenuSetsTheSpeedAndHidesTheUnderBar()
+	{
+		Main m = Scene();
+		Status st = St(m);
+		Tap(m, st.ic_system + 24, st.ic_y + 24);
+		MenuPress(m, "system_menu", 440, 106);
+		Assert.Equal(0f, m.Sys_SikouWait);
+		MenuPress(m, "system_menu", 300, 246);
+		MenuPress(m, "system_menu", 440, 302);
+		Assert.False(m.g_bDispUnderBar);
+		Assert.Equal(0, m.SITA_STATE_YL);
+		Assert.Equal(m.Pouse_SYSTEM, m.i_Pouse);
+	}
+
+	[Fact]
+	public void CampIconsOpenTheBookAndManualAndGoBack()
+	{
+		Main m = Scene();
+		Status st = St(m);
+		m.GameStep = 50;
+		m.camp_state = 2;
+		Tap(m, st.ic_book_c + 24, st.ic_y + 24);
+		Assert.Equal(70, m.camp_state);
+		Tap(m, st.ic_book_c + 24, st.ic_y + 24);
+		Tap(m, st.ic_soku_c + 24, st.ic_y + 24);
+		Assert.Equal(80, m.camp_state);
+		m.MANUAL_NUM = 3;
+		Tap(m, st.ic_camp_c + 24, st.ic_y + 24);
+		Assert.Equal(0, m.MANUAL_NUM);
+		Assert.Equal(-1, m.Control_Key);
+		Tap(m, st.ic_camp_c + 24, st.ic_y + 24);
+		Assert.Equal(99, m.Control_Key);
 	}
 
 	[Fact]
@@ -173,7 +209,7 @@ public class InputTests
 		Assert.Equal(41, m.Map_Mouse_X);
 		Send(m, EventType.MouseUp, 500, 340);
 		Assert.False(m.DragFlag);
-		Send(m, EventType.MouseDown, 480, 620);
+		Send(m, EventType.MouseDown, 480, 450);
 		Assert.False(m.DragFlag);
 	}
 
@@ -194,6 +230,38 @@ public class InputTests
 		Send(m, EventType.MouseUp, 470, 250);
 		Assert.False(m.isCrossKey);
 		Assert.Equal(-1, m.g_iCrossKeyIn);
+	}
+
+	[Fact]
+	public void PortraitFireKeyCommandsAndFixedCrossKey()
+	{
+		Engine.screenWidth = 640;
+		Engine.screenHeight = 960;
+		try
+		{
+			Main m = Scene();
+			Status st = St(m);
+			Send(m, EventType.MouseDown, st.ic_fire_kanti_xs + 8, st.ic_fire_y + 8);
+			Assert.True(m.b_FireKeyOn);
+			Send(m, EventType.MouseUp, st.ic_fire_kanti_xs + 8, st.ic_fire_y + 8);
+			Assert.False(m.b_FireKeyOn);
+			Tap(m, st.ic_nige + 24, st.ic_y2 + 24);
+			Assert.Equal(2, m.CommandCode[m.Control_Team]);
+			m.b_USE_KOTEIKEY = true;
+			m.change_underbar();
+			Send(m, EventType.MouseDown, st.croskey_kotei_x + 64, st.croskey_kotei_y + 10);
+			Assert.True(m.isKoteiKey);
+			Assert.Equal(0, m.g_iCrossKeyIn);
+			Send(m, EventType.MouseDrag, st.croskey_kotei_x + 120, st.croskey_kotei_y + 64);
+			Assert.Equal(3, m.g_iCrossKeyIn);
+			Send(m, EventType.MouseUp, st.croskey_kotei_x + 120, st.croskey_kotei_y + 64);
+			Assert.False(m.isKoteiKey);
+		}
+		finally
+		{
+			Engine.screenWidth = 960;
+			Engine.screenHeight = 640;
+		}
 	}
 
 	[Fact]
