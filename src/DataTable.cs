@@ -18,14 +18,17 @@ public class DataTable : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// The units' bubbles by number (gocha S_CCC): 150-154 resting, 155-159 healing; below, a cry.
+	string[] FUKIDASIDAT = { "ふう…", "ひと休み", "疲れた…", "休もう", "一息つこう", "よし！", "治った", "効いた", "助かった", "楽になった" };
+
 	public string FUKIDASI(int fukidasi_num)
 	{
-		throw new System.NotImplementedException();
+		return (fukidasi_num >= 150) ? FUKIDASIDAT[fukidasi_num - 150] : "！";
 	}
 
 	public int FUKIDASIMAX()
 	{
-		throw new System.NotImplementedException();
+		return 150 + FUKIDASIDAT.Length;
 	}
 
 	public int Get_point_koukan_item(int i2, int j)

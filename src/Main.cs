@@ -2,6 +2,26 @@ using UnityEngine;
 
 public class Main : MonoBehaviour
 {
+	static FQWEB Fqweb;
+	static Status status;
+	static Grand grand;
+	static TeamManeger team;
+	static DataTable datatb;
+	static EventData eventdata;
+	static YaManeger ya;
+
+	void Awake()
+	{
+		GameObject mc = GameObject.Find("MainCamera");
+		Fqweb = mc.GetComponent<FQWEB>();
+		status = mc.GetComponent<Status>();
+		grand = mc.GetComponent<Grand>();
+		team = mc.GetComponent<TeamManeger>();
+		datatb = mc.GetComponent<DataTable>();
+		eventdata = mc.GetComponent<EventData>();
+		ya = mc.GetComponent<YaManeger>();
+	}
+
 	public int allmap_dispmode;
 	public int AllMapDispNum;
 	public int AllMapIdoTeam;
@@ -89,8 +109,8 @@ public class Main : MonoBehaviour
 	public int EventData_Start;
 	public int eventflagsetyoyaku;
 	public float f_ZentaizuMove;
-	public int Fade_count_dec;
-	public int Fade_count_dec_org;
+	public int Fade_count_dec = 10;
+	public int Fade_count_dec_org = 10;
 	public int[] FQ1AUTOEVENT;
 	public float fScale;
 	public int fukidasi_c;
@@ -234,7 +254,7 @@ public class Main : MonoBehaviour
 	public int MT_KeikokuCont;
 	public int MT_KeikokuItemNum;
 	public int MT_KeikokuNum;
-	public int MT_KeikokuNum2;
+	public int MT_KeikokuNum2 = -1;
 	public int MT_KeikokuY;
 	public int MT_Message_X;
 	public int MT_Message_Y;
@@ -278,7 +298,7 @@ public class Main : MonoBehaviour
 	public int Sys_Count2;
 	public int Sys_fpsCount;
 	public float Sys_SikouWait;
-	public float Sys_SikouWait_event;
+	public float Sys_SikouWait_event = 0.03f;
 	public bool test_debug_disp;
 	public int u_EventCount;
 	public bool UseFQ1Serif_T;
@@ -298,12 +318,21 @@ public class Main : MonoBehaviour
 	public int DRAW_SCR_Y;
 	public int EFLAGMAX;
 	public int EFLAGSTART;
-	public int FLAG_KOUDOU_132_op;
-	public int FLAG_KOUDOU_60;
-	public int FLAG_KOUDOU_60_h;
-	public int FLAG_KOUDOU_60_op;
+	public int FLAG_KOUDOU_132_op = 2002;
+	public int FLAG_KOUDOU_60 = 2000;
+	public int FLAG_KOUDOU_60_h = 2010;
+	public int FLAG_KOUDOU_60_op = 2003;
 	public string[] FQ1Serif;
 	public string[] FQ1Serif_T;
+	// The opening's teams in turn (their maps from the save data), the closing scene's last.
+	public int[] OPENING_TEAM = { 0, 18, 13, 5, 9, 3, 17, 14, 15, 16, 5 };
+	public int FLAG_JOIN_DOWAF = 1840;
+	public int FLAG_JOIN_KENTOUROS = 1841;
+	public int FLAG_JOIN_ELF = 1842;
+	public int FLAG_JOIN_CAMEROTT = 1843;
+	int OpeningNo;
+	int KantiIn = -1;
+	int SerifMap = -1;
 	public int GK_OIKAKE_L;
 	public int GK_OIKAKE_S;
 	public int GK_SARTCH;
@@ -358,14 +387,31 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// After a scene: its bottom line, map-name banner, scroll drift and followed unit are let go.
 	public void AUTOEVENT_End()
 	{
-		throw new System.NotImplementedException();
+		MT_MessageNum_AT = 0;
+		status.b_EventMapDraw = false;
+		DistanceX = DistanceY = 0;
+		Screen_Hito = -1;
 	}
 
+	// A scene starts from its first pair, with the map's dialogue.
 	public void AUTOEVENT_StartInit()
 	{
-		throw new System.NotImplementedException();
+		u_EventCount = 0;
+		eventdata.Auto_Event_ParaReset();
+		Serif_Set();
+	}
+
+	void AUTOEVENT_Set(int[] ev)
+	{
+		if (b_EventData && FQ1AUTOEVENT == ev) {
+			return;
+		}
+		FQ1AUTOEVENT = ev;
+		b_EventData = true;
+		AUTOEVENT_StartInit();
 	}
 
 	public void change_allmap()
@@ -398,14 +444,17 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// "Yes" to a bubble of code 6 (dwarves) or 7 (centaurs): they join as units do, remembered.
 	public void doJoinDowaf()
 	{
-		throw new System.NotImplementedException();
+		team.team_nakamairi(0);
+		ItemBuffa_Set(FLAG_JOIN_DOWAF);
 	}
 
 	public void doJoinKentouros()
 	{
-		throw new System.NotImplementedException();
+		team.team_nakamairi(0);
+		ItemBuffa_Set(FLAG_JOIN_KENTOUROS);
 	}
 
 	public void FQ_Main()
@@ -469,7 +518,181 @@ public class Main : MonoBehaviour
 	// Events and speech bubbles, once per field tick.
 	void Event_Tick()
 	{
-		throw new System.NotImplementedException("issue 8: Events, dialogue and the prologue");
+		Serif_Set();
+		if (b_OpenEvent && !b_AutoNoSkip && Tap_Take(Fqweb.SCREEN_X - SKIPBOTTAN_RX, Fqweb.SCREEN_Y - SKIPBOTTAN_DY, 128, 64)) {
+			Opening_Skip();
+			return;
+		}
+		if (Message_Tick() || GameStep != 40 || i_Pouse != Pouse_off) {
+			return;
+		}
+		if (MapNum == 145 && ItemBuffa_Check(1856) && !b_EventData145) {
+			eventdata.LASSBOSS_EventSet();
+			AUTOEVENT_StartInit();
+			b_EventData145 = true;
+		}
+		if (!b_EventData) {
+			Kanti_Check();
+		}
+		eventdata.Auto_Event_Check();
+	}
+
+	// A fresh tap (inside x, y, w, h when w > 0), taken so that no other handler sees it.
+	bool Tap_Take(int x, int y, int w, int h)
+	{
+		if (!Bottan_L || MouseBK) {
+			return false;
+		}
+		if (w > 0 && (MouseX <= x || MouseX >= x + w || MouseY <= y || MouseY >= y + h)) {
+			return false;
+		}
+		MouseBK = true;
+		return true;
+	}
+
+	// The boxes of flow 1.5: warnings and alert lifts count down; an item is handed over; the item
+	// and point boxes and the bubble wait for a tap. True while one of them holds the scene.
+	bool Message_Tick()
+	{
+		if (MT_KeikokuCont > 0 && --MT_KeikokuCont == 0) {
+			MT_KeikokuY = 0;
+		}
+		if (MT_KaijyoCont > 0) {
+			MT_KaijyoCont--;
+			team.TEKI[MT_KaijyoTeam] &= ~0x38;
+		}
+		if (MT_ItemGetMess > 0) {
+			MT_ItemGetNum = MT_ItemGetMess;
+			MT_ItemGetMess = 0;
+			MT_ItemGetStat = (item_set_sim(NowMyTeam, MT_ItemGetNum) >= 0) ? 0 : 3;
+			if (MT_ItemGetStat == 0) {
+				item_set(NowMyTeam, MT_ItemGetNum, 1, true);
+			}
+			MT_ItemGetCont = (MT_ItemGetStat == 0) ? 16 : 100;
+		}
+		if (MT_ItemGetCont > 0) {
+			// "next" mark (stats 0, 6-8): closed by a tap; the others time out.
+			bool next = MT_ItemGetStat == 0 || (MT_ItemGetStat >= 6 && MT_ItemGetStat <= 8);
+			if (MT_ItemGetCont > 1 || !next) {
+				MT_ItemGetCont--;
+			} else if (Tap_Take(0, 0, 0, 0)) {
+				MT_ItemGetCont = 0;
+			}
+			return true;
+		}
+		if (MT_PointGetCont > 0) {
+			if (MT_PointGetCont > 1) {
+				MT_PointGetCont--;
+			} else if (Tap_Take(0, 0, 0, 0)) {
+				g_iAdsPoint += MT_PointGet;
+				MT_PointGet = 0;
+				MT_PointGetCont = 0;
+			}
+			return true;
+		}
+		if (MT_MessageCont != 0) {
+			if (Tap_Take(0, 0, 0, 0)) {
+				if (MT_NextMessageNum != 0) {
+					MT_MessageNum = MT_NextMessageNum;
+					MT_NextMessageNum = 0;
+				} else {
+					Message_Close();
+				}
+			}
+			return true;
+		}
+		return false;
+	}
+
+	// A bubble closes: its booked flag is set, and a unit's offer (code 2 up) asks to join unless
+	// that join is already made.
+	void Message_Close()
+	{
+		MT_MessageCont = 0;
+		MT_MessageNum = 0;
+		if (eventflagsetyoyaku != 0) {
+			ItemBuffa_Set(eventflagsetyoyaku);
+			eventflagsetyoyaku = 0;
+		}
+		if (MT_MessageEvent >= 2 && Join_Done(MT_MessageEvent) == 0) {
+			i_Pouse = 11;
+			i_YN = 0;
+			b_YN_MODE = true;
+		} else {
+			MT_MessageEvent = 0;
+		}
+	}
+
+	// 1 when the join of bubble code cod (6 dwarves, 7 centaurs) is made, else 0.
+	int Join_Done(int cod)
+	{
+		if (cod == 6) {
+			return ItemBuffa_Check(FLAG_JOIN_DOWAF) ? 1 : 0;
+		}
+		if (cod == 7) {
+			return ItemBuffa_Check(FLAG_JOIN_KENTOUROS) ? 1 : 0;
+		}
+		return 0;
+	}
+
+	// The trigger zones (MAP_KANTI: x1, y1, x2, y2, p, number): the controlled unit entering one
+	// plays its scene; SetAUTOEVENT puts the number back when the scene does not play.
+	void Kanti_Check()
+	{
+		int k = -1;
+		int h = Control_Hito;
+		if (h >= 0 && team.sonzai_chk(h)) {
+			float x = team.hito_[h].f_X;
+			float y = team.hito_[h].f_Y;
+			for (int i = 0; i < MAP_KANTI.Length / 6 && k < 0; i++) {
+				int o = i * 6;
+				if (MAP_KANTI[o + 5] >= 1000 && x >= MAP_KANTI[o] && x <= MAP_KANTI[o + 2] && y >= MAP_KANTI[o + 1] && y <= MAP_KANTI[o + 3]) {
+					k = i;
+				}
+			}
+		}
+		if (k >= 0 && k != KantiIn) {
+			int num = MAP_KANTI[k * 6 + 5];
+			MAP_KANTI[k * 6 + 5] = 0;
+			eventdata.SetAUTOEVENT(num, k);
+		}
+		KantiIn = k;
+	}
+
+	// The dialogue: FQ1Serif_T of the map shown and FQ1Serif, from binary/FQ1Serif.
+	void Serif_Set()
+	{
+		if (FQ1Serif == null) {
+			FQ1Serif = Serif_Load("S");
+		}
+		if (SerifMap != MapNum || FQ1Serif_T == null) {
+			FQ1Serif_T = Serif_Load(MapNum.ToString());
+			SerifMap = MapNum;
+		}
+	}
+
+	// A line "@key key ..." starts a section: "@S" the units' table, "@60" map 60's. A block is its
+	// lines up to an empty one, read as the "\0" that SerifNum counts; entry 0 is one, so block 1
+	// starts at index 1. "\0"s at the end end the last block.
+	string[] Serif_Load(string key)
+	{
+		System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
+		TextAsset ta = Resources.Load("binary/FQ1Serif", typeof(TextAsset)) as TextAsset;
+		bool on = false;
+		l.Add("\0");
+		if (ta != null) {
+			foreach (string r in ta.text.Replace("\r", "").Split('\n')) {
+				if (r.StartsWith("@")) {
+					on = System.Array.IndexOf(r.Substring(1).Split(' '), key) >= 0;
+				} else if (on) {
+					l.Add((r.Length == 0) ? "\0" : r);
+				}
+			}
+		}
+		for (int i = 0; i < 6; i++) {
+			l.Add("\0");
+		}
+		return l.ToArray();
 	}
 
 	// Enters the camp (GameStep 50) from the camp icon.
@@ -543,14 +766,15 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// Allies that may be called as reinforcements: 1 once their join is made.
 	public int iJoinCamerott()
 	{
-		throw new System.NotImplementedException();
+		return ItemBuffa_Check(FLAG_JOIN_CAMEROTT) ? 1 : 0;
 	}
 
 	public int iJoinElf()
 	{
-		throw new System.NotImplementedException();
+		return ItemBuffa_Check(FLAG_JOIN_ELF) ? 1 : 0;
 	}
 
 	public void InputCheck_main()
@@ -668,29 +892,52 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// The last boss's attacks (map 145, KOUDOU_145_1-5): a shake or flash, and the player's units
+	// in reach are stunned. Fire falls on the controlled unit.
 	public void Manti_Fire()
 	{
-		throw new System.NotImplementedException();
+		if (Control_Hito >= 0) {
+			Manti_Attack(team.hito_[Control_Hito].f_X, team.hito_[Control_Hito].f_Y, 3f, 0xff0000);
+		}
 	}
 
 	public void Manti_jisin()
 	{
-		throw new System.NotImplementedException();
+		jisin_DYMAX = 15;
+		jisin_CountLimmit = 63;
+		jisin_Count = jisin_CountLimmit;
+		Manti_Attack(MAP_XS + MAP_XLM / 2f, MAP_YS + MAP_YLM / 2f, MAP_XLM + MAP_YLM, -1);
 	}
 
 	public void Manti_L_panchi()
 	{
-		throw new System.NotImplementedException();
+		Manti_Attack(MAP_XS + MAP_XLM / 4f, MAP_YS + MAP_YLM / 2f, MAP_XLM / 4f, 0xffffff);
 	}
 
 	public void Manti_R_panchi()
 	{
-		throw new System.NotImplementedException();
+		Manti_Attack(MAP_XS + MAP_XLM * 3 / 4f, MAP_YS + MAP_YLM / 2f, MAP_XLM / 4f, 0xffffff);
 	}
 
 	public void Manti_Tail()
 	{
-		throw new System.NotImplementedException();
+		Manti_Attack(MAP_XS + MAP_XLM / 2f, MAP_YS + MAP_YLM * 3 / 4f, MAP_XLM / 3f, 0xffff00);
+	}
+
+	// Stuns the player's side round x, y within len; col >= 0 flashes the screen in that colour.
+	void Manti_Attack(float x, float y, float len, int col)
+	{
+		if (col >= 0) {
+			Effect_Fadein_count = 255;
+			Effect_Fadeout_count = 0;
+			Effect_Fadein_count_dec = 8;
+			Effect_Fadeout_count_dec = 8;
+			Effect_Fade_color = col;
+		}
+		Fqweb.SET_SE6();
+		if (Control_Hito >= 0) {
+			ya.Magic_attack(-1, x, y, len, 1, 100, 50, -1, team.hito_[Control_Hito].ZOKUA, 1, 100);
+		}
 	}
 
 	public void ManualBundleRelease()
@@ -698,14 +945,15 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// Quake magic on map 46 opens the way (KOUDOU_46_p); the revival stone on map 47 (KOUDOU_47).
 	public void Map_EventSet_46()
 	{
-		throw new System.NotImplementedException();
+		AUTOEVENT_Set(eventdata.KOUDOU_46_p);
 	}
 
 	public void Map_EventSet_47()
 	{
-		throw new System.NotImplementedException();
+		AUTOEVENT_Set(eventdata.KOUDOU_47);
 	}
 
 	public bool map_hani_atari(float x, float y, int sizeX, int sizeY)
@@ -723,9 +971,59 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// A scene of the opening is over (cmOpeningEventEnd, and cmOpeningJyosyouEnd after its closing
+	// scene): the next team of OPENING_TEAM is deployed. Before the last, both halves of the prologue
+	// (flags 1930, 1931) are marked done, so that map 60 plays the closing KOUDOU_60_h.
 	public void OpeningEventEnd()
 	{
-		throw new System.NotImplementedException();
+		int i = System.Array.IndexOf(OPENING_TEAM, NowMyTeam, OpeningNo) + 1;
+		if (i <= 0 || i >= OPENING_TEAM.Length || ItemBuffa_Check(FLAG_KOUDOU_60_h)) {
+			Opening_End();
+			return;
+		}
+		if (i == OPENING_TEAM.Length - 1) {
+			ItemBuffa_Set(1930);
+			ItemBuffa_Set(1931);
+		}
+		OpeningNo = i;
+		NowMyTeam = OPENING_TEAM[i];
+		GameStep = 75;
+	}
+
+	// The skip button: the scene stops and the opening goes on to its closing scene.
+	void Opening_Skip()
+	{
+		Event_Stop();
+		OpeningNo = OPENING_TEAM.Length - 2;
+		NowMyTeam = OPENING_TEAM[OpeningNo];
+		OpeningEventEnd();
+	}
+
+	// The end of the opening: the hero's (SHUJINKOU's) team is deployed.
+	void Opening_End()
+	{
+		Event_Stop();
+		b_OpenEvent = false;
+		b_AutoNoSkip = false;
+		b_AutoMode = false;
+		b_OutOfMouse = false;
+		b_StatusDraw = true;
+		for (int t = MYTEAMMAX - 1; t >= 0; t--) {
+			if (Get_grbuf_mannum(t, 0) == SHUJINKOU) {
+				NowMyTeam = t;
+			}
+		}
+		GameStep = 75;
+	}
+
+	// The running scene and its boxes stop where they are.
+	void Event_Stop()
+	{
+		b_EventData = false;
+		MT_MessageCont = 0;
+		MT_NextMessageNum = 0;
+		eventdata.Auto_Event_ParaReset();
+		AUTOEVENT_End();
 	}
 
 	public void ParaInit()
@@ -733,9 +1031,15 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// A new game starts with the opening: OPENING_TEAM's teams in turn, each on its map with the
+	// map's scene (EventData.Map_EventSet), while b_OpenEvent.
 	public void ParaLoad_opening()
 	{
-		throw new System.NotImplementedException();
+		b_OpenEvent = true;
+		b_AutoNoSkip = false;
+		OpeningNo = 0;
+		NowMyTeam = OPENING_TEAM[0];
+		MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
 	}
 
 	public int random(int n)
@@ -753,14 +1057,19 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// A unit whose join (code 6, 7) is made says the line after its offer; -1 leaves the line.
 	public int SefiruChange(int serifCod, int serifEv)
 	{
-		throw new System.NotImplementedException();
+		return (Join_Done(serifCod) != 0) ? serifEv + 1 : -1;
 	}
 
+	// The player speaks to a unit: held keys and drags are let go, no old continuation is left.
 	public void SefiruEvent()
 	{
-		throw new System.NotImplementedException();
+		Control_Key = -1;
+		b_KeyPressd = false;
+		DragFlag = false;
+		MT_NextMessageNum = 0;
 	}
 
 	public void Set_Draw_Offset()
