@@ -673,8 +673,9 @@ public class Main : MonoBehaviour
 		return true;
 	}
 
-	// The boxes of flow 1.5: warnings and alert lifts count down; an item is handed over; the item
-	// and point boxes and the bubble wait for a tap. True while one of them holds the scene.
+	// The boxes of flow 1.5: warnings and alert lifts (the team's, TeamManeger) count down; an item
+	// is handed over; the item and point boxes and the bubble wait for a tap. True while one of them
+	// holds the scene.
 	bool Message_Tick()
 	{
 		if (MT_KeikokuCont > 0 && --MT_KeikokuCont == 0) {
@@ -682,7 +683,6 @@ public class Main : MonoBehaviour
 		}
 		if (MT_KaijyoCont > 0) {
 			MT_KaijyoCont--;
-			team.TEKI[MT_KaijyoTeam] &= ~0x38;
 		}
 		if (MT_ItemGetMess > 0) {
 			MT_ItemGetNum = MT_ItemGetMess;
