@@ -646,7 +646,7 @@ public class Main : MonoBehaviour
 			Opening_Skip();
 			return;
 		}
-		if (Message_Tick() || GameStep != 40 || i_Pouse != Pouse_off) {
+		if (Message_Tick() || GameStep != 40) {
 			return;
 		}
 		if (MapNum == 145 && ItemBuffa_Check(1856) && !b_EventData145) {
