@@ -1384,9 +1384,8 @@ public class Main : MonoBehaviour
 	// in reach are stunned. Fire falls on the controlled unit.
 	public void Manti_Fire()
 	{
-		if (Control_Hito >= 0) {
-			Manti_Attack(team.hito_[Control_Hito].f_X, team.hito_[Control_Hito].f_Y, 3f, 0xff0000);
-		}
+		int h = Control_Hito;
+		Manti_Attack((h >= 0) ? team.hito_[h].f_X : MAP_XS, (h >= 0) ? team.hito_[h].f_Y : MAP_YS, 3f, 0xff0000);
 	}
 
 	public void Manti_jisin()

@@ -132,4 +132,21 @@ public class EventsTests
 		Tap(w.SCREEN_X - m.SKIPBOTTAN_RX + 60, w.SCREEN_Y - m.SKIPBOTTAN_DY + 30);
 		Assert.Equal(40, m.GameStep);
 	}
+
+	[Fact]
+	public void LastBossAttacksOneAfterAnotherOnMap145()
+	{
+		Build();
+		m.MapNum = 145;
+		m.ItemBuffa_Set(1856);
+		int hits = 0, ends = 0;
+		for (int i = 0; i < 400; i++) {
+			m.jisin_Count = m.Effect_Fadein_count = 0;
+			Tick();
+			if (m.jisin_Count > 0 || m.Effect_Fadein_count > 0) hits++;
+			if (!m.b_EventData145) ends++;
+		}
+		Assert.True(ends >= 3);
+		Assert.True(hits >= ends);
+	}
 }
