@@ -737,7 +737,7 @@ public class Main : MonoBehaviour
 			ItemBuffa_Set(eventflagsetyoyaku);
 			eventflagsetyoyaku = 0;
 		}
-		if (MT_MessageEvent >= 2 && Join_Done(MT_MessageEvent) == 0) {
+		if (MT_MessageEvent >= 2 && !Join_Done(MT_MessageEvent)) {
 			i_Pouse = 11;
 			i_YN = 0;
 			b_YN_MODE = true;
@@ -746,16 +746,10 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	// 1 when the join of bubble code cod (6 dwarves, 7 centaurs) is made, else 0.
-	int Join_Done(int cod)
+	// The join of bubble code cod (6 dwarves, 7 centaurs) is made.
+	bool Join_Done(int cod)
 	{
-		if (cod == 6) {
-			return ItemBuffa_Check(FLAG_JOIN_DOWAF) ? 1 : 0;
-		}
-		if (cod == 7) {
-			return ItemBuffa_Check(FLAG_JOIN_KENTOUROS) ? 1 : 0;
-		}
-		return 0;
+		return (cod == 6 && ItemBuffa_Check(FLAG_JOIN_DOWAF)) || (cod == 7 && ItemBuffa_Check(FLAG_JOIN_KENTOUROS));
 	}
 
 	// The trigger zones (MAP_KANTI: x1, y1, x2, y2, p, number): the controlled unit entering one
@@ -1697,7 +1691,7 @@ public class Main : MonoBehaviour
 	// A unit whose join (code 6, 7) is made says the line after its offer; -1 leaves the line.
 	public int SefiruChange(int serifCod, int serifEv)
 	{
-		return (Join_Done(serifCod) != 0) ? serifEv + 1 : -1;
+		return Join_Done(serifCod) ? serifEv + 1 : -1;
 	}
 
 	// The player speaks to a unit: held keys and drags are let go, no old continuation is left.
