@@ -343,6 +343,7 @@ public class Main : MonoBehaviour
 	int OpeningNo;
 	int KantiIn = -1;
 	int SerifMap = -1;
+	bool b_MapReLoad;
 	public int GK_OIKAKE_L;
 	public int GK_OIKAKE_S;
 	public int GK_SARTCH;
@@ -641,6 +642,7 @@ public class Main : MonoBehaviour
 	// Events and speech bubbles, once per field tick.
 	void Event_Tick()
 	{
+		MapReLoad_Tick();
 		Serif_Set();
 		if (b_OpenEvent && !b_AutoNoSkip && Tap_Take(Fqweb.SCREEN_X - SKIPBOTTAN_RX, Fqweb.SCREEN_Y - SKIPBOTTAN_DY, 128, 64)) {
 			Opening_Skip();
@@ -658,6 +660,30 @@ public class Main : MonoBehaviour
 			Kanti_Check();
 		}
 		eventdata.Auto_Event_Check();
+	}
+
+	// cmMapReLoad (GameInitStep 5): the field fades to white (6), the map's other layout, which
+	// FQWEB.MapDataLoad picks by the scene's flag, is loaded and taken as the load's step 1 takes it,
+	// and the field fades back in (7). The units stay.
+	void MapReLoad_Tick()
+	{
+		if (GameInitStep == 5) {
+			Event_Fadeout_count = 255;
+			GameInitStep = 6;
+		} else if (GameInitStep == 6 && Event_Fadeout_count == 1) {
+			if (!b_MapReLoad) {
+				b_MapReLoad = true;
+				Fqweb.MapDataLoad(false);
+			}
+			GameStep = 1;
+			MapLoad_Step();
+			if (GameStep == 2) {
+				b_MapReLoad = false;
+				Event_Fadein_count = 255;
+				GameInitStep = 7;
+			}
+			GameStep = 40;
+		}
 	}
 
 	// A fresh tap (inside x, y, w, h when w > 0), taken so that no other handler sees it.

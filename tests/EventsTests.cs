@@ -149,4 +149,26 @@ public class EventsTests
 		Assert.True(ends >= 3);
 		Assert.True(hits >= ends);
 	}
+
+	[Fact]
+	public void MapReloadFadesOutLoadsTheLayoutAndFadesIn()
+	{
+		Build();
+		m.MapNum = m.LDMapNum = 0;
+		m.GameInitStep = 5;
+		Tick();
+		Assert.Equal(6, m.GameInitStep);
+		Assert.Equal(255, m.Event_Fadeout_count);
+		Tick();
+		Assert.Equal(6, m.GameInitStep);
+		m.Event_Fadeout_count = 1;
+		for (int i = 0; i < 8 && m.GameInitStep == 6; i++) {
+			Tick();
+			r.Frame();
+		}
+		Assert.Equal(7, m.GameInitStep);
+		Assert.Equal(255, m.Event_Fadein_count);
+		Assert.Equal(40, m.GameStep);
+		Assert.Equal(960, m.MapWidth);
+	}
 }
