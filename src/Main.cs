@@ -699,12 +699,12 @@ public class Main : MonoBehaviour
 		return true;
 	}
 
-	// The boxes of flow 1.5: warnings and alert lifts (the team's, TeamManeger) count down; an item
-	// is handed over; the item and point boxes and the bubble wait for a tap. True while one of them
-	// holds the scene.
+	// The boxes of flow 1.5: warnings (every 4 ticks) and alert lifts (TeamManeger's) count down;
+	// an item is handed over; the item and point boxes and the bubble wait for a tap. True while one
+	// of them holds the scene.
 	bool Message_Tick()
 	{
-		if (MT_KeikokuCont > 0 && --MT_KeikokuCont == 0) {
+		if (MT_KeikokuCont > 0 && (Sys_Count1 & 3) == 0 && --MT_KeikokuCont == 0) {
 			MT_KeikokuY = 0;
 		}
 		if (MT_KaijyoCont > 0) {
