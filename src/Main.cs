@@ -2,6 +2,28 @@ using UnityEngine;
 
 public class Main : MonoBehaviour
 {
+	static FQWEB Fqweb;
+	static Status status;
+	static Grand grand;
+	static TeamManeger team;
+	static DataTable datatb;
+	static EventData eventdata;
+	static YaManeger ya;
+	static Camp camp;
+
+	void Awake()
+	{
+		GameObject mc = GameObject.Find("MainCamera");
+		Fqweb = mc.GetComponent<FQWEB>();
+		status = mc.GetComponent<Status>();
+		grand = mc.GetComponent<Grand>();
+		team = mc.GetComponent<TeamManeger>();
+		datatb = mc.GetComponent<DataTable>();
+		eventdata = mc.GetComponent<EventData>();
+		ya = mc.GetComponent<YaManeger>();
+		camp = mc.GetComponent<Camp>();
+	}
+
 	public int allmap_dispmode;
 	public int AllMapDispNum;
 	public int AllMapIdoTeam;
@@ -451,9 +473,16 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException("issue 6: Units and battle: TeamManeger and the field tick");
 	}
 
+	// キャンプ中: 警告の表示時間を数える
 	void Camp_Step()
 	{
-		throw new System.NotImplementedException("issue 9: The camp");
+		effect_count++;
+		if (MT_KeikokuCont > 0 && (effect_count & 7) == 0) {
+			MT_KeikokuCont--;
+			if (MT_KeikokuCont == 0) {
+				MT_KeikokuY = 0;
+			}
+		}
 	}
 
 	void MapChange_Step()
@@ -461,9 +490,37 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException("issue 5: Maps: loading, drawing, scrolling and walls");
 	}
 
+	// 71: 全体図で部隊 AllMapIdoTeam が AllMapOldDispNum から AllMapDispNum へ移る様子 (f_ZentaizuMove 1→0)。
+	// 始める側は三つの番号を入れて GameStep = 71 にする。72: 着いた地図に敵と味方がいれば 73 (攻め込む
+	// 部隊の選択、semekomi_select が 75 へ)、そうでなければ NowMyTeam の地図へ 75。
 	void AllMap_Step()
 	{
-		throw new System.NotImplementedException("issue 9: The camp: teams, items, the world map");
+		if (GameStep == 71) {
+			if (isAllMapSenyou == false) {
+				isAllMapSenyou = true;
+				Fqweb.Allmap_graphicload();
+				camp.allmapmode_set(AllMapOldDispNum);
+				f_ZentaizuMove = 1f;
+			} else if (f_ZentaizuMove > 0f) {
+				f_ZentaizuMove -= 1f / 64;
+			} else {
+				f_ZentaizuMove = 0f;
+				GameStep = 72;
+			}
+		} else if (GameStep == 72) {
+			isAllMapSenyou = false;
+			if (AllMapIdoTeam < MYTEAMMAX) {
+				NowMyTeam = AllMapIdoTeam;
+			}
+			if (check_tekiteam_inmap(AllMapDispNum, false) >= 0 && check_myteam_inmap(AllMapDispNum) >= 0) {
+				MapNum = AllMapDispNum;
+				camp.Hito_screen_set(MapNum);
+				GameStep = 73;
+			} else {
+				isAllMap = false;
+				GameStep = 75;
+			}
+		}
 	}
 
 	// Events and speech bubbles, once per field tick.
@@ -475,7 +532,16 @@ public class Main : MonoBehaviour
 	// Enters the camp (GameStep 50) from the camp icon.
 	public void Camp_Enter()
 	{
-		throw new System.NotImplementedException("issue 9: The camp");
+		team.Team_Back(NowMyTeam, team.MyStartTeam);
+		team.HitoToGrBuf(team.MyStartTeam);
+		GameStep = 50;
+		GameMode = 5;
+		camp_state = 0;
+		i_Pouse = Pouse_off;
+		bDispUnderBar_Push = g_bDispUnderBar;
+		g_bDispUnderBar = false;
+		change_underbar();
+		grand.Screen_Tyousei();
 	}
 
 	void Reload_Step()
