@@ -329,15 +329,20 @@ public class Main : MonoBehaviour
 	public int GK_OIKAKE_L;
 	public int GK_OIKAKE_S;
 	public int GK_SARTCH;
-	public int GRADMAX;
-	public int KAIKOBUTAI;
+	public int GRADMAX = 3824;
+	public int GRFLAG = 64;
+	public int GRTEAM = 320;
+	public int GRTEAMSIZE = 48;
+	public int GRMEN = 16;
+	public int GRPACK = 1904;
+	public int KAIKOBUTAI = 32;
 	public int MAP_HEYA;
 	public int MAP_HEYAMAX;
 	public int MAXMORAL;
-	public int MEMBERMAX;
-	public int MYTEAMMAX;
+	public int MEMBERMAX = 16;
+	public int MYTEAMMAX = 12;
 	public int OBJMAX;
-	public int PHITOMAX;
+	public int PHITOMAX = 128;
 	public int Pouse_ALLMAP;
 	public int Pouse_BOOK;
 	public int Pouse_CCHANGE;
@@ -368,7 +373,7 @@ public class Main : MonoBehaviour
 	public int SKIPBOTTAN_RX;
 	public int TITLE_BAR_YL;
 	public int TITLE_BAR_YLMAX;
-	public int TKTEAMMAX;
+	public int TKTEAMMAX = 20;
 	public int YARARE_CHECK;
 	public void allobj_cls()
 	{
@@ -566,17 +571,27 @@ public class Main : MonoBehaviour
 
 	public int Get_grbuf(int team, int grbufIdx)
 	{
-		throw new System.NotImplementedException();
+		return grbufdata[GRTEAM + team * GRTEAMSIZE + grbufIdx];
 	}
 
 	public int Get_grbuf_mannum(int team, int slot)
 	{
-		throw new System.NotImplementedException();
+		int ad = GRTEAM + team * GRTEAMSIZE + GRMEN + slot * 2;
+		int hito = grbufdata[ad] + (grbufdata[ad + 1] << 8);
+		if (hito == 0xffff) return -1;
+		return hito;
+	}
+
+	public void Set_grbuf_mannum(int team, int slot, int hito)
+	{
+		int ad = GRTEAM + team * GRTEAMSIZE + GRMEN + slot * 2;
+		grbufdata[ad] = (byte)hito;
+		grbufdata[ad + 1] = (byte)(hito >> 8);
 	}
 
 	public int Get_hpara(int hito, int hparaIdx)
 	{
-		throw new System.NotImplementedException();
+		return grbufdata[GRADMAX + hito * 32 + hparaIdx];
 	}
 
 	public int Get_hparaW(int hito, int hparaIdx)
@@ -841,12 +856,12 @@ public class Main : MonoBehaviour
 
 	public void Set_grbuf(int team, int grbufIdx, int value)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRTEAM + team * GRTEAMSIZE + grbufIdx] = (byte)value;
 	}
 
 	public void Set_hpara(int hito, int hparaIdx, int value)
 	{
-		throw new System.NotImplementedException();
+		grbufdata[GRADMAX + hito * 32 + hparaIdx] = (byte)value;
 	}
 
 	public void SetAllmapPara()
