@@ -651,62 +651,146 @@ public class Main : MonoBehaviour
 
 	public int item_check(int team, int slot)
 	{
-		throw new System.NotImplementedException();
+		// アイテムパックの枠 slot の品番 (空きは 0)。個数は item_suu
+		item_suu = 0;
+		if (team < 0 || team >= MYTEAMMAX || slot < 0 || slot >= status.ITEMMAX) {
+			return 0;
+		}
+		int ad = pack_ad(team, slot);
+		item_suu = grbufdata[ad + 1];
+		return (item_suu > 0) ? grbufdata[ad] : 0;
 	}
 
 	public int item_dec(int team, int itemId, int count)
 	{
-		throw new System.NotImplementedException();
+		// パックから itemId を count 個減らし、残りの数を返す。無ければ -1
+		int slot = item_slot(team, itemId);
+		if (slot < 0) {
+			return -1;
+		}
+		int ad = pack_ad(team, slot);
+		int n = grbufdata[ad + 1] - count;
+		if (n <= 0) {
+			n = 0;
+			grbufdata[ad] = 0;
+		}
+		grbufdata[ad + 1] = (byte)n;
+		if (n == 0) {
+			item_sort(team);
+		}
+		return n;
 	}
 
 	public void item_del_inteam(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		int i = item_id_inteam(team, itemId);
+		if (i >= 0) {
+			Set_hpara(Get_grbuf_mannum(team, i), Main.team.Hp_ITEM, 0);
+		}
 	}
 
 	public int item_id_check(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		return item_id_suu_check(team, itemId);
 	}
 
 	public int item_id_inteam(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		// itemId を持っている隊員の並び番号。いなければ -1
+		int n = Get_grbuf(team, Main.team.TM_NINZU);
+		for (int i = 0; i < n; i++) {
+			if (Get_hpara(Get_grbuf_mannum(team, i), Main.team.Hp_ITEM) == itemId) {
+				return i;
+			}
+		}
+		return -1;
 	}
 
 	public int item_id_suu_check(int team, int hito)
 	{
-		throw new System.NotImplementedException();
+		// パックにある品番 hito の数
+		int slot = item_slot(team, hito);
+		return (slot < 0) ? 0 : grbufdata[pack_ad(team, slot) + 1];
 	}
 
 	public bool item_kaisyuu(int itemId)
 	{
-		throw new System.NotImplementedException();
+		// 倒れた兵士の持ち物を操作中の部隊のパックに回収する
+		if (item_set_sim(NowMyTeam, itemId) < 0) {
+			return false;
+		}
+		item_set(NowMyTeam, itemId, 1, true);
+		return true;
 	}
 
 	public void item_set(int team, int itemId, int count, bool flag)
 	{
-		throw new System.NotImplementedException();
+		// flag: 同じ品の枠に重ねる (false は空き枠に置く)
+		if (itemId <= 0 || count <= 0) {
+			return;
+		}
+		int slot = flag ? item_set_sim(team, itemId) : item_slot(team, 0);
+		if (slot < 0) {
+			return;
+		}
+		int ad = pack_ad(team, slot);
+		int n = grbufdata[ad + 1] + count;
+		grbufdata[ad] = (byte)itemId;
+		grbufdata[ad + 1] = (byte)((n > 255) ? 255 : n);
 	}
 
 	public int item_set_sim(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		// itemId を一つ入れる枠 (同じ品の枠か空き枠)。入らなければ -1。品が無い (0) なら 0
+		if (team < 0 || team >= MYTEAMMAX) {
+			return -1;
+		}
+		if (itemId <= 0) {
+			return 0;
+		}
+		int slot = item_slot(team, itemId);
+		if (slot >= 0 && grbufdata[pack_ad(team, slot) + 1] < 255) {
+			return slot;
+		}
+		return item_slot(team, 0);
 	}
 
 	public void item_sort(int team)
 	{
-		throw new System.NotImplementedException();
+		// 空き枠を詰めて品番の順に並べる
+		int max = status.ITEMMAX;
+		int ad0 = pack_ad(team, 0);
+		int[] buf = new int[max];
+		int n = 0;
+		for (int i = 0; i < max; i++) {
+			if (item_check(team, i) > 0) {
+				buf[n++] = (grbufdata[ad0 + i * 2] << 8) | item_suu;
+			}
+		}
+		System.Array.Sort(buf, 0, n);
+		for (int i = 0; i < max; i++) {
+			grbufdata[ad0 + i * 2] = (byte)((i < n) ? buf[i] >> 8 : 0);
+			grbufdata[ad0 + i * 2 + 1] = (byte)((i < n) ? buf[i] : 0);
+		}
 	}
 
 	public int item_team_suu_1(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		// 隊員の持ち物とパックを合わせた数
+		return item_team_suu_2(team, itemId) + item_id_suu_check(team, itemId);
 	}
 
 	public int item_team_suu_2(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		// itemId を持っている隊員の数
+		int c = 0;
+		int n = Get_grbuf(team, Main.team.TM_NINZU);
+		for (int i = 0; i < n; i++) {
+			if (Get_hpara(Get_grbuf_mannum(team, i), Main.team.Hp_ITEM) == itemId) {
+				c++;
+			}
+		}
+		return c;
 	}
 
 	public bool ItemBuffa_Check(int flagId)
@@ -721,12 +805,32 @@ public class Main : MonoBehaviour
 
 	public void itempack_koukan(int team, int hito, int toTeam, int itemId)
 	{
-		throw new System.NotImplementedException();
+		// team のパックの hito と toTeam のパックの itemId を一つずつ取り替える
+		if (item_id_suu_check(team, hito) <= 0 || item_id_suu_check(toTeam, itemId) <= 0) {
+			return;
+		}
+		item_dec(team, hito, 1);
+		item_dec(toTeam, itemId, 1);
+		if (item_set_sim(toTeam, hito) < 0 || item_set_sim(team, itemId) < 0) {
+			item_set(team, hito, 1, true);
+			item_set(toTeam, itemId, 1, true);
+		} else {
+			item_set(toTeam, hito, 1, true);
+			item_set(team, itemId, 1, true);
+		}
+		item_sort(team);
+		item_sort(toTeam);
 	}
 
 	public void itempack_tuika(int team, int hito, int toTeam)
 	{
-		throw new System.NotImplementedException();
+		// team のパックの品 hito を一つ toTeam のパックへ移す
+		if (item_id_suu_check(team, hito) <= 0 || item_set_sim(toTeam, hito) < 0) {
+			return;
+		}
+		item_dec(team, hito, 1);
+		item_set(toTeam, hito, 1, true);
+		item_sort(toTeam);
 	}
 
 	public void Kakudai_Init()
@@ -746,7 +850,29 @@ public class Main : MonoBehaviour
 
 	public bool make_newteam(int hito, int team)
 	{
-		throw new System.NotImplementedException();
+		// team の兵士 hito を隊長にして空いている部隊番号に新しい部隊を作る
+		int p = member_pos(team, hito);
+		if (p < 0 || Get_grbuf(team, Main.team.TM_NINZU) < 2) {
+			return false;
+		}
+		for (int t = 0; t < MYTEAMMAX; t++) {
+			if (Get_grbuf(t, Main.team.TM_NINZU) == 0) {
+				System.Array.Copy(grbufdata, GRTEAM + team * GRTEAMSIZE, grbufdata, GRTEAM + t * GRTEAMSIZE, GRTEAMSIZE);
+				for (int i = 0; i < status.ITEMMAX * 2; i++) {
+					grbufdata[pack_ad(t, 0) + i] = 0;
+				}
+				for (int i = 1; i < MEMBERMAX; i++) {
+					Set_grbuf_mannum(t, i, 0xffff);
+				}
+				Set_grbuf_mannum(t, 0, hito);
+				Set_grbuf(t, Main.team.TM_NINZU, 1);
+				member_del(team, p);
+				return true;
+			}
+		}
+		MT_KeikokuNum = 14;
+		MT_KeikokuCont = 16;
+		return false;
 	}
 
 	public void Manti_Fire()
@@ -801,7 +927,48 @@ public class Main : MonoBehaviour
 
 	public void member_swap(int hito1, int team1, int hito2, int team2, int mode)
 	{
-		throw new System.NotImplementedException();
+		// hito1 (team1) と hito2 (team2) を入れ替える。hito2 < 0 は hito1 を team2 の最後に移す。
+		// 最後の一人が抜ける時、mode 0 は確認 (camp_state 22) を出し、1 は部隊を消してパックを team2 へ渡す
+		int p1 = member_pos(team1, hito1);
+		if (p1 < 0) {
+			return;
+		}
+		if (hito2 >= 0) {
+			int p2 = member_pos(team2, hito2);
+			if (p2 >= 0) {
+				Set_grbuf_mannum(team1, p1, hito2);
+				Set_grbuf_mannum(team2, p2, hito1);
+			}
+			return;
+		}
+		int n2 = Get_grbuf(team2, team.TM_NINZU);
+		if (team1 == team2 || n2 >= MEMBERMAX) {
+			return;
+		}
+		if (Get_grbuf(team1, team.TM_NINZU) == 1) {
+			if (mode == 0) {
+				wk_hito1 = hito1;
+				wk_team1 = team1;
+				wk_hito2 = hito2;
+				wk_team2 = team2;
+				camp_state = 22;
+				i_YN = 0;
+				b_YN_MODE = true;
+				y_corsor = 1;
+				return;
+			}
+			for (int i = 0; team1 < MYTEAMMAX && team2 < MYTEAMMAX && i < status.ITEMMAX; i++) {
+				int it = item_check(team1, 0);
+				if (it <= 0 || item_set_sim(team2, it) < 0) {
+					break;
+				}
+				item_set(team2, it, item_suu, true);
+				item_dec(team1, it, item_suu);
+			}
+		}
+		member_del(team1, p1);
+		Set_grbuf_mannum(team2, n2, hito1);
+		Set_grbuf(team2, team.TM_NINZU, n2 + 1);
 	}
 
 	public void OpeningEventEnd()
@@ -906,7 +1073,15 @@ public class Main : MonoBehaviour
 
 	public void team_taieki()
 	{
-		throw new System.NotImplementedException();
+		// 退役部隊の兵士を退役させて部隊を空にする
+		int n = Get_grbuf(KAIKOBUTAI, team.TM_NINZU);
+		for (int i = 0; i < n; i++) {
+			int hito = Get_grbuf_mannum(KAIKOBUTAI, i);
+			Set_hpara(hito, team.Hp_FLAG, Get_hpara(hito, team.Hp_FLAG) | 16);
+			Set_grbuf_mannum(KAIKOBUTAI, i, 0xffff);
+		}
+		Set_grbuf(KAIKOBUTAI, team.TM_NINZU, 0);
+		Set_grbuf(KAIKOBUTAI, 1, 0);
 	}
 
 	public void USE_F_ICON_SET()
@@ -922,6 +1097,47 @@ public class Main : MonoBehaviour
 	public int yabougyo(int item, int dt, int chn)
 	{
 		throw new System.NotImplementedException();
+	}
+
+
+	// パック team の枠 slot の番地
+	int pack_ad(int team, int slot)
+	{
+		return GRPACK + (team * status.ITEMMAX + slot) * 2;
+	}
+
+	// パックで itemId のある枠 (0 は空き枠)。無ければ -1
+	int item_slot(int team, int itemId)
+	{
+		for (int i = 0; team >= 0 && team < MYTEAMMAX && i < status.ITEMMAX; i++) {
+			if (item_check(team, i) == itemId) {
+				return i;
+			}
+		}
+		return -1;
+	}
+
+	// 部隊 team での兵士 hito の並び番号。いなければ -1
+	int member_pos(int team, int hito)
+	{
+		int n = Get_grbuf(team, Main.team.TM_NINZU);
+		for (int i = 0; i < n; i++) {
+			if (Get_grbuf_mannum(team, i) == hito) {
+				return i;
+			}
+		}
+		return -1;
+	}
+
+	// 部隊 team の p 番目を抜いて後ろを詰める (隊長が抜ければ次の者が隊長)
+	void member_del(int team, int p)
+	{
+		int n = Get_grbuf(team, Main.team.TM_NINZU);
+		for (int i = p; i < n - 1; i++) {
+			Set_grbuf_mannum(team, i, Get_grbuf_mannum(team, i + 1));
+		}
+		Set_grbuf_mannum(team, n - 1, 0xffff);
+		Set_grbuf(team, Main.team.TM_NINZU, n - 1);
 	}
 
 }
