@@ -959,11 +959,12 @@ public class Main : MonoBehaviour
 			}
 			for (int i = 0; team1 < MYTEAMMAX && team2 < MYTEAMMAX && i < status.ITEMMAX; i++) {
 				int it = item_check(team1, 0);
+				int n = item_suu;
 				if (it <= 0 || item_set_sim(team2, it) < 0) {
 					break;
 				}
-				item_set(team2, it, item_suu, true);
-				item_dec(team1, it, item_suu);
+				item_set(team2, it, n, true);
+				item_dec(team1, it, n);
 			}
 		}
 		member_del(team1, p1);
