@@ -870,7 +870,7 @@ public class Main : MonoBehaviour
 				return true;
 			}
 		}
-		MT_KeikokuNum = 14;
+		MT_KeikokuNum = 56;		// これ以上部隊を作れない
 		MT_KeikokuCont = 16;
 		return false;
 	}
@@ -928,7 +928,8 @@ public class Main : MonoBehaviour
 	public void member_swap(int hito1, int team1, int hito2, int team2, int mode)
 	{
 		// hito1 (team1) と hito2 (team2) を入れ替える。hito2 < 0 は hito1 を team2 の最後に移す。
-		// 最後の一人が抜ける時、mode 0 は確認 (camp_state 22) を出し、1 は部隊を消してパックを team2 へ渡す
+		// 隊長が抜ける時、mode 0 は新隊長選出の確認 (camp_state 22) を出し、1 は次の者を隊長にする。
+		// 最後の一人なら部隊は消え、パックは team2 へ渡す
 		int p1 = member_pos(team1, hito1);
 		if (p1 < 0) {
 			return;
@@ -945,18 +946,18 @@ public class Main : MonoBehaviour
 		if (team1 == team2 || n2 >= MEMBERMAX) {
 			return;
 		}
+		if (p1 == 0 && mode == 0) {
+			wk_hito1 = hito1;
+			wk_team1 = team1;
+			wk_hito2 = hito2;
+			wk_team2 = team2;
+			camp_state = 22;
+			i_YN = 0;
+			b_YN_MODE = true;
+			y_corsor = 1;
+			return;
+		}
 		if (Get_grbuf(team1, team.TM_NINZU) == 1) {
-			if (mode == 0) {
-				wk_hito1 = hito1;
-				wk_team1 = team1;
-				wk_hito2 = hito2;
-				wk_team2 = team2;
-				camp_state = 22;
-				i_YN = 0;
-				b_YN_MODE = true;
-				y_corsor = 1;
-				return;
-			}
 			for (int i = 0; team1 < MYTEAMMAX && team2 < MYTEAMMAX && i < status.ITEMMAX; i++) {
 				int it = item_check(team1, 0);
 				int n = item_suu;
