@@ -685,7 +685,12 @@ public class Main : MonoBehaviour
 	{
 		int i = item_id_inteam(team, itemId);
 		if (i >= 0) {
-			Set_hpara(Get_grbuf_mannum(team, i), Main.team.Hp_ITEM, 0);
+			int hito = Get_grbuf_mannum(team, i);
+			Gocha g = hito_live(team, hito);
+			if (g != null) {
+				g.ITEM = 0;
+			}
+			Set_hpara(hito, Main.team.Hp_ITEM, 0);
 		}
 	}
 
@@ -696,10 +701,12 @@ public class Main : MonoBehaviour
 
 	public int item_id_inteam(int team, int itemId)
 	{
-		// itemId を持っている隊員の並び番号。いなければ -1
+		// itemId を持っている隊員の並び番号。いなければ -1 (戦場に出ている兵士は今の持ち物を見る)
 		int n = Get_grbuf(team, Main.team.TM_NINZU);
 		for (int i = 0; i < n; i++) {
-			if (Get_hpara(Get_grbuf_mannum(team, i), Main.team.Hp_ITEM) == itemId) {
+			int hito = Get_grbuf_mannum(team, i);
+			Gocha g = hito_live(team, hito);
+			if (((g != null) ? g.ITEM : Get_hpara(hito, Main.team.Hp_ITEM)) == itemId) {
 				return i;
 			}
 		}
@@ -1117,6 +1124,17 @@ public class Main : MonoBehaviour
 			}
 		}
 		return -1;
+	}
+
+	// 戦場 (GameMode 3) に出ている部隊 t の兵士 hito。いなければ null
+	Gocha hito_live(int t, int hito)
+	{
+		for (int i = 0; GameMode == 3 && i < team.Total_Hito; i++) {
+			if ((team.DERU_FLG0[i] & 0x8008) == 0x8000 && team.hito_[i].TM_ZNUM == t && team.hito_[i].HITO_NUM == hito) {
+				return team.hito_[i];
+			}
+		}
+		return null;
 	}
 
 	// 部隊 team での兵士 hito の並び番号。いなければ -1
