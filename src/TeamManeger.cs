@@ -58,7 +58,7 @@ public class TeamManeger : MonoBehaviour
 	public int Hp_CHR;
 	public int Hp_DF;
 	public int Hp_DR;
-	public int Hp_FLAG = 13;
+	public int Hp_FLAG;
 	public int Hp_GETM;
 	public int Hp_GETMW;
 	public int Hp_GETT;
@@ -67,7 +67,7 @@ public class TeamManeger : MonoBehaviour
 	public int Hp_HGUR;
 	public int Hp_HIROU;
 	public int Hp_HRC;
-	public int Hp_ITEM = 12;
+	public int Hp_ITEM;
 	public int Hp_ITM2;
 	public int Hp_LIFE;
 	public int Hp_LV;
@@ -95,8 +95,8 @@ public class TeamManeger : MonoBehaviour
 	public int TM_FORM;
 	public int TM_LEADX;
 	public int TM_LEADY;
-	public int TM_MAP = 2;
-	public int TM_NINZU = 1;
+	public int TM_MAP;
+	public int TM_NINZU;
 	public int TM_SETFLAG;
 	public int TM_TEKI;
 	public int TOPHITO;
