@@ -329,20 +329,15 @@ public class Main : MonoBehaviour
 	public int GK_OIKAKE_L;
 	public int GK_OIKAKE_S;
 	public int GK_SARTCH;
-	public int GRADMAX = 3824;
-	public int GRFLAG = 64;
-	public int GRTEAM = 320;
-	public int GRTEAMSIZE = 48;
-	public int GRMEN = 16;
-	public int GRPACK = 1904;
-	public int KAIKOBUTAI = 32;
+	public int GRADMAX;
+	public int KAIKOBUTAI;
 	public int MAP_HEYA;
 	public int MAP_HEYAMAX;
 	public int MAXMORAL;
-	public int MEMBERMAX = 16;
-	public int MYTEAMMAX = 12;
+	public int MEMBERMAX;
+	public int MYTEAMMAX;
 	public int OBJMAX;
-	public int PHITOMAX = 128;
+	public int PHITOMAX;
 	public int Pouse_ALLMAP;
 	public int Pouse_BOOK;
 	public int Pouse_CCHANGE;
@@ -373,7 +368,7 @@ public class Main : MonoBehaviour
 	public int SKIPBOTTAN_RX;
 	public int TITLE_BAR_YL;
 	public int TITLE_BAR_YLMAX;
-	public int TKTEAMMAX = 20;
+	public int TKTEAMMAX;
 	public int YARARE_CHECK;
 	public void allobj_cls()
 	{
@@ -571,27 +566,17 @@ public class Main : MonoBehaviour
 
 	public int Get_grbuf(int team, int grbufIdx)
 	{
-		return grbufdata[GRTEAM + team * GRTEAMSIZE + grbufIdx];
+		throw new System.NotImplementedException();
 	}
 
 	public int Get_grbuf_mannum(int team, int slot)
 	{
-		int ad = GRTEAM + team * GRTEAMSIZE + GRMEN + slot * 2;
-		int hito = grbufdata[ad] + (grbufdata[ad + 1] << 8);
-		if (hito == 0xffff) return -1;
-		return hito;
-	}
-
-	public void Set_grbuf_mannum(int team, int slot, int hito)
-	{
-		int ad = GRTEAM + team * GRTEAMSIZE + GRMEN + slot * 2;
-		grbufdata[ad] = (byte)hito;
-		grbufdata[ad + 1] = (byte)(hito >> 8);
+		throw new System.NotImplementedException();
 	}
 
 	public int Get_hpara(int hito, int hparaIdx)
 	{
-		return grbufdata[GRADMAX + hito * 32 + hparaIdx];
+		throw new System.NotImplementedException();
 	}
 
 	public int Get_hparaW(int hito, int hparaIdx)
@@ -1032,12 +1017,12 @@ public class Main : MonoBehaviour
 
 	public void Set_grbuf(int team, int grbufIdx, int value)
 	{
-		grbufdata[GRTEAM + team * GRTEAMSIZE + grbufIdx] = (byte)value;
+		throw new System.NotImplementedException();
 	}
 
 	public void Set_hpara(int hito, int hparaIdx, int value)
 	{
-		grbufdata[GRADMAX + hito * 32 + hparaIdx] = (byte)value;
+		throw new System.NotImplementedException();
 	}
 
 	public void SetAllmapPara()
