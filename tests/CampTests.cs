@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Reflection;
 using FQStart;
 using PrivifenFQ1Project;
 using StoreStandIn;
@@ -11,101 +13,146 @@ public class CampTests
 {
 	Main m;
 	TeamManeger tm;
+	Camp c;
+	Status st;
 
-	// Scene1 built and awake; teams 0 and 1 on map 3 with persons 10.. and 20.. .
+	// Scene1 started as the example starts it, on the new game's data: team 0 (persons 12-16,
+	// pack 1x3 2x1 3x2), team 3 (17-20), team 9 (24-28, pack 1x2 3x1).
 	void Scene1()
 	{
-		new Runner(new StringWriter());
-		Engine.LoadScene("Scene1");
+		Runner r = new Runner(new StringWriter());
+		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "camp" + Guid.NewGuid() + ".json");
+		r.EnterID("alice", "secret");
+		r.Frame();
 		GameObject mc = GameObject.Find("MainCamera");
 		m = mc.GetComponent<Main>();
 		tm = mc.GetComponent<TeamManeger>();
-		Status st = mc.GetComponent<Status>();
-		if (st.ITEMMAX == 0) st.ITEMMAX = 80;
-		m.grbufdata = new byte[m.GRADMAX + m.PHITOMAX * 32];
-		for (int t = 0; t <= m.KAIKOBUTAI; t++) {
-			for (int i = 0; i < m.MEMBERMAX; i++) m.Set_grbuf_mannum(t, i, 0xffff);
-		}
-		Team(0, 10, 3);
-		Team(1, 20, 2);
+		c = mc.GetComponent<Camp>();
+		st = mc.GetComponent<Status>();
 	}
 
-	void Team(int t, int hito, int n)
+	void Call(string name, params object[] a)
 	{
-		for (int i = 0; i < n; i++) m.Set_grbuf_mannum(t, i, hito + i);
-		m.Set_grbuf(t, tm.TM_NINZU, n);
-		m.Set_grbuf(t, tm.TM_MAP, 3);
+		typeof(Camp).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, a);
+	}
+
+	// An answer (row 0 yes, 1 no) of the Y/N panel of camp_state, chosen with the keys.
+	void Yes(int state, int row = 0)
+	{
+		m.camp_state = state;
+		m.b_YN_MODE = true;
+		m.y_corsor = row;
+		m.b_KeyPressd = m.Bottan_L = true;
+		m.MouseBK = false;
+		m.MouseX = m.MouseY = -9999;
+		m.Control_Key = -1;
+		Call("message_draw");
 	}
 
 	[Fact]
 	public void SwapExchangesTwoSoldiersBetweenSquads()
 	{
 		Scene1();
-		m.member_swap(10, 0, 21, 1, 0);
-		Assert.Equal(21, m.Get_grbuf_mannum(0, 0));
-		Assert.Equal(10, m.Get_grbuf_mannum(1, 1));
-		m.member_swap(11, 0, -1, 1, 0);
-		Assert.Equal(2, m.Get_grbuf(0, tm.TM_NINZU));
-		Assert.Equal(12, m.Get_grbuf_mannum(0, 1));
-		Assert.Equal(11, m.Get_grbuf_mannum(1, 2));
+		m.member_swap(13, 0, 18, 3, 0);
+		Assert.Equal(18, m.Get_grbuf_mannum(0, 1));
+		Assert.Equal(13, m.Get_grbuf_mannum(3, 1));
+		m.member_swap(14, 0, -1, 3, 0);
+		Assert.Equal(4, m.Get_grbuf(0, tm.TM_NINZU));
+		Assert.Equal(15, m.Get_grbuf_mannum(0, 2));
+		Assert.Equal(14, m.Get_grbuf_mannum(3, 4));
 	}
 
 	[Fact]
-	public void LastSoldierLeavingAsksFirstThenTheSquadAndItsPackGo()
+	public void LeaderLeavingAsksFirstAndAnEmptiedSquadHandsOnItsPack()
 	{
 		Scene1();
-		Team(2, 30, 1);
-		m.item_set(2, 55, 3, true);
-		m.member_swap(30, 2, -1, 0, 0);
+		Assert.True(m.make_newteam(16, 0));
+		Assert.Equal(16, m.Get_grbuf_mannum(1, 0));
+		Assert.Equal(152, m.Get_grbuf(1, tm.TM_MAP));
+		m.item_set(1, 55, 2, true);
+		m.member_swap(16, 1, -1, 0, 0);
 		Assert.Equal(22, m.camp_state);
-		Assert.Equal(1, m.Get_grbuf(2, tm.TM_NINZU));
+		Assert.Equal(1, m.Get_grbuf(1, tm.TM_NINZU));
 		m.member_swap(m.wk_hito1, m.wk_team1, m.wk_hito2, m.wk_team2, 1);
-		Assert.Equal(0, m.Get_grbuf(2, tm.TM_NINZU));
-		Assert.Equal(30, m.Get_grbuf_mannum(0, 3));
-		Assert.Equal(3, m.item_id_check(0, 55));
-		Assert.Equal(0, m.item_id_check(2, 55));
+		Assert.Equal(0, m.Get_grbuf(1, tm.TM_NINZU));
+		Assert.Equal(16, m.Get_grbuf_mannum(0, 4));
+		Assert.Equal(2, m.item_id_check(0, 55));
+		Assert.Equal(0, m.item_id_check(1, 55));
 	}
 
 	[Fact]
-	public void PackStacksCompactsAndRefusesWhenFull()
+	public void PacksTradeOneForOneAndAFullPackTakesNothing()
 	{
 		Scene1();
-		m.item_set(0, 55, 2, true);
-		m.item_set(0, 7, 1, true);
-		m.item_set(0, 55, 1, true);
-		m.item_sort(0);
-		Assert.Equal(7, m.item_check(0, 0));
-		Assert.Equal(55, m.item_check(0, 1));
-		Assert.Equal(3, m.item_suu);
-		Assert.Equal(0, m.item_dec(0, 7, 1));
-		Assert.Equal(55, m.item_check(0, 0));
-		Assert.Equal(-1, m.item_dec(0, 7, 1));
-		m.itempack_koukan(0, 55, 1, 0);
-		Assert.Equal(3, m.item_id_check(0, 55));
-		for (int i = 0; i < 80; i++) m.item_set(1, 100 + i, 1, false);
-		Assert.Equal(-1, m.item_set_sim(1, 55));
-		m.itempack_tuika(0, 55, 1);
-		Assert.Equal(3, m.item_id_check(0, 55));
+		m.itempack_koukan(0, 3, 9, 1);
+		Assert.Equal(4, m.item_id_check(0, 1));
+		Assert.Equal(1, m.item_id_check(0, 3));
+		Assert.Equal(1, m.item_id_check(9, 1));
+		Assert.Equal(2, m.item_id_check(9, 3));
+		Assert.Equal(0, m.item_dec(0, 3, 1));
+		Assert.Equal(2, m.item_check(0, 1));
+		for (int i = 1; i <= 80; i++) m.item_set(5, i, (i == 2) ? 255 : 1, true);
+		m.itempack_tuika(0, 2, 5);
+		Assert.Equal(1, m.item_id_check(0, 2));
+	}
+
+	[Fact]
+	public void PointExchangeCostsTheItemsPointsAndNoGivesNothing()
+	{
+		Scene1();
+		if (st.Item_Mrk == null) {
+			st.Item_Mrk = new int[(st.ITEMMAX + 1) * 12];
+			st.ITEMNAME = new string[st.ITEMMAX + 1];
+			Array.Fill(st.ITEMNAME, "品");
+		}
+		st.Item_Mrk[54 * 12 + 11] = 30;
+		m.g_iAdsPoint = 50;
+		m.g_iKoukanPoint = 5;
+		m.MT_ItemGetNum = 54;
+		Yes(91);
+		Assert.Equal(20, m.g_iAdsPoint);
+		Assert.Equal(35, m.g_iKoukanPoint);
+		Assert.Equal(1, m.item_id_check(m.NowMyTeam, 54));
+		Assert.Equal(0, m.camp_state);
+		m.MT_ItemGetNum = 54;
+		Yes(91, 1);
+		Assert.Equal(20, m.g_iAdsPoint);
+		Assert.Equal(95, m.camp_state);
+	}
+
+	[Fact]
+	public void CampSaveGoesToItsOwnSlotAndLoadsBack()
+	{
+		Scene1();
+		m.member_swap(12, 0, 13, 0, 0);
+		Yes(64);
+		Assert.Equal(43, m.MT_KeikokuNum);
+		Assert.True(PlayerPrefs.HasKey("Fq1s_data"));
+		m.member_swap(12, 0, 13, 0, 0);
+		Assert.True(m.gameObject.GetComponent<FQWEB>().ParaLoad_sub("Fq1s_data", "Fq2s_data", false));
+		Assert.Equal(13, m.Get_grbuf_mannum(0, 0));
+		Assert.True(m.gameObject.GetComponent<FQWEB>().ParaLoad_sub("Fq1data", "Fq2data", false));
+		Assert.Equal(12, m.Get_grbuf_mannum(0, 0));
 	}
 
 	[Fact]
 	public void PurchaseIsRefusedUnpaidAndOnlyAPaidAnswerGivesPoints()
 	{
 		Scene1();
-		Purchaser p = GameObject.Find("MainCamera").GetComponent<Purchaser>();
-		p.InitializePurchasing();
+		Purchaser p = m.gameObject.GetComponent<Purchaser>();
 		Assert.Equal(1, m.MT_PurchasInit);
 		m.g_iAdsPoint = 5;
 		m.MT_PurchasNum = 1;
-		p.BuyConsumable();
+		Yes(92);
 		Assert.Equal(5, m.g_iAdsPoint);
 		Assert.False(m.isPurchasDone);
 		Assert.Equal(-1, m.MT_PurchasNum);
 		Assert.Equal(55, m.MT_KeikokuNum);
 		Store.PayNext();
 		m.MT_PurchasNum = 1;
-		p.BuyConsumable();
+		Yes(92);
 		Assert.Equal(505, m.g_iAdsPoint);
 		Assert.True(m.isPurchasDone);
+		Assert.Equal(93, m.camp_state);
 	}
 }
