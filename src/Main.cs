@@ -41,7 +41,7 @@ public class Main : MonoBehaviour
 	public bool b_AutoMove;
 	public bool b_AutoNoSkip;
 	public bool b_CanCall;
-	public bool b_CanCamp;
+	public bool b_CanCamp = true;
 	public bool b_DrawFatig = true;
 	public bool b_DrawLife = true;
 	public bool b_DrawLifeTekiNomi;
