@@ -60,6 +60,7 @@ namespace FQStart
 			web.baseMaterial = new Material("baseMaterial");
 			web.FQ_IconMaterial = new Material("FQ_icon2");
 			web.EiSuujiMaterial = new Material("suuji_moji");
+			web.MagicBmp = Resources.Load("Sprites/magic") as Texture;
 		}
 	}
 }

@@ -2106,6 +2106,7 @@ public class FQWEB : MonoBehaviour
           ya.paint_tama();
           status.paint_m();
           status.paint();
+          if (fqmain.GameStep == 81) camp.paint_butaimove_mess();
           fqmain.Paint_count += 1;
           break;
         }
@@ -2163,6 +2164,7 @@ public class FQWEB : MonoBehaviour
         }
       case 105:
         {
+          camp.ending_mess();
           break;
         }
       case 110:

@@ -642,9 +642,99 @@ public class Main : MonoBehaviour
 		GameStep = 0;
 	}
 
+	// Ticks spent in the current step of End_Step.
+	public int End_count;
+
+	// 80: the player's side is beaten; 81: the retry choice (camp_state 62, drawn over the field);
+	// 82: the end image. 100: the prologue is over, the main chapter starts. 101-103: the last
+	// boss falls, meteors and darkening circles (paint moves 101 to 102); 104: the movie; 105: the
+	// closing text. 110: the roll of the soldiers, whose skip button gives 120, the end.
 	void End_Step()
 	{
-		throw new System.NotImplementedException("issue 10: Defeat, retry, the prologue's end, the ending and the result roll");
+		End_count++;
+		switch (GameStep) {
+		case 80:
+			if (End_count < 75) break;
+			camp_state = 62;
+			i_YN = 0;
+			y_corsor = isHonpen() ? 1 : 0;
+			MouseBK = true;
+			End_Next(81);
+			break;
+		case 81:
+			// A restart gives 91/92 (Camp.data_restert); "やめる" or back leaves the choice.
+			if (camp_state == 62) break;
+			Fqweb.End_graphicload(0);
+			End_Next(82);
+			break;
+		case 82:
+		case 103:
+			if (End_count < 50 || (End_count < 500 && !(Bottan_L && !MouseBK))) break;
+			MouseBK = true;
+			if (GameStep == 103) camp.ending_mess_init();
+			End_Next((GameStep == 103) ? 104 : 110);
+			break;
+		case 100:
+			byte[] jyosyou = grbufdata;
+			End_count = 0;
+			GameStep = 92;
+			Reload_Step();
+			Jyosyou_Kekka(jyosyou);
+			Fqweb.savefile();
+			Debug.Log("Main chapter starts, team " + NowMyTeam + " on map " + MapNum);
+			break;
+		case 102:
+			if (End_count < 100) break;
+			Fqweb.End_graphicload(1);
+			End_Next(103);
+			break;
+		case 105:
+			if (camp.ending_mess_sy > 1300) End_Next(110);
+			break;
+		case 120:
+			Application.Quit();
+			break;
+		}
+	}
+
+	void End_Next(int step)
+	{
+		End_count = 0;
+		GameStep = step;
+	}
+
+	// The last boss has fallen on map 145: the squad goes back to the save buffer, and the ending
+	// begins.
+	public void Ending_Start()
+	{
+		team.Team_Back(NowMyTeam, team.MyStartTeam);
+		b_EventData = false;
+		b_EventData145 = false;
+		i_Pouse = Pouse_off;
+		Fqweb.meteo_step = 0;
+		Fqweb.umaru_step = 0;
+		Paint_count = 0;
+		End_Next(101);
+	}
+
+	// The prologue's results in the main chapter's start data (jyo holds the prologue's buffer):
+	// kills add to the chapter totals, and whoever lived and rose above the preset level keeps the
+	// grown record.
+	void Jyosyou_Kekka(byte[] jyo)
+	{
+		for (int h = 0; h < PHITOMAX; h++) {
+			int ad = GRADMAX + h * 32;
+			int[] w = { team.Hp_GETTW, team.Hp_GETT, team.Hp_GETMW, team.Hp_GETM };
+			for (int i = 0; i < 4; i += 2) {
+				int n = System.Math.Min(Get_hparaW(h, w[i]) + jyo[ad + w[i + 1]], 0xffff);
+				Set_hpara(h, w[i], n & 0xff);
+				Set_hpara(h, w[i] + 1, n >> 8);
+			}
+			if ((jyo[ad + team.Hp_FLAG] & 64) != 0 || jyo[ad + team.Hp_LV] <= Get_hpara(h, team.Hp_LV)) continue;
+			for (int i = team.Hp_LV; i <= team.Hp_SPED; i++) {
+				if (i != team.Hp_HIROU) Set_hpara(h, i, jyo[ad + i]);
+			}
+		}
 	}
 
 	// Takes a buffer fresh from Fq1dataCL16 (mode 0) or Fq1dataCL26 (mode 1) as the working state;
