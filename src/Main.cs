@@ -82,9 +82,10 @@ public class Main : MonoBehaviour
 	public int CHEIS_SX;
 	public int CHEIS_SY;
 	public int CIL_SUU;
-	public int[] CIL_Table;
-	public int[] CIL_Table_Flag;
-	public int[] CIL_Table_use;
+	// Character image stock, OBJMAX slots (FQWEB.CharaImage).
+	public int[] CIL_Table = new int[64];
+	public int[] CIL_Table_Flag = new int[64];
+	public int[] CIL_Table_use = new int[64];
 	public int Click_Hito = -1;
 	public int[] CommandCode;
 	public int Control_Hito;
@@ -308,6 +309,7 @@ public class Main : MonoBehaviour
 	public int Sys_Count2;
 	public int Sys_fpsCount;
 	public float Sys_SikouWait = 0.03f;
+	public float Sys_SikouTime;
 	public float Sys_SikouWait_event;
 	public bool test_debug_disp;
 	public int u_EventCount;
@@ -344,7 +346,7 @@ public class Main : MonoBehaviour
 	public int MAXMORAL;
 	public int MEMBERMAX = 16;
 	public int MYTEAMMAX = 12;
-	public int OBJMAX;
+	public int OBJMAX = 64;
 	public int PHITOMAX = 128;
 	public int Pouse_ALLMAP = 16;
 	public int Pouse_BOOK = 9;
@@ -385,12 +387,21 @@ public class Main : MonoBehaviour
 	public int GRPACK = 1904;
 	public void allobj_cls()
 	{
-		throw new System.NotImplementedException();
+		team.allhito_cls();
+		ya.Init_YaManeger();
 	}
 
 	public int allteam_chnsuu(int chn)
 	{
-		throw new System.NotImplementedException();
+		// Persons of class chn in all of the player's squads.
+		int n = 0;
+		for (int t = 0; t < MYTEAMMAX; t++) {
+			for (int i = 0; i < MEMBERMAX && i < Get_grbuf(t, team.TM_NINZU); i++) {
+				int h = Get_grbuf_mannum(t, i);
+				if (h >= 0 && h < PHITOMAX && Get_hpara(h, team.Hp_CHR) == chn) n++;
+			}
+		}
+		return n;
 	}
 
 	public void AUTOEVENT_End()
@@ -435,24 +446,29 @@ public class Main : MonoBehaviour
 
 	public void change_underbar()
 	{
-		// Landscape shows the under bar at its full height or not at all; portrait always keeps it.
-		if (isTatenaga) {
-			USE_F_ICON_SET();
-		} else {
-			SITA_STATE_YL = g_bDispUnderBar ? SITA_STATE_YLMAX : 0;
-			SITA_STATE_HYOUJI = SITA_STATE_YL;
-		}
-		status.IconResize();
+		// Screen_ParaSet lays the bars out again from g_bDispUnderBar and the status flags.
+		Screen_ParaSet(true);
 	}
 
 	public int check_myteam_inmap(int MapNum)
 	{
-		throw new System.NotImplementedException();
+		// A squad of the player's other than NowMyTeam on the map, or -1.
+		for (int t = 0; t < MYTEAMMAX; t++) {
+			if (MapNum >= 0 && t != NowMyTeam && Get_grbuf(t, team.TM_NINZU) > 0 && Get_grbuf(t, team.TM_MAP) == MapNum) return t;
+		}
+		return -1;
 	}
 
 	public int check_tekiteam_inmap(int mapNum, bool flag)
 	{
-		throw new System.NotImplementedException();
+		// An enemy squad on the map, or -1; with flag only one the world map shows.
+		for (int t = MYTEAMMAX; t < MYTEAMMAX + TKTEAMMAX; t++) {
+			if (mapNum < 0 || Get_grbuf(t, team.TM_NINZU) == 0 || Get_grbuf(t, team.TM_MAP) != mapNum) continue;
+			int k = Get_grbuf(t, team.TM_TEKI) & 3;
+			if (flag && (k == 1 || (k == 3 && (Get_grbuf(t, team.TM_SETFLAG) & 1) == 0))) continue;
+			return t;
+		}
+		return -1;
 	}
 
 	// True when an enemy team stands on MapNum. MapNum_Teki is the map of an enemy team that shares
@@ -527,6 +543,8 @@ public class Main : MonoBehaviour
 	{
 		switch (GameStep) {
 		case 0:
+			// The five bundles first: maps, characters and BGM come from them.
+			if (MapBundleCache == null || CharaBundleCache == null || EffectBundleCache == null || BGMBundleCache == null || ManualeBundleCache == null) break;
 			Screen_ParaSet(false);
 			MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
 			Fqweb.MapDataLoad(true);
@@ -570,7 +588,47 @@ public class Main : MonoBehaviour
 
 	void Field_Step()
 	{
-		throw new System.NotImplementedException("issue 6: Units and battle: TeamManeger and the field tick");
+		// The world stands while paused; otherwise one tick per Sys_SikouWait seconds (the event's
+		// speed while a scene runs).
+		if (i_Pouse != Pouse_off) return;
+		float w = (b_EventData || b_EventData145) ? Sys_SikouWait_event : Sys_SikouWait;
+		if (Time.realtimeSinceStartup - Sys_SikouTime < w - 0.001f) return;
+		Sys_SikouTime = Time.realtimeSinceStartup;
+		Sys_Count1++;
+		Sys_fpsCount++;
+		if ((Sys_Count1 & 3) == 0) {
+			Sys_Count2++;
+			if (MT_KeikokuCont > 0 && --MT_KeikokuCont == 0) MT_KeikokuY = 0;
+			if (MT_ItemGetCont > 0) MT_ItemGetCont--;
+			if (MT_PointGetCont > 0) MT_PointGetCont--;
+		}
+		if (MT_KaijyoCont > 0) MT_KaijyoCont--;
+		if (!isSikouStop) {
+			team.update_team();
+			ya.update_tama();
+			Senkyou_Check();
+		}
+		Event_Tick();
+	}
+
+	// The end of a battle. Lost: the squad is stored back, and control passes to another squad of
+	// the player's (step 75) or, with none left, the defeat begins (step 80, issue 10). Won: the
+	// way out and the camp stay open.
+	void Senkyou_Check()
+	{
+		int k = team.senkyou();
+		if (k > 0) Debug.Log("Map " + MapNum + " won");
+		if (k >= 0) return;
+		team.Team_Back(NowMyTeam, team.MyStartTeam);
+		int t = 0;
+		for (; t < MYTEAMMAX; t++) if (Get_grbuf(t, team.TM_NINZU) > 0) break;
+		Debug.Log("Map " + MapNum + " lost, team " + NowMyTeam);
+		if (t < MYTEAMMAX) {
+			NowMyTeam = t;
+			GameStep = 75;
+		} else {
+			GameStep = 80;
+		}
 	}
 
 	void Camp_Step()
@@ -625,13 +683,14 @@ public class Main : MonoBehaviour
 	{
 		// 89 reloads the autosave, 90 the camp's save (else the autosave); 91 and 92 restart the
 		// prologue or the main chapter. A save that does not load starts the prologue anew.
+		// The working state is dropped first, so a fresh buffer keeps its start values.
 		allobj_cls();
+		grbufdataloaded = 0;
 		if (GameStep == 89) {
 			Fqweb.ParaLoad();
 		} else if (GameStep == 90) {
 			if (!Fqweb.ParaLoad_sub("Fq1s_data", "Fq2s_data", false)) Fqweb.ParaLoad();
 		} else {
-			grbufdataloaded = 0;
 			if (GameStep == 92) Fqweb.ParaReLoad_Honpen();
 			else Fqweb.ParaReLoad();
 		}
@@ -744,8 +803,10 @@ public class Main : MonoBehaviour
 		Setwork2grbufdata();
 		grbufdata[2] = (byte)mode;
 		Setgrbufdata2work();
+		grbufdataloaded = 1;
 		savedataloaded = false;
 		savedatasaved = false;
+		Debug.Log("*Game_Analaze mode=" + mode + " SHUJINKOU=" + SHUJINKOU + " MapNum=" + MapNum + " NowMyTeam=" + NowMyTeam);
 	}
 
 	public bool Game_Start_OK()
@@ -798,12 +859,12 @@ public class Main : MonoBehaviour
 
 	public int get_item_MD(int itemId)
 	{
-		throw new System.NotImplementedException();
+		return status.get_item_MD(itemId);
 	}
 
 	public int get_item_YD(int itemId)
 	{
-		throw new System.NotImplementedException();
+		return status.get_item_YD(itemId);
 	}
 
 	public Texture GetManualFromAssetBundle(string fname)
@@ -891,6 +952,7 @@ public class Main : MonoBehaviour
 	void Mouse_Down()
 	{
 		if (GameStep == 40 && (Icon_Tap() || TateKey_Tap())) { return; }
+		if (GameStep == 50 && TITLE_BAR_YL > 0 && Camp_Icon_Tap()) { return; }
 		if (MouseY <= TITLE_BAR_YL || MouseY >= Fqweb.SCREEN_Y - SITA_STATE_YL) { return; }
 		if (isAllMap) {
 			// The world map scrolls with a pad put down where the press is.
@@ -959,7 +1021,7 @@ public class Main : MonoBehaviour
 	// An icon opens its mode, or closes it when it is open; the pause icon closes any menu.
 	void Pouse_Set(int p)
 	{
-		if (i_Pouse == p || (p == 1 && i_Pouse != Pouse_off)) {
+		if (i_Pouse == p || (p == 1 && i_Pouse != Pouse_off) || (p == Pouse_MANUAL && i_Pouse == Pouse_ALLMAP)) {
 			Menu_Close();
 		} else if (i_Pouse == Pouse_off || Menu_Mode()) {
 			i_Pouse = p;
@@ -973,15 +1035,47 @@ public class Main : MonoBehaviour
 	{
 		if (i_Pouse == Pouse_ALLMAP) {
 			AllMap_Exit();
-		} else if (i_Pouse == Pouse_MANUAL && MANUAL_NUM > 0) {
-			MANUAL_NUM = 0;
-			if (Fqweb.ManualBmp != null) { ManualBundleRelease(); }
+		} else if (i_Pouse == Pouse_MANUAL && Manual_Back()) {
 		} else if (Menu_Mode()) {
 			i_Pouse = Pouse_off;
 		} else {
 			return false;
 		}
 		corsor_keypos = 0;
+		return true;
+	}
+
+	// From a manual page back to the manual menu.
+	bool Manual_Back()
+	{
+		if (MANUAL_NUM <= 0) { return false; }
+		MANUAL_NUM = 0;
+		if (Fqweb.ManualBmp != null) { ManualBundleRelease(); }
+		return true;
+	}
+
+	// The camp's title icons as Camp.title_draw shows them: the settings book (70), the manual (80),
+	// and back, which is the back key.
+	bool Camp_Icon_Tap()
+	{
+		Status st = status;
+		int y = st.ic_y;
+		int cs = camp_state;
+		if (Icon_Hit(st.ic_book_c, y) && (cs == 2 || cs == 70)) {
+			camp_state = (cs == 2) ? 70 : 2;
+		} else if (Icon_Hit(st.ic_soku_c, y) && (cs == 2 || cs == 80)) {
+			if (cs == 2) {
+				camp_state = 80;
+			} else if (!Manual_Back()) {
+				camp_state = 2;
+			}
+		} else if (Icon_Hit(st.ic_camp_c, y) && cs != 1 && cs != 2 && !b_YN_MODE) {
+			if (cs != 80 || !Manual_Back()) { Control_Key = 99; }
+		} else {
+			return false;
+		}
+		MouseBK = true;
+		SE_IconON();
 		return true;
 	}
 
@@ -1130,7 +1224,7 @@ public class Main : MonoBehaviour
 			// Confirm: the menus take a held key with the button as a click.
 			b_KeyPressd = true;
 			Bottan_L = true;
-		} else if (c == 99 && GameStep == 40 && Menu_Close()) {
+		} else if (c == 99 && ((GameStep == 40 && Menu_Close()) || (GameStep == 50 && camp_state == 80 && Manual_Back()))) {
 			Control_Key = -1;
 		} else if (c >= 0) {
 			Control_Key = c;
@@ -1152,10 +1246,10 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	// The main chapter: the prologue (the opening) is over.
+	// The main chapter (save byte 2, set from Fq1dataCL26 or when the prologue hands over).
 	public bool isHonpen()
 	{
-		return !b_OpenEvent;
+		return grbufdata[2] != 0;
 	}
 
 	public bool IsYadoya(int MapNum)
@@ -1248,7 +1342,6 @@ public class Main : MonoBehaviour
 	{
 		Fqweb.g_fKakudai = isAllMap ? 1.0f : Fqweb.g_fKakudai_old;
 		Set_Draw_Offset();
-		grand.MapScroll(0, 0);
 	}
 
 	public float kyori(float x1, float y1, float x2, float y2)
@@ -1258,7 +1351,7 @@ public class Main : MonoBehaviour
 
 	public int mahoubougyo(int item, int dt, int chn)
 	{
-		throw new System.NotImplementedException();
+		return ya.mahoubougyo(item, dt, chn);
 	}
 
 	public bool make_newteam(int hito, int team)
@@ -1456,9 +1549,16 @@ public class Main : MonoBehaviour
 			Rangai_XL = (sx >= 640) ? 28 : 0;
 		}
 		SITA_STATE_YLMAX = SITA_STATE_YL;
+		// The under bar as set in the menus: hidden in landscape, without the status part in portrait.
+		if (isTatenaga && !b_StatusDraw) {
+			SITA_STATE_YL -= SITA_STATE_Y_PARA_TATE;
+			SITA_STATE_Y_PARA_TATE = 0;
+		} else if (!isTatenaga && !g_bDispUnderBar) {
+			SITA_STATE_YL = 0;
+		}
 		SITA_STATE_HYOUJI = SITA_STATE_YL;
 		// Status rows: six under each other in portrait, three in landscape.
-		int rs = sy - SITA_STATE_YL + 6;
+		int rs = sy - SITA_STATE_YLMAX + 6;
 		int rh = 26;
 		Ran_1 = rs;
 		Ran_2 = rs + rh;
@@ -1492,7 +1592,6 @@ public class Main : MonoBehaviour
 		CASIMOTOHOSEI = 8;
 		g_MapScrlYoff = CASIMOTOHOSEI;
 		g_MapScrlStep = DRAW_SCR_Y / 6;
-		status.IconResize();
 	}
 
 	public void SE_IconON()
@@ -1511,12 +1610,13 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
-	// A map smaller than the view is centred in it.
+	// A map smaller than the view is centred in it; the view is kept inside the map.
 	public void Set_Draw_Offset()
 	{
 		float k = Fqweb.g_fKakudai;
 		Draw_Offset_X = System.Math.Max(0, (int)(DRAW_SCR_X - grand.scr_w() * k) / 2);
 		Draw_Offset_Y = System.Math.Max(0, (int)(DRAW_SCR_Y - grand.scr_h() * k) / 2);
+		grand.scr_limit();
 	}
 
 	public void Set_gage()
@@ -1541,9 +1641,6 @@ public class Main : MonoBehaviour
 	public void SetAllmapPara()
 	{
 		Fqweb.Allmap_graphicload();
-		if (Fqweb.ALLMAPAL == null || MapBundleCache == null) {
-			Fqweb.ALLMAPAL = MapAsset_Load((allmap_dispmode == 1) ? "map202" : "map203", typeof(Texture)) as Texture;
-		}
 		maploaded = (Fqweb.ALLMAPAL != null) ? 1 : 0;
 	}
 
@@ -1559,7 +1656,8 @@ public class Main : MonoBehaviour
 		g_iKoukanPoint = System.BitConverter.ToInt32(grbufdata, 14);
 	}
 
-	// Loads the four parts of map mapNum, each with its progress and loaded flag.
+	// Loads the four parts of map mapNum from the map bundle (mapNNN.png lower image, mapNNNu.png
+	// upper, mapNNNo.txt opt layer, mapNNNa.txt attributes), each with its progress and flag.
 	public void SetMap(int mapNum)
 	{
 		maploaded = mapuploaded = mapoptloaded = mapatrdataloaded = 0;
@@ -1570,37 +1668,33 @@ public class Main : MonoBehaviour
 
 	IEnumerator MapLoad_co(int mapNum, int no)
 	{
+		// The alternate layouts that MapDataLoad picks by items share files through DAIYOUMAPTAB too.
+		for (int i = 0; datatb.DAIYOUMAPTAB_GET(i) >= 0; i += 2) {
+			if (datatb.DAIYOUMAPTAB_GET(i) == mapNum) {
+				mapNum = datatb.DAIYOUMAPTAB_GET(i + 1);
+				break;
+			}
+		}
 		string fn = "map" + mapNum.ToString("000");
-		MapLtex = MapAsset_Load(fn, typeof(Texture)) as Texture;
+		MapLtex = MapBundleCache.LoadAsset<Texture>(fn + ".png");
 		MapProg = 1;
 		maploaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		Maptextex = MapAsset_Load(fn + "u", typeof(Texture)) as Texture;
+		Maptextex = MapBundleCache.LoadAsset<Texture>(fn + "u.png");
 		MapUpProg = 1;
 		mapuploaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		MapOpt_Set(MapAsset_Load(fn + "o", typeof(TextAsset)) as TextAsset);
+		MapOpt_Set(MapBundleCache.LoadAsset<TextAsset>(fn + "o.txt"));
 		MapOptProg = 1;
 		mapoptloaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		MapAtr_Set(MapAsset_Load(fn + "a", typeof(TextAsset)) as TextAsset);
+		MapAtr_Set(MapBundleCache.LoadAsset<TextAsset>(fn + "a.txt"));
 		MapDatProg = 1;
 		mapatrdataloaded = 1;
 		if (MapLtex == null || Maptextex == null) Debug.LogError("SetMap " + fn + " image missing");
-	}
-
-	// From the map bundle, else from Resources/Maps.
-	Object MapAsset_Load(string fn, System.Type t)
-	{
-		Object o = null;
-		if (MapBundleCache != null) {
-			o = (t == typeof(TextAsset)) ? (Object)MapBundleCache.LoadAsset<TextAsset>(fn) : MapBundleCache.LoadAsset<Texture>(fn);
-		}
-		if (o == null) o = Resources.Load("Maps/" + fn, t);
-		return o;
 	}
 
 	// Opt layer, a line each: "ITEM x y mark flag" (MAP_ITEM, 8 at most) and
@@ -1655,7 +1749,12 @@ public class Main : MonoBehaviour
 
 	public void SetTama(int slot, int a1, int a2, int a3, int a4, float speed)
 	{
-		throw new System.NotImplementedException();
+		// Shot slot: a component of its own object, numbered a1, drawn at depth a4.
+		Tama t = new GameObject("Tama" + slot).AddComponent<Tama>();
+		t.TOOSHINUM = a1;
+		t.drawz = a4;
+		t.Speed = speed;
+		ya.tama[slot] = t;
 	}
 
 	public void Setwork2grbufdata()
@@ -1677,12 +1776,14 @@ public class Main : MonoBehaviour
 
 	public void TamaCls(int tooshiNum)
 	{
-		throw new System.NotImplementedException();
+		ya.YA_DERU_FLG0[tooshiNum] |= 0x0F;
+		ya.YA_DERU_FLG0[tooshiNum] &= ~0x8000;
+		ya.tama[tooshiNum].FC = 0;
 	}
 
 	public void Tamasetdasu(int ia)
 	{
-		throw new System.NotImplementedException();
+		if (!ya.tama[ia]) SetTama(ia, ia, ia / 2, 2, 12 + ia / 4, 15.0f);
 	}
 
 	public void team_taieki()
@@ -1692,23 +1793,19 @@ public class Main : MonoBehaviour
 
 	public void USE_F_ICON_SET()
 	{
-		// Portrait: the formation icons or the status rows sit above the command icons; with the
-		// status hidden the under bar shrinks to the commands and keys.
-		if (!isTatenaga) { return; }
-		int para = b_StatusDraw ? 168 : 0;
-		SITA_STATE_YL = SITA_STATE_YLMAX - 168 + para;
-		SITA_STATE_Y_PARA_TATE = para;
-		SITA_STATE_HYOUJI = SITA_STATE_YL;
+		change_underbar();
 	}
 
 	public void Ya_SetOne_send(int chn, int hito, float x, float y, int zokuj)
 	{
-		throw new System.NotImplementedException();
+		// The burst a dagger (3) or nail (17, 23) leaves where it hits, as update_tama adds it.
+		if (chn == 3) ya.Ya_SetOne(4, 2, hito, -1, x, y, 0, 10, zokuj, 0);
+		else ya.Ya_SetOne(16, 5, hito, -1, x, y, 0, 10, zokuj, 0);
 	}
 
 	public int yabougyo(int item, int dt, int chn)
 	{
-		throw new System.NotImplementedException();
+		return ya.yabougyo(item, dt, chn);
 	}
 
 }

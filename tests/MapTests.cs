@@ -12,7 +12,7 @@ public class MapTests
 	Grand g;
 	FQWEB w;
 
-	// Scene1 built, and map 0 (the 60x40-tile field) loaded through loading step 1.
+	// Scene1 built, and a map loaded through loading step 1 (map 0: the 60x40-tile field).
 	void Load(int map)
 	{
 		r = new Runner(new StringWriter());
@@ -22,7 +22,7 @@ public class MapTests
 		m = mc.GetComponent<Main>();
 		g = mc.GetComponent<Grand>();
 		w = mc.GetComponent<FQWEB>();
-		if (Status.fqmain == null) { Status.fqmain = m; Status.Fqweb = w; }
+		for (int i = 0; i < 40 && m.ManualeBundleCache == null; i++) r.Frame();
 		m.Screen_ParaSet(true);
 		m.SetMap(map);
 		m.GameStep = 1;
@@ -53,7 +53,8 @@ public class MapTests
 	[Fact]
 	public void MapPartsLoadAndTheFieldIsDrawnAtTheView()
 	{
-		Load(0);
+		// 171, map 46's layout after the quake, shares the field layout map000.
+		Load(171);
 		Assert.Equal(2, m.GameStep);
 		Assert.Equal(960, m.MapWidth);
 		Assert.Equal(60, m.MAP_XLM_U);
@@ -63,7 +64,7 @@ public class MapTests
 		m.DispMapY = 40;
 		r.Frame();
 		g.paint_grand();
-		Assert.Contains(Engine.screen, d => d.texture == "map000");
+		Assert.Contains(Engine.screen, d => d.texture == "map000.png");
 	}
 
 	[Fact]
@@ -102,5 +103,18 @@ public class MapTests
 		Assert.Equal(1, g.Tutai_idosub(0, 22, 10, 0, 0, 2));
 		g.kaihi_hosei(20, 14, 20, 9, 0, 2);
 		Assert.Equal(10f, g.moku_Y);
+	}
+
+	[Fact]
+	public void WorldMapShowsTheTeamsMap()
+	{
+		Load(0);
+		GameObject.Find("MainCamera").GetComponent<Camp>().allmapmode_set(5);
+		Assert.Equal(1, m.maploaded);
+		Assert.Equal((3 + 5 * 3) * 32 - 360, m.DispMapX);
+		Assert.Equal(0, m.DispMapY);
+		r.Frame();
+		g.paint_grand();
+		Assert.Contains(Engine.screen, d => d.texture == "map203.png");
 	}
 }
