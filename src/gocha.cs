@@ -619,6 +619,9 @@ public class Gocha : MonoBehaviour {
 		
 		MAP_W = fqmain.MAP_W;
 		MAP_H = fqmain.MAP_H;
+		// Pooled units cross maps: the attribute row stride follows the map they are placed on.
+		MAP_XLM_U = (int)(MAP_W/DOT_ADR);
+		MAP_YLM_U = (int)(MAP_H/DOT_ADR);
 
 		WAKIDASI_C = 0;
 		
