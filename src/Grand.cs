@@ -70,14 +70,14 @@ public class Grand : MonoBehaviour
 		return hani((int)x, (int)y, sizeX, sizeY) != 0;
 	}
 
-	// The direction to take when heading dir_h: dir_h itself when free, else the side along the
-	// wall with the shorter way round (its length in fqmain.Kabe_len, -1 if none was found).
-	// -1: walled in, -2: walled with the map edge beside, -10 - dir: the map edge ahead.
+	// The direction to take when heading dir_h: dir_h itself when free (fqmain.Kabe_len -1), else
+	// the side along the wall with the shorter way round (its length in fqmain.Kabe_len).
+	// No way round: -1, or -2 with the map edge beside; -10 - dir: the map edge ahead.
 	public int go_keisan(int dir_h, float f_X, float f_Y, int ctok, int c_size)
 	{
 		int d = dir_h & 3;
 		int c = step_atari(d, f_X, f_Y, ctok, c_size);
-		fqmain.Kabe_len = 0;
+		fqmain.Kabe_len = -1;
 		if (c == 0) return d;
 		if (c == 2) return -10 - d;
 		int ret = -1;
@@ -96,11 +96,8 @@ public class Grand : MonoBehaviour
 				len = l;
 			}
 		}
-		if (ret < 0) {
-			fqmain.Kabe_len = -1;
-			return (edge > 0) ? -2 : -1;
-		}
-		fqmain.Kabe_len = (len > KABE_SARTCH) ? -1 : len;
+		if (ret < 0 || len > KABE_SARTCH) return (edge > 0) ? -2 : -1;
+		fqmain.Kabe_len = len;
 		return ret;
 	}
 

@@ -59,7 +59,7 @@ public class Main : MonoBehaviour
 	public bool b_OpenEvent;
 	public bool b_OutOfMouse;
 	public bool b_ScrollLock;
-	public bool b_ScrollTyousei;
+	public bool b_ScrollTyousei = true;
 	public bool b_SpeedScroll;
 	public bool b_StatusDraw = true;
 	public bool b_USE_AUTOCHG;

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using FQStart;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -74,9 +75,8 @@ public class MapTests
 		g.Hito_screen_d(30 * 16, 20 * 16, 0);
 		Assert.Equal(30 * 16 - 360, m.DispMapX);
 		m.DistanceX = -1;
-		m.GameStep = 40;
 		int x = m.DispMapX;
-		try { m.FQ_Main(); } catch (System.NotImplementedException) { }
+		typeof(Main).GetMethod("MapScroll_Step", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m, null);
 		Assert.Equal(x + 4, m.DispMapX);
 		Assert.Equal(0, m.DistanceX);
 		g.Hito_screen_d(59 * 16, 39 * 16, 0);
@@ -116,5 +116,70 @@ public class MapTests
 		r.Frame();
 		g.paint_grand();
 		Assert.Contains(Engine.screen, d => d.texture == "map203.png");
+	}
+
+	// The start as the example runs it, on the save kept in prefs (none: a new game).
+	void Start(string prefs, int frames)
+	{
+		Engine.prefsPath = prefs;
+		r = new Runner(new StringWriter());
+		r.EnterID("alice", "secret");
+		r.Frame();
+		m = GameObject.Find("MainCamera").GetComponent<Main>();
+		g = m.gameObject.GetComponent<Grand>();
+		r.Run(frames);
+	}
+
+	[Fact]
+	public void NewAndContinuedGamesShowTheMapTheirUnitsAndPlayItsBgm()
+	{
+		string prefs = Path.GetTempFileName();
+		File.Delete(prefs);
+		for (int n = 0; n < 2; n++) {
+			Start(prefs, 60);
+			Assert.Equal(40, m.GameStep);
+			Assert.Contains(Engine.screen, d => d.texture == m.MapLtex.name);
+			Assert.Contains(Engine.screen, d => d.texture != null && d.texture.StartsWith("C"));
+			int bgm = m.b_OpenEvent ? 10 : m.gameObject.GetComponent<DataTable>().BGMDAT_GET(m.MapNum);
+			Assert.Contains("play bgm" + bgm.ToString("00") + ".mp3 loop", Engine.sounds);
+		}
+		File.Delete(prefs);
+	}
+
+	// A continued game on the field, its leader moved to tile (x, y).
+	Gocha Leader(int x, int y)
+	{
+		string prefs = Path.GetTempFileName();
+		File.Delete(prefs);
+		Start(prefs, 60);
+		Start(prefs, 60);
+		File.Delete(prefs);
+		Gocha h = m.gameObject.GetComponent<TeamManeger>().hito_[m.Control_Hito];
+		h.f_X = h.XO = h.XO2 = x;
+		h.f_Y = h.YO = h.YO2 = y;
+		return h;
+	}
+
+	[Fact]
+	public void ViewFollowsTheControlledUnit()
+	{
+		// The room layout is 30 tiles high, the view 22: it scrolls down to keep the leader in it.
+		Gocha h = Leader(20, 26);
+		r.Run(150);
+		Assert.True(m.DispMapY > 0);
+		Assert.InRange((h.f_Y * 16 - m.DispMapY) * m.gameObject.GetComponent<FQWEB>().g_fKakudai, 0, m.DRAW_SCR_Y);
+	}
+
+	[Fact]
+	public void TheLeaderCannotStepIntoTheRoomsTopWall()
+	{
+		// Rows 0 (wall) and 1 (side wall): the feet, the body's lower row, stop on row 2.
+		Gocha h = Leader(20, 2);
+		TeamManeger t = m.gameObject.GetComponent<TeamManeger>();
+		Assert.False(t.map_houkou_atari(0, 20, 2, h.TOOSI_NUM));
+		Assert.True(t.map_houkou_atari(0, 20, 1, h.TOOSI_NUM));
+		Assert.Equal(4, h.BitMapAtari);
+		// No opening along it: the keys do not slide the leader sideways.
+		Assert.Equal(-1, g.go_keisan(0, 20, 1, h.CTOK, h.C_SIZE));
 	}
 }
