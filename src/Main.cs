@@ -323,7 +323,7 @@ public class Main : MonoBehaviour
 	public int CASIMOTOHOSEI;
 	public int CHEIS_SXL;
 	public int CHEIS_SYL;
-	public int DEAD_MOTION;
+	public int DEAD_MOTION = 16;
 	public int DRAW_ALLTEAM_XL;
 	public int DRAW_SCR_X;
 	public int DRAW_SCR_Y;
@@ -335,14 +335,14 @@ public class Main : MonoBehaviour
 	public int FLAG_KOUDOU_60_op;
 	public string[] FQ1Serif;
 	public string[] FQ1Serif_T;
-	public int GK_OIKAKE_L;
-	public int GK_OIKAKE_S;
-	public int GK_SARTCH;
+	public int GK_OIKAKE_L = 20;
+	public int GK_OIKAKE_S = 10;
+	public int GK_SARTCH = 50;
 	public int GRADMAX = 3824;
 	public int KAIKOBUTAI = 32;
 	public int MAP_HEYA = 60;
 	public int MAP_HEYAMAX = 201;
-	public int MAXMORAL;
+	public int MAXMORAL = 12;
 	public int MEMBERMAX = 16;
 	public int MYTEAMMAX = 12;
 	public int OBJMAX;
@@ -378,7 +378,7 @@ public class Main : MonoBehaviour
 	public int TITLE_BAR_YL;
 	public int TITLE_BAR_YLMAX;
 	public int TKTEAMMAX = 20;
-	public int YARARE_CHECK;
+	public int YARARE_CHECK = 0x70;
 	public int GRFLAG = 64;
 	public int GRTEAM = 320;
 	public int GRTEAMSIZE = 48;
@@ -592,20 +592,14 @@ public class Main : MonoBehaviour
 	void Field_Step()
 	{
 		// The world stands while paused; otherwise one tick per Sys_SikouWait seconds (the event's
-		// speed while a scene runs).
+		// speed while a scene runs). The message boxes count down in Event_Tick.
 		if (i_Pouse != Pouse_off) return;
 		float w = (b_EventData || b_EventData145) ? Sys_SikouWait_event : Sys_SikouWait;
 		if (Time.realtimeSinceStartup - Sys_SikouTime < w - 0.001f) return;
 		Sys_SikouTime = Time.realtimeSinceStartup;
 		Sys_Count1++;
 		Sys_fpsCount++;
-		if ((Sys_Count1 & 3) == 0) {
-			Sys_Count2++;
-			if (MT_KeikokuCont > 0 && --MT_KeikokuCont == 0) MT_KeikokuY = 0;
-			if (MT_ItemGetCont > 0) MT_ItemGetCont--;
-			if (MT_PointGetCont > 0) MT_PointGetCont--;
-		}
-		if (MT_KaijyoCont > 0) MT_KaijyoCont--;
+		if ((Sys_Count1 & 3) == 0) Sys_Count2++;
 		if (!isSikouStop) {
 			team.update_team();
 			ya.update_tama();
