@@ -5,8 +5,16 @@ using UnityEngine.StandIn;
 using Xunit;
 
 [Collection("engine")]
-public class SaveTests
+public class SaveTests : System.IDisposable
 {
+	readonly string oldPrefs = Engine.prefsPath;
+	readonly string prefs = Path.Combine(Path.GetTempPath(), "fq-save-" + System.Guid.NewGuid() + ".json");
+
+	public void Dispose()
+	{
+		Engine.prefsPath = oldPrefs;
+	}
+
 	static Main Start(string prefs)
 	{
 		Engine.prefsPath = prefs;
@@ -16,18 +24,11 @@ public class SaveTests
 		return GameObject.Find("MainCamera").GetComponent<Main>();
 	}
 
-	static string NewPrefs()
-	{
-		string p = Path.Combine(Path.GetTempPath(), "fq-save-" + System.Guid.NewGuid() + ".json");
-		return p;
-	}
-
 	static TeamManeger Team(Main m) { return m.gameObject.GetComponent<TeamManeger>(); }
 
 	[Fact]
 	public void FirstStartIsANewGameWithAnAutosave()
 	{
-		string prefs = NewPrefs();
 		Main m = Start(prefs);
 		Assert.False(m.savedataloaded);
 		Assert.Equal(7920, PlayerPrefs.GetString("Fq1data", "").Length);
@@ -41,13 +42,11 @@ public class SaveTests
 		Assert.NotNull(m.CharaBundleCache.LoadAsset<Texture>("C07.png"));
 		Assert.Null(m.CharaBundleCache.LoadAsset<Texture>("C57.png"));
 		Assert.Equal(1f, m.ManualeBundleProg);
-		File.Delete(prefs);
 	}
 
 	[Fact]
 	public void SavedStateComesBackOnTheNextStart()
 	{
-		string prefs = NewPrefs();
 		Main m = Start(prefs);
 		TeamManeger t = Team(m);
 		m.ItemBuffa_Set(1925);
@@ -76,13 +75,11 @@ public class SaveTests
 		Assert.Equal(300, m.n_MapIdouCount);
 		Assert.Equal(123456, m.g_iAdsPoint);
 		Assert.Equal(t.HM_CONSTANTIN, m.SHUJINKOU);
-		File.Delete(prefs);
 	}
 
 	[Fact]
 	public void ADamagedSaveStartsANewGame()
 	{
-		string prefs = NewPrefs();
 		Main m = Start(prefs);
 		m.MapNum = 42;
 		m.gameObject.GetComponent<FQWEB>().savefile();
@@ -95,13 +92,11 @@ public class SaveTests
 		Assert.False(m.savedataloaded);
 		Assert.Equal(152, m.MapNum);
 		Assert.Contains(Engine.log, l => l.Contains("Check Sam Error"));
-		File.Delete(prefs);
 	}
 
 	[Fact]
 	public void AChapterStartTakesTheFileAndKeepsThePoints()
 	{
-		string prefs = NewPrefs();
 		Main m = Start(prefs);
 		m.grbufdata = (Resources.Load("binary/Fq1dataCL26", typeof(TextAsset)) as TextAsset).bytes;
 		m.grbufdataloaded = 0;
@@ -114,26 +109,22 @@ public class SaveTests
 		Assert.Equal(m.Get_grbuf(0, Team(m).TM_MAP), m.MapNum);
 		Assert.Equal(70, m.g_iAdsPoint);
 		Assert.Equal(1, m.grbufdata[2]);
-		File.Delete(prefs);
 	}
 
 	[Fact]
 	public void AnEnemyOnTheCampMapIsFound()
 	{
-		string prefs = NewPrefs();
 		Main m = Start(prefs);
 		m.MapNum = 152;
 		Assert.False(m.CheckTekiTeam());
 		m.MapNum = 21;
 		Assert.True(m.CheckTekiTeam());
 		Assert.Equal(21, m.MapNum_Teki);
-		File.Delete(prefs);
 	}
 
 	[Fact]
 	public void AUnitIsWrittenBackToItsPerson()
 	{
-		string prefs = NewPrefs();
 		Main m = Start(prefs);
 		TeamManeger t = Team(m);
 		Gocha g = new GameObject("unit").AddComponent<Gocha>();
@@ -153,6 +144,5 @@ public class SaveTests
 		Assert.Equal(t.ITEM_YAKUSOU, m.Get_hpara(13, t.Hp_ITEM));
 		Assert.Equal(255, m.Get_hpara(13, t.Hp_GETT));
 		Assert.Equal(300, m.Get_hparaW(13, t.Hp_GETTW));
-		File.Delete(prefs);
 	}
 }
