@@ -95,20 +95,39 @@ public class SaveTests : System.IDisposable
 	}
 
 	[Fact]
-	public void AChapterStartTakesTheFileAndKeepsThePoints()
+	public void RestartingTheMainChapterTakesItsFileAndKeepsThePoints()
 	{
 		Main m = Start(prefs);
-		m.grbufdata = (Resources.Load("binary/Fq1dataCL26", typeof(TextAsset)) as TextAsset).bytes;
-		m.grbufdataloaded = 0;
-		m.g_iAdsPoint = 70;
+		m.g_iAdsPoint = 50;
+		m.g_iKoukanPoint = 20;
 		m.NowMyTeam = 5;
-		m.Game_Analaze(1);
+		m.GameStep = 92;
+		m.FQ_Main();
+		Assert.Equal(0, m.GameStep);
+		Assert.True(m.isHonpen());
 		Assert.Equal(Team(m).HM_RITCHIMOND, m.SHUJINKOU);
 		Assert.Equal(50, Team(m).LevelMax);
 		Assert.Equal(0, m.NowMyTeam);
 		Assert.Equal(m.Get_grbuf(0, Team(m).TM_MAP), m.MapNum);
 		Assert.Equal(70, m.g_iAdsPoint);
-		Assert.Equal(1, m.grbufdata[2]);
+		Assert.Equal(0, m.g_iKoukanPoint);
+	}
+
+	[Fact]
+	public void TheCampsLoadTakesTheCampsSave()
+	{
+		Main m = Start(prefs);
+		m.NowMyTeam = 3;
+		m.ItemBuffa_Set(1801);
+		m.gameObject.GetComponent<FQWEB>().savefile2();
+		m.NowMyTeam = 9;
+		m.ItemBuffa_Set(1802);
+		m.GameStep = 90;
+		m.FQ_Main();
+		Assert.Equal(3, m.NowMyTeam);
+		Assert.True(m.ItemBuffa_Check(1801));
+		Assert.False(m.ItemBuffa_Check(1802));
+		Assert.True(m.savedataloaded);
 	}
 
 	[Fact]
