@@ -693,10 +693,9 @@ public class TeamManeger : MonoBehaviour
 	{
 		// Writes the persons of on-map team MyStartTeam back into their save records: stats that
 		// class changes and level-ups raise, fatigue, the held item and the kill counts.
-		Main fqmain = Status.fqmain;
 		for (int i = 0; i < Total_Hito; i++) {
 			Gocha h = hito_[i];
-			if (h == null || h.TM_NUM != MyStartTeam || h.HITO_NUM < 0 || h.HITO_NUM >= fqmain.PHITOMAX) continue;
+			if (!deru(i) || h.TM_NUM != MyStartTeam || h.HITO_NUM < 0 || h.HITO_NUM >= fqmain.PHITOMAX) continue;
 			int[] para = { Hp_CHR, h.CHN, Hp_LV, h.LV, Hp_LVC, h.LEVELC, Hp_LIFE, h.MLIF / LIFEBAI, Hp_HEAL, h.HEAL,
 				Hp_AT, h.PAT, Hp_AR, h.PAR, Hp_DF, h.PDF, Hp_DR, h.PDR, Hp_YD, h.PYD, Hp_MD, h.PMD, Hp_HGUR, h.PYR,
 				Hp_HIROU, h.FATIG / HIROUBAI, Hp_MOLA, h.LSHIP, Hp_ITEM, h.ITEM, Hp_GETT, h.GET_TEKIHEI, Hp_GETM, h.GET_MONSTER };

@@ -155,6 +155,7 @@ public class SaveTests : System.IDisposable
 		g.ITEM = t.ITEM_YAKUSOU;
 		g.GET_TEKIHEI = 300;
 		t.hito_ = new Gocha[] { g };
+		t.DERU_FLG0 = new int[] { 0x8000 };
 		t.Total_Hito = 1;
 		t.HitoToGrBuf(0);
 		Assert.Equal(9, m.Get_hpara(13, t.Hp_LV));
