@@ -379,7 +379,7 @@ public class Main : MonoBehaviour
 	public int SERIFLIM_LEFT;
 	public int SERIFLIM_RIGHT;
 	public int SERIFLIM_UP;
-	public int SET_GAMELEVEL = 1990;
+	public int SET_GAMELEVEL = 2040;
 	public int SITA_STATE_HYOUJI;
 	public int SITA_STATE_Y_PARA_TATE;
 	public int SITA_STATE_YL;
