@@ -628,11 +628,7 @@ public class Main : MonoBehaviour
 		Sys_fpsCount++;
 		if ((Sys_Count1 & 3) == 0) {
 			Sys_Count2++;
-			if (MT_KeikokuCont > 0 && --MT_KeikokuCont == 0) MT_KeikokuY = 0;
-			if (MT_ItemGetCont > 0) MT_ItemGetCont--;
-			if (MT_PointGetCont > 0) MT_PointGetCont--;
 		}
-		if (MT_KaijyoCont > 0) MT_KaijyoCont--;
 		if (!isSikouStop) {
 			team.update_team();
 			ya.update_tama();
