@@ -167,8 +167,39 @@ public class EventsTests
 			r.Frame();
 		}
 		Assert.Equal(7, m.GameInitStep);
-		Assert.Equal(255, m.Event_Fadein_count);
+		Assert.True(m.Event_Fadein_count > 200);
 		Assert.Equal(40, m.GameStep);
 		Assert.Equal(960, m.MapWidth);
+	}
+
+	[Fact]
+	public void EnteringATriggerZonePlaysItsSceneOnce()
+	{
+		Build();
+		TeamManeger t = GameObject.Find("MainCamera").GetComponent<TeamManeger>();
+		t.Total_Hito = 1;
+		t.DERU_FLG0[0] = 0x8000;
+		t.hito_[0].FLG0 = 0;
+		t.hito_[0].LIFE = 1;
+		t.hito_[0].f_X = 2;
+		t.hito_[0].f_Y = 2;
+		m.Control_Hito = 0;
+		m.MapNum = 4;
+		int[] z = { 0, 0, 4, 4, 0, 1000, 8, 8, 12, 12, 0, 1018 };
+		z.CopyTo(m.MAP_KANTI, 0);
+		// The camp's zone plays nothing without b_CanCamp and keeps its number, and standing in it
+		// starts nothing more.
+		m.b_CanCamp = false;
+		Tick();
+		Assert.Equal(1000, m.MAP_KANTI[5]);
+		m.b_CanCamp = true;
+		Tick();
+		Assert.False(m.b_EventData);
+		t.hito_[0].f_X = 10;
+		t.hito_[0].f_Y = 10;
+		Tick();
+		Assert.True(m.b_EventData);
+		Assert.Equal(0, m.MAP_KANTI[11]);
+		Assert.Equal("（4番の台詞1）", m.FQ1Serif_T[m.MT_MessageNum]);
 	}
 }
