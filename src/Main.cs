@@ -423,10 +423,11 @@ public class Main : MonoBehaviour
 		Screen_Hito = -1;
 	}
 
-	// A scene starts from its first pair, with the map's dialogue.
+	// A scene starts from its first pair, with no bubble left open and with the map's dialogue.
 	public void AUTOEVENT_StartInit()
 	{
 		u_EventCount = 0;
+		MT_MessageCont = 0;
 		eventdata.Auto_Event_ParaReset();
 		Serif_Set();
 	}
@@ -837,7 +838,8 @@ public class Main : MonoBehaviour
 					Message_Close();
 				}
 			}
-			return true;
+			// A notice of a map or of a death (9000 up) leaves the scene running.
+			return MT_MessageNum > 0 && MT_MessageNum < 9000;
 		}
 		return false;
 	}
