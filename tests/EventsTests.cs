@@ -202,4 +202,25 @@ public class EventsTests
 		Assert.Equal(0, m.MAP_KANTI[11]);
 		Assert.Equal("（4番の台詞1）", m.FQ1Serif_T[m.MT_MessageNum]);
 	}
+
+	[Fact]
+	public void ItemBoxWaitsForATapUnlessTheItemCannotBeKept()
+	{
+		Build();
+		m.NowMyTeam = 0;
+		m.MT_ItemGetMess = 21;
+		Tick(120);
+		Assert.Equal(0, m.MT_ItemGetStat);
+		Assert.Equal(1, m.MT_ItemGetCont);
+		Assert.True(m.item_id_check(0, 21) > 0);
+		Tap();
+		Assert.Equal(0, m.MT_ItemGetCont);
+		// A team with no pack cannot keep it: "はもう持てない" shows, then goes by itself.
+		m.NowMyTeam = m.MYTEAMMAX;
+		m.MT_ItemGetMess = 21;
+		Tick();
+		Assert.Equal(3, m.MT_ItemGetStat);
+		Tick(120);
+		Assert.Equal(0, m.MT_ItemGetCont);
+	}
 }
