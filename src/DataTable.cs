@@ -36,14 +36,17 @@ public class DataTable : MonoBehaviour
 		return tab_get(DAIYOUMAPTAB, i, -1);
 	}
 
+	// The units' bubbles by number (gocha S_CCC): 150-154 resting, 155-159 healing; below, a cry.
+	string[] FUKIDASIDAT = { "ふう…", "ひと休み", "疲れた…", "休もう", "一息つこう", "よし！", "治った", "効いた", "助かった", "楽になった" };
+
 	public string FUKIDASI(int fukidasi_num)
 	{
-		throw new System.NotImplementedException();
+		return (fukidasi_num >= 150) ? FUKIDASIDAT[fukidasi_num - 150] : "！";
 	}
 
 	public int FUKIDASIMAX()
 	{
-		throw new System.NotImplementedException();
+		return 150 + FUKIDASIDAT.Length;
 	}
 
 	public int Get_point_koukan_item(int i2, int j)
@@ -190,8 +193,8 @@ public class DataTable : MonoBehaviour
 		21, 0, 22, 0, 23, 0, 24, 0, 25, 0, 26, 0, 27, 0, 28, 0, 29, 0, 30, 0,
 		31, 0, 32, 0, 33, 0, 34, 0, 35, 0, 36, 0, 37, 0, 38, 0, 39, 0, 40, 0,
 		41, 0, 42, 0, 43, 0, 44, 0, 45, 0, 46, 0, 47, 0, 48, 0, 49, 0, 50, 0,
-		51, 0, 52, 0, 53, 0, 54, 0, 55, 0, 56, 0, 57, 0, 58, 0, 59, 0, 94, 60,
-		132, 60, 141, 60, 145, 60, 152, 60, 153, 60, 154, 60, 170, 60, 171, 60, 200, 60, 201, 60,
+		51, 0, 52, 0, 53, 0, 54, 0, 55, 0, 56, 0, 57, 0, 58, 0, 59, 0, 94, 152,
+		132, 152, 141, 152, 145, 152, 154, 152, 153, 0, 170, 0, 171, 0, 200, 0, 201, 0,
 		-1,
 	};
 }
