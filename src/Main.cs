@@ -618,6 +618,7 @@ public class Main : MonoBehaviour
 	{
 		int k = team.senkyou();
 		if (k > 0) Debug.Log("Map " + MapNum + " won");
+		if (k > 0 && MapNum == 145 && ItemBuffa_Check(1856)) Ending_Start();
 		if (k >= 0) return;
 		team.Team_Back(NowMyTeam, team.MyStartTeam);
 		int t = 0;

@@ -99,7 +99,12 @@ public class EndingsTests
 	[Fact]
 	public void EndingDarkensShowsEndImagePlaysMovieAndClosingText()
 	{
-		Build(102);
+		Build(40);
+		m.Ending_Start();
+		Assert.Equal(101, m.GameStep);
+		for (int i = 0; i < 400 && m.GameStep == 101; i++) r.Frame();
+		Assert.Equal(102, m.GameStep);
+		Assert.Contains(Engine.screen, d => d.texture == "magic");
 		Run(101);
 		Assert.Equal(103, m.GameStep);
 		Assert.Equal("endgrph2", w.EndBmp.name);
