@@ -966,6 +966,7 @@ public class Main : MonoBehaviour
 		CheckTekiTeam();
 		isAllMap = false;
 		i_Pouse = Pouse_off;
+		camp_state = 0;
 		GameStep = 0;
 	}
 
