@@ -986,7 +986,8 @@ public class Main : MonoBehaviour
 			camp_state = 62;
 			i_YN = 0;
 			y_corsor = isHonpen() ? 1 : 0;
-			MouseBK = true;
+			// A press held from the battle does not choose.
+			MouseBK = Bottan_L;
 			End_Next(81);
 			break;
 		case 81:

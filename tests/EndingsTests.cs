@@ -18,6 +18,7 @@ public class EndingsTests
 	void Build(int step)
 	{
 		r = new Runner(new StringWriter());
+		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "endings" + System.Guid.NewGuid() + ".json");
 		r.EnterID("alice", "secret");
 		r.Frame();
 		GameObject mc = GameObject.Find("MainCamera");
@@ -40,6 +41,18 @@ public class EndingsTests
 		r.Frame();
 	}
 
+	// Moves the retry choice's cursor down n rows and confirms.
+	void Choose(int n)
+	{
+		for (int i = 0; i <= n; i++) {
+			KeyCode k = (i < n) ? KeyCode.DownArrow : KeyCode.Return;
+			Engine.Input(new Event(EventType.KeyDown) { keyCode = k });
+			Run(2);
+			Engine.Input(new Event(EventType.KeyUp) { keyCode = k });
+			r.Frame();
+		}
+	}
+
 	bool Shows(string s) { return Engine.screen.Any(d => (d.text ?? d.texture ?? "").Contains(s)); }
 
 	[Fact]
@@ -49,12 +62,7 @@ public class EndingsTests
 		Run(80);
 		Assert.Equal(81, m.GameStep);
 		Assert.Equal(62, m.camp_state);
-		// "やめる" by the confirm key (the retry panel is the camp's own, drawn over the field).
-		m.y_corsor = 2;
-		m.b_KeyPressd = m.Bottan_L = true;
-		m.MouseBK = false;
-		c.paint_butaimove_mess();
-		m.b_KeyPressd = m.Bottan_L = false;
+		Choose(2);
 		Run(2);
 		Assert.Equal(82, m.GameStep);
 		Assert.Equal("endgrph", w.EndBmp.name);
@@ -72,6 +80,17 @@ public class EndingsTests
 		Assert.Equal(120, m.GameStep);
 		r.Frame();
 		Assert.Contains("QUIT", Engine.log);
+	}
+
+	[Fact]
+	public void RetryAfterDefeatRestartsTheMainChapter()
+	{
+		Build(80);
+		Run(80);
+		Choose(1);
+		Assert.InRange(m.GameStep, 0, 19);
+		Assert.Equal(0, m.camp_state);
+		Assert.Equal(1, m.grbufdata[2]);
 	}
 
 	[Fact]
