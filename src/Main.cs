@@ -1051,9 +1051,9 @@ public class Main : MonoBehaviour
 	// grown record.
 	void Jyosyou_Kekka(byte[] jyo)
 	{
+		int[] w = { team.Hp_GETTW, team.Hp_GETT, team.Hp_GETMW, team.Hp_GETM };
 		for (int h = 0; h < PHITOMAX; h++) {
 			int ad = GRADMAX + h * 32;
-			int[] w = { team.Hp_GETTW, team.Hp_GETT, team.Hp_GETMW, team.Hp_GETM };
 			for (int i = 0; i < 4; i += 2) {
 				int n = System.Math.Min(Get_hparaW(h, w[i]) + jyo[ad + w[i + 1]], 0xffff);
 				Set_hpara(h, w[i], n & 0xff);
