@@ -645,6 +645,7 @@ public class Main : MonoBehaviour
 	{
 		int k = team.senkyou();
 		if (k > 0) Debug.Log("Map " + MapNum + " won");
+		if (k > 0 && MapNum == 145 && ItemBuffa_Check(1856)) Ending_Start();
 		if (k >= 0) return;
 		team.Team_Back(NowMyTeam, team.MyStartTeam);
 		int t = 0;
@@ -963,6 +964,7 @@ public class Main : MonoBehaviour
 		CheckTekiTeam();
 		isAllMap = false;
 		i_Pouse = Pouse_off;
+		camp_state = 0;
 		GameStep = 0;
 	}
 
@@ -982,7 +984,8 @@ public class Main : MonoBehaviour
 			camp_state = 62;
 			i_YN = 0;
 			y_corsor = isHonpen() ? 1 : 0;
-			MouseBK = true;
+			// A press held from the battle does not choose.
+			MouseBK = Bottan_L;
 			End_Next(81);
 			break;
 		case 81:
@@ -1046,9 +1049,9 @@ public class Main : MonoBehaviour
 	// grown record.
 	void Jyosyou_Kekka(byte[] jyo)
 	{
+		int[] w = { team.Hp_GETTW, team.Hp_GETT, team.Hp_GETMW, team.Hp_GETM };
 		for (int h = 0; h < PHITOMAX; h++) {
 			int ad = GRADMAX + h * 32;
-			int[] w = { team.Hp_GETTW, team.Hp_GETT, team.Hp_GETMW, team.Hp_GETM };
 			for (int i = 0; i < 4; i += 2) {
 				int n = System.Math.Min(Get_hparaW(h, w[i]) + jyo[ad + w[i + 1]], 0xffff);
 				Set_hpara(h, w[i], n & 0xff);
