@@ -3,6 +3,24 @@ using UnityEngine;
 public class DataTable : MonoBehaviour
 {
 	public string[] MPNAME;
+
+	// ポイント交換の景品 (地域 0..2 ごと、番号 2 から; 0,1 は回復薬と携帯食の固定枠)
+	int[][] POINT_KOUKAN = new int[][] {
+		new int[] { 0, 0, 1, 2, 16, 19, 23, 25, 27, 30, 45, 47 },
+		new int[] { 0, 0, 2, 4, 17, 20, 24, 26, 28, 31, 32, 33, 46 },
+		new int[] { 0, 0, 4, 18, 29, 36, 37, 38, 39, 40, 41, 42 },
+	};
+	// 課金商品: 名前, 価格(円), ストアの商品ID, 付与ポイント
+	string[] PURCHASER_STR = new string[] { "100ポイント", "500ポイント", "1200ポイント" };
+	string[] PURCHASER_COST = new string[] { "120", "480", "960" };
+	string[] PURCHASER_ID = new string[] { "fq1.point100", "fq1.point500", "fq1.point1200" };
+	int[] PURCHASER_POINT = new int[] { 100, 500, 1200 };
+	// 地域ごとの課金商品の並び
+	int[][] POINT_PURCHASER = new int[][] {
+		new int[] { 0, 1 },
+		new int[] { 0, 1, 2 },
+		new int[] { 0, 1, 2 },
+	};
 	public int BGMDAT_GET(int MapNum)
 	{
 		return tab_get(BGMDAT, MapNum, 16);
@@ -18,39 +36,53 @@ public class DataTable : MonoBehaviour
 		return tab_get(DAIYOUMAPTAB, i, -1);
 	}
 
+	// The units' bubbles by number (gocha S_CCC): 150-154 resting, 155-159 healing; below, a cry.
+	string[] FUKIDASIDAT = { "ふう…", "ひと休み", "疲れた…", "休もう", "一息つこう", "よし！", "治った", "効いた", "助かった", "楽になった" };
+
 	public string FUKIDASI(int fukidasi_num)
 	{
-		throw new System.NotImplementedException();
+		return (fukidasi_num >= 150) ? FUKIDASIDAT[fukidasi_num - 150] : "！";
 	}
 
 	public int FUKIDASIMAX()
 	{
-		throw new System.NotImplementedException();
+		return 150 + FUKIDASIDAT.Length;
 	}
 
 	public int Get_point_koukan_item(int i2, int j)
 	{
-		throw new System.NotImplementedException();
+		if (i2 < 0 || i2 >= POINT_KOUKAN.Length || j < 2 || j >= POINT_KOUKAN[i2].Length) {
+			return 0;
+		}
+		return POINT_KOUKAN[i2][j];
 	}
 
 	public int Get_point_Purchaser(int count, int i)
 	{
-		throw new System.NotImplementedException();
+		if (count < 0 || count >= POINT_PURCHASER.Length || i < 0 || i >= POINT_PURCHASER[count].Length) {
+			return -1;
+		}
+		return POINT_PURCHASER[count][i];
 	}
 
 	public string Get_Purchaser_cost(int trukXX)
 	{
-		throw new System.NotImplementedException();
+		return (trukXX >= 0 && trukXX < PURCHASER_COST.Length) ? PURCHASER_COST[trukXX] : null;
 	}
 
 	public string Get_Purchaser_itemID(int num)
 	{
-		throw new System.NotImplementedException();
+		return (num >= 0 && num < PURCHASER_ID.Length) ? PURCHASER_ID[num] : null;
 	}
 
 	public string Get_Purchaser_str(int num)
 	{
-		throw new System.NotImplementedException();
+		return (num >= 0 && num < PURCHASER_STR.Length) ? PURCHASER_STR[num] : null;
+	}
+
+	public int Get_Purchaser_point(int num)
+	{
+		return (num >= 0 && num < PURCHASER_POINT.Length) ? PURCHASER_POINT[num] : 0;
 	}
 
 	public int MAPJTAB_GET(int num)
@@ -161,8 +193,8 @@ public class DataTable : MonoBehaviour
 		21, 0, 22, 0, 23, 0, 24, 0, 25, 0, 26, 0, 27, 0, 28, 0, 29, 0, 30, 0,
 		31, 0, 32, 0, 33, 0, 34, 0, 35, 0, 36, 0, 37, 0, 38, 0, 39, 0, 40, 0,
 		41, 0, 42, 0, 43, 0, 44, 0, 45, 0, 46, 0, 47, 0, 48, 0, 49, 0, 50, 0,
-		51, 0, 52, 0, 53, 0, 54, 0, 55, 0, 56, 0, 57, 0, 58, 0, 59, 0, 94, 60,
-		132, 60, 141, 60, 145, 60, 152, 60, 153, 60, 154, 60, 170, 60, 171, 60, 200, 60, 201, 60,
+		51, 0, 52, 0, 53, 0, 54, 0, 55, 0, 56, 0, 57, 0, 58, 0, 59, 0, 94, 152,
+		132, 152, 141, 152, 145, 152, 154, 152, 153, 0, 170, 0, 171, 0, 200, 0, 201, 0,
 		-1,
 	};
 }

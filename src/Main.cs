@@ -41,7 +41,7 @@ public class Main : MonoBehaviour
 	public bool b_AutoMove;
 	public bool b_AutoNoSkip;
 	public bool b_CanCall;
-	public bool b_CanCamp;
+	public bool b_CanCamp = true;
 	public bool b_DrawFatig = true;
 	public bool b_DrawLife = true;
 	public bool b_DrawLifeTekiNomi;
@@ -82,9 +82,10 @@ public class Main : MonoBehaviour
 	public int CHEIS_SX;
 	public int CHEIS_SY;
 	public int CIL_SUU;
-	public int[] CIL_Table;
-	public int[] CIL_Table_Flag;
-	public int[] CIL_Table_use;
+	// Character image stock, OBJMAX slots (FQWEB.CharaImage).
+	public int[] CIL_Table = new int[64];
+	public int[] CIL_Table_Flag = new int[64];
+	public int[] CIL_Table_use = new int[64];
 	public int Click_Hito = -1;
 	public int[] CommandCode;
 	public int Control_Hito;
@@ -119,8 +120,8 @@ public class Main : MonoBehaviour
 	public int EventData_Start;
 	public int eventflagsetyoyaku;
 	public float f_ZentaizuMove;
-	public int Fade_count_dec;
-	public int Fade_count_dec_org;
+	public int Fade_count_dec = 10;
+	public int Fade_count_dec_org = 10;
 	public int[] FQ1AUTOEVENT;
 	public float fScale;
 	public int fukidasi_c;
@@ -264,7 +265,7 @@ public class Main : MonoBehaviour
 	public int MT_KeikokuCont;
 	public int MT_KeikokuItemNum;
 	public int MT_KeikokuNum;
-	public int MT_KeikokuNum2;
+	public int MT_KeikokuNum2 = -1;
 	public int MT_KeikokuY;
 	public int MT_Message_X;
 	public int MT_Message_Y;
@@ -309,7 +310,7 @@ public class Main : MonoBehaviour
 	public int Sys_fpsCount;
 	public float Sys_SikouWait = 0.03f;
 	public float Sys_SikouTime;
-	public float Sys_SikouWait_event;
+	public float Sys_SikouWait_event = 0.03f;
 	public bool test_debug_disp;
 	public int u_EventCount;
 	public bool UseFQ1Serif_T;
@@ -329,12 +330,22 @@ public class Main : MonoBehaviour
 	public int DRAW_SCR_Y;
 	public int EFLAGMAX = 1999;
 	public int EFLAGSTART = 1800;
-	public int FLAG_KOUDOU_132_op;
-	public int FLAG_KOUDOU_60;
-	public int FLAG_KOUDOU_60_h;
-	public int FLAG_KOUDOU_60_op;
+	public int FLAG_KOUDOU_132_op = 2002;
+	public int FLAG_KOUDOU_60 = 2000;
+	public int FLAG_KOUDOU_60_h = 2010;
+	public int FLAG_KOUDOU_60_op = 2003;
 	public string[] FQ1Serif;
 	public string[] FQ1Serif_T;
+	// The opening's teams in turn (their maps from the save data), the closing scene's last.
+	public int[] OPENING_TEAM = { 0, 18, 13, 5, 9, 3, 17, 14, 15, 16, 5 };
+	public int FLAG_JOIN_DOWAF = 1840;
+	public int FLAG_JOIN_KENTOUROS = 1841;
+	public int FLAG_JOIN_ELF = 1842;
+	public int FLAG_JOIN_CAMEROTT = 1843;
+	int OpeningNo;
+	int KantiIn = -1;
+	int SerifMap = -1;
+	bool b_MapReLoad;
 	public int GK_OIKAKE_L = 20;
 	public int GK_OIKAKE_S = 10;
 	public int GK_SARTCH = 50;
@@ -345,7 +356,7 @@ public class Main : MonoBehaviour
 	public int MAXMORAL = 12;
 	public int MEMBERMAX = 16;
 	public int MYTEAMMAX = 12;
-	public int OBJMAX;
+	public int OBJMAX = 64;
 	public int PHITOMAX = 128;
 	public int Pouse_ALLMAP = 16;
 	public int Pouse_BOOK = 9;
@@ -368,7 +379,7 @@ public class Main : MonoBehaviour
 	public int SERIFLIM_LEFT;
 	public int SERIFLIM_RIGHT;
 	public int SERIFLIM_UP;
-	public int SET_GAMELEVEL = 1990;
+	public int SET_GAMELEVEL = 2040;
 	public int SITA_STATE_HYOUJI;
 	public int SITA_STATE_Y_PARA_TATE;
 	public int SITA_STATE_YL;
@@ -403,14 +414,32 @@ public class Main : MonoBehaviour
 		return n;
 	}
 
+	// After a scene: its bottom line, map-name banner, scroll drift and followed unit are let go.
 	public void AUTOEVENT_End()
 	{
-		throw new System.NotImplementedException();
+		MT_MessageNum_AT = 0;
+		status.b_EventMapDraw = false;
+		DistanceX = DistanceY = 0;
+		Screen_Hito = -1;
 	}
 
+	// A scene starts from its first pair, with no bubble left open and with the map's dialogue.
 	public void AUTOEVENT_StartInit()
 	{
-		throw new System.NotImplementedException();
+		u_EventCount = 0;
+		MT_MessageCont = 0;
+		eventdata.Auto_Event_ParaReset();
+		Serif_Set();
+	}
+
+	void AUTOEVENT_Set(int[] ev)
+	{
+		if (b_EventData && FQ1AUTOEVENT == ev) {
+			return;
+		}
+		FQ1AUTOEVENT = ev;
+		b_EventData = true;
+		AUTOEVENT_StartInit();
 	}
 
 	// The world map over the field (Pouse_ALLMAP) and back.
@@ -445,14 +474,8 @@ public class Main : MonoBehaviour
 
 	public void change_underbar()
 	{
-		// Landscape shows the under bar at its full height or not at all; portrait always keeps it.
-		if (isTatenaga) {
-			USE_F_ICON_SET();
-		} else {
-			SITA_STATE_YL = g_bDispUnderBar ? SITA_STATE_YLMAX : 0;
-			SITA_STATE_HYOUJI = SITA_STATE_YL;
-		}
-		status.IconResize();
+		// Screen_ParaSet lays the bars out again from g_bDispUnderBar and the status flags.
+		Screen_ParaSet(true);
 	}
 
 	public int check_myteam_inmap(int MapNum)
@@ -498,14 +521,17 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// "Yes" to a bubble of code 6 (dwarves) or 7 (centaurs): they join as units do, remembered.
 	public void doJoinDowaf()
 	{
-		throw new System.NotImplementedException();
+		team.team_nakamairi(0);
+		ItemBuffa_Set(FLAG_JOIN_DOWAF);
 	}
 
 	public void doJoinKentouros()
 	{
-		throw new System.NotImplementedException();
+		team.team_nakamairi(0);
+		ItemBuffa_Set(FLAG_JOIN_KENTOUROS);
 	}
 
 	public void FQ_Main()
@@ -548,6 +574,8 @@ public class Main : MonoBehaviour
 	{
 		switch (GameStep) {
 		case 0:
+			// The five bundles first: maps, characters and BGM come from them.
+			if (MapBundleCache == null || CharaBundleCache == null || EffectBundleCache == null || BGMBundleCache == null || ManualeBundleCache == null) break;
 			Screen_ParaSet(false);
 			MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
 			Fqweb.MapDataLoad(true);
@@ -615,6 +643,7 @@ public class Main : MonoBehaviour
 	{
 		int k = team.senkyou();
 		if (k > 0) Debug.Log("Map " + MapNum + " won");
+		if (k > 0 && MapNum == 145 && ItemBuffa_Check(1856)) Ending_Start();
 		if (k >= 0) return;
 		team.Team_Back(NowMyTeam, team.MyStartTeam);
 		int t = 0;
@@ -628,9 +657,16 @@ public class Main : MonoBehaviour
 		}
 	}
 
+	// キャンプ中: 警告の表示時間を数える
 	void Camp_Step()
 	{
-		throw new System.NotImplementedException("issue 9: The camp");
+		effect_count++;
+		if (MT_KeikokuCont > 0 && (effect_count & 7) == 0) {
+			MT_KeikokuCont--;
+			if (MT_KeikokuCont == 0) {
+				MT_KeikokuY = 0;
+			}
+		}
 	}
 
 	// 60: the team leaves for NextMapNum. 70: the same by the world map (71-73). 75: team
@@ -659,34 +695,266 @@ public class Main : MonoBehaviour
 		}
 	}
 
+	// 71: 全体図で部隊 AllMapIdoTeam が AllMapOldDispNum から AllMapDispNum へ移る様子 (f_ZentaizuMove 1→0)。
+	// 始める側は三つの番号を入れて GameStep = 71 にする。72: 着いた地図に敵と味方がいれば 73 (攻め込む
+	// 部隊の選択、semekomi_select が 75 へ)、そうでなければ NowMyTeam の地図へ 75。
 	void AllMap_Step()
 	{
-		throw new System.NotImplementedException("issue 9: The camp: teams, items, the world map");
+		if (GameStep == 71) {
+			if (isAllMapSenyou == false) {
+				isAllMapSenyou = true;
+				Fqweb.Allmap_graphicload();
+				camp.allmapmode_set(AllMapOldDispNum);
+				f_ZentaizuMove = 1f;
+			} else if (f_ZentaizuMove > 0f) {
+				f_ZentaizuMove -= 1f / 64;
+			} else {
+				f_ZentaizuMove = 0f;
+				GameStep = 72;
+			}
+		} else if (GameStep == 72) {
+			isAllMapSenyou = false;
+			if (AllMapIdoTeam < MYTEAMMAX) {
+				NowMyTeam = AllMapIdoTeam;
+			}
+			if (check_tekiteam_inmap(AllMapDispNum, false) >= 0 && check_myteam_inmap(AllMapDispNum) >= 0) {
+				MapNum = AllMapDispNum;
+				camp.Hito_screen_set(MapNum);
+				GameStep = 73;
+			} else {
+				isAllMap = false;
+				GameStep = 75;
+			}
+		}
 	}
 
 	// Events and speech bubbles, once per field tick.
 	void Event_Tick()
 	{
-		throw new System.NotImplementedException("issue 8: Events, dialogue and the prologue");
+		MapReLoad_Tick();
+		Serif_Set();
+		if (b_OpenEvent && !b_AutoNoSkip && Tap_Take(Fqweb.SCREEN_X - SKIPBOTTAN_RX, Fqweb.SCREEN_Y - SKIPBOTTAN_DY, 128, 64)) {
+			Opening_Skip();
+			return;
+		}
+		if (Message_Tick() || GameStep != 40) {
+			return;
+		}
+		if (MapNum == 145 && ItemBuffa_Check(1856) && !b_EventData145) {
+			eventdata.LASSBOSS_EventSet();
+			AUTOEVENT_StartInit();
+			b_EventData145 = true;
+		}
+		if (!b_EventData) {
+			Kanti_Check();
+		}
+		eventdata.Auto_Event_Check();
+	}
+
+	// cmMapReLoad (GameInitStep 5): the field fades to white (6), the map's other layout, which
+	// FQWEB.MapDataLoad picks by the scene's flag, is loaded and taken as the load's step 1 takes it,
+	// and the field fades back in (7). The units stay.
+	void MapReLoad_Tick()
+	{
+		if (GameInitStep == 5) {
+			Event_Fadeout_count = 255;
+			GameInitStep = 6;
+		} else if (GameInitStep == 6 && Event_Fadeout_count == 1) {
+			if (!b_MapReLoad) {
+				b_MapReLoad = true;
+				Fqweb.MapDataLoad(false);
+			}
+			GameStep = 1;
+			MapLoad_Step();
+			if (GameStep == 2) {
+				b_MapReLoad = false;
+				Event_Fadein_count = 255;
+				GameInitStep = 7;
+			}
+			GameStep = 40;
+		}
+	}
+
+	// A fresh tap (inside x, y, w, h when w > 0), taken so that no other handler sees it.
+	bool Tap_Take(int x, int y, int w, int h)
+	{
+		if (!Bottan_L || MouseBK) {
+			return false;
+		}
+		if (w > 0 && (MouseX <= x || MouseX >= x + w || MouseY <= y || MouseY >= y + h)) {
+			return false;
+		}
+		MouseBK = true;
+		return true;
+	}
+
+	// The boxes of flow 1.5: warnings (every 4 ticks) and alert lifts (TeamManeger's) count down;
+	// an item is handed over; the item and point boxes and the bubble wait for a tap. True while one
+	// of them holds the scene.
+	bool Message_Tick()
+	{
+		if (MT_KeikokuCont > 0 && (Sys_Count1 & 3) == 0 && --MT_KeikokuCont == 0) {
+			MT_KeikokuY = 0;
+		}
+		if (MT_KaijyoCont > 0) {
+			MT_KaijyoCont--;
+		}
+		if (MT_ItemGetMess > 0) {
+			MT_ItemGetNum = MT_ItemGetMess;
+			MT_ItemGetMess = 0;
+			MT_ItemGetStat = (item_set_sim(NowMyTeam, MT_ItemGetNum) >= 0) ? 0 : 3;
+			if (MT_ItemGetStat == 0) {
+				item_set(NowMyTeam, MT_ItemGetNum, 1, true);
+			}
+			MT_ItemGetCont = (MT_ItemGetStat == 0) ? 16 : 100;
+		}
+		if (MT_ItemGetCont > 0) {
+			// "next" mark (stats 0, 6-8): closed by a tap; the others time out.
+			bool next = MT_ItemGetStat == 0 || (MT_ItemGetStat >= 6 && MT_ItemGetStat <= 8);
+			if (MT_ItemGetCont > 1 || !next) {
+				MT_ItemGetCont--;
+			} else if (Tap_Take(0, 0, 0, 0)) {
+				MT_ItemGetCont = 0;
+			}
+			return true;
+		}
+		if (MT_PointGetCont > 0) {
+			if (MT_PointGetCont > 1) {
+				MT_PointGetCont--;
+			} else if (Tap_Take(0, 0, 0, 0)) {
+				g_iAdsPoint += MT_PointGet;
+				MT_PointGet = 0;
+				MT_PointGetCont = 0;
+			}
+			return true;
+		}
+		if (MT_MessageCont != 0) {
+			if (Tap_Take(0, 0, 0, 0)) {
+				if (MT_NextMessageNum != 0) {
+					MT_MessageNum = MT_NextMessageNum;
+					MT_NextMessageNum = 0;
+				} else {
+					Message_Close();
+				}
+			}
+			// A notice of a map or of a death (9000 up) leaves the scene running.
+			return MT_MessageNum > 0 && MT_MessageNum < 9000;
+		}
+		return false;
+	}
+
+	// A bubble closes: its booked flag is set, and a unit's offer (code 2 up) asks to join unless
+	// that join is already made.
+	void Message_Close()
+	{
+		MT_MessageCont = 0;
+		MT_MessageNum = 0;
+		if (eventflagsetyoyaku != 0) {
+			ItemBuffa_Set(eventflagsetyoyaku);
+			eventflagsetyoyaku = 0;
+		}
+		if (MT_MessageEvent >= 2 && !Join_Done(MT_MessageEvent)) {
+			i_Pouse = 11;
+			i_YN = 0;
+			b_YN_MODE = true;
+		} else {
+			MT_MessageEvent = 0;
+		}
+	}
+
+	// The join of bubble code cod (6 dwarves, 7 centaurs) is made.
+	bool Join_Done(int cod)
+	{
+		return (cod == 6 && ItemBuffa_Check(FLAG_JOIN_DOWAF)) || (cod == 7 && ItemBuffa_Check(FLAG_JOIN_KENTOUROS));
+	}
+
+	// The trigger zones (MAP_KANTI: x1, y1, x2, y2, p, number): the controlled unit entering one
+	// plays its scene; SetAUTOEVENT puts the number back when the scene does not play.
+	void Kanti_Check()
+	{
+		int k = -1;
+		int h = Control_Hito;
+		if (h >= 0 && team.sonzai_chk(h)) {
+			float x = team.hito_[h].f_X;
+			float y = team.hito_[h].f_Y;
+			for (int i = 0; i < MAP_KANTI.Length / 6 && k < 0; i++) {
+				int o = i * 6;
+				if (MAP_KANTI[o + 5] >= 1000 && x >= MAP_KANTI[o] && x <= MAP_KANTI[o + 2] && y >= MAP_KANTI[o + 1] && y <= MAP_KANTI[o + 3]) {
+					k = i;
+				}
+			}
+		}
+		if (k >= 0 && k != KantiIn) {
+			int num = MAP_KANTI[k * 6 + 5];
+			MAP_KANTI[k * 6 + 5] = 0;
+			eventdata.SetAUTOEVENT(num, k);
+		}
+		KantiIn = k;
+	}
+
+	// The dialogue: FQ1Serif_T of the map shown and FQ1Serif, from binary/FQ1Serif.
+	void Serif_Set()
+	{
+		if (FQ1Serif == null) {
+			FQ1Serif = Serif_Load("S");
+		}
+		if (SerifMap != MapNum || FQ1Serif_T == null) {
+			FQ1Serif_T = Serif_Load(MapNum.ToString());
+			SerifMap = MapNum;
+		}
+	}
+
+	// A line "@key key ..." starts a section: "@S" the units' table, "@60" map 60's. A block is its
+	// lines up to an empty one, read as the "\0" that SerifNum counts; entry 0 is one, so block 1
+	// starts at index 1. "\0"s at the end end the last block.
+	string[] Serif_Load(string key)
+	{
+		System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
+		TextAsset ta = Resources.Load("binary/FQ1Serif", typeof(TextAsset)) as TextAsset;
+		bool on = false;
+		l.Add("\0");
+		if (ta != null) {
+			foreach (string r in ta.text.Replace("\r", "").Split('\n')) {
+				if (r.StartsWith("@")) {
+					on = System.Array.IndexOf(r.Substring(1).Split(' '), key) >= 0;
+				} else if (on) {
+					l.Add((r.Length == 0) ? "\0" : r);
+				}
+			}
+		}
+		for (int i = 0; i < 6; i++) {
+			l.Add("\0");
+		}
+		return l.ToArray();
 	}
 
 	// Enters the camp (GameStep 50) from the camp icon.
 	public void Camp_Enter()
 	{
-		throw new System.NotImplementedException("issue 9: The camp");
+		team.Team_Back(NowMyTeam, team.MyStartTeam);
+		team.HitoToGrBuf(team.MyStartTeam);
+		GameStep = 50;
+		GameMode = 5;
+		camp_state = 0;
+		i_Pouse = Pouse_off;
+		bDispUnderBar_Push = g_bDispUnderBar;
+		g_bDispUnderBar = false;
+		change_underbar();
+		grand.Screen_Tyousei();
 	}
 
 	void Reload_Step()
 	{
 		// 89 reloads the autosave, 90 the camp's save (else the autosave); 91 and 92 restart the
 		// prologue or the main chapter. A save that does not load starts the prologue anew.
+		// The working state is dropped first, so a fresh buffer keeps its start values.
 		allobj_cls();
+		grbufdataloaded = 0;
 		if (GameStep == 89) {
 			Fqweb.ParaLoad();
 		} else if (GameStep == 90) {
 			if (!Fqweb.ParaLoad_sub("Fq1s_data", "Fq2s_data", false)) Fqweb.ParaLoad();
 		} else {
-			grbufdataloaded = 0;
 			if (GameStep == 92) Fqweb.ParaReLoad_Honpen();
 			else Fqweb.ParaReLoad();
 		}
@@ -694,12 +962,104 @@ public class Main : MonoBehaviour
 		CheckTekiTeam();
 		isAllMap = false;
 		i_Pouse = Pouse_off;
+		camp_state = 0;
 		GameStep = 0;
 	}
 
+	// Ticks spent in the current step of End_Step.
+	public int End_count;
+
+	// 80: the player's side is beaten; 81: the retry choice (camp_state 62, drawn over the field);
+	// 82: the end image. 100: the prologue is over, the main chapter starts. 101-103: the last
+	// boss falls, meteors and darkening circles (paint moves 101 to 102); 104: the movie; 105: the
+	// closing text. 110: the roll of the soldiers, whose skip button gives 120, the end.
 	void End_Step()
 	{
-		throw new System.NotImplementedException("issue 10: Defeat, retry, the prologue's end, the ending and the result roll");
+		End_count++;
+		switch (GameStep) {
+		case 80:
+			if (End_count < 75) break;
+			camp_state = 62;
+			i_YN = 0;
+			y_corsor = isHonpen() ? 1 : 0;
+			// A press held from the battle does not choose.
+			MouseBK = Bottan_L;
+			End_Next(81);
+			break;
+		case 81:
+			// A restart gives 91/92 (Camp.data_restert); "やめる" or back leaves the choice.
+			if (camp_state == 62) break;
+			Fqweb.End_graphicload(0);
+			End_Next(82);
+			break;
+		case 82:
+		case 103:
+			if (End_count < 50 || (End_count < 500 && !(Bottan_L && !MouseBK))) break;
+			MouseBK = true;
+			if (GameStep == 103) camp.ending_mess_init();
+			End_Next((GameStep == 103) ? 104 : 110);
+			break;
+		case 100:
+			byte[] jyosyou = grbufdata;
+			End_count = 0;
+			GameStep = 92;
+			Reload_Step();
+			Jyosyou_Kekka(jyosyou);
+			Fqweb.savefile();
+			Debug.Log("Main chapter starts, team " + NowMyTeam + " on map " + MapNum);
+			break;
+		case 102:
+			if (End_count < 100) break;
+			Fqweb.End_graphicload(1);
+			End_Next(103);
+			break;
+		case 105:
+			if (camp.ending_mess_sy > 1300) End_Next(110);
+			break;
+		case 120:
+			Application.Quit();
+			break;
+		}
+	}
+
+	void End_Next(int step)
+	{
+		End_count = 0;
+		GameStep = step;
+	}
+
+	// The last boss has fallen on map 145: the squad goes back to the save buffer, and the ending
+	// begins.
+	public void Ending_Start()
+	{
+		team.Team_Back(NowMyTeam, team.MyStartTeam);
+		b_EventData = false;
+		b_EventData145 = false;
+		i_Pouse = Pouse_off;
+		Fqweb.meteo_step = 0;
+		Fqweb.umaru_step = 0;
+		Paint_count = 0;
+		End_Next(101);
+	}
+
+	// The prologue's results in the main chapter's start data (jyo holds the prologue's buffer):
+	// kills add to the chapter totals, and whoever lived and rose above the preset level keeps the
+	// grown record.
+	void Jyosyou_Kekka(byte[] jyo)
+	{
+		int[] w = { team.Hp_GETTW, team.Hp_GETT, team.Hp_GETMW, team.Hp_GETM };
+		for (int h = 0; h < PHITOMAX; h++) {
+			int ad = GRADMAX + h * 32;
+			for (int i = 0; i < 4; i += 2) {
+				int n = System.Math.Min(Get_hparaW(h, w[i]) + jyo[ad + w[i + 1]], 0xffff);
+				Set_hpara(h, w[i], n & 0xff);
+				Set_hpara(h, w[i] + 1, n >> 8);
+			}
+			if ((jyo[ad + team.Hp_FLAG] & 64) != 0 || jyo[ad + team.Hp_LV] <= Get_hpara(h, team.Hp_LV)) continue;
+			for (int i = team.Hp_LV; i <= team.Hp_SPED; i++) {
+				if (i != team.Hp_HIROU) Set_hpara(h, i, jyo[ad + i]);
+			}
+		}
 	}
 
 	// Takes a buffer fresh from Fq1dataCL16 (mode 0) or Fq1dataCL26 (mode 1) as the working state;
@@ -709,8 +1069,10 @@ public class Main : MonoBehaviour
 		Setwork2grbufdata();
 		grbufdata[2] = (byte)mode;
 		Setgrbufdata2work();
+		grbufdataloaded = 1;
 		savedataloaded = false;
 		savedatasaved = false;
+		Debug.Log("*Game_Analaze mode=" + mode + " SHUJINKOU=" + SHUJINKOU + " MapNum=" + MapNum + " NowMyTeam=" + NowMyTeam);
 	}
 
 	public bool Game_Start_OK()
@@ -787,14 +1149,15 @@ public class Main : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	// Allies that may be called as reinforcements: 1 once their join is made.
 	public int iJoinCamerott()
 	{
-		throw new System.NotImplementedException();
+		return ItemBuffa_Check(FLAG_JOIN_CAMEROTT) ? 1 : 0;
 	}
 
 	public int iJoinElf()
 	{
-		throw new System.NotImplementedException();
+		return ItemBuffa_Check(FLAG_JOIN_ELF) ? 1 : 0;
 	}
 
 	public void InputCheck_main()
@@ -856,6 +1219,7 @@ public class Main : MonoBehaviour
 	void Mouse_Down()
 	{
 		if (GameStep == 40 && (Icon_Tap() || TateKey_Tap())) { return; }
+		if (GameStep == 50 && TITLE_BAR_YL > 0 && Camp_Icon_Tap()) { return; }
 		if (MouseY <= TITLE_BAR_YL || MouseY >= Fqweb.SCREEN_Y - SITA_STATE_YL) { return; }
 		if (isAllMap) {
 			// The world map scrolls with a pad put down where the press is.
@@ -924,7 +1288,7 @@ public class Main : MonoBehaviour
 	// An icon opens its mode, or closes it when it is open; the pause icon closes any menu.
 	void Pouse_Set(int p)
 	{
-		if (i_Pouse == p || (p == 1 && i_Pouse != Pouse_off)) {
+		if (i_Pouse == p || (p == 1 && i_Pouse != Pouse_off) || (p == Pouse_MANUAL && i_Pouse == Pouse_ALLMAP)) {
 			Menu_Close();
 		} else if (i_Pouse == Pouse_off || Menu_Mode()) {
 			i_Pouse = p;
@@ -938,15 +1302,47 @@ public class Main : MonoBehaviour
 	{
 		if (i_Pouse == Pouse_ALLMAP) {
 			AllMap_Exit();
-		} else if (i_Pouse == Pouse_MANUAL && MANUAL_NUM > 0) {
-			MANUAL_NUM = 0;
-			if (Fqweb.ManualBmp != null) { ManualBundleRelease(); }
+		} else if (i_Pouse == Pouse_MANUAL && Manual_Back()) {
 		} else if (Menu_Mode()) {
 			i_Pouse = Pouse_off;
 		} else {
 			return false;
 		}
 		corsor_keypos = 0;
+		return true;
+	}
+
+	// From a manual page back to the manual menu.
+	bool Manual_Back()
+	{
+		if (MANUAL_NUM <= 0) { return false; }
+		MANUAL_NUM = 0;
+		if (Fqweb.ManualBmp != null) { ManualBundleRelease(); }
+		return true;
+	}
+
+	// The camp's title icons as Camp.title_draw shows them: the settings book (70), the manual (80),
+	// and back, which is the back key.
+	bool Camp_Icon_Tap()
+	{
+		Status st = status;
+		int y = st.ic_y;
+		int cs = camp_state;
+		if (Icon_Hit(st.ic_book_c, y) && (cs == 2 || cs == 70)) {
+			camp_state = (cs == 2) ? 70 : 2;
+		} else if (Icon_Hit(st.ic_soku_c, y) && (cs == 2 || cs == 80)) {
+			if (cs == 2) {
+				camp_state = 80;
+			} else if (!Manual_Back()) {
+				camp_state = 2;
+			}
+		} else if (Icon_Hit(st.ic_camp_c, y) && cs != 1 && cs != 2 && !b_YN_MODE) {
+			if (cs != 80 || !Manual_Back()) { Control_Key = 99; }
+		} else {
+			return false;
+		}
+		MouseBK = true;
+		SE_IconON();
 		return true;
 	}
 
@@ -1095,7 +1491,7 @@ public class Main : MonoBehaviour
 			// Confirm: the menus take a held key with the button as a click.
 			b_KeyPressd = true;
 			Bottan_L = true;
-		} else if (c == 99 && GameStep == 40 && Menu_Close()) {
+		} else if (c == 99 && ((GameStep == 40 && Menu_Close()) || (GameStep == 50 && camp_state == 80 && Manual_Back()))) {
 			Control_Key = -1;
 		} else if (c >= 0) {
 			Control_Key = c;
@@ -1117,10 +1513,10 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	// The main chapter: the prologue (the opening) is over.
+	// The main chapter (save byte 2, set from Fq1dataCL26 or when the prologue hands over).
 	public bool isHonpen()
 	{
-		return !b_OpenEvent;
+		return grbufdata[2] != 0;
 	}
 
 	public bool IsYadoya(int MapNum)
@@ -1130,62 +1526,153 @@ public class Main : MonoBehaviour
 
 	public int item_check(int team, int slot)
 	{
-		throw new System.NotImplementedException();
+		// アイテムパックの枠 slot の品番 (空きは 0)。個数は item_suu
+		item_suu = 0;
+		if (team < 0 || team >= MYTEAMMAX || slot < 0 || slot >= status.ITEMMAX) {
+			return 0;
+		}
+		int ad = pack_ad(team, slot);
+		item_suu = grbufdata[ad + 1];
+		return (item_suu > 0) ? grbufdata[ad] : 0;
 	}
 
 	public int item_dec(int team, int itemId, int count)
 	{
-		throw new System.NotImplementedException();
+		// パックから itemId を count 個減らし、残りの数を返す。無ければ -1
+		int slot = item_slot(team, itemId);
+		if (slot < 0) {
+			return -1;
+		}
+		int ad = pack_ad(team, slot);
+		int n = grbufdata[ad + 1] - count;
+		if (n <= 0) {
+			n = 0;
+			grbufdata[ad] = 0;
+		}
+		grbufdata[ad + 1] = (byte)n;
+		if (n == 0) {
+			item_sort(team);
+		}
+		return n;
 	}
 
 	public void item_del_inteam(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		int i = item_id_inteam(team, itemId);
+		if (i >= 0) {
+			int hito = Get_grbuf_mannum(team, i);
+			Gocha g = hito_live(team, hito);
+			if (g != null) {
+				g.ITEM = 0;
+			}
+			Set_hpara(hito, Main.team.Hp_ITEM, 0);
+		}
 	}
 
 	public int item_id_check(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		return item_id_suu_check(team, itemId);
 	}
 
 	public int item_id_inteam(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		// itemId を持っている隊員の並び番号。いなければ -1 (戦場に出ている兵士は今の持ち物を見る)
+		int n = Get_grbuf(team, Main.team.TM_NINZU);
+		for (int i = 0; i < n; i++) {
+			int hito = Get_grbuf_mannum(team, i);
+			Gocha g = hito_live(team, hito);
+			if (((g != null) ? g.ITEM : Get_hpara(hito, Main.team.Hp_ITEM)) == itemId) {
+				return i;
+			}
+		}
+		return -1;
 	}
 
 	public int item_id_suu_check(int team, int hito)
 	{
-		throw new System.NotImplementedException();
+		// パックにある品番 hito の数
+		int slot = item_slot(team, hito);
+		return (slot < 0) ? 0 : grbufdata[pack_ad(team, slot) + 1];
 	}
 
 	public bool item_kaisyuu(int itemId)
 	{
-		throw new System.NotImplementedException();
+		// 倒れた兵士の持ち物を操作中の部隊のパックに回収する
+		if (item_set_sim(NowMyTeam, itemId) < 0) {
+			return false;
+		}
+		item_set(NowMyTeam, itemId, 1, true);
+		return true;
 	}
 
 	public void item_set(int team, int itemId, int count, bool flag)
 	{
-		throw new System.NotImplementedException();
+		// flag: 同じ品の枠に重ねる (false は空き枠に置く)
+		if (itemId <= 0 || count <= 0) {
+			return;
+		}
+		int slot = flag ? item_set_sim(team, itemId) : item_slot(team, 0);
+		if (slot < 0) {
+			return;
+		}
+		int ad = pack_ad(team, slot);
+		int n = grbufdata[ad + 1] + count;
+		grbufdata[ad] = (byte)itemId;
+		grbufdata[ad + 1] = (byte)((n > 255) ? 255 : n);
 	}
 
 	public int item_set_sim(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		// itemId を一つ入れる枠 (同じ品の枠か空き枠)。入らなければ -1。品が無い (0) なら 0
+		if (team < 0 || team >= MYTEAMMAX) {
+			return -1;
+		}
+		if (itemId <= 0) {
+			return 0;
+		}
+		int slot = item_slot(team, itemId);
+		if (slot >= 0 && grbufdata[pack_ad(team, slot) + 1] < 255) {
+			return slot;
+		}
+		return item_slot(team, 0);
 	}
 
 	public void item_sort(int team)
 	{
-		throw new System.NotImplementedException();
+		// 空き枠を詰めて品番の順に並べる
+		int max = status.ITEMMAX;
+		int ad0 = pack_ad(team, 0);
+		int[] buf = new int[max];
+		int n = 0;
+		for (int i = 0; i < max; i++) {
+			if (item_check(team, i) > 0) {
+				buf[n++] = (grbufdata[ad0 + i * 2] << 8) | item_suu;
+			}
+		}
+		System.Array.Sort(buf, 0, n);
+		for (int i = 0; i < max; i++) {
+			grbufdata[ad0 + i * 2] = (byte)((i < n) ? buf[i] >> 8 : 0);
+			grbufdata[ad0 + i * 2 + 1] = (byte)((i < n) ? buf[i] : 0);
+		}
 	}
 
 	public int item_team_suu_1(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		// 隊員の持ち物とパックを合わせた数
+		return item_team_suu_2(team, itemId) + item_id_suu_check(team, itemId);
 	}
 
 	public int item_team_suu_2(int team, int itemId)
 	{
-		throw new System.NotImplementedException();
+		// itemId を持っている隊員の数
+		int c = 0;
+		int n = Get_grbuf(team, Main.team.TM_NINZU);
+		for (int i = 0; i < n; i++) {
+			if (Get_hpara(Get_grbuf_mannum(team, i), Main.team.Hp_ITEM) == itemId) {
+				c++;
+			}
+		}
+		return c;
 	}
 
 	public bool ItemBuffa_Check(int flagId)
@@ -1200,12 +1687,32 @@ public class Main : MonoBehaviour
 
 	public void itempack_koukan(int team, int hito, int toTeam, int itemId)
 	{
-		throw new System.NotImplementedException();
+		// team のパックの hito と toTeam のパックの itemId を一つずつ取り替える
+		if (item_id_suu_check(team, hito) <= 0 || item_id_suu_check(toTeam, itemId) <= 0) {
+			return;
+		}
+		item_dec(team, hito, 1);
+		item_dec(toTeam, itemId, 1);
+		if (item_set_sim(toTeam, hito) < 0 || item_set_sim(team, itemId) < 0) {
+			item_set(team, hito, 1, true);
+			item_set(toTeam, itemId, 1, true);
+		} else {
+			item_set(toTeam, hito, 1, true);
+			item_set(team, itemId, 1, true);
+		}
+		item_sort(team);
+		item_sort(toTeam);
 	}
 
 	public void itempack_tuika(int team, int hito, int toTeam)
 	{
-		throw new System.NotImplementedException();
+		// team のパックの品 hito を一つ toTeam のパックへ移す
+		if (item_id_suu_check(team, hito) <= 0 || item_set_sim(toTeam, hito) < 0) {
+			return;
+		}
+		item_dec(team, hito, 1);
+		item_set(toTeam, hito, 1, true);
+		item_sort(toTeam);
 	}
 
 	// Zoom for the map now shown: 1 on the world map, else the field's last zoom.
@@ -1213,7 +1720,6 @@ public class Main : MonoBehaviour
 	{
 		Fqweb.g_fKakudai = isAllMap ? 1.0f : Fqweb.g_fKakudai_old;
 		Set_Draw_Offset();
-		grand.MapScroll(0, 0);
 	}
 
 	public float kyori(float x1, float y1, float x2, float y2)
@@ -1228,32 +1734,76 @@ public class Main : MonoBehaviour
 
 	public bool make_newteam(int hito, int team)
 	{
-		throw new System.NotImplementedException();
+		// team の兵士 hito を隊長にして空いている部隊番号に新しい部隊を作る
+		int p = member_pos(team, hito);
+		if (p < 0 || Get_grbuf(team, Main.team.TM_NINZU) < 2) {
+			return false;
+		}
+		for (int t = 0; t < MYTEAMMAX; t++) {
+			if (Get_grbuf(t, Main.team.TM_NINZU) == 0) {
+				System.Array.Copy(grbufdata, GRTEAM + team * GRTEAMSIZE, grbufdata, GRTEAM + t * GRTEAMSIZE, GRTEAMSIZE);
+				for (int i = 0; i < status.ITEMMAX * 2; i++) {
+					grbufdata[pack_ad(t, 0) + i] = 0;
+				}
+				for (int i = 1; i < MEMBERMAX; i++) {
+					Set_grbuf_mannum(t, i, 0xffff);
+				}
+				Set_grbuf_mannum(t, 0, hito);
+				Set_grbuf(t, Main.team.TM_NINZU, 1);
+				member_del(team, p);
+				return true;
+			}
+		}
+		MT_KeikokuNum = 56;		// これ以上部隊を作れない
+		MT_KeikokuCont = 16;
+		return false;
 	}
 
+	// The last boss's attacks (map 145, KOUDOU_145_1-5): a shake or flash, and the player's units
+	// in reach are stunned. Fire falls on the controlled unit.
 	public void Manti_Fire()
 	{
-		throw new System.NotImplementedException();
+		int h = Control_Hito;
+		Manti_Attack((h >= 0) ? team.hito_[h].f_X : MAP_XS, (h >= 0) ? team.hito_[h].f_Y : MAP_YS, 3f, 0xff0000);
 	}
 
 	public void Manti_jisin()
 	{
-		throw new System.NotImplementedException();
+		jisin_DYMAX = 15;
+		jisin_CountLimmit = 63;
+		jisin_Count = jisin_CountLimmit;
+		Manti_Attack(MAP_XS + MAP_XLM / 2f, MAP_YS + MAP_YLM / 2f, MAP_XLM + MAP_YLM, -1);
 	}
 
 	public void Manti_L_panchi()
 	{
-		throw new System.NotImplementedException();
+		Manti_Attack(MAP_XS + MAP_XLM / 4f, MAP_YS + MAP_YLM / 2f, MAP_XLM / 4f, 0xffffff);
 	}
 
 	public void Manti_R_panchi()
 	{
-		throw new System.NotImplementedException();
+		Manti_Attack(MAP_XS + MAP_XLM * 3 / 4f, MAP_YS + MAP_YLM / 2f, MAP_XLM / 4f, 0xffffff);
 	}
 
 	public void Manti_Tail()
 	{
-		throw new System.NotImplementedException();
+		Manti_Attack(MAP_XS + MAP_XLM / 2f, MAP_YS + MAP_YLM * 3 / 4f, MAP_XLM / 3f, 0xffff00);
+	}
+
+	// Stuns the player's side round x, y within len; col >= 0 flashes the screen in that colour.
+	void Manti_Attack(float x, float y, float len, int col)
+	{
+		if (col >= 0) {
+			Effect_Fadein_count = 255;
+			Effect_Fadeout_count = 0;
+			Effect_Fadein_count_dec = 8;
+			Effect_Fadeout_count_dec = 8;
+			Effect_Fade_color = col;
+		}
+		Fqweb.SET_SE6();
+		if (Control_Hito >= 0) {
+			ya.Magic_attack(-1, x, y, len, 1, 100, 50, -1, team.hito_[Control_Hito].ZOKUA, 1, 100);
+		}
 	}
 
 	public void ManualBundleRelease()
@@ -1263,14 +1813,15 @@ public class Main : MonoBehaviour
 		Fqweb.ManualBmp = null;
 	}
 
+	// Quake magic on map 46 opens the way (KOUDOU_46_p); the revival stone on map 47 (KOUDOU_47).
 	public void Map_EventSet_46()
 	{
-		throw new System.NotImplementedException();
+		AUTOEVENT_Set(eventdata.KOUDOU_46_p);
 	}
 
 	public void Map_EventSet_47()
 	{
-		throw new System.NotImplementedException();
+		AUTOEVENT_Set(eventdata.KOUDOU_47);
 	}
 
 	public bool map_hani_atari(float x, float y, int sizeX, int sizeY)
@@ -1291,12 +1842,105 @@ public class Main : MonoBehaviour
 
 	public void member_swap(int hito1, int team1, int hito2, int team2, int mode)
 	{
-		throw new System.NotImplementedException();
+		// hito1 (team1) と hito2 (team2) を入れ替える。hito2 < 0 は hito1 を team2 の最後に移す。
+		// 隊長が抜ける時、mode 0 は新隊長選出の確認 (camp_state 22) を出し、1 は次の者を隊長にする。
+		// 最後の一人なら部隊は消え、パックは team2 へ渡す
+		int p1 = member_pos(team1, hito1);
+		if (p1 < 0) {
+			return;
+		}
+		if (hito2 >= 0) {
+			int p2 = member_pos(team2, hito2);
+			if (p2 >= 0) {
+				Set_grbuf_mannum(team1, p1, hito2);
+				Set_grbuf_mannum(team2, p2, hito1);
+			}
+			return;
+		}
+		int n2 = Get_grbuf(team2, team.TM_NINZU);
+		if (team1 == team2 || n2 >= MEMBERMAX) {
+			return;
+		}
+		if (p1 == 0 && mode == 0) {
+			wk_hito1 = hito1;
+			wk_team1 = team1;
+			wk_hito2 = hito2;
+			wk_team2 = team2;
+			camp_state = 22;
+			i_YN = 0;
+			b_YN_MODE = true;
+			y_corsor = 1;
+			return;
+		}
+		if (Get_grbuf(team1, team.TM_NINZU) == 1) {
+			for (int i = 0; team1 < MYTEAMMAX && team2 < MYTEAMMAX && i < status.ITEMMAX; i++) {
+				int it = item_check(team1, 0);
+				int n = item_suu;
+				if (it <= 0 || item_set_sim(team2, it) < 0) {
+					break;
+				}
+				item_set(team2, it, n, true);
+				item_dec(team1, it, n);
+			}
+		}
+		member_del(team1, p1);
+		Set_grbuf_mannum(team2, n2, hito1);
+		Set_grbuf(team2, team.TM_NINZU, n2 + 1);
 	}
 
+	// A scene of the opening is over (cmOpeningEventEnd, and cmOpeningJyosyouEnd after its closing
+	// scene): the next team of OPENING_TEAM is deployed. Before the last, both halves of the prologue
+	// (flags 1930, 1931) are marked done, so that map 60 plays the closing KOUDOU_60_h.
 	public void OpeningEventEnd()
 	{
-		throw new System.NotImplementedException();
+		int i = System.Array.IndexOf(OPENING_TEAM, NowMyTeam, OpeningNo) + 1;
+		if (i <= 0 || i >= OPENING_TEAM.Length || ItemBuffa_Check(FLAG_KOUDOU_60_h)) {
+			Opening_End();
+			return;
+		}
+		if (i == OPENING_TEAM.Length - 1) {
+			ItemBuffa_Set(1930);
+			ItemBuffa_Set(1931);
+		}
+		OpeningNo = i;
+		NowMyTeam = OPENING_TEAM[i];
+		GameStep = 75;
+	}
+
+	// The skip button: the scene stops and the opening goes on to its closing scene.
+	void Opening_Skip()
+	{
+		Event_Stop();
+		OpeningNo = OPENING_TEAM.Length - 2;
+		NowMyTeam = OPENING_TEAM[OpeningNo];
+		OpeningEventEnd();
+	}
+
+	// The end of the opening: the hero's (SHUJINKOU's) team is deployed.
+	void Opening_End()
+	{
+		Event_Stop();
+		b_OpenEvent = false;
+		b_AutoNoSkip = false;
+		b_AutoMode = false;
+		b_OutOfMouse = false;
+		b_StatusDraw = true;
+		for (int t = MYTEAMMAX - 1; t >= 0; t--) {
+			if (Get_grbuf_mannum(t, 0) == SHUJINKOU) {
+				NowMyTeam = t;
+			}
+		}
+		GameStep = 75;
+	}
+
+	// The running scene and its boxes stop where they are.
+	void Event_Stop()
+	{
+		b_EventData = false;
+		MT_MessageCont = 0;
+		MT_NextMessageNum = 0;
+		eventdata.Auto_Event_ParaReset();
+		AUTOEVENT_End();
 	}
 
 	public void ParaInit()
@@ -1313,9 +1957,15 @@ public class Main : MonoBehaviour
 		BundleLoadStart();
 	}
 
+	// A new game starts with the opening: OPENING_TEAM's teams in turn, each on its map with the
+	// map's scene (EventData.Map_EventSet), while b_OpenEvent.
 	public void ParaLoad_opening()
 	{
-		throw new System.NotImplementedException();
+		b_OpenEvent = true;
+		b_AutoNoSkip = false;
+		OpeningNo = 0;
+		NowMyTeam = OPENING_TEAM[0];
+		MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
 	}
 
 	System.Random rnd = new System.Random();
@@ -1421,9 +2071,16 @@ public class Main : MonoBehaviour
 			Rangai_XL = (sx >= 640) ? 28 : 0;
 		}
 		SITA_STATE_YLMAX = SITA_STATE_YL;
+		// The under bar as set in the menus: hidden in landscape, without the status part in portrait.
+		if (isTatenaga && !b_StatusDraw) {
+			SITA_STATE_YL -= SITA_STATE_Y_PARA_TATE;
+			SITA_STATE_Y_PARA_TATE = 0;
+		} else if (!isTatenaga && !g_bDispUnderBar) {
+			SITA_STATE_YL = 0;
+		}
 		SITA_STATE_HYOUJI = SITA_STATE_YL;
 		// Status rows: six under each other in portrait, three in landscape.
-		int rs = sy - SITA_STATE_YL + 6;
+		int rs = sy - SITA_STATE_YLMAX + 6;
 		int rh = 26;
 		Ran_1 = rs;
 		Ran_2 = rs + rh;
@@ -1466,22 +2123,28 @@ public class Main : MonoBehaviour
 		Fqweb.EffectSound.PlayOneShot(Fqweb.EffectClip[0]);
 	}
 
+	// A unit whose join (code 6, 7) is made says the line after its offer; -1 leaves the line.
 	public int SefiruChange(int serifCod, int serifEv)
 	{
-		throw new System.NotImplementedException();
+		return Join_Done(serifCod) ? serifEv + 1 : -1;
 	}
 
+	// The player speaks to a unit: held keys and drags are let go, no old continuation is left.
 	public void SefiruEvent()
 	{
-		throw new System.NotImplementedException();
+		Control_Key = -1;
+		b_KeyPressd = false;
+		DragFlag = false;
+		MT_NextMessageNum = 0;
 	}
 
-	// A map smaller than the view is centred in it.
+	// A map smaller than the view is centred in it; the view is kept inside the map.
 	public void Set_Draw_Offset()
 	{
 		float k = Fqweb.g_fKakudai;
 		Draw_Offset_X = System.Math.Max(0, (int)(DRAW_SCR_X - grand.scr_w() * k) / 2);
 		Draw_Offset_Y = System.Math.Max(0, (int)(DRAW_SCR_Y - grand.scr_h() * k) / 2);
+		grand.scr_limit();
 	}
 
 	public void Set_gage()
@@ -1506,9 +2169,6 @@ public class Main : MonoBehaviour
 	public void SetAllmapPara()
 	{
 		Fqweb.Allmap_graphicload();
-		if (Fqweb.ALLMAPAL == null || MapBundleCache == null) {
-			Fqweb.ALLMAPAL = MapAsset_Load((allmap_dispmode == 1) ? "map202" : "map203", typeof(Texture)) as Texture;
-		}
 		maploaded = (Fqweb.ALLMAPAL != null) ? 1 : 0;
 	}
 
@@ -1524,7 +2184,8 @@ public class Main : MonoBehaviour
 		g_iKoukanPoint = System.BitConverter.ToInt32(grbufdata, 14);
 	}
 
-	// Loads the four parts of map mapNum, each with its progress and loaded flag.
+	// Loads the four parts of map mapNum from the map bundle (mapNNN.png lower image, mapNNNu.png
+	// upper, mapNNNo.txt opt layer, mapNNNa.txt attributes), each with its progress and flag.
 	public void SetMap(int mapNum)
 	{
 		maploaded = mapuploaded = mapoptloaded = mapatrdataloaded = 0;
@@ -1535,37 +2196,33 @@ public class Main : MonoBehaviour
 
 	IEnumerator MapLoad_co(int mapNum, int no)
 	{
+		// The alternate layouts that MapDataLoad picks by items share files through DAIYOUMAPTAB too.
+		for (int i = 0; datatb.DAIYOUMAPTAB_GET(i) >= 0; i += 2) {
+			if (datatb.DAIYOUMAPTAB_GET(i) == mapNum) {
+				mapNum = datatb.DAIYOUMAPTAB_GET(i + 1);
+				break;
+			}
+		}
 		string fn = "map" + mapNum.ToString("000");
-		MapLtex = MapAsset_Load(fn, typeof(Texture)) as Texture;
+		MapLtex = MapBundleCache.LoadAsset<Texture>(fn + ".png");
 		MapProg = 1;
 		maploaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		Maptextex = MapAsset_Load(fn + "u", typeof(Texture)) as Texture;
+		Maptextex = MapBundleCache.LoadAsset<Texture>(fn + "u.png");
 		MapUpProg = 1;
 		mapuploaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		MapOpt_Set(MapAsset_Load(fn + "o", typeof(TextAsset)) as TextAsset);
+		MapOpt_Set(MapBundleCache.LoadAsset<TextAsset>(fn + "o.txt"));
 		MapOptProg = 1;
 		mapoptloaded = 1;
 		yield return null;
 		if (no != MapLoadNo) yield break;
-		MapAtr_Set(MapAsset_Load(fn + "a", typeof(TextAsset)) as TextAsset);
+		MapAtr_Set(MapBundleCache.LoadAsset<TextAsset>(fn + "a.txt"));
 		MapDatProg = 1;
 		mapatrdataloaded = 1;
 		if (MapLtex == null || Maptextex == null) Debug.LogError("SetMap " + fn + " image missing");
-	}
-
-	// From the map bundle, else from Resources/Maps.
-	Object MapAsset_Load(string fn, System.Type t)
-	{
-		Object o = null;
-		if (MapBundleCache != null) {
-			o = (t == typeof(TextAsset)) ? (Object)MapBundleCache.LoadAsset<TextAsset>(fn) : MapBundleCache.LoadAsset<Texture>(fn);
-		}
-		if (o == null) o = Resources.Load("Maps/" + fn, t);
-		return o;
 	}
 
 	// Opt layer, a line each: "ITEM x y mark flag" (MAP_ITEM, 8 at most) and
@@ -1659,18 +2316,20 @@ public class Main : MonoBehaviour
 
 	public void team_taieki()
 	{
-		throw new System.NotImplementedException();
+		// 退役部隊の兵士を退役させて部隊を空にする
+		int n = Get_grbuf(KAIKOBUTAI, team.TM_NINZU);
+		for (int i = 0; i < n; i++) {
+			int hito = Get_grbuf_mannum(KAIKOBUTAI, i);
+			Set_hpara(hito, team.Hp_FLAG, Get_hpara(hito, team.Hp_FLAG) | 16);
+			Set_grbuf_mannum(KAIKOBUTAI, i, 0xffff);
+		}
+		Set_grbuf(KAIKOBUTAI, team.TM_NINZU, 0);
+		Set_grbuf(KAIKOBUTAI, 1, 0);
 	}
 
 	public void USE_F_ICON_SET()
 	{
-		// Portrait: the formation icons or the status rows sit above the command icons; with the
-		// status hidden the under bar shrinks to the commands and keys.
-		if (!isTatenaga) { return; }
-		int para = b_StatusDraw ? 168 : 0;
-		SITA_STATE_YL = SITA_STATE_YLMAX - 168 + para;
-		SITA_STATE_Y_PARA_TATE = para;
-		SITA_STATE_HYOUJI = SITA_STATE_YL;
+		change_underbar();
 	}
 
 	public void Ya_SetOne_send(int chn, int hito, float x, float y, int zokuj)
@@ -1683,6 +2342,58 @@ public class Main : MonoBehaviour
 	public int yabougyo(int item, int dt, int chn)
 	{
 		return ya.yabougyo(item, dt, chn);
+	}
+
+
+	// パック team の枠 slot の番地
+	int pack_ad(int team, int slot)
+	{
+		return GRPACK + (team * status.ITEMMAX + slot) * 2;
+	}
+
+	// パックで itemId のある枠 (0 は空き枠)。無ければ -1
+	int item_slot(int team, int itemId)
+	{
+		for (int i = 0; team >= 0 && team < MYTEAMMAX && i < status.ITEMMAX; i++) {
+			if (item_check(team, i) == itemId) {
+				return i;
+			}
+		}
+		return -1;
+	}
+
+	// 戦場 (GameMode 3) に出ている部隊 t の兵士 hito。いなければ null
+	Gocha hito_live(int t, int hito)
+	{
+		for (int i = 0; GameMode == 3 && i < team.Total_Hito; i++) {
+			if ((team.DERU_FLG0[i] & 0x8008) == 0x8000 && team.hito_[i].TM_ZNUM == t && team.hito_[i].HITO_NUM == hito) {
+				return team.hito_[i];
+			}
+		}
+		return null;
+	}
+
+	// 部隊 team での兵士 hito の並び番号。いなければ -1
+	int member_pos(int team, int hito)
+	{
+		int n = Get_grbuf(team, Main.team.TM_NINZU);
+		for (int i = 0; i < n; i++) {
+			if (Get_grbuf_mannum(team, i) == hito) {
+				return i;
+			}
+		}
+		return -1;
+	}
+
+	// 部隊 team の p 番目を抜いて後ろを詰める (隊長が抜ければ次の者が隊長)
+	void member_del(int team, int p)
+	{
+		int n = Get_grbuf(team, Main.team.TM_NINZU);
+		for (int i = p; i < n - 1; i++) {
+			Set_grbuf_mannum(team, i, Get_grbuf_mannum(team, i + 1));
+		}
+		Set_grbuf_mannum(team, n - 1, 0xffff);
+		Set_grbuf(team, Main.team.TM_NINZU, n - 1);
 	}
 
 }
