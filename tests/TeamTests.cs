@@ -11,6 +11,14 @@ public class TeamTests
 	Main m;
 	TeamManeger t;
 
+	// Units and shots keep their managers in statics filled once; a new scene needs them empty.
+	static void Statics()
+	{
+		foreach (System.Type ty in new[] { typeof(Gocha), typeof(Tama) })
+			foreach (var f in ty.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.FieldType.IsValueType) f.SetValue(null, null);
+	}
+
 	// The game started as the example starts it, twice (the first start writes the save that the
 	// second continues), on the field (GameStep 40) of the saved map.
 	void Field()
@@ -26,56 +34,140 @@ public class TeamTests
 		GameObject mc = GameObject.Find("MainCamera");
 		m = mc.GetComponent<Main>();
 		t = mc.GetComponent<TeamManeger>();
-		for (int i = 0; i < 400 && m.GameStep != 40; i++) r.Run(1);
-		Assert.Equal(40, m.GameStep);
+		Run(400, () => m.GameStep == 40);
 	}
 
-	// Units and shots keep their managers in statics filled once; a new scene needs them empty.
-	static void Statics()
+	void Run(int frames, System.Func<bool> until)
 	{
-		foreach (System.Type ty in new[] { typeof(Gocha), typeof(Tama) })
-			foreach (var f in ty.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.FieldType.IsValueType) f.SetValue(null, null);
+		for (int i = 0; i < frames && !until(); i++) r.Run(1);
 	}
 
-	// Enemy squad 12 of class units chn, led from x, y on the current map, put on the field.
+	// Enemy squad 12 of n class units chn, led from x, y on the current map, put on the field;
+	// returns its first unit.
 	int Teki(int chn, int n, int x, int y)
 	{
 		int zt = m.MYTEAMMAX;
 		m.Set_grbuf(zt, t.TM_MAP, m.MapNum);
 		m.Set_grbuf(zt, t.TM_NINZU, n);
-		m.Set_grbuf(zt, t.TM_FORM, 1);
 		m.Set_grbuf(zt, t.TM_LEADX, x);
 		m.Set_grbuf(zt, t.TM_LEADY, y);
 		for (int i = 0; i < m.MEMBERMAX; i++) m.Set_grbuf_mannum(zt, i, i < n ? 1000 + chn : 0xffff);
 		t.allhito_dasu();
-		return zt;
-	}
-
-	int Unit(int zt)
-	{
 		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && t.hito_[i].TM_ZNUM == zt) return i;
 		return -1;
 	}
 
+	int Kills()
+	{
+		int k = 0;
+		for (int i = 0; i < t.Total_Hito; i++) if (t.hito_[i].TM_NUM == m.Control_Team) k += t.hito_[i].GET_MONSTER;
+		return k;
+	}
+
 	[Fact]
-	public void EnemySquadComesFightsAndDies()
+	public void EnemySquadIsFoughtAndTheMapWon()
 	{
 		Field();
 		Gocha me = t.hito_[m.Control_Hito];
-		File.AppendAllText("/tmp/team/dbg.txt", "field " + m.MapNum + " " + me.f_X + "," + me.f_Y + "\n");
-		int zt = Teki(20, 3, (int)me.f_X + 6, (int)me.f_Y);
-		File.AppendAllText("/tmp/team/dbg.txt", "placed\n");
-		int e = Unit(zt);
-		Assert.True(e >= 0);
-		Assert.Equal(7, t.hito_[e].ZOKUJ);
-		int life = 0;
-		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i)) life += t.hito_[i].LIFE;
-		for (int k = 0; k < 600; k++) { r.Run(1); if (k % 50 == 0) File.AppendAllText("/tmp/team/dbg.txt", "f" + k + "\n"); }
-		int after = 0;
-		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i)) after += t.hito_[i].LIFE;
-		File.WriteAllLines("/tmp/team/log.txt", Engine.log);
-		for (int i = 0; i < t.Total_Hito; i++) File.AppendAllText("/tmp/team/dbg.txt", i + " z" + t.hito_[i].ZOKUJ + " tm" + t.hito_[i].TM_NUM + " L" + t.hito_[i].LIFE + " F" + t.hito_[i].FLG0 + " lv" + t.hito_[i].LV + " xy" + t.hito_[i].f_X + "," + t.hito_[i].f_Y + " k" + t.hito_[i].GET_MONSTER + " d" + t.DERU_FLG0[i] + "\n");
-		Assert.True(after < life);
+		int e = Teki(20, 3, (int)me.f_X + 6, (int)me.f_Y);
+		Assert.Equal(0, t.hito_[e].ZOKUA);
+		for (int i = e; i < e + 3; i++) t.hito_[i].LIFE = t.hito_[i].MLIF = t.MDAMBAI;
+		Run(3000, () => Engine.log.Exists(l => l.Contains("won")));
+		Assert.Contains("LOG Map " + m.MapNum + " won", Engine.log);
+		Assert.Equal(3, Kills());
+		Assert.Equal(0, m.Get_grbuf(m.MYTEAMMAX, t.TM_NINZU));
+		Assert.Equal(40, m.GameStep);
+	}
+
+	[Fact]
+	public void MeleeDamageIsAttackLessDefenceAndPowerUpsCount()
+	{
+		Field();
+		Gocha a = t.hito_[m.Control_Hito];
+		Gocha b = t.hito_[Teki(20, 1, (int)a.f_X + 2, (int)a.f_Y)];
+		a.PAT = 30; a.PAR = t.ParaMax; a.ITEM = 0; a.POWUP_KIND = 0;
+		b.PDF = 10; b.PDR = 0; b.ITEM = 0;
+		int[] lo = { 200, 10, 0 }, hi = { 270, 70, 0 };
+		for (int k = 0; k < 3; k++) {
+			b.POWUP_KIND = new[] { 0, 6, 2 }[k];
+			b.POWUP_SIZE = 20;
+			b.LIFE = 10000;
+			for (int i = 0; i < 40 && b.LIFE == 10000; i++) { a.CUNTY = 0; t.teki_hit_check(a.TOOSI_NUM); }
+			Assert.InRange(10000 - b.LIFE, lo[k], hi[k]);
+		}
+		Assert.True((b.FLG0 & m.YARARE_CHECK) != 0);
+	}
+
+	[Fact]
+	public void DeathIsRecordedAndItsCardShown()
+	{
+		Field();
+		int n = -1;
+		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && i != m.Control_Hito && t.hito_[i].TM_NUM == m.Control_Team) n = i;
+		Gocha g = t.hito_[n];
+		int e = Teki(20, 1, 2, 2);
+		t.givedam(e, n, g.LIFE + 5, true);
+		Assert.Equal(0, g.LIFE);
+		t.dead(n, e);
+		t.dead(n, e);
+		Assert.Equal(1, t.hito_[e].GET_TEKIHEI);
+		Assert.Equal(64, m.Get_hpara(g.HITO_NUM, t.Hp_FLAG) & 64);
+		Assert.Equal(t.hito_[e].CHN, m.Get_hpara(g.HITO_NUM, t.Hp_HRC));
+		Assert.Equal(m.MapNum, m.Get_hpara(g.HITO_NUM, t.Hp_MAP));
+		Assert.False(t.sonzai_chk(n));
+		Run(300, () => (g.FLG0 & 8) != 0);
+		Assert.Equal(10000 + n, m.MT_MessageNum);
+		Assert.Equal(0, t.DERU_FLG0[n] & 0x8000);
+	}
+
+	[Fact]
+	public void LevelsRiseWithExperienceUpToLevelMax()
+	{
+		Field();
+		Gocha g = t.hito_[m.Control_Hito];
+		g.LV = 3; g.LEVELC = 0; g.PAT = 20; g.MLIF = 400;
+		t.levelup(g.TOOSI_NUM, 0, 15);
+		Assert.Equal(3, g.LV);
+		t.levelup(g.TOOSI_NUM, 0, 1);
+		Assert.Equal(4, g.LV);
+		Assert.Equal(0, g.LEVELC);
+		Assert.Equal(21, g.PAT);
+		Assert.Equal(400 + 2 * t.LIFEBAI, g.MLIF);
+		Assert.True(g.LEVELUPC > 0);
+		g.LV = t.LevelMax;
+		t.levelup(g.TOOSI_NUM, 0, 500);
+		Assert.Equal(t.LevelMax, g.LV);
+	}
+
+	[Fact]
+	public void LeavingTheMapBringsTheTeamToTheNextMapsEdge()
+	{
+		Field();
+		int zt = m.NowMyTeam, alive = 0;
+		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && t.hito_[i].TM_NUM == m.Control_Team) alive++;
+		m.NextMapNum = 0;
+		m.MapOutDir = 0;
+		m.MapStartX = m.MapStartY = -1;
+		t.SetNextMapNum();
+		Assert.Equal(75, m.GameStep);
+		Assert.Equal(0, m.Get_grbuf(zt, t.TM_MAP));
+		Assert.Equal(alive, m.Get_grbuf(zt, t.TM_NINZU));
+		Run(400, () => m.GameStep == 40);
+		Assert.Equal(0, m.MapNum);
+		Assert.Equal(m.MAP_YE - 8, (int)t.hito_[m.Control_Hito].f_Y);
+	}
+
+	[Fact]
+	public void LosingTheTeamPassesControlOrEndsTheGame()
+	{
+		Field();
+		int zt = m.NowMyTeam, other = -1;
+		for (int i = 0; i < m.MYTEAMMAX && other < 0; i++) if (i != zt && m.Get_grbuf(i, t.TM_NINZU) > 0) other = i;
+		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && t.hito_[i].TM_NUM == m.Control_Team) t.dead(i, -1);
+		Run(300, () => m.GameStep != 40);
+		Assert.Equal(0, m.Get_grbuf(zt, t.TM_NINZU));
+		Assert.Contains("LOG Map " + m.MapNum + " lost, team " + zt, Engine.log);
+		Assert.Equal(other >= 0 ? 75 : 80, m.GameStep);
+		if (other >= 0) Assert.Equal(other, m.NowMyTeam);
 	}
 }
