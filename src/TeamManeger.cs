@@ -217,7 +217,7 @@ public class TeamManeger : MonoBehaviour
 		for (int t = 0; t < TEAM_SUU; t++) if (TM_GRTEAM[t] == zt && NINZU[t] > 0) return t;
 		int s = team_slot(zt);
 		if (s < 0) return -1;
-		int my = zt < fqmain.MYTEAMMAX ? 1 : 0;
+		int my = zt < fqmain.MYTEAMMAX || zt == fqmain.NowMyTeam ? 1 : 0;
 		int lx = fqmain.Get_grbuf(zt, TM_LEADX) + (fqmain.Get_grbuf(zt, TM_LEADX + 1) << 8);
 		int ly = fqmain.Get_grbuf(zt, TM_LEADY) + (fqmain.Get_grbuf(zt, TM_LEADY + 1) << 8);
 		// Codes 2 and 1 (with Y 0) bring the team in at the top or the bottom edge; a start set by
@@ -319,20 +319,22 @@ public class TeamManeger : MonoBehaviour
 	// the player's team is gone, else 0. A squad wiped out leaves grbuf.
 	public int senkyou()
 	{
-		int t = MyStartTeam, teki = 0, mikata = 0;
+		int t = MyStartTeam, teki = 0, mikata = 0, z = -1;
+		bool taore = false;
+		for (int i = 0; i < Total_Hito; i++) if (deru(i) && hito_[i].TM_NUM == t) { mikata++; z = hito_[i].ZOKUJ; }
 		for (int i = 0; i < Total_Hito; i++) {
-			if (!deru(i)) continue;
-			if (hito_[i].TM_NUM == t) mikata++;
-			if (sonzai_chk(i) && hito_[i].ZOKUA == 0 && (hito_[i].FLG2 & 0x20) == 0) teki++;
+			if (!deru(i) || hito_[i].ZOKUA != z) continue;
+			if (sonzai_chk(i) && (hito_[i].FLG2 & 0x20) == 0) teki++;
+			else if ((hito_[i].FLG0 & 7) != 0) taore = true;
 		}
 		for (int s = 0; s < TEAM_SUU; s++) {
 			if (NINZU[s] == 0 && TM_GRTEAM[s] >= 0 && s != t) { fqmain.Set_grbuf(TM_GRTEAM[s], TM_NINZU, 0); TM_GRTEAM[s] = -1; }
 		}
 		if (t < 0 || t >= TEAM_SUU) return 0;
 		if (mikata == 0) return -1;
-		if (teki > 0) TEKI_ITA = true;
-		else if (TEKI_ITA) { TEKI_ITA = false; return 1; }
-		return 0;
+		bool kachi = teki == 0 && TEKI_ITA && taore;
+		TEKI_ITA = teki > 0;
+		return kachi ? 1 : 0;
 	}
 
 	// The living member nearest the head of team t becomes its leader.
@@ -1377,7 +1379,7 @@ public class TeamManeger : MonoBehaviour
 		h.ZOKUA = z == 7 ? 0 : 7;
 	}
 
-	// Minor unit k ("zako") of an event is the unaffiliated unit with person number 1000+k.
+	// Minor unit k ("zako") of an event is the unit placed k-th after the player's lead (slot 0).
 	public void Zako_Dasu(int param)
 	{
 		int i = Zako_sarch(param);
@@ -1407,10 +1409,7 @@ public class TeamManeger : MonoBehaviour
 
 	public int Zako_sarch(int param)
 	{
-		for (int i = 0; i < Total_Hito; i++) {
-			if (deru(i) && (hito_[i].FLG0 & 8) == 0 && hito_[i].TM_ZNUM == -1 && hito_[i].HITO_NUM == 1000 + param) return i;
-		}
-		return -1;
+		return param > 0 && deru(param) && (hito_[param].FLG0 & 8) == 0 ? param : -1;
 	}
 
 }
