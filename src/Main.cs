@@ -1144,9 +1144,10 @@ public class Main : MonoBehaviour
 		return kyori(x1, y1, x2, y2) <= len;
 	}
 
+	// A shot at x, y meets the body of sizeX x sizeY tiles at tx, ty, the reach widened by rate.
 	public bool Headon_m(float x, float y, int tx, int ty, float rate, int sizeX, int sizeY)
 	{
-		throw new System.NotImplementedException();
+		return System.Math.Abs(x - tx - sizeX / 2f) * 2 < sizeX + rate && System.Math.Abs(y - ty - sizeY / 2f) * 2 < sizeY + rate;
 	}
 
 	// Allies that may be called as reinforcements: 1 once their join is made.
