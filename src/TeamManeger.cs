@@ -244,10 +244,12 @@ public class TeamManeger : MonoBehaviour
 			} else {
 				x = (int)hito_[boss].f_X + Formation_X(form, pos - 1);
 				y = (int)hito_[boss].f_Y + Formation_Y(form, pos - 1);
-				if (x < fqmain.MAP_XS || y < fqmain.MAP_YS || x > fqmain.MAP_XE - 2 || y > fqmain.MAP_YE - 2
-					|| grand.map_hani_atari(x, y + 1, 2, 1)) {
-					fl = -1; x = (int)hito_[boss].f_X - 6; y = (int)hito_[boss].f_Y - 6;
+				// A place of the formation off the map, in a wall or taken: a free tile in the box around it.
+				for (int k = 0; k < 12 * 12 && !aki(x, y); k++) {
+					x = (int)hito_[boss].f_X + Formation_X(form, pos - 1) + k % 12 - 6;
+					y = (int)hito_[boss].f_Y + Formation_Y(form, pos - 1) + k / 12 - 6;
 				}
+				if (!aki(x, y)) { x = (int)hito_[boss].f_X; y = (int)hito_[boss].f_Y; }
 			}
 			int n = hito_set(chn, s, hm, pos, boss, fl, x, y, x + 12, y + 12, my == 1 ? 0 : 1, my == 1 ? 2 : 0, zt, dir, 0, 0, 0);
 			if (n < 0) break;
@@ -259,6 +261,12 @@ public class TeamManeger : MonoBehaviour
 			NINZU[s]++;
 		}
 		return s;
+	}
+
+	bool aki(int x, int y)
+	{
+		return x >= fqmain.MAP_XS && y >= fqmain.MAP_YS && x <= fqmain.MAP_XE - 2 && y <= fqmain.MAP_YE - 2
+			&& !grand.map_hani_atari(x, y + 1, 2, 1) && hito_kasanari_check(-1, x, y, 2, 0) < 0;
 	}
 
 	// Every team on the current map that is not on the field yet appears: the player's team
