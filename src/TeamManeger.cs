@@ -317,6 +317,10 @@ public class TeamManeger : MonoBehaviour
 			else if (TEKI_CNT[t] > 0 && --TEKI_CNT[t] == 0) TEKI[t] &= ~0xc0;
 			TEKI[t] &= ~0x38;
 		}
+		// Control falls back to the leader when the controlled member is gone.
+		int ct = fqmain.Control_Team;
+		if (!fqmain.b_EventData && ct >= 0 && ct < TEAM_SUU && !sonzai_chk(fqmain.Control_Hito) && sonzai_chk(LEADER[ct])
+			&& (fqmain.Control_Hito < 0 || (hito_[fqmain.Control_Hito].FLG0 & 8) != 0)) fqmain.Control_Hito = LEADER[ct];
 		if (fqmain.MT_KaijyoCont > 0 && fqmain.MT_KaijyoTeam >= 0 && fqmain.MT_KaijyoTeam < TEAM_SUU) {
 			TEKI[fqmain.MT_KaijyoTeam] = 0;
 			TEKI_CNT[fqmain.MT_KaijyoTeam] = 0;
