@@ -953,7 +953,7 @@ public class TeamManeger : MonoBehaviour
 	}
 
 	// The controlled leader at the top (dir 0) or bottom (dir 2) edge: asks whether to leave,
-	// when that side leads somewhere.
+	// when that side leads somewhere; the cursor starts on no (1) when the team walks back.
 	public void MyTeam_MapOut(int which, int dir)
 	{
 		if (fqmain.i_Pouse != fqmain.Pouse_off || fqmain.b_EventData) return;
@@ -980,7 +980,7 @@ public class TeamManeger : MonoBehaviour
 		return datatb.MAPJTAB_GET(m + 1) != 0 || datatb.MAPJTAB_GET(m + 3) != 0;
 	}
 
-	// The nuke: every unit not of the shooters' sides within 12 tiles loses half its life, or
+	// The nuke: every unit within 12 tiles, whatever its side, loses half its life, or
 	// all of it close by.
 	public void nova_damege(float f_X, float f_Y)
 	{
