@@ -2115,6 +2115,7 @@ public class Main : MonoBehaviour
 		CASIMOTOHOSEI = 8;
 		g_MapScrlYoff = CASIMOTOHOSEI;
 		g_MapScrlStep = DRAW_SCR_Y / 6;
+		status.IconResize();
 	}
 
 	public void SE_IconON()
