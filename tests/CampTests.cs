@@ -155,4 +155,33 @@ public class CampTests
 		Assert.True(m.isPurchasDone);
 		Assert.Equal(93, m.camp_state);
 	}
+
+	// Team 0 leaves map 152 for map 0 (enemy team 16 is there) by the world map (GameStep 70).
+	int Travel()
+	{
+		m.NextMapNum = 0;
+		m.GameStep = 70;
+		m.FQ_Main();
+		float f = 2f;
+		for (int i = 0; i < 200 && (m.GameStep == 71 || m.GameStep == 72); i++) {
+			Assert.True(m.f_ZentaizuMove <= f);
+			f = m.f_ZentaizuMove;
+			m.FQ_Main();
+		}
+		return m.GameStep;
+	}
+
+	[Fact]
+	public void WorldMapTravelEndsInDeployOrInTheAttackSelect()
+	{
+		Scene1();
+		Assert.Equal(75, Travel());
+		Assert.Equal(0, m.Get_grbuf(0, tm.TM_MAP));
+		Assert.False(m.isAllMapSenyou);
+		m.Set_grbuf(3, tm.TM_MAP, 0);
+		Assert.Equal(73, Travel());
+		Assert.Equal(0, m.MapNum);
+		Assert.True(m.isAllMap);
+	}
+
 }
