@@ -10,7 +10,6 @@ public class EndingsTests
 {
 	Runner r;
 	Main m;
-	FQWEB w;
 	Camp c;
 	TeamManeger t;
 
@@ -23,7 +22,6 @@ public class EndingsTests
 		r.Frame();
 		GameObject mc = GameObject.Find("MainCamera");
 		m = mc.GetComponent<Main>();
-		w = mc.GetComponent<FQWEB>();
 		c = mc.GetComponent<Camp>();
 		t = mc.GetComponent<TeamManeger>();
 		m.GameInitStep = m.Camp_Start = m.EventData_Start = m.Suuji_Start = m.YaManeger_Start = 1;
@@ -62,10 +60,11 @@ public class EndingsTests
 		Run(80);
 		Assert.Equal(81, m.GameStep);
 		Assert.Equal(62, m.camp_state);
+		Assert.True(Shows("yarinaosi"));
 		Choose(2);
 		Run(2);
 		Assert.Equal(82, m.GameStep);
-		Assert.Equal("endgrph", w.EndBmp.name);
+		Assert.True(Shows("endgrph"));
 		Tap();
 		Assert.Equal(82, m.GameStep);
 		Run(60);
@@ -126,7 +125,7 @@ public class EndingsTests
 		Assert.Contains(Engine.screen, d => d.texture == "magic");
 		Run(101);
 		Assert.Equal(103, m.GameStep);
-		Assert.Equal("endgrph2", w.EndBmp.name);
+		Assert.True(Shows("endgrph2"));
 		Run(500);
 		Assert.Contains(Engine.log, l => l.Contains("MOVIE Fq1End.mp4"));
 		Assert.Equal(105, m.GameStep);
