@@ -379,7 +379,7 @@ public class Main : MonoBehaviour
 	public int SERIFLIM_LEFT;
 	public int SERIFLIM_RIGHT;
 	public int SERIFLIM_UP;
-	public int SET_GAMELEVEL = 1990;
+	public int SET_GAMELEVEL = 2040;
 	public int SITA_STATE_HYOUJI;
 	public int SITA_STATE_Y_PARA_TATE;
 	public int SITA_STATE_YL;
@@ -423,10 +423,11 @@ public class Main : MonoBehaviour
 		Screen_Hito = -1;
 	}
 
-	// A scene starts from its first pair, with the map's dialogue.
+	// A scene starts from its first pair, with no bubble left open and with the map's dialogue.
 	public void AUTOEVENT_StartInit()
 	{
 		u_EventCount = 0;
+		MT_MessageCont = 0;
 		eventdata.Auto_Event_ParaReset();
 		Serif_Set();
 	}
@@ -628,11 +629,7 @@ public class Main : MonoBehaviour
 		Sys_fpsCount++;
 		if ((Sys_Count1 & 3) == 0) {
 			Sys_Count2++;
-			if (MT_KeikokuCont > 0 && --MT_KeikokuCont == 0) MT_KeikokuY = 0;
-			if (MT_ItemGetCont > 0) MT_ItemGetCont--;
-			if (MT_PointGetCont > 0) MT_PointGetCont--;
 		}
-		if (MT_KaijyoCont > 0) MT_KaijyoCont--;
 		if (!isSikouStop) {
 			team.update_team();
 			ya.update_tama();
@@ -842,7 +839,8 @@ public class Main : MonoBehaviour
 					Message_Close();
 				}
 			}
-			return true;
+			// A notice of a map or of a death (9000 up) leaves the scene running.
+			return MT_MessageNum > 0 && MT_MessageNum < 9000;
 		}
 		return false;
 	}
@@ -2118,6 +2116,7 @@ public class Main : MonoBehaviour
 		CASIMOTOHOSEI = 8;
 		g_MapScrlYoff = CASIMOTOHOSEI;
 		g_MapScrlStep = DRAW_SCR_Y / 6;
+		status.IconResize();
 	}
 
 	public void SE_IconON()
