@@ -1040,6 +1040,8 @@ public class Main : MonoBehaviour
 		i_Pouse = Pouse_off;
 		Fqweb.meteo_step = 0;
 		Fqweb.umaru_step = 0;
+		// The end image (drawn from step 82 on) comes once the screen is dark, not an earlier defeat's.
+		Fqweb.EndBmp = null;
 		Paint_count = 0;
 		End_Next(101);
 	}

@@ -118,8 +118,11 @@ public class EndingsTests
 	public void EndingDarkensShowsEndImagePlaysMovieAndClosingText()
 	{
 		Build(40);
+		m.gameObject.GetComponent<FQWEB>().End_graphicload(0);
 		m.Ending_Start();
 		Assert.Equal(101, m.GameStep);
+		r.Frame();
+		Assert.False(Shows("endgrph"));
 		for (int i = 0; i < 400 && m.GameStep == 101; i++) r.Frame();
 		Assert.Equal(102, m.GameStep);
 		Assert.Contains(Engine.screen, d => d.texture == "magic");
