@@ -6,11 +6,13 @@ using UnityEngine.StandIn;
 using Xunit;
 
 [Collection("engine")]
-public class EndingsTests
+public class EndingsTests : System.IDisposable
 {
+	// Each test keeps its saves in a file of its own, and the next test gets the place it had.
+	readonly string prefs0 = Engine.prefsPath, prefs = Path.Combine(Path.GetTempPath(), "endings" + System.Guid.NewGuid() + ".json");
+
 	Runner r;
 	Main m;
-	FQWEB w;
 	Camp c;
 	TeamManeger t;
 
@@ -18,17 +20,22 @@ public class EndingsTests
 	void Build(int step)
 	{
 		r = new Runner(new StringWriter());
-		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "endings" + System.Guid.NewGuid() + ".json");
+		Engine.prefsPath = prefs;
 		r.EnterID("alice", "secret");
 		r.Frame();
 		GameObject mc = GameObject.Find("MainCamera");
 		m = mc.GetComponent<Main>();
-		w = mc.GetComponent<FQWEB>();
 		c = mc.GetComponent<Camp>();
 		t = mc.GetComponent<TeamManeger>();
 		m.GameInitStep = m.Camp_Start = m.EventData_Start = m.Suuji_Start = m.YaManeger_Start = 1;
 		m.GameMode = 3;
 		m.GameStep = step;
+	}
+
+	public void Dispose()
+	{
+		File.Delete(prefs);
+		Engine.prefsPath = prefs0;
 	}
 
 	void Run(int n) { for (int i = 0; i < n; i++) r.Frame(); }
@@ -62,10 +69,11 @@ public class EndingsTests
 		Run(80);
 		Assert.Equal(81, m.GameStep);
 		Assert.Equal(62, m.camp_state);
+		Assert.True(Shows("yarinaosi"));
 		Choose(2);
 		Run(2);
 		Assert.Equal(82, m.GameStep);
-		Assert.Equal("endgrph", w.EndBmp.name);
+		Assert.True(Shows("endgrph"));
 		Tap();
 		Assert.Equal(82, m.GameStep);
 		Run(60);
@@ -119,14 +127,17 @@ public class EndingsTests
 	public void EndingDarkensShowsEndImagePlaysMovieAndClosingText()
 	{
 		Build(40);
+		m.gameObject.GetComponent<FQWEB>().End_graphicload(0);
 		m.Ending_Start();
 		Assert.Equal(101, m.GameStep);
+		r.Frame();
+		Assert.False(Shows("endgrph"));
 		for (int i = 0; i < 400 && m.GameStep == 101; i++) r.Frame();
 		Assert.Equal(102, m.GameStep);
 		Assert.Contains(Engine.screen, d => d.texture == "magic");
 		Run(101);
 		Assert.Equal(103, m.GameStep);
-		Assert.Equal("endgrph2", w.EndBmp.name);
+		Assert.True(Shows("endgrph2"));
 		Run(500);
 		Assert.Contains(Engine.log, l => l.Contains("MOVIE Fq1End.mp4"));
 		Assert.Equal(105, m.GameStep);
