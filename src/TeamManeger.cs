@@ -217,7 +217,8 @@ public class TeamManeger : MonoBehaviour
 		for (int t = 0; t < TEAM_SUU; t++) if (TM_GRTEAM[t] == zt && NINZU[t] > 0) return t;
 		int s = team_slot(zt);
 		if (s < 0) return -1;
-		int my = zt < fqmain.MYTEAMMAX || zt == fqmain.NowMyTeam ? 1 : 0;
+		// The controlled squad's camp (the player's squads, or the enemy's in the opening) is side 0.
+		int my = (zt < fqmain.MYTEAMMAX) == (fqmain.NowMyTeam < fqmain.MYTEAMMAX) ? 1 : 0;
 		int lx = fqmain.Get_grbuf(zt, TM_LEADX) + (fqmain.Get_grbuf(zt, TM_LEADX + 1) << 8);
 		int ly = fqmain.Get_grbuf(zt, TM_LEADY) + (fqmain.Get_grbuf(zt, TM_LEADY + 1) << 8);
 		// Codes 2 and 1 (with Y 0) bring the team in at the top or the bottom edge; a start set by
