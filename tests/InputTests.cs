@@ -11,6 +11,7 @@ public class InputTests
 	// Scene1 built as the start builds it, on the field (GameStep 40) of the 960x640 screen.
 	static Main Scene()
 	{
+		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "fq-input-" + System.Guid.NewGuid() + ".json");
 		Runner r = new Runner(new StringWriter());
 		r.EnterID("alice", "secret");
 		r.Frame();
