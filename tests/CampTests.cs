@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.Reflection;
+using FQStart;
+using PrivifenFQ1Project;
+using StoreStandIn;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+[Collection("engine")]
+public class CampTests
+{
+	Main m;
+	TeamManeger tm;
+	Camp c;
+	Status st;
+
+	// Scene1 started as the example starts it, on the new game's data: team 0 (persons 12-16,
+	// pack 1x3 2x1 3x2), team 3 (17-20), team 9 (24-28, pack 1x2 3x1).
+	void Scene1()
+	{
+		Runner r = new Runner(new StringWriter());
+		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "camp" + Guid.NewGuid() + ".json");
+		r.EnterID("alice", "secret");
+		r.Frame();
+		GameObject mc = GameObject.Find("MainCamera");
+		m = mc.GetComponent<Main>();
+		tm = mc.GetComponent<TeamManeger>();
+		c = mc.GetComponent<Camp>();
+		st = mc.GetComponent<Status>();
+	}
+
+	void Call(string name, params object[] a)
+	{
+		typeof(Camp).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, a);
+	}
+
+	// An answer (row 0 yes, 1 no) of the Y/N panel of camp_state, chosen with the keys.
+	void Yes(int state, int row = 0)
+	{
+		m.camp_state = state;
+		m.b_YN_MODE = true;
+		m.y_corsor = row;
+		m.b_KeyPressd = m.Bottan_L = true;
+		m.MouseBK = false;
+		m.MouseX = m.MouseY = -9999;
+		m.Control_Key = -1;
+		Call("message_draw");
+	}
+
+	[Fact]
+	public void SwapExchangesTwoSoldiersBetweenSquads()
+	{
+		Scene1();
+		m.member_swap(13, 0, 18, 3, 0);
+		Assert.Equal(18, m.Get_grbuf_mannum(0, 1));
+		Assert.Equal(13, m.Get_grbuf_mannum(3, 1));
+		m.member_swap(14, 0, -1, 3, 0);
+		Assert.Equal(4, m.Get_grbuf(0, tm.TM_NINZU));
+		Assert.Equal(15, m.Get_grbuf_mannum(0, 2));
+		Assert.Equal(14, m.Get_grbuf_mannum(3, 4));
+	}
+
+	[Fact]
+	public void LeaderLeavingAsksFirstAndAnEmptiedSquadHandsOnItsPack()
+	{
+		Scene1();
+		Assert.True(m.make_newteam(16, 0));
+		Assert.Equal(16, m.Get_grbuf_mannum(1, 0));
+		Assert.Equal(152, m.Get_grbuf(1, tm.TM_MAP));
+		m.item_set(1, 55, 2, true);
+		m.member_swap(16, 1, -1, 0, 0);
+		Assert.Equal(22, m.camp_state);
+		Assert.Equal(1, m.Get_grbuf(1, tm.TM_NINZU));
+		m.member_swap(m.wk_hito1, m.wk_team1, m.wk_hito2, m.wk_team2, 1);
+		Assert.Equal(0, m.Get_grbuf(1, tm.TM_NINZU));
+		Assert.Equal(16, m.Get_grbuf_mannum(0, 4));
+		Assert.Equal(2, m.item_id_check(0, 55));
+		Assert.Equal(0, m.item_id_check(1, 55));
+	}
+
+	[Fact]
+	public void PacksTradeOneForOneAndAFullPackTakesNothing()
+	{
+		Scene1();
+		m.itempack_koukan(0, 3, 9, 1);
+		Assert.Equal(4, m.item_id_check(0, 1));
+		Assert.Equal(1, m.item_id_check(0, 3));
+		Assert.Equal(1, m.item_id_check(9, 1));
+		Assert.Equal(2, m.item_id_check(9, 3));
+		Assert.Equal(0, m.item_dec(0, 3, 1));
+		Assert.Equal(2, m.item_check(0, 1));
+		for (int i = 1; i <= 80; i++) m.item_set(5, i, (i == 2) ? 255 : 1, true);
+		m.itempack_tuika(0, 2, 5);
+		Assert.Equal(1, m.item_id_check(0, 2));
+	}
+
+	[Fact]
+	public void PointExchangeCostsTheItemsPointsAndNoGivesNothing()
+	{
+		Scene1();
+		if (st.Item_Mrk == null) {
+			st.Item_Mrk = new int[(st.ITEMMAX + 1) * 12];
+			st.ITEMNAME = new string[st.ITEMMAX + 1];
+			Array.Fill(st.ITEMNAME, "品");
+		}
+		st.Item_Mrk[54 * 12 + 11] = 30;
+		m.g_iAdsPoint = 50;
+		m.g_iKoukanPoint = 5;
+		m.MT_ItemGetNum = 54;
+		Yes(91);
+		Assert.Equal(20, m.g_iAdsPoint);
+		Assert.Equal(35, m.g_iKoukanPoint);
+		Assert.Equal(1, m.item_id_check(m.NowMyTeam, 54));
+		Assert.Equal(0, m.camp_state);
+		m.MT_ItemGetNum = 54;
+		Yes(91, 1);
+		Assert.Equal(20, m.g_iAdsPoint);
+		Assert.Equal(95, m.camp_state);
+	}
+
+	[Fact]
+	public void CampSaveGoesToItsOwnSlotAndLoadsBack()
+	{
+		Scene1();
+		m.member_swap(12, 0, 13, 0, 0);
+		Yes(64);
+		Assert.Equal(43, m.MT_KeikokuNum);
+		Assert.True(PlayerPrefs.HasKey("Fq1s_data"));
+		m.member_swap(12, 0, 13, 0, 0);
+		Assert.True(m.gameObject.GetComponent<FQWEB>().ParaLoad_sub("Fq1s_data", "Fq2s_data", false));
+		Assert.Equal(13, m.Get_grbuf_mannum(0, 0));
+		Assert.True(m.gameObject.GetComponent<FQWEB>().ParaLoad_sub("Fq1data", "Fq2data", false));
+		Assert.Equal(12, m.Get_grbuf_mannum(0, 0));
+	}
+
+	[Fact]
+	public void PurchaseIsRefusedUnpaidAndOnlyAPaidAnswerGivesPoints()
+	{
+		Scene1();
+		Purchaser p = m.gameObject.GetComponent<Purchaser>();
+		Assert.Equal(1, m.MT_PurchasInit);
+		m.g_iAdsPoint = 5;
+		m.MT_PurchasNum = 1;
+		Yes(92);
+		Assert.Equal(5, m.g_iAdsPoint);
+		Assert.False(m.isPurchasDone);
+		Assert.Equal(-1, m.MT_PurchasNum);
+		Assert.Equal(55, m.MT_KeikokuNum);
+		Store.PayNext();
+		m.MT_PurchasNum = 1;
+		Yes(92);
+		Assert.Equal(505, m.g_iAdsPoint);
+		Assert.True(m.isPurchasDone);
+		Assert.Equal(93, m.camp_state);
+	}
+
+	// Team 0 leaves map 152 for map 0 (enemy team 16 is there) by the world map (GameStep 70).
+	int Travel()
+	{
+		m.NextMapNum = 0;
+		m.GameStep = 70;
+		m.FQ_Main();
+		float f = 2f;
+		for (int i = 0; i < 200 && (m.GameStep == 71 || m.GameStep == 72); i++) {
+			Assert.True(m.f_ZentaizuMove <= f);
+			f = m.f_ZentaizuMove;
+			m.FQ_Main();
+		}
+		return m.GameStep;
+	}
+
+	[Fact]
+	public void WorldMapTravelEndsInDeployOrInTheAttackSelect()
+	{
+		Scene1();
+		Assert.Equal(75, Travel());
+		Assert.Equal(0, m.Get_grbuf(0, tm.TM_MAP));
+		Assert.False(m.isAllMapSenyou);
+		m.Set_grbuf(3, tm.TM_MAP, 0);
+		Assert.Equal(73, Travel());
+		Assert.Equal(0, m.MapNum);
+		Assert.True(m.isAllMap);
+	}
+
+}
