@@ -1252,7 +1252,7 @@ public class Main : MonoBehaviour
 		} else if (Icon_Hit(st.ic_book, y)) {
 			Pouse_Set(Pouse_BOOK);
 		} else if (Icon_Hit(st.ic_leader, y)) {
-			if (team.LEADER[team.MyStartTeam] < 0) { return false; }
+			if (team.MyStartTeam < 0 || team.LEADER[team.MyStartTeam] < 0) { return false; }
 			Control_Hito = team.LEADER[team.MyStartTeam];
 		} else if (Icon_Hit(st.ic_magic, y) && Control_Hito >= 0 && (team.hito_[Control_Hito].CTOK & 4096) != 0) {
 			Pouse_Set(Pouse_MAGIC);
