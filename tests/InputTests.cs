@@ -8,7 +8,8 @@ using Xunit;
 [Collection("engine")]
 public class InputTests
 {
-	// Scene1 built as the start builds it, on the field (GameStep 40) of the 960x640 screen.
+	// Scene1 started as the start starts it, put on the field (GameStep 40, the opening over) of the
+	// 960x640 screen.
 	static Main Scene()
 	{
 		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "fq-input-" + System.Guid.NewGuid() + ".json");
@@ -19,7 +20,7 @@ public class InputTests
 		m.Screen_ParaSet(true);
 		m.GameStep = 40;
 		m.GameMode = 3;
-		m.CommandCode = new int[8];
+		m.b_OpenEvent = m.b_OutOfMouse = m.b_AutoMode = false;
 		return m;
 	}
 
