@@ -1297,7 +1297,7 @@ public class Main : MonoBehaviour
 		} else if (i_Pouse == Pouse_off || Menu_Mode()) {
 			i_Pouse = p;
 			corsor_keypos = 0;
-			MANUAL_NUM = 0;
+			Manual_Back();
 		}
 	}
 
@@ -1514,6 +1514,7 @@ public class Main : MonoBehaviour
 		} else if (c >= 0 && (c == Control_Key || Control_Key < 0)) {
 			Control_Key = -1;
 			b_KeyPressd = false;
+			if (c == 6) { b_ItemKeyOn = false; }
 		}
 	}
 
