@@ -516,9 +516,13 @@ public class Main : MonoBehaviour
 		return b;
 	}
 
+	// Debug only (test_debug_disp): every enemy on the map falls. The fixed-key toggle calls it.
 	public void debug_tekizenmetu()
 	{
-		throw new System.NotImplementedException();
+		if (!test_debug_disp) { return; }
+		for (int i = 0; i < team.Total_Hito; i++) {
+			if (team.sonzai_chk(i) && team.hito_[i].ZOKUA == 0) { team.dead(i, -1); }
+		}
 	}
 
 	// "Yes" to a bubble of code 6 (dwarves) or 7 (centaurs): they join as units do, remembered.

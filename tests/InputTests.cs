@@ -249,8 +249,12 @@ public class InputTests
 			Assert.False(m.b_FireKeyOn);
 			Tap(m, st.ic_nige + 24, st.ic_y2 + 24);
 			Assert.Equal(2, m.CommandCode[m.Control_Team]);
-			m.b_USE_KOTEIKEY = true;
-			m.change_underbar();
+			FQWEB w = m.gameObject.GetComponent<FQWEB>();
+			Send(m, EventType.MouseDown, w.SCREEN_X / 2, w.SCREEN_Y - 8);
+			Send(m, EventType.Repaint, w.SCREEN_X / 2, w.SCREEN_Y - 8);
+			st.TateComIcon();
+			Send(m, EventType.MouseUp, w.SCREEN_X / 2, w.SCREEN_Y - 8);
+			Assert.True(m.b_USE_KOTEIKEY);
 			Send(m, EventType.MouseDown, st.croskey_kotei_x + 64, st.croskey_kotei_y + 10);
 			Assert.True(m.isKoteiKey);
 			Assert.Equal(0, m.g_iCrossKeyIn);
