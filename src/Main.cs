@@ -516,12 +516,12 @@ public class Main : MonoBehaviour
 		return b;
 	}
 
-	// Debug only (test_debug_disp): every unit against the controlled unit's side falls.
+	// Debug only (test_debug_disp): every enemy on the map falls. The fixed-key toggle calls it.
 	public void debug_tekizenmetu()
 	{
-		if (!test_debug_disp || !team.sonzai_chk(Control_Hito)) return;
+		if (!test_debug_disp) { return; }
 		for (int i = 0; i < team.Total_Hito; i++) {
-			if (team.sonzai_chk(i) && team.hito_[i].ZOKUA == team.hito_[Control_Hito].ZOKUJ) team.dead(i, -1);
+			if (team.sonzai_chk(i) && team.hito_[i].ZOKUA == 0) { team.dead(i, -1); }
 		}
 	}
 
@@ -1255,7 +1255,7 @@ public class Main : MonoBehaviour
 		} else if (Icon_Hit(st.ic_book, y)) {
 			Pouse_Set(Pouse_BOOK);
 		} else if (Icon_Hit(st.ic_leader, y)) {
-			if (team.LEADER[team.MyStartTeam] < 0) { return false; }
+			if (team.MyStartTeam < 0 || team.LEADER[team.MyStartTeam] < 0) { return false; }
 			Control_Hito = team.LEADER[team.MyStartTeam];
 		} else if (Icon_Hit(st.ic_magic, y) && Control_Hito >= 0 && (team.hito_[Control_Hito].CTOK & 4096) != 0) {
 			Pouse_Set(Pouse_MAGIC);
@@ -1300,7 +1300,7 @@ public class Main : MonoBehaviour
 		} else if (i_Pouse == Pouse_off || Menu_Mode()) {
 			i_Pouse = p;
 			corsor_keypos = 0;
-			MANUAL_NUM = 0;
+			Manual_Back();
 		}
 	}
 
@@ -1517,6 +1517,7 @@ public class Main : MonoBehaviour
 		} else if (c >= 0 && (c == Control_Key || Control_Key < 0)) {
 			Control_Key = -1;
 			b_KeyPressd = false;
+			if (c == 6) { b_ItemKeyOn = false; }
 		}
 	}
 
