@@ -12,13 +12,19 @@ public class FaultsTests
 	const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
 	// Units and shots keep their managers in statics filled only while null; a new scene refills them.
-	static GameObject Scene1()
+	// start: a new game is started from the ID entry and runs its first frames.
+	static GameObject Scene1(bool start = false)
 	{
 		foreach (System.Type t in new[] { typeof(Tama), typeof(Gocha) })
 			foreach (FieldInfo f in t.GetFields(Any))
 				if (f.IsStatic && !f.IsLiteral && typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
-		new Runner(TextWriter.Null);
-		Engine.LoadScene("Scene1");
+		Runner r = new Runner(TextWriter.Null);
+		if (start) {
+			Engine.prefsPath = Path.Combine(Path.GetTempPath(), "fq-faults-prefs.json");
+			File.Delete(Engine.prefsPath);
+			r.EnterID("alice", "secret");
+			r.Run(6);
+		} else Engine.LoadScene("Scene1");
 		GameObject cam = GameObject.Find("MainCamera");
 		Status.fqmain = cam.GetComponent<Main>();
 		Status.Fqweb = cam.GetComponent<FQWEB>();
@@ -67,19 +73,24 @@ public class FaultsTests
 		Assert.Equal(new[] { -1, -1 }, new[] { aite, dir });
 	}
 
-	[Fact(Skip = "needs CharaData.HMBUF_GET, HITO_PARA_GET, Main.Get_hpara, Get_hparaW, isHonpen and TeamManeger.MyTeam_MapOut (issue 6)")]
+	[Fact]
 	public void LeaderTakesPositionZeroAndLeavesTheMapAtItsEdge()
 	{
-		Main m = Scene1().GetComponent<Main>();
-		Gocha g = new GameObject("hito").AddComponent<Gocha>();
-		g.initialize(0, 1, 0, 0, 0, 0, 0, 0, 0, 20, 20, 0, 0, 0, 0, 0, 0, 0, 0);
+		GameObject cam = Scene1(true);
+		Main m = cam.GetComponent<Main>();
+		TeamManeger team = cam.GetComponent<TeamManeger>();
+		// The head of the player's team placed at the map's top edge, as team_dasu places it.
+		Gocha g = team.hito_[team.hito_set(1, team.MyStartTeam, 12, 0, -1, 0, m.MAP_XS + 4, m.MAP_YS,
+			m.MAP_XS + 16, m.MAP_YS + 12, 0, 2, m.NowMyTeam, 0, 0, 0, 0)];
 		Assert.Equal(0, g.TM_POS1);
-		// Pushing the top edge (update_hito's last check) asks the team to leave: the exit prompt opens.
+		// Pushing a top edge that leads somewhere (update_hito's last check) opens the exit prompt.
+		m.MapOutCheck[0] = 1;
 		typeof(Gocha).GetMethod("map_limmit", Any).Invoke(g, new object[] { 0 });
 		Assert.Equal(5, m.i_Pouse);
+		File.Delete(Engine.prefsPath);
 	}
 
-	[Fact(Skip = "needs DataTable.Get_point_koukan_item (data part)")]
+	[Fact]
 	public void PointCatalogueListsEveryEntry()
 	{
 		GameObject cam = Scene1();
