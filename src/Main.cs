@@ -379,7 +379,7 @@ public class Main : MonoBehaviour
 	public int SERIFLIM_LEFT;
 	public int SERIFLIM_RIGHT;
 	public int SERIFLIM_UP;
-	public int SET_GAMELEVEL = 1990;
+	public int SET_GAMELEVEL = 2040;
 	public int SITA_STATE_HYOUJI;
 	public int SITA_STATE_Y_PARA_TATE;
 	public int SITA_STATE_YL;
@@ -423,10 +423,11 @@ public class Main : MonoBehaviour
 		Screen_Hito = -1;
 	}
 
-	// A scene starts from its first pair, with the map's dialogue.
+	// A scene starts from its first pair, with no bubble left open and with the map's dialogue.
 	public void AUTOEVENT_StartInit()
 	{
 		u_EventCount = 0;
+		MT_MessageCont = 0;
 		eventdata.Auto_Event_ParaReset();
 		Serif_Set();
 	}
@@ -628,11 +629,7 @@ public class Main : MonoBehaviour
 		Sys_fpsCount++;
 		if ((Sys_Count1 & 3) == 0) {
 			Sys_Count2++;
-			if (MT_KeikokuCont > 0 && --MT_KeikokuCont == 0) MT_KeikokuY = 0;
-			if (MT_ItemGetCont > 0) MT_ItemGetCont--;
-			if (MT_PointGetCont > 0) MT_PointGetCont--;
 		}
-		if (MT_KaijyoCont > 0) MT_KaijyoCont--;
 		if (!isSikouStop) {
 			team.update_team();
 			ya.update_tama();
@@ -648,6 +645,7 @@ public class Main : MonoBehaviour
 	{
 		int k = team.senkyou();
 		if (k > 0) Debug.Log("Map " + MapNum + " won");
+		if (k > 0 && MapNum == 145 && ItemBuffa_Check(1856)) Ending_Start();
 		if (k >= 0) return;
 		team.Team_Back(NowMyTeam, team.MyStartTeam);
 		int t = 0;
@@ -841,7 +839,8 @@ public class Main : MonoBehaviour
 					Message_Close();
 				}
 			}
-			return true;
+			// A notice of a map or of a death (9000 up) leaves the scene running.
+			return MT_MessageNum > 0 && MT_MessageNum < 9000;
 		}
 		return false;
 	}
@@ -965,6 +964,7 @@ public class Main : MonoBehaviour
 		CheckTekiTeam();
 		isAllMap = false;
 		i_Pouse = Pouse_off;
+		camp_state = 0;
 		GameStep = 0;
 	}
 
@@ -984,7 +984,8 @@ public class Main : MonoBehaviour
 			camp_state = 62;
 			i_YN = 0;
 			y_corsor = isHonpen() ? 1 : 0;
-			MouseBK = true;
+			// A press held from the battle does not choose.
+			MouseBK = Bottan_L;
 			End_Next(81);
 			break;
 		case 81:
@@ -1039,6 +1040,8 @@ public class Main : MonoBehaviour
 		i_Pouse = Pouse_off;
 		Fqweb.meteo_step = 0;
 		Fqweb.umaru_step = 0;
+		// The end image (drawn from step 82 on) comes once the screen is dark, not an earlier defeat's.
+		Fqweb.EndBmp = null;
 		Paint_count = 0;
 		End_Next(101);
 	}
@@ -1048,9 +1051,9 @@ public class Main : MonoBehaviour
 	// grown record.
 	void Jyosyou_Kekka(byte[] jyo)
 	{
+		int[] w = { team.Hp_GETTW, team.Hp_GETT, team.Hp_GETMW, team.Hp_GETM };
 		for (int h = 0; h < PHITOMAX; h++) {
 			int ad = GRADMAX + h * 32;
-			int[] w = { team.Hp_GETTW, team.Hp_GETT, team.Hp_GETMW, team.Hp_GETM };
 			for (int i = 0; i < 4; i += 2) {
 				int n = System.Math.Min(Get_hparaW(h, w[i]) + jyo[ad + w[i + 1]], 0xffff);
 				Set_hpara(h, w[i], n & 0xff);
@@ -2115,6 +2118,7 @@ public class Main : MonoBehaviour
 		CASIMOTOHOSEI = 8;
 		g_MapScrlYoff = CASIMOTOHOSEI;
 		g_MapScrlStep = DRAW_SCR_Y / 6;
+		status.IconResize();
 	}
 
 	public void SE_IconON()
