@@ -49,7 +49,7 @@ public class FaultsTests
 		Assert.Equal(new[] { row + 16, row + 32, row + 32 }, new[] { s.ic_y2, s.ic_item_y, s.ic_fire_y });
 	}
 
-	[Fact(Skip = "needs Main.get_item_YD, get_item_MD, random and Headon_m (Main part)")]
+	[Fact(Skip = "needs Main.Headon_m (issue 6)")]
 	public void DefenceCountsOnceAgainstSeveralShotsAndOnlyTheHitterIsNamed()
 	{
 		GameObject cam = Scene1();
