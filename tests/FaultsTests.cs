@@ -25,10 +25,7 @@ public class FaultsTests
 			r.EnterID("alice", "secret");
 			r.Run(6);
 		} else Engine.LoadScene("Scene1");
-		GameObject cam = GameObject.Find("MainCamera");
-		Status.fqmain = cam.GetComponent<Main>();
-		Status.Fqweb = cam.GetComponent<FQWEB>();
-		return cam;
+		return GameObject.Find("MainCamera");
 	}
 
 	[Fact]
@@ -99,7 +96,6 @@ public class FaultsTests
 		DataTable d = cam.GetComponent<DataTable>();
 		Main m = cam.GetComponent<Main>();
 		m.MapNum = 1;
-		m.MAP_HEYA = 60;
 		s.ITEMMAX = 99;
 		s.Item_Mrk = new int[100 * 12];
 		for (int i = 1; i < 100; i++) s.Item_Mrk[i * 12 + 11] = 10;
