@@ -12,20 +12,12 @@ public class TeamTests
 	TeamManeger t;
 
 	// Units and shots keep their managers in statics filled once; a new scene needs them empty.
-	static void Statics()
-	{
-		foreach (System.Type ty in new[] { typeof(Gocha), typeof(Tama) })
-			foreach (var f in ty.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.FieldType.IsValueType) f.SetValue(null, null);
-	}
-
 	// The game started as the example starts it, twice (the first start writes the save that the
 	// second continues), on the field (GameStep 40) of the saved map.
 	void Field()
 	{
 		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "fq-team-" + System.Guid.NewGuid() + ".json");
 		for (int k = 0; k < 2; k++) {
-			Statics();
 			r = new Runner(new StringWriter());
 			r.EnterID("alice", "secret");
 			r.LoadScript("60 tap 480 320");
