@@ -324,7 +324,7 @@ public class Main : MonoBehaviour
 	public int CASIMOTOHOSEI;
 	public int CHEIS_SXL;
 	public int CHEIS_SYL;
-	public int DEAD_MOTION;
+	public int DEAD_MOTION = 16;
 	public int DRAW_ALLTEAM_XL;
 	public int DRAW_SCR_X;
 	public int DRAW_SCR_Y;
@@ -346,14 +346,14 @@ public class Main : MonoBehaviour
 	int KantiIn = -1;
 	int SerifMap = -1;
 	bool b_MapReLoad;
-	public int GK_OIKAKE_L;
-	public int GK_OIKAKE_S;
-	public int GK_SARTCH;
+	public int GK_OIKAKE_L = 20;
+	public int GK_OIKAKE_S = 10;
+	public int GK_SARTCH = 50;
 	public int GRADMAX = 3824;
 	public int KAIKOBUTAI = 32;
 	public int MAP_HEYA = 60;
 	public int MAP_HEYAMAX = 201;
-	public int MAXMORAL;
+	public int MAXMORAL = 12;
 	public int MEMBERMAX = 16;
 	public int MYTEAMMAX = 12;
 	public int OBJMAX = 64;
@@ -379,7 +379,7 @@ public class Main : MonoBehaviour
 	public int SERIFLIM_LEFT;
 	public int SERIFLIM_RIGHT;
 	public int SERIFLIM_UP;
-	public int SET_GAMELEVEL = 1990;
+	public int SET_GAMELEVEL = 2040;
 	public int SITA_STATE_HYOUJI;
 	public int SITA_STATE_Y_PARA_TATE;
 	public int SITA_STATE_YL;
@@ -389,7 +389,7 @@ public class Main : MonoBehaviour
 	public int TITLE_BAR_YL;
 	public int TITLE_BAR_YLMAX;
 	public int TKTEAMMAX = 20;
-	public int YARARE_CHECK;
+	public int YARARE_CHECK = 0x70;
 	public int GRFLAG = 64;
 	public int GRTEAM = 320;
 	public int GRTEAMSIZE = 48;
@@ -423,10 +423,11 @@ public class Main : MonoBehaviour
 		Screen_Hito = -1;
 	}
 
-	// A scene starts from its first pair, with the map's dialogue.
+	// A scene starts from its first pair, with no bubble left open and with the map's dialogue.
 	public void AUTOEVENT_StartInit()
 	{
 		u_EventCount = 0;
+		MT_MessageCont = 0;
 		eventdata.Auto_Event_ParaReset();
 		Serif_Set();
 	}
@@ -515,9 +516,13 @@ public class Main : MonoBehaviour
 		return b;
 	}
 
+	// Debug only (test_debug_disp): every enemy on the map falls. The fixed-key toggle calls it.
 	public void debug_tekizenmetu()
 	{
-		throw new System.NotImplementedException();
+		if (!test_debug_disp) { return; }
+		for (int i = 0; i < team.Total_Hito; i++) {
+			if (team.sonzai_chk(i) && team.hito_[i].ZOKUA == 0) { team.dead(i, -1); }
+		}
 	}
 
 	// "Yes" to a bubble of code 6 (dwarves) or 7 (centaurs): they join as units do, remembered.
@@ -619,20 +624,14 @@ public class Main : MonoBehaviour
 	void Field_Step()
 	{
 		// The world stands while paused; otherwise one tick per Sys_SikouWait seconds (the event's
-		// speed while a scene runs).
+		// speed while a scene runs). The message boxes count down in Event_Tick.
 		if (i_Pouse != Pouse_off) return;
 		float w = (b_EventData || b_EventData145) ? Sys_SikouWait_event : Sys_SikouWait;
 		if (Time.realtimeSinceStartup - Sys_SikouTime < w - 0.001f) return;
 		Sys_SikouTime = Time.realtimeSinceStartup;
 		Sys_Count1++;
 		Sys_fpsCount++;
-		if ((Sys_Count1 & 3) == 0) {
-			Sys_Count2++;
-			if (MT_KeikokuCont > 0 && --MT_KeikokuCont == 0) MT_KeikokuY = 0;
-			if (MT_ItemGetCont > 0) MT_ItemGetCont--;
-			if (MT_PointGetCont > 0) MT_PointGetCont--;
-		}
-		if (MT_KaijyoCont > 0) MT_KaijyoCont--;
+		if ((Sys_Count1 & 3) == 0) Sys_Count2++;
 		if (!isSikouStop) {
 			team.update_team();
 			ya.update_tama();
@@ -648,6 +647,7 @@ public class Main : MonoBehaviour
 	{
 		int k = team.senkyou();
 		if (k > 0) Debug.Log("Map " + MapNum + " won");
+		if (k > 0 && MapNum == 145 && ItemBuffa_Check(1856)) Ending_Start();
 		if (k >= 0) return;
 		team.Team_Back(NowMyTeam, team.MyStartTeam);
 		int t = 0;
@@ -841,7 +841,8 @@ public class Main : MonoBehaviour
 					Message_Close();
 				}
 			}
-			return true;
+			// A notice of a map or of a death (9000 up) leaves the scene running.
+			return MT_MessageNum > 0 && MT_MessageNum < 9000;
 		}
 		return false;
 	}
@@ -965,6 +966,7 @@ public class Main : MonoBehaviour
 		CheckTekiTeam();
 		isAllMap = false;
 		i_Pouse = Pouse_off;
+		camp_state = 0;
 		GameStep = 0;
 	}
 
@@ -984,7 +986,8 @@ public class Main : MonoBehaviour
 			camp_state = 62;
 			i_YN = 0;
 			y_corsor = isHonpen() ? 1 : 0;
-			MouseBK = true;
+			// A press held from the battle does not choose.
+			MouseBK = Bottan_L;
 			End_Next(81);
 			break;
 		case 81:
@@ -1039,6 +1042,8 @@ public class Main : MonoBehaviour
 		i_Pouse = Pouse_off;
 		Fqweb.meteo_step = 0;
 		Fqweb.umaru_step = 0;
+		// The end image (drawn from step 82 on) comes once the screen is dark, not an earlier defeat's.
+		Fqweb.EndBmp = null;
 		Paint_count = 0;
 		End_Next(101);
 	}
@@ -1048,9 +1053,9 @@ public class Main : MonoBehaviour
 	// grown record.
 	void Jyosyou_Kekka(byte[] jyo)
 	{
+		int[] w = { team.Hp_GETTW, team.Hp_GETT, team.Hp_GETMW, team.Hp_GETM };
 		for (int h = 0; h < PHITOMAX; h++) {
 			int ad = GRADMAX + h * 32;
-			int[] w = { team.Hp_GETTW, team.Hp_GETT, team.Hp_GETMW, team.Hp_GETM };
 			for (int i = 0; i < 4; i += 2) {
 				int n = System.Math.Min(Get_hparaW(h, w[i]) + jyo[ad + w[i + 1]], 0xffff);
 				Set_hpara(h, w[i], n & 0xff);
@@ -1145,9 +1150,10 @@ public class Main : MonoBehaviour
 		return kyori(x1, y1, x2, y2) <= len;
 	}
 
+	// A shot at x, y meets the body of sizeX x sizeY tiles at tx, ty, the reach widened by rate.
 	public bool Headon_m(float x, float y, int tx, int ty, float rate, int sizeX, int sizeY)
 	{
-		throw new System.NotImplementedException();
+		return System.Math.Abs(x - tx - sizeX / 2f) * 2 < sizeX + rate && System.Math.Abs(y - ty - sizeY / 2f) * 2 < sizeY + rate;
 	}
 
 	// Allies that may be called as reinforcements: 1 once their join is made.
@@ -1249,7 +1255,7 @@ public class Main : MonoBehaviour
 		} else if (Icon_Hit(st.ic_book, y)) {
 			Pouse_Set(Pouse_BOOK);
 		} else if (Icon_Hit(st.ic_leader, y)) {
-			if (team.LEADER[team.MyStartTeam] < 0) { return false; }
+			if (team.MyStartTeam < 0 || team.LEADER[team.MyStartTeam] < 0) { return false; }
 			Control_Hito = team.LEADER[team.MyStartTeam];
 		} else if (Icon_Hit(st.ic_magic, y) && Control_Hito >= 0 && (team.hito_[Control_Hito].CTOK & 4096) != 0) {
 			Pouse_Set(Pouse_MAGIC);
@@ -1294,7 +1300,7 @@ public class Main : MonoBehaviour
 		} else if (i_Pouse == Pouse_off || Menu_Mode()) {
 			i_Pouse = p;
 			corsor_keypos = 0;
-			MANUAL_NUM = 0;
+			Manual_Back();
 		}
 	}
 
@@ -1511,6 +1517,7 @@ public class Main : MonoBehaviour
 		} else if (c >= 0 && (c == Control_Key || Control_Key < 0)) {
 			Control_Key = -1;
 			b_KeyPressd = false;
+			if (c == 6) { b_ItemKeyOn = false; }
 		}
 	}
 
@@ -2115,6 +2122,7 @@ public class Main : MonoBehaviour
 		CASIMOTOHOSEI = 8;
 		g_MapScrlYoff = CASIMOTOHOSEI;
 		g_MapScrlStep = DRAW_SCR_Y / 6;
+		status.IconResize();
 	}
 
 	public void SE_IconON()

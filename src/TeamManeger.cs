@@ -217,7 +217,8 @@ public class TeamManeger : MonoBehaviour
 		for (int t = 0; t < TEAM_SUU; t++) if (TM_GRTEAM[t] == zt && NINZU[t] > 0) return t;
 		int s = team_slot(zt);
 		if (s < 0) return -1;
-		int my = zt < fqmain.MYTEAMMAX ? 1 : 0;
+		// The controlled squad's camp (the player's squads, or the enemy's in the opening) is side 0.
+		int my = (zt < fqmain.MYTEAMMAX) == (fqmain.NowMyTeam < fqmain.MYTEAMMAX) ? 1 : 0;
 		int lx = fqmain.Get_grbuf(zt, TM_LEADX) + (fqmain.Get_grbuf(zt, TM_LEADX + 1) << 8);
 		int ly = fqmain.Get_grbuf(zt, TM_LEADY) + (fqmain.Get_grbuf(zt, TM_LEADY + 1) << 8);
 		// Codes 2 and 1 (with Y 0) bring the team in at the top or the bottom edge; a start set by
@@ -244,10 +245,12 @@ public class TeamManeger : MonoBehaviour
 			} else {
 				x = (int)hito_[boss].f_X + Formation_X(form, pos - 1);
 				y = (int)hito_[boss].f_Y + Formation_Y(form, pos - 1);
-				if (x < fqmain.MAP_XS || y < fqmain.MAP_YS || x > fqmain.MAP_XE - 2 || y > fqmain.MAP_YE - 2
-					|| grand.map_hani_atari(x, y + 1, 2, 1)) {
-					fl = -1; x = (int)hito_[boss].f_X - 6; y = (int)hito_[boss].f_Y - 6;
+				// A place of the formation off the map, in a wall or taken: a free tile in the box around it.
+				for (int k = 0; k < 12 * 12 && !aki(x, y); k++) {
+					x = (int)hito_[boss].f_X + Formation_X(form, pos - 1) + k % 12 - 6;
+					y = (int)hito_[boss].f_Y + Formation_Y(form, pos - 1) + k / 12 - 6;
 				}
+				if (!aki(x, y)) { x = (int)hito_[boss].f_X; y = (int)hito_[boss].f_Y; }
 			}
 			int n = hito_set(chn, s, hm, pos, boss, fl, x, y, x + 12, y + 12, my == 1 ? 0 : 1, my == 1 ? 2 : 0, zt, dir, 0, 0, 0);
 			if (n < 0) break;
@@ -259,6 +262,12 @@ public class TeamManeger : MonoBehaviour
 			NINZU[s]++;
 		}
 		return s;
+	}
+
+	bool aki(int x, int y)
+	{
+		return x >= fqmain.MAP_XS && y >= fqmain.MAP_YS && x <= fqmain.MAP_XE - 2 && y <= fqmain.MAP_YE - 2
+			&& !grand.map_hani_atari(x, y + 1, 2, 1) && hito_kasanari_check(-1, x, y, 2, 0) < 0;
 	}
 
 	// Every team on the current map that is not on the field yet appears: the player's team
@@ -309,6 +318,10 @@ public class TeamManeger : MonoBehaviour
 			else if (TEKI_CNT[t] > 0 && --TEKI_CNT[t] == 0) TEKI[t] &= ~0xc0;
 			TEKI[t] &= ~0x38;
 		}
+		// Control falls back to the leader when the controlled member is gone.
+		int ct = fqmain.Control_Team;
+		if (!fqmain.b_EventData && ct >= 0 && ct < TEAM_SUU && !sonzai_chk(fqmain.Control_Hito) && sonzai_chk(LEADER[ct])
+			&& (fqmain.Control_Hito < 0 || (hito_[fqmain.Control_Hito].FLG0 & 8) != 0)) fqmain.Control_Hito = LEADER[ct];
 		if (fqmain.MT_KaijyoCont > 0 && fqmain.MT_KaijyoTeam >= 0 && fqmain.MT_KaijyoTeam < TEAM_SUU) {
 			TEKI[fqmain.MT_KaijyoTeam] = 0;
 			TEKI_CNT[fqmain.MT_KaijyoTeam] = 0;
@@ -319,20 +332,22 @@ public class TeamManeger : MonoBehaviour
 	// the player's team is gone, else 0. A squad wiped out leaves grbuf.
 	public int senkyou()
 	{
-		int t = MyStartTeam, teki = 0, mikata = 0;
+		int t = MyStartTeam, teki = 0, mikata = 0, z = -1;
+		bool taore = false;
+		for (int i = 0; i < Total_Hito; i++) if (deru(i) && hito_[i].TM_NUM == t) { mikata++; z = hito_[i].ZOKUJ; }
 		for (int i = 0; i < Total_Hito; i++) {
-			if (!deru(i)) continue;
-			if (hito_[i].TM_NUM == t) mikata++;
-			if (sonzai_chk(i) && hito_[i].ZOKUA == 0 && (hito_[i].FLG2 & 0x20) == 0) teki++;
+			if (!deru(i) || hito_[i].ZOKUA != z) continue;
+			if (sonzai_chk(i) && (hito_[i].FLG2 & 0x20) == 0) teki++;
+			else if ((hito_[i].FLG0 & 7) != 0) taore = true;
 		}
 		for (int s = 0; s < TEAM_SUU; s++) {
 			if (NINZU[s] == 0 && TM_GRTEAM[s] >= 0 && s != t) { fqmain.Set_grbuf(TM_GRTEAM[s], TM_NINZU, 0); TM_GRTEAM[s] = -1; }
 		}
 		if (t < 0 || t >= TEAM_SUU) return 0;
 		if (mikata == 0) return -1;
-		if (teki > 0) TEKI_ITA = true;
-		else if (TEKI_ITA) { TEKI_ITA = false; return 1; }
-		return 0;
+		bool kachi = teki == 0 && TEKI_ITA && taore;
+		TEKI_ITA = teki > 0;
+		return kachi ? 1 : 0;
 	}
 
 	// The living member nearest the head of team t becomes its leader.
@@ -693,10 +708,9 @@ public class TeamManeger : MonoBehaviour
 	{
 		// Writes the persons of on-map team MyStartTeam back into their save records: stats that
 		// class changes and level-ups raise, fatigue, the held item and the kill counts.
-		Main fqmain = Status.fqmain;
 		for (int i = 0; i < Total_Hito; i++) {
 			Gocha h = hito_[i];
-			if (h == null || h.TM_NUM != MyStartTeam || h.HITO_NUM < 0 || h.HITO_NUM >= fqmain.PHITOMAX) continue;
+			if (!deru(i) || h.TM_NUM != MyStartTeam || h.HITO_NUM < 0 || h.HITO_NUM >= fqmain.PHITOMAX) continue;
 			int[] para = { Hp_CHR, h.CHN, Hp_LV, h.LV, Hp_LVC, h.LEVELC, Hp_LIFE, h.MLIF / LIFEBAI, Hp_HEAL, h.HEAL,
 				Hp_AT, h.PAT, Hp_AR, h.PAR, Hp_DF, h.PDF, Hp_DR, h.PDR, Hp_YD, h.PYD, Hp_MD, h.PMD, Hp_HGUR, h.PYR,
 				Hp_HIROU, h.FATIG / HIROUBAI, Hp_MOLA, h.LSHIP, Hp_ITEM, h.ITEM, Hp_GETT, h.GET_TEKIHEI, Hp_GETM, h.GET_MONSTER };
@@ -940,7 +954,7 @@ public class TeamManeger : MonoBehaviour
 	}
 
 	// The controlled leader at the top (dir 0) or bottom (dir 2) edge: asks whether to leave,
-	// when that side leads somewhere.
+	// when that side leads somewhere; the cursor starts on no (1) when the team walks back.
 	public void MyTeam_MapOut(int which, int dir)
 	{
 		if (fqmain.i_Pouse != fqmain.Pouse_off || fqmain.b_EventData) return;
@@ -967,7 +981,7 @@ public class TeamManeger : MonoBehaviour
 		return datatb.MAPJTAB_GET(m + 1) != 0 || datatb.MAPJTAB_GET(m + 3) != 0;
 	}
 
-	// The nuke: every unit not of the shooters' sides within 12 tiles loses half its life, or
+	// The nuke: every unit within 12 tiles, whatever its side, loses half its life, or
 	// all of it close by.
 	public void nova_damege(float f_X, float f_Y)
 	{
@@ -1378,7 +1392,7 @@ public class TeamManeger : MonoBehaviour
 		h.ZOKUA = z == 7 ? 0 : 7;
 	}
 
-	// Minor unit k ("zako") of an event is the unaffiliated unit with person number 1000+k.
+	// Minor unit k ("zako") of an event is the unit placed k-th after the player's lead (slot 0).
 	public void Zako_Dasu(int param)
 	{
 		int i = Zako_sarch(param);
@@ -1408,10 +1422,7 @@ public class TeamManeger : MonoBehaviour
 
 	public int Zako_sarch(int param)
 	{
-		for (int i = 0; i < Total_Hito; i++) {
-			if (deru(i) && (hito_[i].FLG0 & 8) == 0 && hito_[i].TM_ZNUM == -1 && hito_[i].HITO_NUM == 1000 + param) return i;
-		}
-		return -1;
+		return param > 0 && deru(param) && (hito_[param].FLG0 & 8) == 0 ? param : -1;
 	}
 
 }

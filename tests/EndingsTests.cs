@@ -6,11 +6,13 @@ using UnityEngine.StandIn;
 using Xunit;
 
 [Collection("engine")]
-public class EndingsTests
+public class EndingsTests : System.IDisposable
 {
+	// Each test keeps its saves in a file of its own, and the next test gets the place it had.
+	readonly string prefs0 = Engine.prefsPath, prefs = Path.Combine(Path.GetTempPath(), "endings" + System.Guid.NewGuid() + ".json");
+
 	Runner r;
 	Main m;
-	FQWEB w;
 	Camp c;
 	TeamManeger t;
 
@@ -18,16 +20,22 @@ public class EndingsTests
 	void Build(int step)
 	{
 		r = new Runner(new StringWriter());
+		Engine.prefsPath = prefs;
 		r.EnterID("alice", "secret");
 		r.Frame();
 		GameObject mc = GameObject.Find("MainCamera");
 		m = mc.GetComponent<Main>();
-		w = mc.GetComponent<FQWEB>();
 		c = mc.GetComponent<Camp>();
 		t = mc.GetComponent<TeamManeger>();
 		m.GameInitStep = m.Camp_Start = m.EventData_Start = m.Suuji_Start = m.YaManeger_Start = 1;
 		m.GameMode = 3;
 		m.GameStep = step;
+	}
+
+	public void Dispose()
+	{
+		File.Delete(prefs);
+		Engine.prefsPath = prefs0;
 	}
 
 	void Run(int n) { for (int i = 0; i < n; i++) r.Frame(); }
@@ -40,6 +48,18 @@ public class EndingsTests
 		r.Frame();
 	}
 
+	// Moves the retry choice's cursor down n rows and confirms.
+	void Choose(int n)
+	{
+		for (int i = 0; i <= n; i++) {
+			KeyCode k = (i < n) ? KeyCode.DownArrow : KeyCode.Return;
+			Engine.Input(new Event(EventType.KeyDown) { keyCode = k });
+			Run(2);
+			Engine.Input(new Event(EventType.KeyUp) { keyCode = k });
+			r.Frame();
+		}
+	}
+
 	bool Shows(string s) { return Engine.screen.Any(d => (d.text ?? d.texture ?? "").Contains(s)); }
 
 	[Fact]
@@ -49,15 +69,11 @@ public class EndingsTests
 		Run(80);
 		Assert.Equal(81, m.GameStep);
 		Assert.Equal(62, m.camp_state);
-		// "やめる" by the confirm key (the retry panel is the camp's own, drawn over the field).
-		m.y_corsor = 2;
-		m.b_KeyPressd = m.Bottan_L = true;
-		m.MouseBK = false;
-		c.paint_butaimove_mess();
-		m.b_KeyPressd = m.Bottan_L = false;
+		Assert.True(Shows("yarinaosi"));
+		Choose(2);
 		Run(2);
 		Assert.Equal(82, m.GameStep);
-		Assert.Equal("endgrph", w.EndBmp.name);
+		Assert.True(Shows("endgrph"));
 		Tap();
 		Assert.Equal(82, m.GameStep);
 		Run(60);
@@ -72,6 +88,17 @@ public class EndingsTests
 		Assert.Equal(120, m.GameStep);
 		r.Frame();
 		Assert.Contains("QUIT", Engine.log);
+	}
+
+	[Fact]
+	public void RetryAfterDefeatRestartsTheMainChapter()
+	{
+		Build(80);
+		Run(80);
+		Choose(1);
+		Assert.InRange(m.GameStep, 0, 19);
+		Assert.Equal(0, m.camp_state);
+		Assert.Equal(1, m.grbufdata[2]);
 	}
 
 	[Fact]
@@ -99,10 +126,18 @@ public class EndingsTests
 	[Fact]
 	public void EndingDarkensShowsEndImagePlaysMovieAndClosingText()
 	{
-		Build(102);
+		Build(40);
+		m.gameObject.GetComponent<FQWEB>().End_graphicload(0);
+		m.Ending_Start();
+		Assert.Equal(101, m.GameStep);
+		r.Frame();
+		Assert.False(Shows("endgrph"));
+		for (int i = 0; i < 400 && m.GameStep == 101; i++) r.Frame();
+		Assert.Equal(102, m.GameStep);
+		Assert.Contains(Engine.screen, d => d.texture == "magic");
 		Run(101);
 		Assert.Equal(103, m.GameStep);
-		Assert.Equal("endgrph2", w.EndBmp.name);
+		Assert.True(Shows("endgrph2"));
 		Run(500);
 		Assert.Contains(Engine.log, l => l.Contains("MOVIE Fq1End.mp4"));
 		Assert.Equal(105, m.GameStep);

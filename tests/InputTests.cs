@@ -8,9 +8,11 @@ using Xunit;
 [Collection("engine")]
 public class InputTests
 {
-	// Scene1 built as the start builds it, on the field (GameStep 40) of the 960x640 screen.
+	// Scene1 started as the start starts it, put on the field (GameStep 40, the opening over) of the
+	// 960x640 screen.
 	static Main Scene()
 	{
+		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "fq-input-" + System.Guid.NewGuid() + ".json");
 		Runner r = new Runner(new StringWriter());
 		r.EnterID("alice", "secret");
 		r.Frame();
@@ -18,7 +20,7 @@ public class InputTests
 		m.Screen_ParaSet(true);
 		m.GameStep = 40;
 		m.GameMode = 3;
-		m.CommandCode = new int[8];
+		m.b_OpenEvent = m.b_OutOfMouse = m.b_AutoMode = false;
 		return m;
 	}
 
@@ -247,8 +249,12 @@ public class InputTests
 			Assert.False(m.b_FireKeyOn);
 			Tap(m, st.ic_nige + 24, st.ic_y2 + 24);
 			Assert.Equal(2, m.CommandCode[m.Control_Team]);
-			m.b_USE_KOTEIKEY = true;
-			m.change_underbar();
+			FQWEB w = m.gameObject.GetComponent<FQWEB>();
+			Send(m, EventType.MouseDown, w.SCREEN_X / 2, w.SCREEN_Y - 8);
+			Send(m, EventType.Repaint, w.SCREEN_X / 2, w.SCREEN_Y - 8);
+			st.TateComIcon();
+			Send(m, EventType.MouseUp, w.SCREEN_X / 2, w.SCREEN_Y - 8);
+			Assert.True(m.b_USE_KOTEIKEY);
 			Send(m, EventType.MouseDown, st.croskey_kotei_x + 64, st.croskey_kotei_y + 10);
 			Assert.True(m.isKoteiKey);
 			Assert.Equal(0, m.g_iCrossKeyIn);
