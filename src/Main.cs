@@ -1976,7 +1976,6 @@ public class Main : MonoBehaviour
 		MapNum = Get_grbuf(NowMyTeam, team.TM_MAP);
 	}
 
-	System.Random rnd = new System.Random();
 
 	// The five asset bundles, downloaded from the asset server at strMyUrl; the loading steps
 	// wait for them. A failed download sets iLoad_error 2, whose retry (GameStep 90) starts again.
@@ -2035,7 +2034,7 @@ public class Main : MonoBehaviour
 	public int random(int n)
 	{
 		if (n <= 0) return 0;
-		return rnd.Next(n);
+		return Random.Range(0, n);
 	}
 
 	// Logical screen size, fScale (logical -> pixels) and the layout that follows from them.

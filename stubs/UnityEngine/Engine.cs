@@ -43,6 +43,8 @@ namespace UnityEngine.StandIn
 		public static int screenWidth = 960;
 		public static int screenHeight = 640;
 		public static float fixedDeltaTime = 0.02f;
+		// The engine seeds its random numbers at start; here from FQ_SEED, else 1, so runs repeat.
+		public static int seed = int.TryParse(Environment.GetEnvironmentVariable("FQ_SEED"), out int s) ? s : 1;
 		public static int frameCount;
 		public static string sceneName = "";
 		public static string pendingScene;
@@ -83,6 +85,7 @@ namespace UnityEngine.StandIn
 			keysHeld.Clear();
 			Event.current = null;
 			PlayerPrefs.Reset();
+			Random.InitState(seed);
 			GUI.color = Color.white; GUI.contentColor = Color.white; GUI.backgroundColor = Color.white;
 		}
 

@@ -58,4 +58,14 @@ namespace UnityEngine
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 	}
+
+	public static class Random
+	{
+		static System.Random rnd = new System.Random(StandIn.Engine.seed);
+
+		public static void InitState(int seed) { rnd = new System.Random(seed); }
+
+		// An int from min up to max, not max itself.
+		public static int Range(int min, int max) { return max <= min ? min : rnd.Next(min, max); }
+	}
 }
