@@ -72,6 +72,26 @@ public class InputTests
 		Assert.False(m.Bottan_L || m.b_KeyPressd || m.MouseBK);
 	}
 
+	// A continued game (the first start writes the autosave) on its field: a held arrow key walks
+	// the controlled leader.
+	[Fact]
+	public void HeldKeyWalksTheLeaderInAContinuedGame()
+	{
+		Runner r = null;
+		for (int k = 0; k < 2; k++) {
+			r = new Runner(new StringWriter());
+			r.EnterID("alice", "secret");
+			r.Run(k == 0 ? 20 : 1);
+		}
+		Main m = GameObject.Find("MainCamera").GetComponent<Main>();
+		TeamManeger t = m.gameObject.GetComponent<TeamManeger>();
+		for (int i = 0; i < 200 && m.GameStep != 40; i++) r.Run(1);
+		float x = t.Hito_f_X(m.Control_Hito);
+		r.LoadScript(r.sceneFrame + " key RightArrow 30");
+		r.Run(40);
+		Assert.True(t.Hito_f_X(m.Control_Hito) > x);
+	}
+
 	[Fact]
 	public void PressIsHeldInLogicalUnitsUntilRelease()
 	{
