@@ -146,16 +146,17 @@ public class Grand : MonoBehaviour
 		return Nerai_xy(f_X, f_Y, Map_Mouse_X, Map_Mouse_Y, p4);
 	}
 
-	// Direction away from (mx, my). With p4 set, a walled way is replaced by a free side.
+	// Direction away from (mx, my). With p4 set, a walled way (for a body of the usual 2 tiles)
+	// is replaced by a free side.
 	public int Nige(float f_X, float f_Y, float mx, float my, int p4)
 	{
 		int d = Nerai_xy(f_X, f_Y, mx, my, 0);
 		if (d < 0) return -1;
 		d = (d + 2) & 3;
-		if (p4 == 0 || step_atari(d, f_X, f_Y, 0, 1) == 0) return d;
+		if (p4 == 0 || step_atari(d, f_X, f_Y, 0, 2) == 0) return d;
 		for (int k = 1; k <= 3; k += 2) {
 			int s = (d + k) & 3;
-			if (step_atari(s, f_X, f_Y, 0, 1) == 0) return s;
+			if (step_atari(s, f_X, f_Y, 0, 2) == 0) return s;
 		}
 		return d;
 	}

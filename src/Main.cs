@@ -14,8 +14,8 @@ public class Main : MonoBehaviour
 
 	// Map loads started (a newer one ends an older one).
 	int MapLoadNo;
-	string MAPATR_CHR = ".#=_";
-	int[] MAPATR_VAL = { 0x00, 0x75, 0x76, 0x03 };
+	string MAPATR_CHR = ".#=_~";
+	int[] MAPATR_VAL = { 0x00, 0x75, 0x76, 0x03, 0x08 };
 	// Maps with an inn.
 	int[] YADOYAMAP = { 60 };
 
@@ -2253,9 +2253,9 @@ public class Main : MonoBehaviour
 	}
 
 	// Attribute data: a line a tile row, a character a tile (MAPATR_CHR, values in MAPATR_VAL:
-	// ground, wall, side wall, indoor floor); digits 1-7 are ground whose passage for shots is
-	// that number. Bits 0-1 kind (what of the upper image covers a unit), bit 2 wall for units,
-	// bits 4-6 passage for shots.
+	// ground, wall, side wall, indoor floor, slow ground); digits 1-7 are ground whose passage for
+	// shots is that number. Bits 0-1 kind (what of the upper image covers a unit), bit 2 wall for
+	// units, bit 3 slow ground, bits 4-6 passage for shots.
 	void MapAtr_Set(TextAsset ta)
 	{
 		if (ta == null) {

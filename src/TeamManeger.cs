@@ -239,18 +239,18 @@ public class TeamManeger : MonoBehaviour
 			if (hm < fqmain.PHITOMAX && (fqmain.Get_hpara(hm, Hp_FLAG) & 0xf0) != 0) continue;
 			int pos = boss < 0 ? 0 : NINZU[s];
 			int x = lx, y = ly, fl = 0;
-			if (boss < 0) {
-				if (lx <= 0 && ly <= 0) { fl = -1; x = -1; y = -1; }
-				else { x = System.Math.Max(fqmain.MAP_XS, System.Math.Min(lx, fqmain.MAP_XE - 2)); y = System.Math.Max(fqmain.MAP_YS, System.Math.Min(ly, fqmain.MAP_YE - 2)); }
-			} else {
-				x = (int)hito_[boss].f_X + Formation_X(form, pos - 1);
-				y = (int)hito_[boss].f_Y + Formation_Y(form, pos - 1);
-				// A place of the formation off the map, in a wall or taken: a free tile in the box around it.
+			if (boss < 0 && lx <= 0 && ly <= 0) { fl = -1; x = -1; y = -1; }
+			else {
+				int bx = boss < 0 ? System.Math.Max(fqmain.MAP_XS, System.Math.Min(lx, fqmain.MAP_XE - 2)) : (int)hito_[boss].f_X + Formation_X(form, pos - 1);
+				int by = boss < 0 ? System.Math.Max(fqmain.MAP_YS, System.Math.Min(ly, fqmain.MAP_YE - 2)) : (int)hito_[boss].f_Y + Formation_Y(form, pos - 1);
+				// The leader's place or a place of the formation off the map, in a wall or taken: a
+				// free tile in the box around it.
+				x = bx; y = by;
 				for (int k = 0; k < 12 * 12 && !aki(x, y); k++) {
-					x = (int)hito_[boss].f_X + Formation_X(form, pos - 1) + k % 12 - 6;
-					y = (int)hito_[boss].f_Y + Formation_Y(form, pos - 1) + k / 12 - 6;
+					x = bx + k % 12 - 6;
+					y = by + k / 12 - 6;
 				}
-				if (!aki(x, y)) { x = (int)hito_[boss].f_X; y = (int)hito_[boss].f_Y; }
+				if (!aki(x, y)) { x = boss < 0 ? bx : (int)hito_[boss].f_X; y = boss < 0 ? by : (int)hito_[boss].f_Y; }
 			}
 			int n = hito_set(chn, s, hm, pos, boss, fl, x, y, x + 12, y + 12, my == 1 ? 0 : 1, my == 1 ? 2 : 0, zt, dir, 0, 0, 0);
 			if (n < 0) break;
@@ -860,13 +860,12 @@ public class TeamManeger : MonoBehaviour
 		return kabe;
 	}
 
-	// Floor speed from tile bits 4-6: 1 slow, 2 fast.
+	// Floor speed: tile bit 3 is slow ground (bits 4-6 are the shots' passage, Tama).
 	public int map_speed(int toosi_num)
 	{
 		Gocha h = hito_[toosi_num];
 		if ((h.CTOK & 16) != 0) return 0;
-		int s = (map_atr(h) >> 4) & 7;
-		return s == 1 ? -1 : s == 2 ? 1 : 0;
+		return (map_atr(h) & 8) != 0 ? -1 : 0;
 	}
 
 	// A bubble of a unit at its place on the screen, coloured by side.

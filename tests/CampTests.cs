@@ -9,7 +9,7 @@ using UnityEngine.StandIn;
 using Xunit;
 
 [Collection("engine")]
-public class CampTests
+public class CampTests : FreshPrefs
 {
 	Main m;
 	TeamManeger tm;
@@ -21,7 +21,6 @@ public class CampTests
 	void Scene1()
 	{
 		Runner r = new Runner(new StringWriter());
-		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "camp" + Guid.NewGuid() + ".json");
 		r.EnterID("alice", "secret");
 		r.Frame();
 		GameObject mc = GameObject.Find("MainCamera");

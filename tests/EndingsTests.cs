@@ -6,11 +6,8 @@ using UnityEngine.StandIn;
 using Xunit;
 
 [Collection("engine")]
-public class EndingsTests : System.IDisposable
+public class EndingsTests : FreshPrefs
 {
-	// Each test keeps its saves in a file of its own, and the next test gets the place it had.
-	readonly string prefs0 = Engine.prefsPath, prefs = Path.Combine(Path.GetTempPath(), "endings" + System.Guid.NewGuid() + ".json");
-
 	Runner r;
 	Main m;
 	Camp c;
@@ -20,7 +17,6 @@ public class EndingsTests : System.IDisposable
 	void Build(int step)
 	{
 		r = new Runner(new StringWriter());
-		Engine.prefsPath = prefs;
 		r.EnterID("alice", "secret");
 		r.Frame();
 		GameObject mc = GameObject.Find("MainCamera");
@@ -30,12 +26,6 @@ public class EndingsTests : System.IDisposable
 		m.GameInitStep = m.Camp_Start = m.EventData_Start = m.Suuji_Start = m.YaManeger_Start = 1;
 		m.GameMode = 3;
 		m.GameStep = step;
-	}
-
-	public void Dispose()
-	{
-		File.Delete(prefs);
-		Engine.prefsPath = prefs0;
 	}
 
 	void Run(int n) { for (int i = 0; i < n; i++) r.Frame(); }

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class EventsTests
+public class EventsTests : FreshPrefs
 {
 	Runner r;
 	Main m;

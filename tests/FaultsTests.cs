@@ -7,21 +7,15 @@ using Xunit;
 
 // The rules that issue 11's mends restore, checked on a built Scene1.
 [Collection("engine")]
-public class FaultsTests
+public class FaultsTests : FreshPrefs
 {
 	const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-	// Units and shots keep their managers in statics filled only while null; a new scene refills them.
 	// start: a new game is started from the ID entry and runs its first frames.
 	static GameObject Scene1(bool start = false)
 	{
-		foreach (System.Type t in new[] { typeof(Tama), typeof(Gocha) })
-			foreach (FieldInfo f in t.GetFields(Any))
-				if (f.IsStatic && !f.IsLiteral && typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 		Runner r = new Runner(TextWriter.Null);
 		if (start) {
-			Engine.prefsPath = Path.Combine(Path.GetTempPath(), "fq-faults-prefs.json");
-			File.Delete(Engine.prefsPath);
 			r.EnterID("alice", "secret");
 			r.Run(6);
 		} else Engine.LoadScene("Scene1");
@@ -84,7 +78,6 @@ public class FaultsTests
 		m.MapOutCheck[0] = 1;
 		typeof(Gocha).GetMethod("map_limmit", Any).Invoke(g, new object[] { 0 });
 		Assert.Equal(5, m.i_Pouse);
-		File.Delete(Engine.prefsPath);
 	}
 
 	[Fact]

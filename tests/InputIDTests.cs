@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 [Collection("engine")]
-public class InputIDTests
+public class InputIDTests : FreshPrefs
 {
 	[Fact]
 	public void EnteredIdAndPasswordShowAndSceneOneLoads()

@@ -6,13 +6,12 @@ using UnityEngine.StandIn;
 using Xunit;
 
 [Collection("engine")]
-public class InputTests
+public class InputTests : FreshPrefs
 {
 	// Scene1 started as the start starts it, put on the field (GameStep 40, the opening over) of the
 	// 960x640 screen.
 	static Main Scene()
 	{
-		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "fq-input-" + System.Guid.NewGuid() + ".json");
 		Runner r = new Runner(new StringWriter());
 		r.EnterID("alice", "secret");
 		r.Frame();

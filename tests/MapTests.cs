@@ -6,7 +6,7 @@ using UnityEngine.StandIn;
 using Xunit;
 
 [Collection("engine")]
-public class MapTests
+public class MapTests : FreshPrefs
 {
 	Runner r;
 	Main m;
@@ -101,6 +101,8 @@ public class MapTests
 		Assert.Equal(0, g.go_keisan(0, 22, 10, 16, 2));
 		Assert.Equal(-10, g.go_keisan(0, 5, 0, 0, 2));
 		Assert.Equal(1, g.Tutai_idosub(0, 22, 10, 0, 0, 2));
+		// Fleeing down from (20, 8) the feet would meet the wall: a free side instead.
+		Assert.Equal(3, g.Nige(20, 8, 20, 4, 1));
 		g.kaihi_hosei(20, 14, 20, 9, 0, 2);
 		Assert.Equal(10f, g.moku_Y);
 	}
@@ -133,8 +135,6 @@ public class MapTests
 	[Fact]
 	public void NewAndContinuedGamesShowTheMapTheirUnitsAndPlayItsBgm()
 	{
-		string prefs = Path.GetTempFileName();
-		File.Delete(prefs);
 		for (int n = 0; n < 2; n++) {
 			Start(prefs, 60);
 			Assert.Equal(40, m.GameStep);
@@ -143,17 +143,13 @@ public class MapTests
 			int bgm = m.b_OpenEvent ? 10 : m.gameObject.GetComponent<DataTable>().BGMDAT_GET(m.MapNum);
 			Assert.Contains("play bgm" + bgm.ToString("00") + ".mp3 loop", Engine.sounds);
 		}
-		File.Delete(prefs);
 	}
 
 	// A continued game on the field, its leader moved to tile (x, y).
 	Gocha Leader(int x, int y)
 	{
-		string prefs = Path.GetTempFileName();
-		File.Delete(prefs);
 		Start(prefs, 60);
 		Start(prefs, 60);
-		File.Delete(prefs);
 		Gocha h = m.gameObject.GetComponent<TeamManeger>().hito_[m.Control_Hito];
 		h.f_X = h.XO = h.XO2 = x;
 		h.f_Y = h.YO = h.YO2 = y;
@@ -181,5 +177,32 @@ public class MapTests
 		Assert.Equal(4, h.BitMapAtari);
 		// No opening along it: the keys do not slide the leader sideways.
 		Assert.Equal(-1, g.go_keisan(0, 20, 1, h.CTOK, h.C_SIZE));
+	}
+
+	[Fact]
+	public void ASquadComingInAtTheTopEdgeStandsClearOfTheWall()
+	{
+		Leader(20, 10);
+		TeamManeger t = m.gameObject.GetComponent<TeamManeger>();
+		int zt = m.MYTEAMMAX;
+		m.Set_grbuf(zt, t.TM_MAP, m.MapNum);
+		m.Set_grbuf(zt, t.TM_NINZU, 1);
+		// Code 2 with Y 0: in at the middle of the top edge, where row 1 is a side wall.
+		m.Set_grbuf(zt, t.TM_LEADX, 2);
+		m.Set_grbuf(zt, t.TM_LEADY, 0);
+		for (int i = 0; i < m.MEMBERMAX; i++) m.Set_grbuf_mannum(zt, i, i < 1 ? 1001 : 0xffff);
+		Gocha e = t.hito_[t.LEADER[t.team_dasu(zt)]];
+		Assert.False(g.map_hani_atari(e.f_X, e.f_Y + 1, e.C_SIZE, e.C_SIZE - 1));
+	}
+
+	[Fact]
+	public void OnlySlowGroundSlowsUnitsNotTheShotsPassage()
+	{
+		Gocha h = Leader(20, 10);
+		TeamManeger t = m.gameObject.GetComponent<TeamManeger>();
+		m.mapatrdata[10 * m.MAP_XLM_U + 20] = 0x10;
+		Assert.Equal(0, t.map_speed(h.TOOSI_NUM));
+		m.mapatrdata[10 * m.MAP_XLM_U + 20] = 0x08;
+		Assert.Equal(-1, t.map_speed(h.TOOSI_NUM));
 	}
 }

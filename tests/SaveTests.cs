@@ -5,16 +5,8 @@ using UnityEngine.StandIn;
 using Xunit;
 
 [Collection("engine")]
-public class SaveTests : System.IDisposable
+public class SaveTests : FreshPrefs
 {
-	readonly string oldPrefs = Engine.prefsPath;
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "fq-save-" + System.Guid.NewGuid() + ".json");
-
-	public void Dispose()
-	{
-		Engine.prefsPath = oldPrefs;
-	}
-
 	static Main Start(string prefs)
 	{
 		Engine.prefsPath = prefs;

@@ -5,18 +5,16 @@ using UnityEngine.StandIn;
 using Xunit;
 
 [Collection("engine")]
-public class TeamTests
+public class TeamTests : FreshPrefs
 {
 	Runner r;
 	Main m;
 	TeamManeger t;
 
-	// Units and shots keep their managers in statics filled once; a new scene needs them empty.
 	// The game started as the example starts it, twice (the first start writes the save that the
 	// second continues), on the field (GameStep 40) of the saved map.
 	void Field()
 	{
-		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "fq-team-" + System.Guid.NewGuid() + ".json");
 		for (int k = 0; k < 2; k++) {
 			r = new Runner(new StringWriter());
 			r.EnterID("alice", "secret");
