@@ -607,10 +607,11 @@ public class TeamManeger : MonoBehaviour
 		return x < ox + os && ox < x + s && y < oy + os && oy < y + s;
 	}
 
-	// The controlled unit is stopped by anyone, whatever the team.
+	// The controlled unit: p4 as hito_check_dir's flag (set_dir_c passes 1, so its own members
+	// let it through and do not hold it inside its formation).
 	public int hito_check_dir_c(int toosi_num, float f_X, float f_Y, int dir, int p4)
 	{
-		return hito_check_dir(toosi_num, f_X, f_Y, dir, 0);
+		return hito_check_dir(toosi_num, f_X, f_Y, dir, p4);
 	}
 
 	public int Hito_CHN(int tm_boss)

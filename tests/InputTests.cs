@@ -72,7 +72,7 @@ public class InputTests : FreshPrefs
 	}
 
 	// A continued game (the first start writes the autosave) on its field: a held arrow key walks
-	// the controlled leader.
+	// the controlled leader, down past its own member that stands below it in the formation.
 	[Fact]
 	public void HeldKeyWalksTheLeaderInAContinuedGame()
 	{
@@ -85,10 +85,10 @@ public class InputTests : FreshPrefs
 		Main m = GameObject.Find("MainCamera").GetComponent<Main>();
 		TeamManeger t = m.gameObject.GetComponent<TeamManeger>();
 		for (int i = 0; i < 200 && m.GameStep != 40; i++) r.Run(1);
-		float x = t.Hito_f_X(m.Control_Hito);
-		r.LoadScript(r.sceneFrame + " key RightArrow 30");
+		float y = t.Hito_f_Y(m.Control_Hito);
+		r.LoadScript(r.sceneFrame + " key DownArrow 30");
 		r.Run(40);
-		Assert.True(t.Hito_f_X(m.Control_Hito) > x);
+		Assert.True(t.Hito_f_Y(m.Control_Hito) > y);
 	}
 
 	[Fact]
