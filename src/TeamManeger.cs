@@ -545,13 +545,15 @@ public class TeamManeger : MonoBehaviour
 		return -1;
 	}
 
-	// The field view centred on the leader's place kept for team NowMyTeam.
+	// The field view centred on the leader of team NowMyTeam: where it stands when on the field,
+	// else at the place kept for it (which may be 0,0 or an edge code).
 	public void Get_MapDispAd(int NowMyTeam)
 	{
 		GameObject mc = GameObject.Find("MainCamera");
 		Main m = mc.GetComponent<Main>();
 		int x = m.Get_grbuf(NowMyTeam, TM_LEADX) + (m.Get_grbuf(NowMyTeam, TM_LEADX + 1) << 8);
 		int y = m.Get_grbuf(NowMyTeam, TM_LEADY) + (m.Get_grbuf(NowMyTeam, TM_LEADY + 1) << 8);
+		for (int t = 0; t < TEAM_SUU; t++) if (TM_GRTEAM[t] == NowMyTeam && sonzai_chk(LEADER[t])) { x = (int)hito_[LEADER[t]].f_X; y = (int)hito_[LEADER[t]].f_Y; }
 		mc.GetComponent<Grand>().Hito_screen_d(x * 16f, y * 16f, 0);
 	}
 

@@ -180,6 +180,14 @@ public class MapTests : FreshPrefs
 	}
 
 	[Fact]
+	public void BackFromTheWorldMapTheViewIsOnTheLeaderNotItsStartPlace()
+	{
+		Leader(20, 26);
+		m.gameObject.GetComponent<TeamManeger>().Get_MapDispAd(m.NowMyTeam);
+		Assert.True(m.DispMapY > 0);
+	}
+
+	[Fact]
 	public void ASquadComingInAtTheTopEdgeStandsClearOfTheWall()
 	{
 		Leader(20, 10);
