@@ -1129,16 +1129,6 @@ public class Main : MonoBehaviour
 		return Get_hpara(hito, hparaIdx) + (Get_hpara(hito, hparaIdx + 1) << 8);
 	}
 
-	public int get_item_MD(int itemId)
-	{
-		return status.get_item_MD(itemId);
-	}
-
-	public int get_item_YD(int itemId)
-	{
-		return status.get_item_YD(itemId);
-	}
-
 	public Texture GetManualFromAssetBundle(string fname)
 	{
 		if (ManualeBundleCache == null) { return null; }
@@ -1733,11 +1723,6 @@ public class Main : MonoBehaviour
 	public float kyori(float x1, float y1, float x2, float y2)
 	{
 		return (float)System.Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
-	}
-
-	public int mahoubougyo(int item, int dt, int chn)
-	{
-		return ya.mahoubougyo(item, dt, chn);
 	}
 
 	public bool make_newteam(int hito, int team)
@@ -2344,11 +2329,6 @@ public class Main : MonoBehaviour
 		// The burst a dagger (3) or nail (17, 23) leaves where it hits, as update_tama adds it.
 		if (chn == 3) ya.Ya_SetOne(4, 2, hito, -1, x, y, 0, 10, zokuj, 0);
 		else ya.Ya_SetOne(16, 5, hito, -1, x, y, 0, 10, zokuj, 0);
-	}
-
-	public int yabougyo(int item, int dt, int chn)
-	{
-		return ya.yabougyo(item, dt, chn);
 	}
 
 

@@ -461,7 +461,7 @@ public partial class Status : MonoBehaviour {
 			y1 = 180;
 			clr = 132;
 			string yds = "YD:";
-			int yd = fqmain.yabougyo(eqp, team.hito_[fqmain.Control_Hito].PYD, tm);
+			int yd = GetComponent<YaManeger>().yabougyo(eqp, team.hito_[fqmain.Control_Hito].PYD, tm);
 			suuji.UTF_draw(yds, 2, sx + FONTSIZE_S, sy + clr, 8, 1, 1.0f);
 			
 			suuji.paint_suuji(yd, 2,  sx + 58, sy + clr, 1f, 0);
@@ -471,7 +471,7 @@ public partial class Status : MonoBehaviour {
 			
 			clr = 148;
 			string mds = "MD:";
-			int md = fqmain.mahoubougyo(eqp, team.hito_[fqmain.Control_Hito].PMD, tm);
+			int md = GetComponent<YaManeger>().mahoubougyo(eqp, team.hito_[fqmain.Control_Hito].PMD, tm);
 			suuji.UTF_draw(mds, 2, sx + FONTSIZE_S, sy + clr, 8, 1, 1.0f);
 			
 			suuji.paint_suuji(md, 2,  sx + 58, sy + clr, 1f, 0);

@@ -1216,7 +1216,7 @@ public class YaManeger : MonoBehaviour
 	public int yabougyo(int item, int dt, int chn) {
 		// get_item_YD adds the item bonus and CHN_GAME_GURUMI adds 10 more. ITEM_JHOHANSHILD then
 		// overrides both with a fixed 99, so the order of these steps does not change its result.
-		dt += fqmain.get_item_YD(item);
+		dt += GetComponent<Status>().get_item_YD(item);
 		if (chn == team.CHN_GAME_GURUMI) {
 			dt += 10;
 		}
@@ -1227,7 +1227,7 @@ public class YaManeger : MonoBehaviour
 	}
 	
 	public int mahoubougyo(int item, int dt, int chn) {
-		dt += fqmain.get_item_MD(item);
+		dt += GetComponent<Status>().get_item_MD(item);
 		if (chn == team.CHN_GOJI_GURUMI) {
 			dt += 10;
 		}

@@ -46,7 +46,7 @@ public class FaultsTests
 		Assert.Equal(new[] { row + 16, row + 32, row + 32 }, new[] { s.ic_y2, s.ic_item_y, s.ic_fire_y });
 	}
 
-	[Fact(Skip = "needs Main.Headon_m (issue 6)")]
+	[Fact]
 	public void DefenceCountsOnceAgainstSeveralShotsAndOnlyTheHitterIsNamed()
 	{
 		GameObject cam = Scene1();

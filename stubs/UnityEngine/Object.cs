@@ -22,6 +22,7 @@ namespace UnityEngine
 		internal GameObject owner;
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
+		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 	}
 
 	public class Transform : Component
