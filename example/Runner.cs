@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 
@@ -20,24 +19,7 @@ namespace FQStart
 		{
 			this.output = output;
 			Engine.Reset();
-			FreshStatics();
 			Scenes.Register();
-		}
-
-		// A new start of the player: the game's static references to engine objects (the managers
-		// that Gocha and Tama cache) start empty, as in a new process.
-		static void FreshStatics()
-		{
-			foreach (Type t in typeof(Main).Assembly.GetTypes())
-			{
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				{
-					if (!f.IsLiteral && !f.IsInitOnly && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
-					{
-						f.SetValue(null, null);
-					}
-				}
-			}
 		}
 
 		// Loads the ID-entry scene, types the ID and password and presses its button.

@@ -11,13 +11,9 @@ public class FaultsTests
 {
 	const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-	// Units and shots keep their managers in statics filled only while null; a new scene refills them.
 	// start: a new game is started from the ID entry and runs its first frames.
 	static GameObject Scene1(bool start = false)
 	{
-		foreach (System.Type t in new[] { typeof(Tama), typeof(Gocha) })
-			foreach (FieldInfo f in t.GetFields(Any))
-				if (f.IsStatic && !f.IsLiteral && typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 		Runner r = new Runner(TextWriter.Null);
 		if (start) {
 			Engine.prefsPath = Path.Combine(Path.GetTempPath(), "fq-faults-prefs.json");

@@ -79,7 +79,8 @@ namespace UnityEngine.StandIn
 		// Forgets every object, the log and the saved preferences cache: a fresh start of the player.
 		public static void Reset()
 		{
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingAwake.Clear(); input.Clear();
+			Unload();
+			pendingAwake.Clear(); input.Clear();
 			screen = new List<Draw>(); drawing = new List<Draw>(); log.Clear(); sounds.Clear();
 			frameCount = 0; sceneName = ""; pendingScene = null; quit = false; material = null; mouseHeld = false;
 			keysHeld.Clear();
@@ -89,12 +90,23 @@ namespace UnityEngine.StandIn
 			GUI.color = Color.white; GUI.contentColor = Color.white; GUI.backgroundColor = Color.white;
 		}
 
+		// The objects of the scene are destroyed: the engine compares them equal to null from now on.
+		static void Unload()
+		{
+			foreach (GameObject g in objects)
+			{
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+			}
+			objects.Clear(); behaviours.Clear(); coroutines.Clear();
+		}
+
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
 		public static void LoadScene(string name)
 		{
 			pendingScene = null;
-			objects.Clear(); behaviours.Clear(); coroutines.Clear();
+			Unload();
 			sceneName = name;
 			Action build;
 			if (!scenes.TryGetValue(name, out build))

@@ -10,10 +10,38 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name;
+		// Set when the scene that held the object is unloaded; the engine then compares it equal to null.
+		internal bool destroyed;
+
+		static bool IsNull(Object o)
+		{
+			return ReferenceEquals(o, null) || o.destroyed;
+		}
 
 		public static implicit operator bool(Object exists)
 		{
-			return !ReferenceEquals(exists, null);
+			return !IsNull(exists);
+		}
+
+		public static bool operator ==(Object a, Object b)
+		{
+			bool an = IsNull(a), bn = IsNull(b);
+			return (an || bn) ? an && bn : ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object other)
+		{
+			return other is Object o ? this == o : other == null && IsNull(this);
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
 		}
 	}
 
