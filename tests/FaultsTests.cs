@@ -11,13 +11,9 @@ public class FaultsTests
 {
 	const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-	// Units and shots keep their managers in statics filled only while null; a new scene refills them.
 	// start: a new game is started from the ID entry and runs its first frames.
 	static GameObject Scene1(bool start = false)
 	{
-		foreach (System.Type t in new[] { typeof(Tama), typeof(Gocha) })
-			foreach (FieldInfo f in t.GetFields(Any))
-				if (f.IsStatic && !f.IsLiteral && typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 		Runner r = new Runner(TextWriter.Null);
 		if (start) {
 			Engine.prefsPath = Path.Combine(Path.GetTempPath(), "fq-faults-prefs.json");
@@ -46,7 +42,7 @@ public class FaultsTests
 		Assert.Equal(new[] { row + 16, row + 32, row + 32 }, new[] { s.ic_y2, s.ic_item_y, s.ic_fire_y });
 	}
 
-	[Fact(Skip = "needs Main.Headon_m (issue 6)")]
+	[Fact]
 	public void DefenceCountsOnceAgainstSeveralShotsAndOnlyTheHitterIsNamed()
 	{
 		GameObject cam = Scene1();
