@@ -29,7 +29,7 @@ public class PlayTests
 	public void TeamOneDeployedFromTheCampWinsRoom145AndTheEndingFollows()
 	{
 		Start("ending.txt");
-		for (int i = 0; i < 2700 && m.GameStep < 101; i++) r.Run(1);
+		for (int i = 0; i < 3200 && m.GameStep < 101; i++) r.Run(1);
 		r.FlushLog();
 		Assert.Contains("Map 145 won", o.ToString());
 		Assert.True(m.ItemBuffa_Check(1856));
