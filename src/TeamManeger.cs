@@ -442,6 +442,7 @@ public class TeamManeger : MonoBehaviour
 		h.MOVE_COUNT = 0;
 		if (h.TM_NUM >= 0 && h.TM_NUM < TEAM_SUU) TEKI[h.TM_NUM] |= 0x08;
 		bool killer = sonzai_chk(aite_a);
+		Debug.Log("Unit " + toosi_num + " of team " + h.TM_NUM + " fell" + (killer ? " to unit " + aite_a : ""));
 		if (killer) {
 			if (h.ZOKUJ == 7) hito_[aite_a].GET_MONSTER++;
 			else hito_[aite_a].GET_TEKIHEI++;
@@ -777,6 +778,7 @@ public class TeamManeger : MonoBehaviour
 			h.MLIF = System.Math.Min(h.MLIF + 2 * LIFEBAI, h.C_SIZE > 4 ? int.MaxValue : LifeMax);
 			h.LIFE = System.Math.Min(h.LIFE + 2 * LIFEBAI, h.MLIF);
 			h.LEVELUPC = 64;
+			Debug.Log("Unit " + aite_a + " of team " + h.TM_NUM + " reached level " + h.LV);
 		}
 		if (h.LV >= LevelMax) h.LEVELC = 0;
 	}
