@@ -1301,7 +1301,7 @@ public class TeamManeger : MonoBehaviour
 		if (o.FATIG < HirouMax) o.FATIG++;
 		if (o.LIFE <= 0) {
 			dead(e, toosi_num);
-			levelup(toosi_num, 0, fqmain.GameLevel < 1 ? 10 : 5);
+			levelup(toosi_num, 0, fqmain.GameLevel <= 1 ? 10 : 5);
 		}
 	}
 
