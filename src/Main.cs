@@ -242,7 +242,7 @@ public class Main : MonoBehaviour
 	public int MapUpProg;
 	public int MapWidth;
 	public int MapWidthUp;
-	public int[,] MEMBER_HAGURE;
+	public int[,] MEMBER_HAGURE = new int[20, 4];
 	public int MiniST_X;
 	public int MiniST_XL;
 	public int MiniST_Y;

@@ -966,10 +966,12 @@ public class TeamManeger : MonoBehaviour
 		if (fqmain.MapOutCheck[side] == 0) return;
 		int m = fqmain.MapNum * 8 + side * 4;
 		fqmain.MapOutDir = dir;
-		fqmain.NextMapNum_1 = datatb.MAPJTAB_GET(m);
-		fqmain.NextMapNum_2 = datatb.MAPJTAB_GET(m + 3) != 0 ? datatb.MAPJTAB_GET(m + 2) : -1;
+		// A room's way out leads to the field map it stands in.
+		bool heya = fqmain.MapNum >= fqmain.MAP_HEYA;
+		fqmain.NextMapNum_1 = heya ? datatb.CAMPZA_GET(fqmain.MapNum - 60 + 240) : datatb.MAPJTAB_GET(m);
+		fqmain.NextMapNum_2 = !heya && datatb.MAPJTAB_GET(m + 3) != 0 ? datatb.MAPJTAB_GET(m + 2) : -1;
 		fqmain.MapOutCode_1 = fqmain.MapOutCode_2 = 0;
-		if (datatb.MAPJTAB_GET(m + 1) == 0) fqmain.NextMapNum_1 = fqmain.NextMapNum_2;
+		if (!heya && datatb.MAPJTAB_GET(m + 1) == 0) fqmain.NextMapNum_1 = fqmain.NextMapNum_2;
 		fqmain.NextMapNum = fqmain.NextMapNum_2 >= 0 && fqmain.NextMapNum_2 != fqmain.NextMapNum_1 ? -1 : fqmain.NextMapNum_1;
 		fqmain.MapStartX = fqmain.MapStartY = -1;
 		fqmain.i_Pouse = 5;
@@ -977,10 +979,11 @@ public class TeamManeger : MonoBehaviour
 		fqmain.y_corsor = which;
 	}
 
-	// Exit side 0 (top: joints 1, 2) or 1 (bottom: joints 3, 4) leads to a map.
+	// Exit side 0 (top: joints 1, 2) or 1 (bottom: joints 3, 4) leads to a map; a room's
+	// edges lead to its field map.
 	public bool NextMap_check(int which)
 	{
-		if (fqmain.MapNum >= fqmain.MAP_HEYA) return false;
+		if (fqmain.MapNum >= fqmain.MAP_HEYA) return fqmain.MapNum <= fqmain.MAP_HEYAMAX;
 		int m = fqmain.MapNum * 8 + which * 4;
 		return datatb.MAPJTAB_GET(m + 1) != 0 || datatb.MAPJTAB_GET(m + 3) != 0;
 	}
