@@ -129,6 +129,26 @@ public class TeamTests : FreshPrefs
 		Assert.Equal(t.LevelMax, g.LV);
 	}
 
+	// From the main chapter's start (camp.txt's first taps) the leader walks out of room 60's door
+	// at the bottom, says yes, and the squad stands at the top of the room's field map 0.
+	[Fact]
+	public void SquadLeavesItsRoomForTheRoomsFieldMap()
+	{
+		r = new Runner(new StringWriter());
+		r.EnterID("alice", "secret");
+		string s = File.ReadAllText(Path.Combine(Engine.resourcesPath, "..", "example", "camp.txt"));
+		r.LoadScript(s.Substring(0, s.IndexOf("\n1660 ")) + "\n1600 key LeftArrow 60\n1662 key DownArrow 150\n1815 key LeftArrow 70\n1888 key DownArrow 100\n1992 tap 480 300");
+		r.Run(1);
+		m = GameObject.Find("MainCamera").GetComponent<Main>();
+		t = m.gameObject.GetComponent<TeamManeger>();
+		Run(1990, () => m.i_Pouse == 5);
+		Assert.Equal(60, m.MapNum);
+		Assert.Equal(0, m.NextMapNum);
+		Run(300, () => m.MapNum == 0 && m.GameStep == 40);
+		Assert.Equal(0, m.Get_grbuf(0, t.TM_MAP));
+		Assert.Equal(m.MAP_YS, (int)t.hito_[m.Control_Hito].f_Y);
+	}
+
 	[Fact]
 	public void LeavingTheMapBringsTheTeamToTheNextMapsEdge()
 	{
