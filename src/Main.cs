@@ -626,6 +626,12 @@ public class Main : MonoBehaviour
 		// The world stands while paused; otherwise one tick per Sys_SikouWait seconds (the event's
 		// speed while a scene runs). The message boxes count down in Event_Tick.
 		if (i_Pouse != Pouse_off) return;
+		// The main chapter's difficulty is asked once its first scene is over (Pouse 19).
+		if (isHonpen() && !ItemBuffa_Check(SET_GAMELEVEL) && !b_EventData && MT_MessageCont == 0) {
+			i_Pouse = 19;
+			y_corsor = 0;
+			return;
+		}
 		float w = (b_EventData || b_EventData145) ? Sys_SikouWait_event : Sys_SikouWait;
 		if (Time.realtimeSinceStartup - Sys_SikouTime < w - 0.001f) return;
 		Sys_SikouTime = Time.realtimeSinceStartup;

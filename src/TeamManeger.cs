@@ -454,9 +454,10 @@ public class TeamManeger : MonoBehaviour
 			fqmain.Set_hpara(h.HITO_NUM, Hp_HRC, killer ? hito_[aite_a].CHN : 255);
 		}
 		if (killer && hito_[aite_a].TM_NUM == fqmain.Control_Team) {
-			int p = 1 + h.LV / 10;
+			// A kill by the player's squad earns the fallen unit's level in points (ten times for a big unit).
+			int p = System.Math.Max(1, h.LV);
 			if (h.C_SIZE > 4) p *= 10;
-			fqmain.g_iKoukanPoint += p;
+			fqmain.g_iAdsPoint += p;
 			for (int i = 0; i < 20; i++) {
 				if (Point_cntbuf[i] > 0) continue;
 				Point_cntbuf[i] = 20;

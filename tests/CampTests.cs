@@ -183,4 +183,27 @@ public class CampTests : FreshPrefs
 		Assert.True(m.isAllMap);
 	}
 
+	[Fact]
+	public void MainChapterAsksTheDifficultyOnceItsFirstSceneIsOver()
+	{
+		var s = new System.Text.StringBuilder("300 tap 860 590\n");
+		for (int f = 420; f <= 1580; f += 20) s.Append(f + " tap 480 20\n");
+		s.Append("1600 key DownArrow\n1610 key Return\n");
+		Runner r = new Runner(new StringWriter());
+		r.EnterID("alice", "secret");
+		r.LoadScript(s.ToString());
+		r.Run(1590);
+		m = GameObject.Find("MainCamera").GetComponent<Main>();
+		Assert.True(m.isHonpen());
+		Assert.Equal(19, m.i_Pouse);
+		int tick = m.Sys_Count1;
+		r.Run(10);
+		Assert.Equal(tick, m.Sys_Count1);
+		r.Run(14);
+		Assert.Equal(2, m.GameLevel);
+		Assert.True(m.ItemBuffa_Check(m.SET_GAMELEVEL));
+		r.Run(40);
+		Assert.Equal(0, m.i_Pouse);
+		Assert.True(m.Sys_Count1 > tick);
+	}
 }

@@ -61,10 +61,12 @@ public class TeamTests : FreshPrefs
 		Gocha me = t.hito_[m.Control_Hito];
 		int e = Teki(20, 3, (int)me.f_X + 6, (int)me.f_Y);
 		Assert.Equal(0, t.hito_[e].ZOKUA);
-		for (int i = e; i < e + 3; i++) t.hito_[i].LIFE = t.hito_[i].MLIF = t.MDAMBAI;
+		int pt = m.g_iAdsPoint;
+		for (int i = e; i < e + 3; i++) { t.hito_[i].LIFE = t.hito_[i].MLIF = t.MDAMBAI; pt += System.Math.Max(1, t.hito_[i].LV); }
 		Run(3000, () => Engine.log.Exists(l => l.Contains("won")));
 		Assert.Contains("LOG Map " + m.MapNum + " won", Engine.log);
 		Assert.Equal(3, Kills());
+		Assert.Equal(pt, m.g_iAdsPoint);
 		Assert.Equal(0, m.Get_grbuf(m.MYTEAMMAX, t.TM_NINZU));
 		Assert.Equal(40, m.GameStep);
 	}
