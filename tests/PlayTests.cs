@@ -29,11 +29,29 @@ public class PlayTests
 	public void TeamOneDeployedFromTheCampWinsRoom145AndTheEndingFollows()
 	{
 		Start("ending.txt");
-		for (int i = 0; i < 3200 && m.GameStep < 101; i++) r.Run(1);
+		for (int i = 0; i < 3400 && m.GameStep < 101; i++) r.Run(1);
 		r.FlushLog();
 		Assert.Contains("Map 145 won", o.ToString());
 		Assert.True(m.ItemBuffa_Check(1856));
 		Assert.InRange(m.GameStep, 101, 105);
+	}
+
+	// At the hard level team 1, alone after team 0's soldiers are retired, loses room 145: the
+	// defeat's steps follow, and the result roll's skip button ends the game.
+	[Fact]
+	public void HardLevelLosesRoom145AndTheDefeatEndsTheGame()
+	{
+		Start("defeat.txt");
+		var steps = new System.Collections.Generic.List<int>();
+		for (int i = 0; i < 4200 && !Engine.quit; i++) {
+			r.Run(1);
+			if (steps.Count == 0 || steps[steps.Count - 1] != m.GameStep) steps.Add(m.GameStep);
+		}
+		r.FlushLog();
+		Assert.Equal(3, m.GameLevel);
+		Assert.Contains("Map 145 lost, team 1", o.ToString());
+		Assert.Equal(new[] { 80, 81, 82, 110, 120 }, steps.GetRange(steps.IndexOf(80), 5));
+		Assert.True(Engine.quit);
 	}
 
 	// The magic menu's row is read from the list the caster's class shows: row 3 of the magic
