@@ -61,6 +61,9 @@ namespace FQStart
 			web.FQ_IconMaterial = new Material("FQ_icon2");
 			web.EiSuujiMaterial = new Material("suuji_moji");
 			web.MagicBmp = Resources.Load("Sprites/magic") as Texture;
+			web.Allchara = Resources.Load("Sprites/Allchara") as Texture;
+			web.AllcharaUra = Resources.Load("Sprites/AllcharaUra") as Texture;
+			web.WhiteBordBmp = Resources.Load("Sprites/WhiteBord") as Texture;
 		}
 	}
 }

@@ -1128,14 +1128,14 @@ public class TeamManeger : MonoBehaviour
 		else { h.FLG3 &= ~0x04; h.FLG2 &= ~0x400; }
 	}
 
-	// The move to NextMapNum: the team is stored back and the game deploys it on the next map.
+	// The move to NextMapNum: the team is stored back and leaves by the world map (GameStep 70),
+	// which shows the move and then deploys it, or first asks which squad attacks.
 	public void SetNextMapNum()
 	{
 		Team_Back(fqmain.NowMyTeam, MyStartTeam);
 		HitoToGrBuf(MyStartTeam);
 		SetNextMapNumSet();
-		fqmain.n_MapIdouCount++;
-		fqmain.GameStep = 75;
+		fqmain.GameStep = 70;
 	}
 
 	// The departing team NowMyTeam is put on NextMapNum, at the edge it walks in from.

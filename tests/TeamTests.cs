@@ -160,10 +160,13 @@ public class TeamTests : FreshPrefs
 		m.NextMapNum = 0;
 		m.MapOutDir = 0;
 		m.MapStartX = m.MapStartY = -1;
+		int from = m.MapNum;
 		t.SetNextMapNum();
-		Assert.Equal(75, m.GameStep);
+		Assert.Equal(70, m.GameStep);
 		Assert.Equal(0, m.Get_grbuf(zt, t.TM_MAP));
 		Assert.Equal(alive, m.Get_grbuf(zt, t.TM_NINZU));
+		Run(100, () => m.GameStep == 71 && m.isAllMapSenyou);
+		Assert.Equal(new[] { zt, from, 0 }, new[] { m.AllMapIdoTeam, m.AllMapOldDispNum, m.AllMapDispNum });
 		Run(400, () => m.GameStep == 40);
 		Assert.Equal(0, m.MapNum);
 		Assert.Equal(m.MAP_YE - 8, (int)t.hito_[m.Control_Hito].f_Y);
