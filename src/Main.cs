@@ -730,6 +730,7 @@ public class Main : MonoBehaviour
 			if (check_tekiteam_inmap(AllMapDispNum, false) >= 0 && check_myteam_inmap(AllMapDispNum) >= 0) {
 				MapNum = AllMapDispNum;
 				camp.Hito_screen_set(MapNum);
+				isAllMap = false;
 				GameStep = 73;
 			} else {
 				isAllMap = false;
@@ -2266,11 +2267,12 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	// The map asked for is the one loaded: its parts are all there.
+	// The map asked for is the one loaded: its parts are all there; the exits are the map's own.
 	public void SetMapPara()
 	{
 		maploaded = mapuploaded = mapoptloaded = mapatrdataloaded = 1;
 		MapProg = MapUpProg = MapOptProg = MapDatProg = 1;
+		for (int i = 0; i < 2; i++) MapOutCheck[i] = team.NextMap_check(i) ? 1 : 0;
 	}
 
 	public void SetTama(int slot, int a1, int a2, int a3, int a4, float speed)

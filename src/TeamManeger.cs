@@ -966,13 +966,14 @@ public class TeamManeger : MonoBehaviour
 		int side = dir == 0 ? 0 : 1;
 		if (fqmain.MapOutCheck[side] == 0) return;
 		int m = fqmain.MapNum * 8 + side * 4;
-		fqmain.MapOutDir = dir;
 		// A room's way out leads to the field map it stands in.
 		bool heya = fqmain.MapNum >= fqmain.MAP_HEYA;
 		fqmain.NextMapNum_1 = heya ? datatb.CAMPZA_GET(fqmain.MapNum - 60 + 240) : datatb.MAPJTAB_GET(m);
 		fqmain.NextMapNum_2 = !heya && datatb.MAPJTAB_GET(m + 3) != 0 ? datatb.MAPJTAB_GET(m + 2) : -1;
 		fqmain.MapOutCode_1 = fqmain.MapOutCode_2 = 0;
 		if (!heya && datatb.MAPJTAB_GET(m + 1) == 0) fqmain.NextMapNum_1 = fqmain.NextMapNum_2;
+		if (fqmain.NextMapNum_1 < 0) return;
+		fqmain.MapOutDir = dir;
 		fqmain.NextMapNum = fqmain.NextMapNum_2 >= 0 && fqmain.NextMapNum_2 != fqmain.NextMapNum_1 ? -1 : fqmain.NextMapNum_1;
 		fqmain.MapStartX = fqmain.MapStartY = -1;
 		fqmain.i_Pouse = 5;
@@ -981,10 +982,10 @@ public class TeamManeger : MonoBehaviour
 	}
 
 	// Exit side 0 (top: joints 1, 2) or 1 (bottom: joints 3, 4) leads to a map; a room's
-	// edges lead to its field map.
+	// door, at its bottom, leads to its field map.
 	public bool NextMap_check(int which)
 	{
-		if (fqmain.MapNum >= fqmain.MAP_HEYA) return fqmain.MapNum <= fqmain.MAP_HEYAMAX;
+		if (fqmain.MapNum >= fqmain.MAP_HEYA) return which == 1 && fqmain.MapNum <= fqmain.MAP_HEYAMAX;
 		int m = fqmain.MapNum * 8 + which * 4;
 		return datatb.MAPJTAB_GET(m + 1) != 0 || datatb.MAPJTAB_GET(m + 3) != 0;
 	}

@@ -180,7 +180,7 @@ public class CampTests : FreshPrefs
 		m.Set_grbuf(3, tm.TM_MAP, 0);
 		Assert.Equal(73, Travel());
 		Assert.Equal(0, m.MapNum);
-		Assert.True(m.isAllMap);
+		Assert.False(m.isAllMap);
 	}
 
 	[Fact]

@@ -145,6 +145,7 @@ public class TeamTests : FreshPrefs
 		t = m.gameObject.GetComponent<TeamManeger>();
 		Run(1990, () => m.i_Pouse == 5);
 		Assert.Equal(60, m.MapNum);
+		Assert.Equal(new[] { 0, 1 }, m.MapOutCheck);
 		Assert.Equal(0, m.NextMapNum);
 		Run(300, () => m.MapNum == 0 && m.GameStep == 40);
 		Assert.Equal(0, m.Get_grbuf(0, t.TM_MAP));
@@ -170,6 +171,26 @@ public class TeamTests : FreshPrefs
 		Run(400, () => m.GameStep == 40);
 		Assert.Equal(0, m.MapNum);
 		Assert.Equal(m.MAP_YE - 8, (int)t.hito_[m.Control_Hito].f_Y);
+	}
+
+	// Maps 1-59 share map 0's layout: walked from map 1 to map 9 the exits are map 9's. Its bottom
+	// leads nowhere and asks nothing; its top leads to map 8.
+	[Fact]
+	public void ExitsFollowTheMapShownAndAnEdgeToNowhereAsksNothing()
+	{
+		Field();
+		foreach (int map in new[] { 1, 9 }) {
+			m.NextMapNum = map;
+			m.MapOutDir = 2;
+			t.SetNextMapNum();
+			Run(400, () => m.MapNum == map && m.GameStep == 40);
+		}
+		Assert.Equal(new[] { 1, 0 }, m.MapOutCheck);
+		t.MyTeam_MapOut(0, 2);
+		Assert.Equal(m.Pouse_off, m.i_Pouse);
+		t.MyTeam_MapOut(0, 0);
+		Assert.Equal(5, m.i_Pouse);
+		Assert.Equal(8, m.NextMapNum);
 	}
 
 	[Fact]
