@@ -667,10 +667,9 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	// キャンプ中: 警告の表示時間を数える
+	// キャンプ中: 警告の表示時間を数える (effect_count は paint_main が一枚ごとに進める)
 	void Camp_Step()
 	{
-		effect_count++;
 		if (MT_KeikokuCont > 0 && (effect_count & 7) == 0) {
 			MT_KeikokuCont--;
 			if (MT_KeikokuCont == 0) {
@@ -1843,8 +1842,8 @@ public class Main : MonoBehaviour
 	public void member_swap(int hito1, int team1, int hito2, int team2, int mode)
 	{
 		// hito1 (team1) と hito2 (team2) を入れ替える。hito2 < 0 は hito1 を team2 の最後に移す。
-		// 隊長が抜ける時、mode 0 は新隊長選出の確認 (camp_state 22) を出し、1 は次の者を隊長にする。
-		// 最後の一人なら部隊は消え、パックは team2 へ渡す
+		// 隊長が抜ける時は次の者が隊長になる。最後の一人なら、mode 0 は確認 (camp_state 22) を出し、
+		// 1 で部隊は消え、パックは team2 へ渡す
 		int p1 = member_pos(team1, hito1);
 		if (p1 < 0) {
 			return;
@@ -1861,7 +1860,7 @@ public class Main : MonoBehaviour
 		if (team1 == team2 || n2 >= MEMBERMAX) {
 			return;
 		}
-		if (p1 == 0 && mode == 0) {
+		if (p1 == 0 && mode == 0 && Get_grbuf(team1, team.TM_NINZU) == 1) {
 			wk_hito1 = hito1;
 			wk_team1 = team1;
 			wk_hito2 = hito2;

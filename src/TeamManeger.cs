@@ -79,12 +79,12 @@ public class TeamManeger : MonoBehaviour
 	public int Hp_YD = 9;
 	public int ITEM_EXCALVER = 11;
 	public int ITEM_HIKARINOISI = 10;
-	public int ITEM_HIROUKAIFUKUZAI = 4;
+	public int ITEM_HIROUKAIFUKUZAI = 53;
 	public int ITEM_IYASINOAME = 9;
 	public int ITEM_JHOHANSHILD = 13;
 	public int ITEM_KAKUREMINO = 8;
 	public int ITEM_KAMINOMEGUMI = 6;
-	public int ITEM_KEITAISYOKU = 3;
+	public int ITEM_KEITAISYOKU = 55;
 	public int ITEM_KIZUGUSURI = 2;
 	public int ITEM_KYUUKYOKUARROW = 15;
 	public int ITEM_SYUKUFUKUNOAME = 5;

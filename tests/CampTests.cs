@@ -15,12 +15,13 @@ public class CampTests : FreshPrefs
 	TeamManeger tm;
 	Camp c;
 	Status st;
+	Runner r;
 
 	// Scene1 started as the example starts it, on the new game's data: team 0 (persons 12-16,
-	// pack 1x3 2x1 3x2), team 3 (17-20), team 9 (24-28, pack 1x2 3x1).
+	// pack 1x3 2x1 55x2), team 3 (17-20), team 9 (24-28, pack 1x2 55x1).
 	void Scene1()
 	{
-		Runner r = new Runner(new StringWriter());
+		r = new Runner(new StringWriter());
 		r.EnterID("alice", "secret");
 		r.Frame();
 		GameObject mc = GameObject.Find("MainCamera");
@@ -62,9 +63,14 @@ public class CampTests : FreshPrefs
 	}
 
 	[Fact]
-	public void LeaderLeavingAsksFirstAndAnEmptiedSquadHandsOnItsPack()
+	public void LeaderLeavingAsksOnlyWhenTheSquadEmptiesWhichHandsOnItsPack()
 	{
 		Scene1();
+		m.member_swap(12, 0, -1, 3, 0);
+		Assert.NotEqual(22, m.camp_state);
+		Assert.Equal(13, m.Get_grbuf_mannum(0, 0));
+		Assert.Equal(12, m.Get_grbuf_mannum(3, 4));
+		Assert.Equal(0, m.NowMyTeam);
 		Assert.True(m.make_newteam(16, 0));
 		Assert.Equal(16, m.Get_grbuf_mannum(1, 0));
 		Assert.Equal(152, m.Get_grbuf(1, tm.TM_MAP));
@@ -74,49 +80,81 @@ public class CampTests : FreshPrefs
 		Assert.Equal(1, m.Get_grbuf(1, tm.TM_NINZU));
 		m.member_swap(m.wk_hito1, m.wk_team1, m.wk_hito2, m.wk_team2, 1);
 		Assert.Equal(0, m.Get_grbuf(1, tm.TM_NINZU));
-		Assert.Equal(16, m.Get_grbuf_mannum(0, 4));
-		Assert.Equal(2, m.item_id_check(0, 55));
+		Assert.Equal(16, m.Get_grbuf_mannum(0, 3));
+		Assert.Equal(4, m.item_id_check(0, 55));
 		Assert.Equal(0, m.item_id_check(1, 55));
+	}
+
+	// Warnings count down every 8 paints in the camp, whatever the count when it is entered.
+	[Fact]
+	public void CampWarningGoesWhateverTheEntryFrame()
+	{
+		Scene1();
+		for (int e = 0; e < 2; e++) {
+			m.Camp_Enter();
+			m.effect_count = e;
+			m.MT_KeikokuCont = 2;
+			r.Run(24);
+			Assert.Equal(0, m.MT_KeikokuCont);
+		}
+	}
+
+	[Fact]
+	public void EachCampScreenShowsItsTitle()
+	{
+		Scene1();
+		m.Camp_Enter();
+		var screens = new (int, string)[] { (41, "アイテム交換"), (21, "兵士交換"), (31, "部隊編成"), (95, "ポイント交換"), (97, "ポイント購入") };
+		foreach (var (state, title) in screens) {
+			m.camp_state = state;
+			m.irekae_team1 = m.irekae_team2 = m.irekae_hito_team = 0;
+			r.Frame();
+			Assert.Contains(Engine.screen, d => d.text == title);
+		}
 	}
 
 	[Fact]
 	public void PacksTradeOneForOneAndAFullPackTakesNothing()
 	{
 		Scene1();
-		m.itempack_koukan(0, 3, 9, 1);
+		m.itempack_koukan(0, 55, 9, 1);
 		Assert.Equal(4, m.item_id_check(0, 1));
-		Assert.Equal(1, m.item_id_check(0, 3));
+		Assert.Equal(1, m.item_id_check(0, 55));
 		Assert.Equal(1, m.item_id_check(9, 1));
-		Assert.Equal(2, m.item_id_check(9, 3));
-		Assert.Equal(0, m.item_dec(0, 3, 1));
+		Assert.Equal(2, m.item_id_check(9, 55));
+		Assert.Equal(0, m.item_dec(0, 55, 1));
 		Assert.Equal(2, m.item_check(0, 1));
 		for (int i = 1; i <= 80; i++) m.item_set(5, i, (i == 2) ? 255 : 1, true);
 		m.itempack_tuika(0, 2, 5);
 		Assert.Equal(1, m.item_id_check(0, 2));
 	}
 
+	// The exchange's first rows are the restorative and the ration the camp's rest uses; yes buys
+	// one into the active squad's pack, no gives nothing.
 	[Fact]
-	public void PointExchangeCostsTheItemsPointsAndNoGivesNothing()
+	public void PointExchangeOffersTheRestorativeAndRationFirstAndBuysIntoThePack()
 	{
 		Scene1();
-		if (st.Item_Mrk == null) {
-			st.Item_Mrk = new int[(st.ITEMMAX + 1) * 12];
-			st.ITEMNAME = new string[st.ITEMMAX + 1];
-			Array.Fill(st.ITEMNAME, "品");
-		}
-		st.Item_Mrk[54 * 12 + 11] = 30;
+		Call("make_point");
+		int[] buf = (int[])typeof(Camp).GetField("point_koukan_buf", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
+		Assert.Equal(new[] { tm.ITEM_HIROUKAIFUKUZAI, tm.ITEM_KEITAISYOKU }, new[] { buf[0], buf[1] });
+		Assert.Equal(new[] { "回復薬", "携帯食" }, new[] { st.ITEMNAME[buf[0]], st.ITEMNAME[buf[1]] });
 		m.g_iAdsPoint = 50;
 		m.g_iKoukanPoint = 5;
-		m.MT_ItemGetNum = 54;
+		m.MT_ItemGetNum = buf[1];
 		Yes(91);
-		Assert.Equal(20, m.g_iAdsPoint);
-		Assert.Equal(35, m.g_iKoukanPoint);
-		Assert.Equal(1, m.item_id_check(m.NowMyTeam, 54));
+		Assert.Equal(40, m.g_iAdsPoint);
+		Assert.Equal(15, m.g_iKoukanPoint);
+		Assert.Equal(3, m.item_id_check(m.NowMyTeam, buf[1]));
 		Assert.Equal(0, m.camp_state);
-		m.MT_ItemGetNum = 54;
+		m.MT_ItemGetNum = buf[0];
 		Yes(91, 1);
-		Assert.Equal(20, m.g_iAdsPoint);
+		Assert.Equal(40, m.g_iAdsPoint);
 		Assert.Equal(95, m.camp_state);
+		m.Set_hpara(13, tm.Hp_HIROU, 90);
+		Assert.True((bool)typeof(Camp).GetMethod("useitem_auto", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { 0, 1 }));
+		Assert.Equal(20, m.Get_hpara(13, tm.Hp_HIROU));
+		Assert.Equal(2, m.item_id_check(0, buf[1]));
 	}
 
 	[Fact]
