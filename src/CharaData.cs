@@ -6,7 +6,7 @@ public class CharaData : MonoBehaviour
 {
 	// 0 soldier, 1 bow, 2 magic, 3 armoured, 4 townsfolk, 5 beast, 6 flying, 7 big, 8 undead, 9 big (golem)
 	public string CLASS_KIND = "2332311100233031013188444422686656655556515103530106525229833000415563162232322220000068585877755000";
-	// per kind: 0, size code (121/102 big), CTOK, MTOK, ATYP, STYP, RTYP, RRAT
+	// per kind: 0, size code (121/102 big), CTOK, MTOK, ATYP, STYP, RTYP (128: own sheet, as big units are drawn), RRAT
 	public int[] HMBUF = {
 		0, 0, 0, 0, 0, 3, 0, 0,
 		0, 0, 64, 0, 0, 3, 0, 0,
@@ -15,9 +15,9 @@ public class CharaData : MonoBehaviour
 		0, 0, 0, 0, 0, 0, 0, 5,
 		0, 0, 0, 0, 0, 3, 0, 0,
 		0, 0, 16, 0, 0, 3, 0, 0,
-		0, 121, 0, 0, 0, 3, 0, 0,
+		0, 121, 0, 0, 0, 3, 128, 0,
 		0, 0, 0, 0, 0, 3, 4, 0,
-		0, 102, 0, 0, 0, 3, 0, 0 };
+		0, 102, 0, 0, 0, 3, 128, 0 };
 	// per kind: AT, DF, AR, DR, YD, MD, HGUR, HEAL, LIFE, MOLA, SPED, LV
 	public int[] HITO_PARA = {
 		20, 10, 20, 10, 5, 5, 5, 16, 40, 8, 0, 1,

@@ -647,7 +647,7 @@ public class Main : MonoBehaviour
 	}
 
 	// The end of a battle. Lost: the squad is stored back, and control passes to another squad of
-	// the player's (step 75) or, with none left, the defeat begins (step 80, issue 10). Won: the
+	// the player's (step 75) or, with none left, the defeat begins (step 80). Won: the
 	// way out and the camp stay open.
 	void Senkyou_Check()
 	{
@@ -750,7 +750,7 @@ public class Main : MonoBehaviour
 		if (Message_Tick() || GameStep != 40) {
 			return;
 		}
-		if (MapNum == 145 && ItemBuffa_Check(1856) && !b_EventData145) {
+		if (MapNum == 145 && ItemBuffa_Check(1856) && !b_EventData145 && team.Deka_sonzai()) {
 			eventdata.LASSBOSS_EventSet();
 			AUTOEVENT_StartInit();
 			b_EventData145 = true;
@@ -1038,11 +1038,12 @@ public class Main : MonoBehaviour
 		GameStep = step;
 	}
 
-	// The last boss has fallen on map 145: the squad goes back to the save buffer, and the ending
-	// begins.
+	// The last boss has fallen on map 145: the squad and its persons go back to the save buffer,
+	// and the ending begins.
 	public void Ending_Start()
 	{
 		team.Team_Back(NowMyTeam, team.MyStartTeam);
+		team.HitoToGrBuf(team.MyStartTeam);
 		b_EventData = false;
 		b_EventData145 = false;
 		i_Pouse = Pouse_off;
@@ -1050,7 +1051,8 @@ public class Main : MonoBehaviour
 		Fqweb.umaru_step = 0;
 		// The end image (drawn from step 82 on) comes once the screen is dark, not an earlier defeat's.
 		Fqweb.EndBmp = null;
-		Paint_count = 0;
+		// Each paint of steps 101-103 adds 2, so an odd start meets the KO sound's (Paint_count & 31) == 1.
+		Paint_count = 1;
 		End_Next(101);
 	}
 

@@ -449,6 +449,8 @@ public class TeamManeger : MonoBehaviour
 		}
 		if (h.HITO_NUM >= 0 && h.HITO_NUM < fqmain.PHITOMAX) {
 			fqmain.Set_hpara(h.HITO_NUM, Hp_FLAG, fqmain.Get_hpara(h.HITO_NUM, Hp_FLAG) | 64);
+			// The player's fallen are marked for the result roll (Hp_ITM2 bit 1).
+			if (h.TM_ZNUM >= 0 && h.TM_ZNUM < fqmain.MYTEAMMAX) fqmain.Set_hpara(h.HITO_NUM, Hp_ITM2, fqmain.Get_hpara(h.HITO_NUM, Hp_ITM2) | 1);
 			fqmain.Set_hpara(h.HITO_NUM, Hp_LIFE, 0);
 			fqmain.Set_hpara(h.HITO_NUM, Hp_MAP, fqmain.MapNum);
 			fqmain.Set_hpara(h.HITO_NUM, Hp_HRC, killer ? hito_[aite_a].CHN : 255);
@@ -712,16 +714,18 @@ public class TeamManeger : MonoBehaviour
 	public void HitoToGrBuf(int MyStartTeam)
 	{
 		// Writes the persons of on-map team MyStartTeam back into their save records: stats that
-		// class changes and level-ups raise, fatigue, the held item and the kill counts.
+		// class changes and level-ups raise, fatigue, the held item, the map and the kill counts
+		// (into the fields the unit read them from: bytes in the prologue, words in the main chapter).
 		for (int i = 0; i < Total_Hito; i++) {
 			Gocha h = hito_[i];
 			if (!deru(i) || h.TM_NUM != MyStartTeam || h.HITO_NUM < 0 || h.HITO_NUM >= fqmain.PHITOMAX) continue;
 			int[] para = { Hp_CHR, h.CHN, Hp_LV, h.LV, Hp_LVC, h.LEVELC, Hp_LIFE, h.MLIF / LIFEBAI, Hp_HEAL, h.HEAL,
 				Hp_AT, h.PAT, Hp_AR, h.PAR, Hp_DF, h.PDF, Hp_DR, h.PDR, Hp_YD, h.PYD, Hp_MD, h.PMD, Hp_HGUR, h.PYR,
-				Hp_HIROU, h.FATIG / HIROUBAI, Hp_MOLA, h.LSHIP, Hp_ITEM, h.ITEM, Hp_GETT, h.GET_TEKIHEI, Hp_GETM, h.GET_MONSTER };
-			for (int j = 0; j < para.Length; j += 2) {
+				Hp_HIROU, h.FATIG / HIROUBAI, Hp_MOLA, h.LSHIP, Hp_ITEM, h.ITEM, Hp_MAP, fqmain.MapNum, Hp_GETT, h.GET_TEKIHEI, Hp_GETM, h.GET_MONSTER };
+			for (int j = 0; j < para.Length - (fqmain.isHonpen() ? 4 : 0); j += 2) {
 				fqmain.Set_hpara(h.HITO_NUM, para[j], System.Math.Min(para[j + 1], 255));
 			}
+			if (!fqmain.isHonpen()) continue;
 			fqmain.Set_hpara(h.HITO_NUM, Hp_GETTW, h.GET_TEKIHEI);
 			fqmain.Set_hpara(h.HITO_NUM, Hp_GETTW + 1, h.GET_TEKIHEI >> 8);
 			fqmain.Set_hpara(h.HITO_NUM, Hp_GETMW, h.GET_MONSTER);
@@ -833,7 +837,10 @@ public class TeamManeger : MonoBehaviour
 			fqmain.MEMBER_HAGURE[n, 1] = h.HITO_NUM;
 			fqmain.MEMBER_HAGURE[n, 2] = h.LV;
 			fqmain.MEMBER_HAGURE[n, 3] = h.CHN;
-			if (c == 1001) fqmain.Set_hpara(h.HITO_NUM, Hp_FLAG, fqmain.Get_hpara(h.HITO_NUM, Hp_FLAG) | 128);
+			if (c == 1001) {
+				fqmain.Set_hpara(h.HITO_NUM, Hp_FLAG, fqmain.Get_hpara(h.HITO_NUM, Hp_FLAG) | 128);
+				fqmain.Set_hpara(h.HITO_NUM, Hp_ITM2, fqmain.Get_hpara(h.HITO_NUM, Hp_ITM2) | 1);
+			}
 			n++;
 		}
 	}
@@ -1155,6 +1162,13 @@ public class TeamManeger : MonoBehaviour
 	public bool sonzai_chk(int tm_boss)
 	{
 		return deru(tm_boss) && (hito_[tm_boss].FLG0 & 15) == 0 && hito_[tm_boss].LIFE > 0;
+	}
+
+	// A big unit of an enemy squad (room 145's last boss) still stands.
+	public bool Deka_sonzai()
+	{
+		for (int i = 0; i < Total_Hito; i++) if (sonzai_chk(i) && hito_[i].C_SIZE > 4 && hito_[i].TM_ZNUM >= fqmain.MYTEAMMAX) return true;
+		return false;
 	}
 
 	// Summons kazu units of class s_chn around the summoner, on its side, living jyumyou ticks

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The rules that issue 11's mends restore, checked on a built Scene1.
+// Rules of the icons, the defence, the map edge and the point list, checked on a built Scene1.
 [Collection("engine")]
 public class FaultsTests : FreshPrefs
 {

@@ -25,15 +25,42 @@ public class PlayTests
 		t = mc.GetComponent<TeamManeger>();
 	}
 
+	// Room 145 as ending.txt plays it: the last boss is drawn from its own sheet, its attacks (SE07)
+	// stop once it falls, the ending's dark screens play the KO sound (SE07), and the squad's persons
+	// carry the run into the result roll: the fallen marked (Hp_ITM2 bit 1), the kills in one field.
 	[Fact]
 	public void TeamOneDeployedFromTheCampWinsRoom145AndTheEndingFollows()
 	{
 		Start("ending.txt");
-		for (int i = 0; i < 3400 && m.GameStep < 101; i++) r.Run(1);
+		bool drawn = false;
+		for (int i = 0; i < 4200 && m.GameStep != 104 && m.GameStep != 105; i++) {
+			r.Run(1);
+			drawn |= m.MapNum == 145 && Engine.screen.Exists(d => d.texture == "C92");
+		}
 		r.FlushLog();
 		Assert.Contains("Map 145 won", o.ToString());
 		Assert.True(m.ItemBuffa_Check(1856));
-		Assert.InRange(m.GameStep, 101, 105);
+		Assert.True(drawn);
+		int b = 0;
+		while (t.hito_[b].C_SIZE != 6) b++;
+		var log = Engine.log;
+		int fall = log.FindIndex(l => l.StartsWith("LOG Unit " + b + " of team " + t.hito_[b].TM_NUM + " fell"));
+		int won = log.IndexOf("LOG Map 145 won");
+		Assert.InRange(fall, 0, won);
+		Assert.True(log.FindIndex(l => l.Contains("SE07")) < fall);
+		Assert.DoesNotContain("SOUND shot SE07", log.GetRange(fall, won - fall));
+		Assert.Contains("SOUND shot SE07", log.GetRange(won, log.Count - won));
+		Gocha lost = null, lead = null;
+		for (int i = 0; i < t.Total_Hito; i++) {
+			if (t.hito_[i].TM_NUM != t.MyStartTeam) continue;
+			if (t.hito_[i].LIFE == 0) lost = t.hito_[i]; else if (t.hito_[i].GET_MONSTER > 0) lead = t.hito_[i];
+		}
+		Assert.NotNull(lost);
+		Assert.NotNull(lead);
+		Assert.Equal(1, m.Get_hpara(lost.HITO_NUM, t.Hp_ITM2) & 1);
+		Assert.Equal(0, m.Get_hpara(lead.HITO_NUM, t.Hp_ITM2) & 1);
+		Assert.Equal(lead.GET_MONSTER, m.Get_hparaW(lead.HITO_NUM, t.Hp_GETMW) + m.Get_hpara(lead.HITO_NUM, t.Hp_GETM));
+		Assert.Equal(145, m.Get_hpara(lead.HITO_NUM, t.Hp_MAP));
 	}
 
 	// At the hard level team 1, alone after team 0's soldiers are retired, loses room 145: the
@@ -52,6 +79,16 @@ public class PlayTests
 		Assert.Contains("Map 145 lost, team 1", o.ToString());
 		Assert.Equal(new[] { 80, 81, 82, 110, 120 }, steps.GetRange(steps.IndexOf(80), 5));
 		Assert.True(Engine.quit);
+		// The roll lists the squad's fallen (Hp_ITM2 bit 1), where they fell.
+		int n = 0;
+		for (int i = 0; i < t.Total_Hito; i++) {
+			Gocha h = t.hito_[i];
+			if (h.TM_NUM != t.MyStartTeam || h.LIFE > 0) continue;
+			Assert.Equal(1, m.Get_hpara(h.HITO_NUM, t.Hp_ITM2) & 1);
+			Assert.Equal(145, m.Get_hpara(h.HITO_NUM, t.Hp_MAP));
+			n++;
+		}
+		Assert.Equal(2, n);
 	}
 
 	// The magic menu's row is read from the list the caster's class shows: row 3 of the magic
