@@ -133,21 +133,36 @@ public class EventsTests : FreshPrefs
 		Assert.Equal(40, m.GameStep);
 	}
 
-	[Fact]
-	public void LastBossAttacksOneAfterAnotherOnMap145()
+	int BossHits(int ticks, ref int ends)
 	{
-		Build();
-		m.MapNum = 145;
-		m.ItemBuffa_Set(1856);
-		int hits = 0, ends = 0;
-		for (int i = 0; i < 400; i++) {
+		int hits = 0;
+		for (int i = 0; i < ticks; i++) {
 			m.jisin_Count = m.Effect_Fadein_count = 0;
 			Tick();
 			if (m.jisin_Count > 0 || m.Effect_Fadein_count > 0) hits++;
 			if (!m.b_EventData145) ends++;
 		}
+		return hits;
+	}
+
+	// The last boss (a big unit of an enemy squad) attacks scene after scene while it stands.
+	[Fact]
+	public void LastBossAttacksOneAfterAnotherOnMap145UntilItFalls()
+	{
+		Build();
+		m.MapNum = 145;
+		m.ItemBuffa_Set(1856);
+		TeamManeger t = m.GetComponent<TeamManeger>();
+		int b = t.hito_set(92, 0, 1092, 0, -1, 0, 10, 10, 30, 30, 1, 0, m.MYTEAMMAX, 0, 0, 0, 0);
+		int ends = 0;
+		int hits = BossHits(400, ref ends);
 		Assert.True(ends >= 3);
 		Assert.True(hits >= ends);
+		t.dead(b, -1);
+		for (int i = 0; i < 400 && m.b_EventData145; i++) Tick();
+		ends = 0;
+		Assert.Equal(0, BossHits(400, ref ends));
+		Assert.Equal(400, ends);
 	}
 
 	[Fact]

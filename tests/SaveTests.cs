@@ -154,7 +154,14 @@ public class SaveTests : FreshPrefs
 		Assert.Equal(62, m.Get_hpara(13, t.Hp_LIFE));
 		Assert.Equal(25, m.Get_hpara(13, t.Hp_HIROU));
 		Assert.Equal(t.ITEM_YAKUSOU, m.Get_hpara(13, t.Hp_ITEM));
+		// The kills go back where the unit read them: the byte in the prologue, the word in the main
+		// chapter, never both (the roll adds the two).
 		Assert.Equal(255, m.Get_hpara(13, t.Hp_GETT));
+		Assert.Equal(0, m.Get_hparaW(13, t.Hp_GETTW));
+		m.grbufdata[2] = 1;
+		m.Set_hpara(13, t.Hp_GETT, 0);
+		t.HitoToGrBuf(0);
 		Assert.Equal(300, m.Get_hparaW(13, t.Hp_GETTW));
+		Assert.Equal(0, m.Get_hpara(13, t.Hp_GETT));
 	}
 }
