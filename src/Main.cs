@@ -612,13 +612,17 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	// The units' scroll requests (DistanceX/Y, one step each way), applied once a tick.
+	// The scroll requests (DistanceX/Y, one step each way): the followed unit's are asked afresh
+	// each tick; a scene's, with no unit followed, last until cmSetScrollSTOP. The forced scroll
+	// (cmSetKyouseiScroll) brings the scene's unit to the view's centre.
 	void MapScroll_Step()
 	{
 		int pitch = b_SpeedScroll ? 8 : 4;
 		if (DistanceX != 0) grand.MapScroll((DistanceX < 0) ? 3 : 1, pitch);
 		if (DistanceY != 0) grand.MapScroll((DistanceY < 0) ? 2 : 0, pitch);
-		DistanceX = DistanceY = 0;
+		if (Screen_Hito >= 0 || Control_Hito >= 0) DistanceX = DistanceY = 0;
+		int e = status.i_EventTooshiNum;
+		if (b_KyouseiScroll && team.sonzai_chk(e)) grand.Hito_screen_d(team.hito_[e].f_X * 16, team.hito_[e].f_Y * 16, pitch);
 	}
 
 	void Field_Step()
@@ -751,6 +755,8 @@ public class Main : MonoBehaviour
 			return;
 		}
 		if (MapNum == 145 && ItemBuffa_Check(1856) && !b_EventData145 && team.Deka_sonzai()) {
+			// The last boss's attacks are its own scenes: the big unit is their unit.
+			for (int i = 0; i < team.Total_Hito; i++) if (team.sonzai_chk(i) && team.hito_[i].C_SIZE > 4) status.i_EventTooshiNum = i;
 			eventdata.LASSBOSS_EventSet();
 			AUTOEVENT_StartInit();
 			b_EventData145 = true;

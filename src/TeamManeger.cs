@@ -99,6 +99,8 @@ public class TeamManeger : MonoBehaviour
 	public int TM_NINZU = 1;
 	public int TM_SETFLAG = 3;
 	public int TM_TEKI = 2;
+	// The dialogue number and code of a squad's leader (gocha.initialize's serif, s_code).
+	public int TM_SERIF = 10;
 	public int TOPHITO;
 	public int HITOMAX = 128;
 	public int TEAMMAX = 40;
@@ -217,8 +219,9 @@ public class TeamManeger : MonoBehaviour
 		for (int t = 0; t < TEAM_SUU; t++) if (TM_GRTEAM[t] == zt && NINZU[t] > 0) return t;
 		int s = team_slot(zt);
 		if (s < 0) return -1;
-		// The controlled squad's camp (the player's squads, or the enemy's in the opening) is side 0.
-		int my = (zt < fqmain.MYTEAMMAX) == (fqmain.NowMyTeam < fqmain.MYTEAMMAX) ? 1 : 0;
+		// The controlled squad's camp (the player's squads, or the enemy's in the opening) is side 0;
+		// a squad of type 0 (the world map's friend mark) is of the player's camp.
+		int my = ((fqmain.Get_grbuf(zt, TM_TEKI) & 3) == 0) == ((fqmain.Get_grbuf(fqmain.NowMyTeam, TM_TEKI) & 3) == 0) ? 1 : 0;
 		int lx = fqmain.Get_grbuf(zt, TM_LEADX) + (fqmain.Get_grbuf(zt, TM_LEADX + 1) << 8);
 		int ly = fqmain.Get_grbuf(zt, TM_LEADY) + (fqmain.Get_grbuf(zt, TM_LEADY + 1) << 8);
 		// Codes 2 and 1 (with Y 0) bring the team in at the top or the bottom edge; a start set by
@@ -252,7 +255,8 @@ public class TeamManeger : MonoBehaviour
 				}
 				if (!aki(x, y)) { x = boss < 0 ? bx : (int)hito_[boss].f_X; y = boss < 0 ? by : (int)hito_[boss].f_Y; }
 			}
-			int n = hito_set(chn, s, hm, pos, boss, fl, x, y, x + 12, y + 12, my == 1 ? 0 : 1, my == 1 ? 2 : 0, zt, dir, 0, 0, 0);
+			int n = hito_set(chn, s, hm, pos, boss, fl, x, y, x + 12, y + 12, my == 1 ? 0 : 1, my == 1 ? 2 : 0, zt, dir, 0,
+				pos == 0 ? fqmain.Get_grbuf(zt, TM_SERIF) : 0, pos == 0 ? fqmain.Get_grbuf(zt, TM_SERIF + 1) : 0);
 			if (n < 0) break;
 			if (boss < 0) { boss = n; hito_[n].TM_BOSS = n; LEADER[s] = n; }
 			hito_[n].XFOR = Formation_X(form, pos - 1);
@@ -1031,11 +1035,18 @@ public class TeamManeger : MonoBehaviour
 		return best;
 	}
 
-	// Units over the map, under the shots.
+	// Units over the map, under the shots. While a scene runs, its pose (cmSetEventAnime, -1 none)
+	// is the picture its unit is drawn with, as cmSet_Pat's.
 	public void paint_team()
 	{
+		int e = fqmain.i_EventAnime >= 0 && (fqmain.b_EventData || fqmain.b_EventData145) ? status.i_EventTooshiNum : -1;
 		for (int i = 0; i < Total_Hito; i++) {
-			if (deru(i)) hito_[i].paint_hito();
+			if (!deru(i)) continue;
+			Gocha h = hito_[i];
+			int f = h.FLG2, p = h.EVENT_PAT;
+			if (i == e) { h.FLG2 |= 0x800; h.EVENT_PAT = fqmain.i_EventAnime; }
+			h.paint_hito();
+			if (i == e) { h.FLG2 = f; h.EVENT_PAT = p; }
 		}
 	}
 
@@ -1127,12 +1138,12 @@ public class TeamManeger : MonoBehaviour
 		if (deru(i_EventTooshiNum)) hito_[i_EventTooshiNum].SPEED = param <= 0 ? 256 : param;
 	}
 
-	// Holds a unit where it stands (param non-zero) or lets it go.
+	// Holds a unit where it stands (param 0 up) or lets it go (negative, the scenes' "off").
 	public void Set_TyouninStop(int i_EventTooshiNum, int param)
 	{
 		if (!deru(i_EventTooshiNum)) return;
 		Gocha h = hito_[i_EventTooshiNum];
-		if (param != 0) { h.FLG3 |= 0x04; h.FLG2 |= 0x400; h.EVENT_DIR = h.DIR; }
+		if (param >= 0) { h.FLG3 |= 0x04; h.FLG2 |= 0x400; h.EVENT_DIR = h.DIR; }
 		else { h.FLG3 &= ~0x04; h.FLG2 &= ~0x400; }
 	}
 
@@ -1415,7 +1426,6 @@ public class TeamManeger : MonoBehaviour
 		h.ZOKUA = z == 7 ? 0 : 7;
 	}
 
-	// Minor unit k ("zako") of an event is the unit placed k-th after the player's lead (slot 0).
 	public void Zako_Dasu(int param)
 	{
 		int i = Zako_sarch(param);
@@ -1426,7 +1436,7 @@ public class TeamManeger : MonoBehaviour
 	{
 		int i = Zako_sarch(param);
 		if (i < 0) return;
-		Set_TyouninStop(i, 0);
+		Set_TyouninStop(i, -1);
 		hito_[i].MOVE_COUNT = 0;
 		hito_[i].FLG2 &= ~(0x100 | 0x800 | 0x8000);
 	}
@@ -1443,9 +1453,17 @@ public class TeamManeger : MonoBehaviour
 		if (i >= 0) hito_[i].FLG0 |= 8;
 	}
 
+	// Minor unit k ("zako") of a scene, counted in placing order among the units on the map: the
+	// rank and file of the side against the player's camp first, then the units after the lead.
 	public int Zako_sarch(int param)
 	{
-		return param > 0 && deru(param) && (hito_[param].FLG0 & 8) == 0 ? param : -1;
+		for (int teki = 1; teki >= 0; teki--) {
+			for (int i = 1; i < Total_Hito; i++) {
+				if (!deru(i) || (hito_[i].FLG0 & 8) != 0 || (hito_[i].ZOKUA == 0 ? 1 : 0) != teki || (teki == 1 && hito_[i].TM_POS1 == 0)) continue;
+				if (--param == 0) return i;
+			}
+		}
+		return -1;
 	}
 
 }
