@@ -1290,6 +1290,7 @@ public class TeamManeger : MonoBehaviour
 		}
 		fqmain.Set_grbuf(zt, TM_NINZU, n);
 		if (kz >= 0 && mode != 2) fqmain.Set_grbuf(kz, TM_NINZU, 0);
+		Debug.Log((mode == 2 ? "Unit " + k : "Squad " + kz) + " joins team " + zt);
 	}
 
 	// An enemy touching the unit, or -1.
@@ -1336,7 +1337,7 @@ public class TeamManeger : MonoBehaviour
 	}
 
 	// The unit that the searcher at x,y would go for within range, and its distance: enemies,
-	// or the controlled unit for a unit with something to say. Mode 1 picks the weakest, mode 20
+	// or the controlled unit for a unit with something to say (or a line waiting to come back). Mode 1 picks the weakest, mode 20
 	// the one nearest the searcher's leader, others the nearest; 99 enemies only.
 	int sagasu(int toosi_num, float x, float y, float range, int mode, out int len)
 	{
@@ -1348,7 +1349,7 @@ public class TeamManeger : MonoBehaviour
 			if (i == toosi_num || !sonzai_chk(i) || (hito_[i].FLG2 & 0x30) != 0) continue;
 			Gocha o = hito_[i];
 			bool teki = tekitai(toosi_num, i);
-			if (!teki && (mode == 99 || h.SERIFEV == 0 || i != fqmain.Control_Hito || h.TM_NUM == fqmain.Control_Team)) continue;
+			if (!teki && (mode == 99 || (h.SERIFEV | h.SERIFEV_PUSH) == 0 || i != fqmain.Control_Hito || h.TM_NUM == fqmain.Control_Team)) continue;
 			float l = fqmain.kyori(x, y, o.f_X, o.f_Y);
 			if (l >= range) continue;
 			float sc = l;
