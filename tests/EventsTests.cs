@@ -165,26 +165,52 @@ public class EventsTests : FreshPrefs
 		Assert.Equal(400, ends);
 	}
 
+	// The reload (cmMapReLoad) fades out, loads the layout that MapDataLoad picks by the scenes'
+	// flags and fades in: map 4 without the tide's flag 1810 has row 10's wall, layout 153 not.
 	[Fact]
-	public void MapReloadFadesOutLoadsTheLayoutAndFadesIn()
+	public void MapReloadFadesOutLoadsTheFlaggedLayoutAndFadesIn()
 	{
 		Build();
-		m.MapNum = m.LDMapNum = 0;
-		m.GameInitStep = 5;
-		Tick();
-		Assert.Equal(6, m.GameInitStep);
-		Assert.Equal(255, m.Event_Fadeout_count);
-		Tick();
-		Assert.Equal(6, m.GameInitStep);
-		m.Event_Fadeout_count = 1;
-		for (int i = 0; i < 8 && m.GameInitStep == 6; i++) {
+		Grand g = m.GetComponent<Grand>();
+		m.MapNum = 4;
+		for (int k = 0; k < 2; k++) {
+			if (k == 1) m.ItemBuffa_Set(1810);
+			m.GameInitStep = 5;
 			Tick();
-			r.Frame();
+			Assert.Equal(255, m.Event_Fadeout_count);
+			Tick();
+			Assert.Equal(6, m.GameInitStep);
+			m.Event_Fadeout_count = 1;
+			for (int i = 0; i < 8 && m.GameInitStep == 6; i++) {
+				Tick();
+				r.Frame();
+			}
+			Assert.Equal(7, m.GameInitStep);
+			Assert.Equal(k == 0, g.map_hani_atari(15, 10, 1, 1));
 		}
-		Assert.Equal(7, m.GameInitStep);
+		Assert.Equal(153, m.LDMapNum);
 		Assert.True(m.Event_Fadein_count > 200);
 		Assert.Equal(40, m.GameStep);
-		Assert.Equal(960, m.MapWidth);
+	}
+
+	// A scene's scroll (cmSetScrollUP … cmSetScrollSTOP) with no unit followed goes on step after
+	// step until its stop; a followed unit's request lasts one step.
+	[Fact]
+	public void SceneScrollLastsUntilItsStop()
+	{
+		Build();
+		MethodInfo step = typeof(Main).GetMethod("MapScroll_Step", BindingFlags.NonPublic | BindingFlags.Instance);
+		m.MapHeight = 2000;
+		m.Screen_Hito = -1;
+		m.DispMapY = 400;
+		m.DistanceY = 1;
+		step.Invoke(m, null);
+		step.Invoke(m, null);
+		Assert.Equal(392, m.DispMapY);
+		m.Control_Hito = 0;
+		step.Invoke(m, null);
+		step.Invoke(m, null);
+		Assert.Equal(388, m.DispMapY);
 	}
 
 	[Fact]

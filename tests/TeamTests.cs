@@ -32,11 +32,13 @@ public class TeamTests : FreshPrefs
 		for (int i = 0; i < frames && !until(); i++) r.Run(1);
 	}
 
-	// Enemy squad 12 of n class units chn, led from x, y on the current map, put on the field;
-	// returns its first unit.
-	int Teki(int chn, int n, int x, int y)
+	// Squad zt (enemy squad 12 unless told) of n class units chn, led from x, y on the current map,
+	// put on the field; returns its first unit.
+	int Teki(int chn, int n, int x, int y, int zt = 12, int teki = 2, int serif = 0, int code = 0)
 	{
-		int zt = m.MYTEAMMAX;
+		m.Set_grbuf(zt, t.TM_TEKI, teki);
+		m.Set_grbuf(zt, t.TM_SERIF, serif);
+		m.Set_grbuf(zt, t.TM_SERIF + 1, code);
 		m.Set_grbuf(zt, t.TM_MAP, m.MapNum);
 		m.Set_grbuf(zt, t.TM_NINZU, n);
 		m.Set_grbuf(zt, t.TM_LEADX, x);
@@ -205,5 +207,58 @@ public class TeamTests : FreshPrefs
 		Assert.Contains("LOG Map " + m.MapNum + " lost, team " + zt, Engine.log);
 		Assert.Equal(other >= 0 ? 75 : 80, m.GameStep);
 		if (other >= 0) Assert.Equal(other, m.NowMyTeam);
+	}
+	// A scene's hold (cmSet_TeamStop 0) keeps a squad where it stands; a negative value lets it go.
+	[Fact]
+	public void HeldSquadStandsUntilLetGo()
+	{
+		Field();
+		Gocha me = t.hito_[m.Control_Hito];
+		int e = Teki(16, 2, (int)me.f_X + 10, (int)me.f_Y);
+		float x = t.hito_[e].f_X;
+		t.Set_TeamStop(t.hito_[e].TM_NUM, 0);
+		Run(200, () => false);
+		Assert.Equal(x, t.hito_[e].f_X);
+		t.Set_TeamStop(t.hito_[e].TM_NUM, -1);
+		Run(200, () => t.hito_[e].f_X != x);
+		Assert.NotEqual(x, t.hito_[e].f_X);
+	}
+
+	// Zako numbers count the rank and file of the side against the player's camp first, then the
+	// units after the lead: a scene's Zako_off 1 takes an enemy soldier, not one of the squad's.
+	[Fact]
+	public void ZakoNumbersCountTheEnemyRankAndFileFirst()
+	{
+		Field();
+		Assert.Equal(1, t.Zako_sarch(1));
+		Gocha me = t.hito_[m.Control_Hito];
+		int e = Teki(16, 3, (int)me.f_X + 8, (int)me.f_Y);
+		Assert.Equal(e + 1, t.Zako_sarch(1));
+		Assert.Equal(e + 2, t.Zako_sarch(2));
+		Assert.Equal(1, t.Zako_sarch(3));
+		t.Zako_off(1);
+		Assert.Equal(e + 2, t.Zako_sarch(1));
+		for (int i = 0; i < e; i++) Assert.True(t.sonzai_chk(i));
+	}
+
+	// A squad of type 0 (the player's side) whose leader has a line with code 2 speaks when the
+	// controlled unit is near; closing the bubble asks to join, and yes brings it into team 0.
+	[Fact]
+	public void SquadThatSpeaksAsksToJoinAndYesJoinsIt()
+	{
+		Field();
+		Gocha me = t.hito_[m.Control_Hito];
+		int n = m.Get_grbuf(m.NowMyTeam, t.TM_NINZU);
+		Teki(9, 3, (int)me.f_X - 4, (int)me.f_Y, 19, 0, 1, 2);
+		Run(600, () => m.MT_MessageCont != 0);
+		Assert.Equal(2, m.MT_MessageEvent);
+		r.LoadScript((r.sceneFrame + 1) + " tap 480 20\n" + (r.sceneFrame + 20) + " tap 480 300");
+		Run(10, () => false);
+		Assert.Equal(11, m.i_Pouse);
+		Run(20, () => false);
+		Assert.Equal(n + 3, m.Get_grbuf(m.NowMyTeam, t.TM_NINZU));
+		Assert.Equal(1009, m.Get_grbuf_mannum(m.NowMyTeam, n));
+		Assert.Equal(0, m.Get_grbuf(19, t.TM_NINZU));
+		Assert.Contains("LOG Squad 19 joins team " + m.NowMyTeam, Engine.log);
 	}
 }
