@@ -70,7 +70,7 @@ public class PlayTests
 	{
 		Start("defeat.txt");
 		var steps = new System.Collections.Generic.List<int>();
-		for (int i = 0; i < 4200 && !Engine.quit; i++) {
+		for (int i = 0; i < 4480 && !Engine.quit; i++) {
 			r.Run(1);
 			if (steps.Count == 0 || steps[steps.Count - 1] != m.GameStep) steps.Add(m.GameStep);
 		}
@@ -88,7 +88,7 @@ public class PlayTests
 			Assert.Equal(145, m.Get_hpara(h.HITO_NUM, t.Hp_MAP));
 			n++;
 		}
-		Assert.Equal(2, n);
+		Assert.Equal(3, n);
 	}
 
 	// The magic menu's row is read from the list the caster's class shows: row 3 of the magic
