@@ -1337,8 +1337,9 @@ public class TeamManeger : MonoBehaviour
 	}
 
 	// The unit that the searcher at x,y would go for within range, and its distance: enemies,
-	// or the controlled unit for a unit with something to say (or a line waiting to come back). Mode 1 picks the weakest, mode 20
-	// the one nearest the searcher's leader, others the nearest; 99 enemies only.
+	// or the controlled unit for a unit with something to say or a line waiting to come back.
+	// Mode 1 picks the weakest, mode 20 the one nearest the searcher's leader, others the
+	// nearest; 99 enemies only.
 	int sagasu(int toosi_num, float x, float y, float range, int mode, out int len)
 	{
 		Gocha h = hito_[toosi_num];
