@@ -336,8 +336,9 @@ public class Main : MonoBehaviour
 	public int FLAG_KOUDOU_60_op = 2003;
 	public string[] FQ1Serif;
 	public string[] FQ1Serif_T;
-	// The opening's teams in turn (their maps from the save data), the closing scene's last.
-	public int[] OPENING_TEAM = { 0, 18, 13, 5, 9, 3, 17, 14, 15, 16, 5 };
+	// The opening's teams in turn (their maps from the save data): the world map's first, whose
+	// scene hands over to team 0; the closing scene's last.
+	public int[] OPENING_TEAM = { 1, 0, 18, 13, 5, 9, 3, 17, 14, 15, 16, 5 };
 	public int FLAG_JOIN_DOWAF = 1840;
 	public int FLAG_JOIN_KENTOUROS = 1841;
 	public int FLAG_JOIN_ELF = 1842;
@@ -637,8 +638,11 @@ public class Main : MonoBehaviour
 			return;
 		}
 		float w = (b_EventData || b_EventData145) ? Sys_SikouWait_event : Sys_SikouWait;
-		if (Time.realtimeSinceStartup - Sys_SikouTime < w - 0.001f) return;
-		Sys_SikouTime = Time.realtimeSinceStartup;
+		float d = Time.realtimeSinceStartup - Sys_SikouTime;
+		if (d < w - 0.001f) return;
+		// The next tick is due one wait after this one was, so a wait between two frames keeps its
+		// pace; a tick fallen behind (a pause, a wait of 0) starts from now.
+		Sys_SikouTime = (d < 2 * w) ? Sys_SikouTime + w : Time.realtimeSinceStartup;
 		Sys_Count1++;
 		Sys_fpsCount++;
 		if ((Sys_Count1 & 3) == 0) Sys_Count2++;

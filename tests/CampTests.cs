@@ -18,7 +18,7 @@ public class CampTests : FreshPrefs
 	Runner r;
 
 	// Scene1 started as the example starts it, on the new game's data: team 0 (persons 12-16,
-	// pack 1x3 2x1 55x2), team 3 (17-20), team 9 (24-28, pack 1x2 55x1).
+	// pack 1x3 2x1 55x2), team 1 (the world map's), team 3 (17-20), team 9 (24-28, pack 1x2 55x1).
 	void Scene1()
 	{
 		r = new Runner(new StringWriter());
@@ -72,17 +72,17 @@ public class CampTests : FreshPrefs
 		Assert.Equal(12, m.Get_grbuf_mannum(3, 4));
 		Assert.Equal(0, m.NowMyTeam);
 		Assert.True(m.make_newteam(16, 0));
-		Assert.Equal(16, m.Get_grbuf_mannum(1, 0));
-		Assert.Equal(152, m.Get_grbuf(1, tm.TM_MAP));
-		m.item_set(1, 55, 2, true);
-		m.member_swap(16, 1, -1, 0, 0);
+		Assert.Equal(16, m.Get_grbuf_mannum(2, 0));
+		Assert.Equal(152, m.Get_grbuf(2, tm.TM_MAP));
+		m.item_set(2, 55, 2, true);
+		m.member_swap(16, 2, -1, 0, 0);
 		Assert.Equal(22, m.camp_state);
-		Assert.Equal(1, m.Get_grbuf(1, tm.TM_NINZU));
+		Assert.Equal(1, m.Get_grbuf(2, tm.TM_NINZU));
 		m.member_swap(m.wk_hito1, m.wk_team1, m.wk_hito2, m.wk_team2, 1);
-		Assert.Equal(0, m.Get_grbuf(1, tm.TM_NINZU));
+		Assert.Equal(0, m.Get_grbuf(2, tm.TM_NINZU));
 		Assert.Equal(16, m.Get_grbuf_mannum(0, 3));
 		Assert.Equal(4, m.item_id_check(0, 55));
-		Assert.Equal(0, m.item_id_check(1, 55));
+		Assert.Equal(0, m.item_id_check(2, 55));
 	}
 
 	// Warnings count down every 8 paints in the camp, whatever the count when it is entered.
@@ -212,6 +212,7 @@ public class CampTests : FreshPrefs
 	public void WorldMapTravelEndsInDeployOrInTheAttackSelect()
 	{
 		Scene1();
+		m.NowMyTeam = 0;
 		Assert.Equal(75, Travel());
 		Assert.Equal(0, m.Get_grbuf(0, tm.TM_MAP));
 		Assert.False(m.isAllMapSenyou);

@@ -101,7 +101,9 @@ public class EventsTests : FreshPrefs
 		Build();
 		m.ParaLoad_opening();
 		Assert.True(m.b_OpenEvent);
-		Assert.Equal(152, m.MapNum);
+		Assert.Equal(202, m.MapNum);
+		// The world map's scene hands over to team 0 (cmSetNowMyTeam 0), whose scene ends the first.
+		m.NowMyTeam = 0;
 		m.OpeningEventEnd();
 		Assert.Equal(18, m.NowMyTeam);
 		Assert.Equal(75, m.GameStep);

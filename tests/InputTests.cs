@@ -153,6 +153,28 @@ public class InputTests : FreshPrefs
 		Assert.Equal(m.Pouse_SYSTEM, m.i_Pouse);
 	}
 
+	// The three game speeds (0.04 s, 0.03 s, 0) on the engine's 0.02 s frames: a tick every other
+	// frame, two in three, one a frame.
+	[Fact]
+	public void EachGameSpeedHasItsOwnPace()
+	{
+		Main m = Scene();
+		m.isSikouStop = true;
+		float[] wait = { 0.04f, 0.03f, 0f };
+		int[] ticks = { 30, 40, 60 };
+		for (int k = 0; k < 3; k++) {
+			m.Sys_SikouWait = wait[k];
+			Engine.frameCount += 10;
+			m.FQ_Main();
+			int c = m.Sys_Count1;
+			for (int i = 0; i < 60; i++) {
+				Engine.frameCount++;
+				m.FQ_Main();
+			}
+			Assert.Equal(ticks[k], m.Sys_Count1 - c);
+		}
+	}
+
 	[Fact]
 	public void CampIconsOpenTheBookAndManualAndGoBack()
 	{

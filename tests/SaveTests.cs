@@ -27,7 +27,7 @@ public class SaveTests : FreshPrefs
 		Assert.Equal(7920, PlayerPrefs.GetString("Fq2data", "").Length);
 		Assert.Equal(Team(m).HM_CONSTANTIN, m.SHUJINKOU);
 		Assert.Equal(30, Team(m).LevelMax);
-		Assert.Equal(152, m.MapNum);
+		Assert.Equal(202, m.MapNum);
 		Assert.Equal(m.SHUJINKOU, m.Get_grbuf_mannum(0, 0));
 		Assert.True(m.Get_grbuf(3, Team(m).TM_NINZU) > 0 && m.Get_grbuf(9, Team(m).TM_NINZU) > 0);
 		Assert.Equal(-1, m.Get_grbuf_mannum(0, m.Get_grbuf(0, Team(m).TM_NINZU)));
@@ -82,7 +82,7 @@ public class SaveTests : FreshPrefs
 
 		m = Start(prefs);
 		Assert.False(m.savedataloaded);
-		Assert.Equal(152, m.MapNum);
+		Assert.Equal(202, m.MapNum);
 		Assert.Contains(Engine.log, l => l.Contains("Check Sam Error"));
 	}
 

@@ -141,7 +141,7 @@ public class TeamTests : FreshPrefs
 		r = new Runner(new StringWriter());
 		r.EnterID("alice", "secret");
 		string s = File.ReadAllText(Path.Combine(Engine.resourcesPath, "..", "example", "camp.txt"));
-		r.LoadScript(s.Substring(0, s.IndexOf("\n1660 ")) + "\n1600 key LeftArrow 60\n1662 key DownArrow 150\n1815 key LeftArrow 70\n1888 key DownArrow 100\n1992 tap 480 300");
+		r.LoadScript(s.Substring(0, s.IndexOf("\n1660 ")) + "\n1600 key RightArrow 54\n1660 key DownArrow 100\n1770 tap 480 300");
 		r.Run(1);
 		m = GameObject.Find("MainCamera").GetComponent<Main>();
 		t = m.gameObject.GetComponent<TeamManeger>();
