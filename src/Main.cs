@@ -704,6 +704,7 @@ public class Main : MonoBehaviour
 			allobj_cls();
 			n_MapIdouCount++;
 			savedatasaved = false;
+			savedataloaded = false;
 			GameStep = 0;
 			break;
 		default:
@@ -2192,6 +2193,8 @@ public class Main : MonoBehaviour
 		n_MapIdouCount = grbufdata[8] + (grbufdata[9] << 8);
 		g_iAdsPoint = System.BitConverter.ToInt32(grbufdata, 10);
 		g_iKoukanPoint = System.BitConverter.ToInt32(grbufdata, 14);
+		// A save of the prologue is its start (none is written while the opening runs).
+		if (!isHonpen()) ParaLoad_opening();
 	}
 
 	// Loads the four parts of map mapNum from the map bundle (mapNNN.png lower image, mapNNNu.png

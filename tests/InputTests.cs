@@ -71,18 +71,18 @@ public class InputTests : FreshPrefs
 		Assert.False(m.Bottan_L || m.b_KeyPressd || m.MouseBK);
 	}
 
-	// A continued game (the first start writes the autosave) on its field: a held arrow key walks
-	// the controlled leader, down past its own member that stands below it in the formation.
+	// A new game whose opening has ended (as its closing scene ends it), on team 0's field: a held
+	// arrow key walks the controlled leader, down past its own member that stands below it in the
+	// formation.
 	[Fact]
-	public void HeldKeyWalksTheLeaderInAContinuedGame()
+	public void HeldKeyWalksTheLeaderOnTheField()
 	{
-		Runner r = null;
-		for (int k = 0; k < 2; k++) {
-			r = new Runner(new StringWriter());
-			r.EnterID("alice", "secret");
-			r.Run(k == 0 ? 20 : 1);
-		}
+		Runner r = new Runner(new StringWriter());
+		r.EnterID("alice", "secret");
+		r.Run(20);
 		Main m = GameObject.Find("MainCamera").GetComponent<Main>();
+		m.ItemBuffa_Set(m.FLAG_KOUDOU_60_h);
+		m.OpeningEventEnd();
 		TeamManeger t = m.gameObject.GetComponent<TeamManeger>();
 		for (int i = 0; i < 200 && m.GameStep != 40; i++) r.Run(1);
 		float y = t.Hito_f_Y(m.Control_Hito);

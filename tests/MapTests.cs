@@ -145,11 +145,14 @@ public class MapTests : FreshPrefs
 		}
 	}
 
-	// A continued game on the field, its leader moved to tile (x, y).
+	// A new game whose opening has ended (as its closing scene ends it), on team 0's map 152, its
+	// leader moved to tile (x, y).
 	Gocha Leader(int x, int y)
 	{
-		Start(prefs, 60);
-		Start(prefs, 60);
+		Start(prefs, 20);
+		m.ItemBuffa_Set(m.FLAG_KOUDOU_60_h);
+		m.OpeningEventEnd();
+		r.Run(40);
 		Gocha h = m.gameObject.GetComponent<TeamManeger>().hito_[m.Control_Hito];
 		h.f_X = h.XO = h.XO2 = x;
 		h.f_Y = h.YO = h.YO2 = y;

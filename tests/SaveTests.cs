@@ -41,6 +41,7 @@ public class SaveTests : FreshPrefs
 	{
 		Main m = Start(prefs);
 		TeamManeger t = Team(m);
+		m.grbufdata[2] = 1;
 		m.ItemBuffa_Set(1925);
 		m.Set_hpara(13, t.Hp_LV, 7);
 		m.Set_hpara(13, t.Hp_GETTW, 0x34);
@@ -67,6 +68,43 @@ public class SaveTests : FreshPrefs
 		Assert.Equal(300, m.n_MapIdouCount);
 		Assert.Equal(123456, m.g_iAdsPoint);
 		Assert.Equal(t.HM_CONSTANTIN, m.SHUJINKOU);
+	}
+
+	// A save of the prologue is its start: continued, it plays the opening from its first scene.
+	[Fact]
+	public void ContinuingAPrologueSavePlaysTheOpening()
+	{
+		Start(prefs);
+		Main m = Start(prefs);
+		Assert.True(m.savedataloaded);
+		Assert.True(m.b_OpenEvent);
+		Assert.Equal(m.OPENING_TEAM[0], m.NowMyTeam);
+		Assert.Equal(202, m.MapNum);
+	}
+
+	static void RunTo(Main m, int step)
+	{
+		for (int i = 0; i < 300 && m.GameStep != step; i++) Engine.Frame();
+	}
+
+	// The main chapter's start (the opening over) loaded again (the system menu's ロード), then a
+	// deploy: entering the map is the first move after the load, and it is autosaved.
+	[Fact]
+	public void TheFirstMapChangeAfterALoadIsAutosaved()
+	{
+		Main m = Start(prefs);
+		m.b_OpenEvent = false;
+		m.GameStep = 92;
+		m.FQ_Main();
+		m.GameStep = 89;
+		m.FQ_Main();
+		Assert.True(m.savedataloaded);
+		RunTo(m, 40);
+		m.GameStep = 75;
+		RunTo(m, 40);
+		Assert.Equal(1, m.n_MapIdouCount);
+		Assert.False(m.savedataloaded);
+		Assert.True(m.savedatasaved);
 	}
 
 	[Fact]
@@ -109,6 +147,7 @@ public class SaveTests : FreshPrefs
 	public void TheCampsLoadTakesTheCampsSave()
 	{
 		Main m = Start(prefs);
+		m.grbufdata[2] = 1;
 		m.NowMyTeam = 3;
 		m.ItemBuffa_Set(1801);
 		m.gameObject.GetComponent<FQWEB>().savefile2();

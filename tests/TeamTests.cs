@@ -11,19 +11,19 @@ public class TeamTests : FreshPrefs
 	Main m;
 	TeamManeger t;
 
-	// The game started as the example starts it, twice (the first start writes the save that the
-	// second continues), on the field (GameStep 40) of the saved map.
+	// A new game started as the example starts it, its opening ended (as its closing scene ends
+	// it), on the field (GameStep 40) of team 0's map 152.
 	void Field()
 	{
-		for (int k = 0; k < 2; k++) {
-			r = new Runner(new StringWriter());
-			r.EnterID("alice", "secret");
-			r.LoadScript("60 tap 480 320");
-			r.Run(k == 0 ? 100 : 1);
-		}
+		r = new Runner(new StringWriter());
+		r.EnterID("alice", "secret");
+		r.LoadScript("60 tap 480 320");
+		r.Run(20);
 		GameObject mc = GameObject.Find("MainCamera");
 		m = mc.GetComponent<Main>();
 		t = mc.GetComponent<TeamManeger>();
+		m.ItemBuffa_Set(m.FLAG_KOUDOU_60_h);
+		m.OpeningEventEnd();
 		Run(400, () => m.GameStep == 40);
 	}
 
