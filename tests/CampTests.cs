@@ -17,8 +17,9 @@ public class CampTests : FreshPrefs
 	Status st;
 	Runner r;
 
-	// Scene1 started as the example starts it, on the new game's data: team 0 (persons 12-16,
-	// pack 1x3 2x1 55x2), team 1 (the world map's), team 3 (17-20), team 9 (24-28, pack 1x2 55x1).
+	// Scene1 started as the example starts it, on the new game's data, team 0 active (as once the
+	// world map's scene hands over): team 0 (persons 12-16, pack 1x3 2x1 55x2), team 1 (the world
+	// map's), team 3 (17-20), team 9 (24-28, pack 1x2 55x1).
 	void Scene1()
 	{
 		r = new Runner(new StringWriter());
@@ -26,6 +27,7 @@ public class CampTests : FreshPrefs
 		r.Frame();
 		GameObject mc = GameObject.Find("MainCamera");
 		m = mc.GetComponent<Main>();
+		m.NowMyTeam = 0;
 		tm = mc.GetComponent<TeamManeger>();
 		c = mc.GetComponent<Camp>();
 		st = mc.GetComponent<Status>();
@@ -212,7 +214,6 @@ public class CampTests : FreshPrefs
 	public void WorldMapTravelEndsInDeployOrInTheAttackSelect()
 	{
 		Scene1();
-		m.NowMyTeam = 0;
 		Assert.Equal(75, Travel());
 		Assert.Equal(0, m.Get_grbuf(0, tm.TM_MAP));
 		Assert.False(m.isAllMapSenyou);
