@@ -490,11 +490,12 @@ public class Main : MonoBehaviour
 
 	public int check_tekiteam_inmap(int mapNum, bool flag)
 	{
-		// An enemy squad on the map, or -1; with flag only one the world map shows.
+		// An enemy squad on the map (not one of type 0, the player's side), or -1; with flag only one
+		// the world map shows.
 		for (int t = MYTEAMMAX; t < MYTEAMMAX + TKTEAMMAX; t++) {
 			if (mapNum < 0 || Get_grbuf(t, team.TM_NINZU) == 0 || Get_grbuf(t, team.TM_MAP) != mapNum) continue;
 			int k = Get_grbuf(t, team.TM_TEKI) & 3;
-			if (flag && (k == 1 || (k == 3 && (Get_grbuf(t, team.TM_SETFLAG) & 1) == 0))) continue;
+			if (k == 0 || (flag && (k == 1 || (k == 3 && (Get_grbuf(t, team.TM_SETFLAG) & 1) == 0)))) continue;
 			return t;
 		}
 		return -1;
@@ -734,6 +735,11 @@ public class Main : MonoBehaviour
 			isAllMapSenyou = false;
 			if (AllMapIdoTeam < MYTEAMMAX) {
 				NowMyTeam = AllMapIdoTeam;
+			} else {
+				// An enemy squad came in: in the field, warning 8 names the map it came from.
+				NextMapNum_Teki = AllMapOldDispNum;
+				MT_KeikokuNum = 8;
+				MT_KeikokuCont = 16;
 			}
 			if (check_tekiteam_inmap(AllMapDispNum, false) >= 0 && check_myteam_inmap(AllMapDispNum) >= 0) {
 				MapNum = AllMapDispNum;
@@ -767,6 +773,11 @@ public class Main : MonoBehaviour
 			b_EventData145 = true;
 		}
 		if (!b_EventData) {
+			int k = status.tekigun_iru_mawari();
+			if (k >= 0) {
+				team.tekigun_kuru(k);
+				return;
+			}
 			Kanti_Check();
 		}
 		eventdata.Auto_Event_Check();

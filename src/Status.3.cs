@@ -658,6 +658,15 @@ public partial class Status : MonoBehaviour {
 		int y=cY+itH;		// 1つ目
 		int y2=cY+itH*2+8;	// 2つ目
 		int y3=cY+itH*3+FONTSIZE_L;	// 3つ目
+		// The plain panel carries no text of its own: the title and the three rows are written on it.
+		if(ntitle != 18 && ntitle != 22 && ntitle != 26) {
+			this.g_setColor(Color.yellow);
+			g_drawString(m1, cX + 16, cY + 20);
+			this.g_setColor(Color.white);
+			g_drawString(m2, cX + 16, y + yw);
+			g_drawString(m3, cX + 16, y2 + yw);
+			g_drawString(m4, cX + 16, y3 + yw);
+		}
 		
 		if(ntitle == 26) {
 			m1 = "  " + truvX + " PT";

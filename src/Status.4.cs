@@ -569,8 +569,8 @@ public partial class Status : MonoBehaviour
 		case 13:
 		{
 			// select_engun returns a team index, or a negative value while nothing has been
-			// chosen.
-			int num12 = this.select_engun();
+			// chosen. From the question of case 20 (row 0) it is the squad engun_iru found.
+			int num12 = (Status.fqmain.i_Pouse == 13) ? this.select_engun() : this.engun_iru();
 			if (num12 >= 0)
 			{
 				Status.team.Team_Back(Status.fqmain.NowMyTeam, Status.team.MyStartTeam);
@@ -606,6 +606,27 @@ public partial class Status : MonoBehaviour
 		case 14:
 			this.semekomi_select();
 			break;
+		case 20:
+		{
+			// At an edge beyond which a squad of the player's waits: switch with it (row 0), pick
+			// one from the list (row 1, pause 13), or cancel and get the map-out question (row 2).
+			if (this.engun_iru() < 0)
+			{
+				Status.fqmain.i_Pouse = 5;
+				break;
+			}
+			int num13 = this.message_engun_irekae();
+			if (num13 >= 0)
+			{
+				Status.fqmain.b_YN_MODE = (num13 == 2);
+				Status.fqmain.i_Pouse = (num13 == 1) ? 13 : 5;
+			}
+			if (num13 == 0)
+			{
+				goto case 13;
+			}
+			break;
+		}
 		}
 	}
 	private int engun_iru()

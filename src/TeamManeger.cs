@@ -987,7 +987,8 @@ public class TeamManeger : MonoBehaviour
 		fqmain.MapOutDir = dir;
 		fqmain.NextMapNum = fqmain.NextMapNum_2 >= 0 && fqmain.NextMapNum_2 != fqmain.NextMapNum_1 ? -1 : fqmain.NextMapNum_1;
 		fqmain.MapStartX = fqmain.MapStartY = -1;
-		fqmain.i_Pouse = 5;
+		// With a squad of the player's about (b_CanCall), the switch question comes first (pause 20).
+		fqmain.i_Pouse = fqmain.b_CanCall ? 20 : 5;
 		fqmain.b_YN_MODE = true;
 		fqmain.y_corsor = which;
 	}
@@ -1168,6 +1169,29 @@ public class TeamManeger : MonoBehaviour
 		fqmain.Set_grbuf(t, TM_LEADY, 0);
 		fqmain.Set_grbuf(t, TM_LEADY + 1, 0);
 		fqmain.Set_grbuf(t, TM_DIR, fqmain.MapOutDir == 0 ? 0 : 2);
+	}
+
+	// An enemy squad on a joint map comes in (k from Status.tekigun_iru_mawari: its team, +1000
+	// through joints 1-2, the top): it is put at that edge of this map, the controlled team is
+	// stored back, and the world map shows the move (GameStep 71) under warning 3 naming this map.
+	public void tekigun_kuru(int k)
+	{
+		int t = k % 1000, top = k / 1000;
+		fqmain.AllMapIdoTeam = t;
+		fqmain.AllMapOldDispNum = fqmain.Get_grbuf(t, TM_MAP);
+		fqmain.AllMapDispNum = fqmain.NextMapNum_Teki = fqmain.MapNum;
+		fqmain.Set_grbuf(t, TM_MAP, fqmain.MapNum);
+		fqmain.Set_grbuf(t, TM_LEADX, 1 + top);
+		fqmain.Set_grbuf(t, TM_LEADX + 1, 0);
+		fqmain.Set_grbuf(t, TM_LEADY, 0);
+		fqmain.Set_grbuf(t, TM_LEADY + 1, 0);
+		fqmain.Set_grbuf(t, TM_DIR, 2 * top);
+		fqmain.MT_KeikokuNum = 3;
+		fqmain.MT_KeikokuCont = 16;
+		fqmain.MT_KeikokuY = fqmain.TITLE_BAR_YL + 32;
+		Team_Back(fqmain.NowMyTeam, MyStartTeam);
+		HitoToGrBuf(MyStartTeam);
+		fqmain.GameStep = 71;
 	}
 
 	public bool sonzai_chk(int tm_boss)

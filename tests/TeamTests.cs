@@ -261,4 +261,128 @@ public class TeamTests : FreshPrefs
 		Assert.Equal(0, m.Get_grbuf(19, t.TM_NINZU));
 		Assert.Contains("LOG Squad 19 joins team " + m.NowMyTeam, Engine.log);
 	}
+
+	// The main chapter's start (camp.txt's first taps): team 0 leaves room 60 by its door and stands on
+	// field map 0.
+	void MapZero()
+	{
+		r = new Runner(new StringWriter());
+		r.EnterID("alice", "secret");
+		string s = File.ReadAllText(Path.Combine(Engine.resourcesPath, "..", "example", "camp.txt"));
+		r.LoadScript(s.Substring(0, s.IndexOf("\n1660 ")) + "\n1600 key RightArrow 54\n1660 key DownArrow 100\n1770 tap 480 300");
+		r.Run(1);
+		m = GameObject.Find("MainCamera").GetComponent<Main>();
+		t = m.gameObject.GetComponent<TeamManeger>();
+		Run(2400, () => m.MapNum == 0 && m.GameStep == 40);
+	}
+
+	// Team 0's person 5 leads a new squad (team 2), put on map; map 0 is loaded again as after a move.
+	void SquadOn(int map)
+	{
+		Assert.True(m.make_newteam(5, 0));
+		m.Set_grbuf(2, t.TM_MAP, map);
+		m.GameStep = 75;
+		Run(300, () => m.GameStep == 40);
+	}
+
+	void Tap(int x, int y)
+	{
+		r.LoadScript(r.sceneFrame + " tap " + x + " " + y);
+		r.Run(3);
+	}
+
+	// Map 0's bottom edge, with a squad of the player's waiting on map 1 beyond it: the switch question
+	// (pause 20); はい switches with that squad, which comes in at this edge while team 0 goes to map 1.
+	[Fact]
+	public void EdgeWithASquadBeyondAsksToSwitchWithIt()
+	{
+		MapZero();
+		SquadOn(1);
+		Assert.True(m.b_CanCall);
+		t.MyTeam_MapOut(0, 2);
+		r.Run(1);
+		Assert.Equal(20, m.i_Pouse);
+		Assert.Contains(Engine.screen, d => d.text == "他の部隊にする");
+		Tap(480, 225);
+		Run(100, () => m.GameStep == 40);
+		Assert.Equal(2, m.NowMyTeam);
+		Assert.Equal(new[] { 1, 0 }, new[] { m.Get_grbuf(0, t.TM_MAP), m.Get_grbuf(2, t.TM_MAP) });
+		Assert.Equal(5, t.hito_[m.Control_Hito].HITO_NUM);
+		Assert.Equal(m.MAP_YE - 8, (int)t.hito_[m.Control_Hito].f_Y);
+		Assert.False(m.b_YN_MODE);
+	}
+
+	// Its other rows: 他の部隊にする lists the squads beyond (pause 13) and the one chosen comes in;
+	// やめる gives the map-out question (pause 5); with no squad beyond, that question comes at once.
+	[Fact]
+	public void SwitchQuestionListsTheSquadsBeyondOrGivesWay()
+	{
+		MapZero();
+		SquadOn(1);
+		t.MyTeam_MapOut(0, 2);
+		r.Run(1);
+		Tap(480, 300);
+		Assert.Equal(13, m.i_Pouse);
+		Tap(300, 130);
+		Run(100, () => m.GameStep == 40);
+		Assert.Equal(2, m.NowMyTeam);
+		t.MyTeam_MapOut(0, 2);
+		r.Run(1);
+		Tap(480, 375);
+		Assert.Equal(5, m.i_Pouse);
+		Assert.True(m.b_YN_MODE);
+		m.i_Pouse = m.Pouse_off;
+		m.Set_grbuf(0, t.TM_MAP, 5);
+		t.MyTeam_MapOut(0, 2);
+		r.Run(1);
+		Assert.Equal(5, m.i_Pouse);
+	}
+
+	// An enemy squad on a joint map of the controlled squad's map comes in from that side: the world
+	// map shows its move under warning 3 naming this map, then it stands at that edge of the field
+	// under warning 8 naming the map it left. From map 1, below map 0, at the bottom edge; from map 0,
+	// above map 1, at the top edge. A squad of type 0 (the player's side, team 18) does not come in.
+	[Fact]
+	public void EnemySquadOnAJointMapComesInFromThatSide()
+	{
+		MapZero();
+		m.Set_grbuf(18, t.TM_MAP, 1);
+		Run(50, () => m.GameStep != 40);
+		Assert.Equal(40, m.GameStep);
+		int zt = m.MYTEAMMAX;
+		m.Set_grbuf(zt, t.TM_MAP, 1);
+		for (int k = 0; k < 2; k++) {
+			Run(600, () => m.GameStep == 71 && m.AllMapIdoTeam == zt);
+			Assert.Equal(new[] { 1 - k, k }, new[] { m.AllMapOldDispNum, m.AllMapDispNum });
+			Assert.Equal(new[] { 3, k }, new[] { m.MT_KeikokuNum, m.NextMapNum_Teki });
+			Run(400, () => m.GameStep == 40);
+			Assert.Equal(new[] { 8, 1 - k }, new[] { m.MT_KeikokuNum, m.NextMapNum_Teki });
+			Assert.Equal(k, m.Get_grbuf(zt, t.TM_MAP));
+			int e = -1;
+			for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && t.hito_[i].TM_ZNUM == zt && t.hito_[i].TM_POS1 == 0) e = i;
+			Assert.Equal(k == 0 ? m.MAP_YE - 8 : m.MAP_YS, (int)t.hito_[e].f_Y);
+			Assert.Equal(0, t.hito_[e].ZOKUA);
+			m.NextMapNum = 1;
+			m.MapOutDir = 2;
+			t.SetNextMapNum();
+		}
+	}
+
+	// The enemy squad comes on to a map where two squads of the player's stand: the attack select
+	// (GameStep 73) lists them, and the one chosen is deployed.
+	[Fact]
+	public void EnemyComingOnToTwoSquadsOpensTheAttackSelect()
+	{
+		MapZero();
+		SquadOn(0);
+		m.Set_grbuf(m.MYTEAMMAX, t.TM_MAP, 1);
+		Run(200, () => m.GameStep == 73);
+		Assert.Equal(73, m.GameStep);
+		r.Run(1);
+		Tap(300, 165);
+		Run(300, () => m.GameStep == 40);
+		Assert.Equal(2, m.NowMyTeam);
+		Assert.Equal(5, t.hito_[m.Control_Hito].HITO_NUM);
+		Assert.Equal(0, m.Get_grbuf(m.MYTEAMMAX, t.TM_MAP));
+	}
 }
