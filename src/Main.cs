@@ -1436,10 +1436,12 @@ public class Main : MonoBehaviour
 		float k = (Fqweb.g_fKakudai > 0) ? Fqweb.g_fKakudai : 1f;
 		float x = (MouseX - Draw_Offset_X - GameSX) / k;
 		float y = (MouseY - Draw_Offset_Y - GameSY) / k;
-		for (int i = 0; i < team.Total_Hito; i++) {
+		// The box paint_hito draws (CharaWidth x CharaHeight at drawx, drawy - jisin_Y); the unit
+		// drawn last lies on top.
+		for (int i = team.Total_Hito - 1; i >= 0; i--) {
 			Gocha h = team.hito_[i];
 			if ((team.DERU_FLG0[i] & 32768) == 0 || (h.FLG0 & 8) != 0) { continue; }
-			if (x >= h.drawx && x < h.drawx + h.C_SIZE * 16 && y >= h.drawy && y < h.drawy + h.C_SIZE * 16) {
+			if (x >= h.drawx && x < h.drawx + h.CharaWidth && y >= h.drawy - jisin_Y && y < h.drawy - jisin_Y + h.CharaHeight) {
 				return i;
 			}
 		}
@@ -2119,8 +2121,10 @@ public class Main : MonoBehaviour
 		DialogX = sx / 2;
 		DialogY = TITLE_BAR_YL + DRAW_SCR_Y / 2;
 		DRAW_ALLTEAM_XL = (sx > 432) ? 400 : sx - 32;
-		MiniST_XL = 96;
-		MiniST_YL = 64;
+		// The small window holds what Status.state_draw_kojin draws: columns to x+112 (its place
+		// is SCREEN_X - 112), rows down to the item name at y+148.
+		MiniST_XL = 112;
+		MiniST_YL = 168;
 		SERIF_XMAX = sx * 3 / 5;
 		SERIF_YMAX = DRAW_SCR_Y * 2 / 3;
 		SERIFLIM_LEFT = 0;
