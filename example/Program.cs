@@ -1,5 +1,5 @@
 // fq: starts the game on the engine stand-in.
-//   FQStart [--id ID] [--pass PASS] [--script FILE] [--frames N] [--prefs FILE] [--all-draws]
+//   FQStart [--id ID] [--pass PASS] [--script FILE] [--frames N] [--prefs FILE] [--screen WxH] [--all-draws]
 using System;
 using System.IO;
 using UnityEngine.StandIn;
@@ -22,9 +22,14 @@ namespace FQStart
 					case "--script": scriptFile = args[++i]; break;
 					case "--frames": frames = int.Parse(args[++i]); break;
 					case "--prefs": Engine.prefsPath = args[++i]; break;
+					case "--screen":
+						string[] wh = args[++i].Split('x');
+						Engine.screenWidth = int.Parse(wh[0]);
+						Engine.screenHeight = int.Parse(wh[1]);
+						break;
 					case "--all-draws": all = true; break;
 					default:
-						Console.Error.WriteLine("usage: FQStart [--id ID] [--pass PASS] [--script FILE] [--frames N] [--prefs FILE] [--all-draws]");
+						Console.Error.WriteLine("usage: FQStart [--id ID] [--pass PASS] [--script FILE] [--frames N] [--prefs FILE] [--screen WxH] [--all-draws]");
 						return 2;
 				}
 			}
