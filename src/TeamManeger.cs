@@ -35,7 +35,7 @@ public class TeamManeger : MonoBehaviour
 	public int CHN_KEMONOTUKAI = 72;
 	public int CHN_KNIGHT = 4;
 	public int CHN_LANCE = 12;
-	public int CHN_MAGIC_BAT = 39;
+	public int CHN_MAGIC_BAT = 68;
 	public int CHN_MAGICCHAN = 0;
 	public int CHN_MAKENSI = 13;
 	public int CHN_MYSOLDER = 9;
@@ -322,10 +322,11 @@ public class TeamManeger : MonoBehaviour
 			else if (TEKI_CNT[t] > 0 && --TEKI_CNT[t] == 0) TEKI[t] &= ~0xc0;
 			TEKI[t] &= ~0x38;
 		}
-		// Control falls back to the leader when the controlled member is gone.
+		// Control falls back to the leader when none is set, and with 自動交代 (b_USE_AUTOCHG) when the
+		// controlled member is gone; without it the player taps the next one.
 		int ct = fqmain.Control_Team;
 		if (!fqmain.b_EventData && ct >= 0 && ct < TEAM_SUU && !sonzai_chk(fqmain.Control_Hito) && sonzai_chk(LEADER[ct])
-			&& (fqmain.Control_Hito < 0 || (hito_[fqmain.Control_Hito].FLG0 & 8) != 0)) fqmain.Control_Hito = LEADER[ct];
+			&& (fqmain.Control_Hito < 0 || (fqmain.b_USE_AUTOCHG && (hito_[fqmain.Control_Hito].FLG0 & 8) != 0))) fqmain.Control_Hito = LEADER[ct];
 		if (fqmain.MT_KaijyoCont > 0 && fqmain.MT_KaijyoTeam >= 0 && fqmain.MT_KaijyoTeam < TEAM_SUU) {
 			TEKI[fqmain.MT_KaijyoTeam] = 0;
 			TEKI_CNT[fqmain.MT_KaijyoTeam] = 0;
@@ -367,7 +368,7 @@ public class TeamManeger : MonoBehaviour
 		hito_[b].TM_POS1 = 0;
 		hito_[b].XFOR = hito_[b].YFOR = 0;
 		for (int i = 0; i < Total_Hito; i++) if (deru(i) && hito_[i].TM_NUM == t) hito_[i].TM_BOSS = b;
-		if (old >= 0 && old == fqmain.Control_Hito && t == fqmain.Control_Team) {
+		if (fqmain.b_USE_AUTOCHG && old >= 0 && old == fqmain.Control_Hito && t == fqmain.Control_Team) {
 			fqmain.Control_Hito = b;
 			hito_[b].isControl = true;
 		}
@@ -509,20 +510,20 @@ public class TeamManeger : MonoBehaviour
 		return FORM_ABS[tm_pos1];
 	}
 
-	// Place of follower j (0..19) of formation f (1..8) from the leader, in tiles; units are 2
-	// tiles wide. 1 column, 2 line, 3 wedge, 4 block, 5 ring, 6 reverse wedge, 7 two columns,
-	// 8 loose block.
+	// Place of follower j (0..19) of formation f (1..8, as Status.FORMNAME names them) from the
+	// leader, in tiles; units are 2 tiles wide. 1 横隊 line, 2 縦隊 column, 3 方陣 block, 4 楔形
+	// wedge, 5 鶴翼 reverse wedge, 6 円陣 ring, 7 散開 loose block, 8 密集 two files by the leader.
 	public int Formation_X(int f, int j)
 	{
 		int k = j / 2 + 1, s = (j & 1) == 0 ? -1 : 1;
 		switch (f % 100) {
-			case 2: return s * 2 * k;
-			case 3: return s * 2 * k;
-			case 4: return (j % 4) * 2 - 3;
-			case 5: return (int)(System.Math.Cos(j * 0.314) * (6 + j / 10 * 3));
-			case 6: return s * 2 * k;
-			case 7: return s * 2;
-			case 8: return (j % 4) * 4 - 6;
+			case 1: return s * 2 * k;
+			case 3: return (j % 4) * 2 - 3;
+			case 4: return s * 2 * k;
+			case 5: return s * 2 * k;
+			case 6: return (int)(System.Math.Cos(j * 0.314) * (6 + j / 10 * 3));
+			case 7: return (j % 4) * 4 - 6;
+			case 8: return s * 2;
 			default: return (j & 1) * 2 - 1;
 		}
 	}
@@ -531,13 +532,13 @@ public class TeamManeger : MonoBehaviour
 	{
 		int k = j / 2 + 1;
 		switch (f % 100) {
-			case 2: return (j / 8) * 2 + 1;
-			case 3: return 2 * k;
-			case 4: return (j / 4) * 2 + 2;
-			case 5: return (int)(System.Math.Sin(j * 0.314) * (6 + j / 10 * 3));
-			case 6: return 20 - 2 * k;
-			case 7: return 2 * k;
-			case 8: return (j / 4) * 4 + 3;
+			case 1: return (j / 8) * 2 + 1;
+			case 3: return (j / 4) * 2 + 2;
+			case 4: return 2 * k;
+			case 5: return 20 - 2 * k;
+			case 6: return (int)(System.Math.Sin(j * 0.314) * (6 + j / 10 * 3));
+			case 7: return (j / 4) * 4 + 3;
+			case 8: return 2 * k;
 			default: return 2 * (j + 1);
 		}
 	}
@@ -788,6 +789,9 @@ public class TeamManeger : MonoBehaviour
 			h.LIFE = System.Math.Min(h.LIFE + 2 * LIFEBAI, h.MLIF);
 			h.LEVELUPC = 64;
 			Debug.Log("Unit " + aite_a + " of team " + h.TM_NUM + " reached level " + h.LV);
+			// A level-up in the controlled squad offers the class change (Pouse 12, message_claschg).
+			if (h.TM_NUM == fqmain.Control_Team && fqmain.i_Pouse == fqmain.Pouse_off && !fqmain.b_EventData
+				&& message_claschg_check(aite_a) >= 0) fqmain.i_Pouse = 12;
 		}
 		if (h.LV >= LevelMax) h.LEVELC = 0;
 	}
@@ -941,7 +945,7 @@ public class TeamManeger : MonoBehaviour
 			if (boss < 0) { boss = n; LEADER[s] = n; hito_[n].TM_BOSS = n; }
 			hito_[n].ZOKUJ = c.ZOKUJ; hito_[n].ZOKUA = c.ZOKUA;
 			hito_[n].FLG3 &= ~0x10;
-			hito_[n].XFOR = Formation_X(3, i - 1); hito_[n].YFOR = Formation_Y(3, i - 1);
+			hito_[n].XFOR = Formation_X(4, i - 1); hito_[n].YFOR = Formation_Y(4, i - 1);
 			if (i == 0) hito_[n].XFOR = hito_[n].YFOR = 0;
 			for (int l = 0; l < level; l++) levelup(n, 0, LEVELUP_EXP + 2 * hito_[n].LV);
 			NINZU[s]++;
@@ -1067,13 +1071,16 @@ public class TeamManeger : MonoBehaviour
 		if (deru(i_EventTooshiNum)) hito_[i_EventTooshiNum].CTOK = param;
 	}
 
+	// A scene turns a unit, which stands so (FLG2 0x400 holds it) until -1 or Zako_free lets it
+	// go: EVENT_DIR bits 2-3 are the facing drawn, bits 0-1 the way it steps (Set_KyouseiMoveDir).
 	public void Set_KyouseiDir(int i_EventTooshiNum, int param)
 	{
 		if (!deru(i_EventTooshiNum)) return;
 		Gocha h = hito_[i_EventTooshiNum];
+		if (param < 0) { h.FLG2 &= ~0x100; h.FLG3 &= ~0x04; return; }
 		h.DIR = param & 3;
-		h.EVENT_DIR = param & 3;
-		h.FLG2 |= 0x100;
+		h.EVENT_DIR = (param & 3) * 5;
+		h.FLG2 |= 0x100 | 0x400;
 	}
 
 	public void Set_KyouseiMove(int i_EventTooshiNum, int param)
@@ -1084,7 +1091,7 @@ public class TeamManeger : MonoBehaviour
 	public void Set_KyouseiMoveDir(int i_EventTooshiNum, int param)
 	{
 		if (!deru(i_EventTooshiNum)) return;
-		hito_[i_EventTooshiNum].EVENT_DIR = param & 3;
+		hito_[i_EventTooshiNum].EVENT_DIR = (hito_[i_EventTooshiNum].EVENT_DIR & ~3) | (param & 3);
 		hito_[i_EventTooshiNum].DIR = param & 3;
 	}
 
