@@ -1151,7 +1151,7 @@ public class TeamManeger : MonoBehaviour
 	{
 		if (!deru(i_EventTooshiNum)) return;
 		Gocha h = hito_[i_EventTooshiNum];
-		if (param >= 0) { h.FLG3 |= 0x04; h.FLG2 |= 0x400; h.EVENT_DIR = h.DIR; }
+		if (param >= 0) { h.FLG3 |= 0x04; h.FLG2 |= 0x400; h.EVENT_DIR = (h.EVENT_DIR & ~3) | (h.DIR & 3); }
 		else { h.FLG3 &= ~0x04; h.FLG2 &= ~0x400; }
 	}
 
