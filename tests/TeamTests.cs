@@ -78,7 +78,7 @@ public class TeamTests : FreshPrefs
 	{
 		Field();
 		Gocha a = t.hito_[m.Control_Hito];
-		Gocha b = t.hito_[Teki(20, 1, (int)a.f_X + 2, (int)a.f_Y)];
+		Gocha b = t.hito_[Teki(20, 1, (int)a.f_X, (int)a.f_Y - 2)];
 		a.PAT = 30; a.PAR = t.ParaMax; a.ITEM = 0; a.POWUP_KIND = 0;
 		b.PDF = 10; b.PDR = 0; b.ITEM = 0;
 		int[] lo = { 200, 10, 0 }, hi = { 270, 70, 0 };
@@ -96,6 +96,7 @@ public class TeamTests : FreshPrefs
 	public void DeathIsRecordedAndItsCardShown()
 	{
 		Field();
+		r.Run(30);
 		int n = -1;
 		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && i != m.Control_Hito && t.hito_[i].TM_NUM == m.Control_Team) n = i;
 		Gocha g = t.hito_[n];
@@ -384,5 +385,144 @@ public class TeamTests : FreshPrefs
 		Assert.Equal(2, m.NowMyTeam);
 		Assert.Equal(5, t.hito_[m.Control_Hito].HITO_NUM);
 		Assert.Equal(0, m.Get_grbuf(m.MYTEAMMAX, t.TM_MAP));
+	}
+
+	// A member of the controlled squad other than its leader.
+	int Member(int skip = -1)
+	{
+		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && i != m.Control_Hito && i != skip && t.hito_[i].TM_NUM == m.Control_Team) return i;
+		return -1;
+	}
+
+	// The game menu's 陣形 rows (Status.FORMNAME) set the formation a + 1: 横隊 stands the followers
+	// side by side, 縦隊 one behind another.
+	[Fact]
+	public void FormationsStandAsTheirNamesSay()
+	{
+		Field();
+		string[] name = m.gameObject.GetComponent<Status>().FORMNAME;
+		Assert.Equal(new[] { "横隊", "縦隊" }, new[] { name[0], name[1] });
+		for (int a = 0; a < 2; a++) {
+			t.form_change(m.NowMyTeam, a + 1);
+			var x = new System.Collections.Generic.HashSet<int>();
+			var y = new System.Collections.Generic.HashSet<int>();
+			for (int i = 0; i < t.Total_Hito; i++) {
+				Gocha h = t.hito_[i];
+				if (t.sonzai_chk(i) && h.TM_NUM == m.Control_Team && h.TM_POS1 > 0) { x.Add(h.XFOR); y.Add(h.YFOR); }
+			}
+			Assert.Equal(a == 0, y.Count == 1);
+			Assert.Equal(a == 1, x.Count <= 2 && y.Count > 2);
+		}
+	}
+
+	// A scene's facing (cmSetEventTooshiNum_DIR) holds the unit, drawn facing that way, while its
+	// leader walks off; -1 lets it go back to its place in the formation.
+	[Fact]
+	public void SceneFacingHoldsTheUnitUntilLetGo()
+	{
+		Field();
+		int n = Member();
+		Gocha g = t.hito_[n], b = t.hito_[m.Control_Hito];
+		float x = g.f_X, y = g.f_Y;
+		t.Set_KyouseiDir(n, 3);
+		t.Set_KyouseiY(m.Control_Hito, (int)b.f_Y > 10 ? (int)b.f_Y - 6 : (int)b.f_Y + 6);
+		r.Run(120);
+		Assert.Equal(new[] { x, y }, new[] { g.f_X, g.f_Y });
+		Assert.Equal(3, (g.EVENT_DIR >> 2) & 3);
+		t.Set_KyouseiDir(n, -1);
+		r.Run(300);
+		Assert.True(m.kyori(g.f_X, g.f_Y, b.f_X + g.XFOR, b.f_Y + g.YFOR) < m.kyori(x, y, b.f_X + g.XFOR, b.f_Y + g.YFOR));
+	}
+
+	// 自動交代 (system menu): when the controlled member is gone, control passes to the leader only
+	// with it on.
+	[Fact]
+	public void AutoChangePassesControlOnlyWhenOn()
+	{
+		Field();
+		int leader = m.Control_Hito;
+		int[] n = { Member(), -1 };
+		n[1] = Member(n[0]);
+		for (int k = 0; k < 2; k++) {
+			m.b_USE_AUTOCHG = k == 1;
+			m.Control_Hito = n[k];
+			t.dead(n[k], -1);
+			Run(300, () => (t.hito_[n[k]].FLG0 & 8) != 0);
+			r.Run(2);
+			Assert.Equal(k == 1 ? leader : n[k], m.Control_Hito);
+		}
+	}
+
+	// A level-up to 20 in the controlled squad offers the class change (Pouse 12): no keeps the
+	// class; at the next level-up yes changes it (soldier 9 to fighter 8) for 10 levels.
+	[Fact]
+	public void LevelUpOffersTheClassChange()
+	{
+		Field();
+		Gocha g = t.hito_[Member()];
+		g.CHN = t.CHN_MYSOLDER; g.LV = 19; g.LEVELC = 0;
+		for (int k = 0; k < 2; k++) {
+			t.levelup(g.TOOSI_NUM, 0, t.LEVELUP_EXP + 2 * g.LV);
+			Assert.Equal(12, m.i_Pouse);
+			// The offer waits for a click, then the yes (DialogY + 7) or no (DialogY + 80) row.
+			int f = r.sceneFrame, x = (int)(m.DialogX * m.fScale), y = (int)((m.DialogY + (k == 0 ? 80 : 7)) * m.fScale);
+			r.LoadScript((f + 20) + " tap " + x + " " + y + "\n" + (f + 40) + " tap " + x + " " + y);
+			Run(200, () => m.i_Pouse == m.Pouse_off);
+			Assert.Equal(k == 0 ? 9 : 8, g.CHN);
+		}
+		Assert.Equal(11, g.LV);
+	}
+
+	// A tap on the lower right of a member's drawn sprite (not on its body tiles) takes control.
+	[Fact]
+	public void TapOnAUnitsLowerRightTakesControl()
+	{
+		Field();
+		r.Run(30);
+		int n = -1;
+		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && i != m.Control_Hito && t.hito_[i].TM_NUM == m.Control_Team) n = i;
+		Gocha g = t.hito_[n];
+		float k = Status.Fqweb.g_fKakudai;
+		float x = ((g.drawx + g.CharaWidth - 6) * k + m.Draw_Offset_X + m.GameSX) * m.fScale;
+		float y = ((g.drawy - m.jisin_Y + g.CharaHeight - 6) * k + m.Draw_Offset_Y + m.GameSY) * m.fScale;
+		r.LoadScript((r.sceneFrame + 1) + " tap " + x + " " + y);
+		r.Run(4);
+		Assert.Equal(n, m.Control_Hito);
+	}
+
+	// 変身 (spell 18, the magic menu's row 3) turns a magic girl into the bat, class 68, which casts
+	// too (the magic icon needs CTOK 4096), and back.
+	[Fact]
+	public void TransformedCasterTurnsBack()
+	{
+		Field();
+		Gocha g = t.hito_[m.Control_Hito];
+		g.CHN = t.CHN_MAGICCHAN;
+		g.hito_tokusei();
+		YaManeger ya = m.gameObject.GetComponent<YaManeger>();
+		Assert.Equal(18, m.gameObject.GetComponent<Status>().MagicHenkanM(3));
+		ya.Ya_Init(18, g.TOOSI_NUM, -1, g.f_X, g.f_Y, 0, g.ZOKUJ, g.PAT, 0, g.FLG0, false);
+		Assert.Equal(68, g.CHN);
+		Assert.NotEqual(0, g.CTOK & 4096);
+		ya.Ya_Init(18, g.TOOSI_NUM, -1, g.f_X, g.f_Y, 0, g.ZOKUJ, g.PAT, 0, g.FLG0, false);
+		Assert.Equal(0, g.CHN);
+	}
+
+	// The small window (下のバー → 小ウインドウ) is inside the screen and holds the item name it draws
+	// lowest.
+	[Fact]
+	public void SmallWindowHoldsWhatItDraws()
+	{
+		Field();
+		m.g_bDispUnderBar = false;
+		m.g_bStatusDraw_s = true;
+		m.change_underbar();
+		t.hito_[m.Control_Hito].ITEM = t.ITEM_YAKUSOU;
+		r.Run(2);
+		Rect box = Engine.screen.Find(d => d.texture == "mini_st").rect;
+		Rect name = Engine.screen.Find(d => d.text == m.gameObject.GetComponent<Status>().ITEMNAME[t.ITEM_YAKUSOU]).rect;
+		Assert.True(box.x + box.width <= Screen.width && box.y + box.height <= Screen.height);
+		Assert.InRange(name.x, box.x, box.x + box.width);
+		Assert.InRange(name.y + 12 * m.fScale, box.y, box.y + box.height);
 	}
 }
