@@ -337,4 +337,24 @@ public class InputTests : FreshPrefs
 		Assert.Equal(fatig, m.b_DrawFatig);
 		Assert.Equal(tekiNomi, m.b_DrawLifeTekiNomi);
 	}
+
+	// The start's --screen WxH: a screen taller than wide gets the portrait layout.
+	[Fact]
+	public void StartOptionSetsATallScreen()
+	{
+		try
+		{
+			System.IO.TextWriter o = System.Console.Out;
+			System.Console.SetOut(System.IO.TextWriter.Null);
+			Program.Main(new[] { "--screen", "640x960", "--frames", "2", "--prefs", prefs });
+			System.Console.SetOut(o);
+			Assert.Equal(new[] { 640, 960 }, new[] { Screen.width, Screen.height });
+			Assert.True(GameObject.Find("MainCamera").GetComponent<Main>().isTatenaga);
+		}
+		finally
+		{
+			Engine.screenWidth = 960;
+			Engine.screenHeight = 640;
+		}
+	}
 }
