@@ -142,7 +142,7 @@ public class TeamTests : FreshPrefs
 		r = new Runner(new StringWriter());
 		r.EnterID("alice", "secret");
 		string s = File.ReadAllText(Path.Combine(Engine.resourcesPath, "..", "example", "camp.txt"));
-		r.LoadScript(s.Substring(0, s.IndexOf("\n1660 ")) + "\n1600 key RightArrow 54\n1660 key DownArrow 100\n1770 tap 480 300");
+		r.LoadScript(s.Substring(0, s.IndexOf("\n1660 ")) + "\n1600 key LeftArrow 24\n1630 key DownArrow 70\n1690 tap 480 300");
 		r.Run(1);
 		m = GameObject.Find("MainCamera").GetComponent<Main>();
 		t = m.gameObject.GetComponent<TeamManeger>();
@@ -250,7 +250,7 @@ public class TeamTests : FreshPrefs
 		Field();
 		Gocha me = t.hito_[m.Control_Hito];
 		int n = m.Get_grbuf(m.NowMyTeam, t.TM_NINZU);
-		Teki(9, 3, (int)me.f_X - 4, (int)me.f_Y, 19, 0, 1, 2);
+		Teki(9, 3, (int)me.f_X, (int)me.f_Y - 4, 19, 0, 1, 2);
 		Run(600, () => m.MT_MessageCont != 0);
 		Assert.Equal(2, m.MT_MessageEvent);
 		r.LoadScript((r.sceneFrame + 1) + " tap 480 20\n" + (r.sceneFrame + 20) + " tap 480 300");
@@ -459,6 +459,7 @@ public class TeamTests : FreshPrefs
 	public void LevelUpOffersTheClassChange()
 	{
 		Field();
+		r.Run(40);
 		Gocha g = t.hito_[Member()];
 		g.CHN = t.CHN_MYSOLDER; g.LV = 19; g.LEVELC = 0;
 		for (int k = 0; k < 2; k++) {
