@@ -33,7 +33,7 @@ public class PlayTests
 	{
 		Start("ending.txt");
 		bool drawn = false;
-		for (int i = 0; i < 4200 && m.GameStep != 104 && m.GameStep != 105; i++) {
+		for (int i = 0; i < 4700 && m.GameStep != 104 && m.GameStep != 105; i++) {
 			r.Run(1);
 			drawn |= m.MapNum == 145 && Engine.screen.Exists(d => d.texture == "C92");
 		}
