@@ -70,7 +70,7 @@ public class PlayTests
 	{
 		Start("defeat.txt");
 		var steps = new System.Collections.Generic.List<int>();
-		for (int i = 0; i < 5090 && !Engine.quit; i++) {
+		for (int i = 0; i < 5360 && !Engine.quit; i++) {
 			r.Run(1);
 			if (steps.Count == 0 || steps[steps.Count - 1] != m.GameStep) steps.Add(m.GameStep);
 		}
