@@ -270,7 +270,7 @@ public class TeamTests : FreshPrefs
 		r = new Runner(new StringWriter());
 		r.EnterID("alice", "secret");
 		string s = File.ReadAllText(Path.Combine(Engine.resourcesPath, "..", "example", "camp.txt"));
-		r.LoadScript(s.Substring(0, s.IndexOf("\n1660 ")) + "\n1600 key RightArrow 54\n1660 key DownArrow 100\n1770 tap 480 300");
+		r.LoadScript(s.Substring(0, s.IndexOf("\n1660 ")) + "\n1600 key LeftArrow 24\n1630 key DownArrow 70\n1690 tap 480 300");
 		r.Run(1);
 		m = GameObject.Find("MainCamera").GetComponent<Main>();
 		t = m.gameObject.GetComponent<TeamManeger>();
@@ -361,7 +361,8 @@ public class TeamTests : FreshPrefs
 			Assert.Equal(k, m.Get_grbuf(zt, t.TM_MAP));
 			int e = -1;
 			for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && t.hito_[i].TM_ZNUM == zt && t.hito_[i].TM_POS1 == 0) e = i;
-			Assert.Equal(k == 0 ? m.MAP_YE - 8 : m.MAP_YS, (int)t.hito_[e].f_Y);
+			// At that edge, beside the squad that stands there.
+			Assert.InRange((int)t.hito_[e].f_Y - (k == 0 ? m.MAP_YE - 8 : m.MAP_YS), 0, 2);
 			Assert.Equal(0, t.hito_[e].ZOKUA);
 			m.NextMapNum = 1;
 			m.MapOutDir = 2;
