@@ -97,8 +97,7 @@ public class TeamTests : FreshPrefs
 	{
 		Field();
 		r.Run(30);
-		int n = -1;
-		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && i != m.Control_Hito && t.hito_[i].TM_NUM == m.Control_Team) n = i;
+		int n = Member();
 		Gocha g = t.hito_[n];
 		int e = Teki(20, 1, 2, 2);
 		t.givedam(e, n, g.LIFE + 5, true);
@@ -481,8 +480,7 @@ public class TeamTests : FreshPrefs
 	{
 		Field();
 		r.Run(30);
-		int n = -1;
-		for (int i = 0; i < t.Total_Hito; i++) if (t.sonzai_chk(i) && i != m.Control_Hito && t.hito_[i].TM_NUM == m.Control_Team) n = i;
+		int n = Member();
 		Gocha g = t.hito_[n];
 		float k = Status.Fqweb.g_fKakudai;
 		float x = ((g.drawx + g.CharaWidth - 6) * k + m.Draw_Offset_X + m.GameSX) * m.fScale;
