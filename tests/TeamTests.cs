@@ -138,13 +138,7 @@ public class TeamTests : FreshPrefs
 	[Fact]
 	public void SquadLeavesItsRoomForTheRoomsFieldMap()
 	{
-		r = new Runner(new StringWriter());
-		r.EnterID("alice", "secret");
-		string s = File.ReadAllText(Path.Combine(Engine.resourcesPath, "..", "example", "camp.txt"));
-		r.LoadScript(s.Substring(0, s.IndexOf("\n1660 ")) + "\n1600 key LeftArrow 24\n1630 key DownArrow 70\n1690 tap 480 300");
-		r.Run(1);
-		m = GameObject.Find("MainCamera").GetComponent<Main>();
-		t = m.gameObject.GetComponent<TeamManeger>();
+		ToTheDoor();
 		Run(1990, () => m.i_Pouse == 5);
 		Assert.Equal(60, m.MapNum);
 		Assert.Equal(new[] { 0, 1 }, m.MapOutCheck);
@@ -266,6 +260,13 @@ public class TeamTests : FreshPrefs
 	// field map 0.
 	void MapZero()
 	{
+		ToTheDoor();
+		Run(2400, () => m.MapNum == 0 && m.GameStep == 40);
+	}
+
+	// The main chapter's start with camp.txt's first taps, then the leader walked to room 60's door.
+	void ToTheDoor()
+	{
 		r = new Runner(new StringWriter());
 		r.EnterID("alice", "secret");
 		string s = File.ReadAllText(Path.Combine(Engine.resourcesPath, "..", "example", "camp.txt"));
@@ -273,7 +274,6 @@ public class TeamTests : FreshPrefs
 		r.Run(1);
 		m = GameObject.Find("MainCamera").GetComponent<Main>();
 		t = m.gameObject.GetComponent<TeamManeger>();
-		Run(2400, () => m.MapNum == 0 && m.GameStep == 40);
 	}
 
 	// Team 0's person 5 leads a new squad (team 2), put on map; map 0 is loaded again as after a move.
