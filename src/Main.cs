@@ -508,7 +508,8 @@ public class Main : MonoBehaviour
 		bool b = false;
 		MapNum_Teki = -1;
 		for (int i = MYTEAMMAX; i < MYTEAMMAX + TKTEAMMAX; i++) {
-			if (Get_grbuf(i, team.TM_NINZU) == 0) continue;
+			// A squad of type 0 is of the player's side, no enemy.
+			if (Get_grbuf(i, team.TM_NINZU) == 0 || (Get_grbuf(i, team.TM_TEKI) & 3) == 0) continue;
 			int map = Get_grbuf(i, team.TM_MAP);
 			if (map == MapNum) b = true;
 			for (int j = 0; j < MYTEAMMAX && MapNum_Teki < 0; j++) {

@@ -167,9 +167,13 @@ public class SaveTests : FreshPrefs
 		Main m = Start(prefs);
 		m.MapNum = 152;
 		Assert.False(m.CheckTekiTeam());
+		// Map 21's squad 12 is of type 0, on the player's side (team 9's): no enemy.
 		m.MapNum = 21;
+		Assert.False(m.CheckTekiTeam());
+		m.MapNum = 132;
+		m.Set_grbuf(3, Team(m).TM_MAP, 132);
 		Assert.True(m.CheckTekiTeam());
-		Assert.Equal(21, m.MapNum_Teki);
+		Assert.Equal(132, m.MapNum_Teki);
 	}
 
 	[Fact]
