@@ -1959,10 +1959,12 @@ public class Main : MonoBehaviour
 		GameStep = 75;
 	}
 
-	// The running scene and its boxes stop where they are.
+	// The running scene and its boxes stop where they are; its scroll lock and speed scroll end as its own end leaves them.
 	void Event_Stop()
 	{
 		b_EventData = false;
+		b_ScrollLock = false;
+		b_SpeedScroll = false;
 		MT_MessageCont = 0;
 		MT_NextMessageNum = 0;
 		eventdata.Auto_Event_ParaReset();

@@ -118,15 +118,19 @@ public class EventsTests : FreshPrefs
 	}
 
 	[Fact]
-	public void SkipButtonGoesToTheClosingSceneWhichCannotBeSkipped()
+	public void SkipButtonLetsTheScrollGoAndGoesToTheClosingSceneWhichCannotBeSkipped()
 	{
 		Build();
 		m.ParaLoad_opening();
 		m.GameStep = 40;
+		GameObject.Find("MainCamera").GetComponent<EventData>().Map_EventSet(202);
 		Tap(10, 10);
 		Assert.Equal(40, m.GameStep);
+		Assert.True(m.b_ScrollLock && m.b_SpeedScroll);
 		Tap(w.SCREEN_X - m.SKIPBOTTAN_RX + 60, w.SCREEN_Y - m.SKIPBOTTAN_DY + 30);
 		Assert.Equal(75, m.GameStep);
+		// The skipped scene lets the scroll go, as its own end does.
+		Assert.False(m.b_ScrollLock || m.b_SpeedScroll);
 		Assert.Equal(5, m.NowMyTeam);
 		GameObject.Find("MainCamera").GetComponent<EventData>().Map_EventSet(60);
 		Assert.True(m.b_EventData && m.b_AutoNoSkip);
