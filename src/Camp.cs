@@ -3525,7 +3525,7 @@ void point_item (int iMap) {
 			int i = draw_teammember (1, 1, fqmain.irekae_team1, -1);
 			status.itiran_title (3, status.Draw_TeamMember_CX, status.Draw_TeamMember_Y + 8);
 			status.setumei_draw (status.Draw_TeamMember_X, status.Draw_TeamMember_Y);
-			if (i > 0) {
+			if (i >= 0) {
 				if (fqmain.Get_grbuf (fqmain.irekae_hito_team, team.TM_NINZU) < 2) {
 					fqmain.irekae_hito_team = -1;
 				} else if (fqmain.make_newteam (i, fqmain.irekae_hito_team)) {

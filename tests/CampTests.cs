@@ -87,6 +87,28 @@ public class CampTests : FreshPrefs
 		Assert.Equal(0, m.item_id_check(2, 55));
 	}
 
+	// 部隊を作る on the main chapter's team 0: a tap on a member's row, person 0's (the lead
+	// person) too, makes him the leader of a new squad.
+	[Fact]
+	public void ATapOnAnyMembersRowMakesHimTheLeaderOfANewSquad()
+	{
+		Scene1();
+		m.GameStep = 92;
+		m.FQ_Main();
+		Assert.Equal(0, m.Get_grbuf_mannum(0, 0));
+		m.Camp_Enter();
+		m.camp_state = 31;
+		m.irekae_team1 = m.irekae_hito_team = 0;
+		m.MouseX = (int)(250 / m.fScale);
+		m.MouseY = (int)(140 / m.fScale);
+		m.b_KeyPressd = m.Bottan_L = true;
+		m.MouseBK = false;
+		Call("make_new_team", 60);
+		Assert.Equal(0, m.Get_grbuf_mannum(2, 0));
+		Assert.Equal(1, m.Get_grbuf(2, tm.TM_NINZU));
+		Assert.Equal(-1, m.irekae_hito_team);
+	}
+
 	// Warnings count down every 8 paints in the camp, whatever the count when it is entered.
 	[Fact]
 	public void CampWarningGoesWhateverTheEntryFrame()
