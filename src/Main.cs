@@ -1959,7 +1959,8 @@ public class Main : MonoBehaviour
 		GameStep = 75;
 	}
 
-	// The running scene and its boxes stop where they are; its scroll lock and speed scroll end as its own end leaves them.
+	// The running scene and its boxes stop where they are; its scroll lock and speed scroll end,
+	// as its own end leaves them.
 	void Event_Stop()
 	{
 		b_EventData = false;
