@@ -3918,13 +3918,13 @@ void point_item (int iMap) {
 		float _noldouvx = _aitx;
 		float _sokoha = YL / _aitxmodo;												// 画面に入る説明書の高さ
 
-		if (fqmain.Control_Key == 2 || fqmain.g_iCrossKeyIn == 0) {
+		if (fqmain.Control_Key == 2 || fqmain.g_iCrossKeyIn == 2) {
 			fqmain.Manual_Ypos += 10;
 			if (fqmain.Manual_Ypos > _aity - _sokoha) {
 				fqmain.Manual_Ypos = (int) (_aity - _sokoha);
 			}
 		}
-		if (fqmain.Control_Key == 0 || fqmain.g_iCrossKeyIn == 2) {
+		if (fqmain.Control_Key == 0 || fqmain.g_iCrossKeyIn == 0) {
 			fqmain.Manual_Ypos -= 10;
 			if (fqmain.Manual_Ypos < 0) {
 				fqmain.Manual_Ypos = 0;

@@ -350,7 +350,7 @@ public class FQWEB : MonoBehaviour
       GA_deltaTime_sam += GA_deltaTime;
       GA_Time_count++;
       // Keeps a rolling average paint time in seconds, refreshed about every 100 repaints.
-      if (GA_Time_count > 100)
+      if (GA_Time_count >= 100)
       {
         GA_deltaTime_avr = GA_deltaTime_sam / 100.0f;
         GA_Time_count = 0;
@@ -1699,7 +1699,7 @@ public class FQWEB : MonoBehaviour
 
   private IEnumerator chrload_fromURL(string url, int i)
   {
-    WWW www = new WWW(url);
+    using WWW www = new WWW(url);
     yield return www;
     if (www.isDone)
     {
@@ -1707,9 +1707,10 @@ public class FQWEB : MonoBehaviour
       {
         Debug.LogError("---chrload_fromURL url:" + url + ", i:" + i + " DL error !!!");
         // A failed download raises error 2, which FixedUpdate turns into a return to the cover
-        // step on touch.
+        // step on touch; the slot goes back to requested, so the next CharaLoad fetches it again.
         fqmain.iLoad_error = 2;
-        yield return null;
+        fqmain.CIL_Table_Flag[i] = 0;
+        yield break;
       }
       CharaImage[i] = null;
       CharaImage[i] = www.texture;

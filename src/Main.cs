@@ -2015,7 +2015,7 @@ public class Main : MonoBehaviour
 		string[] name = { "Map", "Chara", "Effect", "BGM", "Manual" };
 		for (int i = 0; i < name.Length; i++) {
 			if (BundleProg(i, 0) >= 1f) continue;
-			WWW www = new WWW(strMyUrl + "/" + name[i] + ".zip");
+			using WWW www = new WWW(strMyUrl + "/" + name[i] + ".zip");
 			while (!www.isDone) {
 				BundleProg(i, www.progress);
 				yield return null;

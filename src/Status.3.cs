@@ -78,11 +78,10 @@ public partial class Status : MonoBehaviour {
 			this.g_drawRect(menuX+4,this.m_corsor*lineH+menuY+4,wd-8,FONTSIZE_LL_H);
 		}
 
-		// The vertical hit test runs from the cursor row's top down a full menu height (ht), not
-		// one row. A click anywhere below the highlighted row's top can therefore trigger it.
+		// The vertical hit test covers the cursor row, one row height from its top.
 		if(fqmain.MouseX > menuX+4 && fqmain.MouseX < menuX + wd-8 &&
 			fqmain.MouseY > this.m_corsor*lineH+menuY+4 && 
-			fqmain.MouseY < this.m_corsor*lineH+menuY+4 + ht){
+			fqmain.MouseY < this.m_corsor*lineH+menuY+4 + lineH){
 			if(fqmain.b_Mouseinflag || fqmain.b_KeyPressd){
 				if(fqmain.Bottan_L && !fqmain.MouseBK){
 					

@@ -57,7 +57,7 @@ public partial class Status : MonoBehaviour {
         if (fqmain.g_iCrossKeyIn == 3) {
             float x1 = CKeyPosX + (80*i_exp);
             float y1 = CKeyPosY + (46*i_exp);
-            float x2 = x1 + (47*i_exp);
+            float x2 = x1 + (48*i_exp);
             float y2 = y1 + (34*i_exp);
 
             float srcX1 = 80;
@@ -186,15 +186,15 @@ public partial class Status : MonoBehaviour {
 
         float sh = y/h;
 
-        // Up input (g_iCrossKeyIn 0) and Control_Key 2 both add 10 to Manual_Ypos. Down input (2)
+        // Down input (g_iCrossKeyIn 2) and Control_Key 2 both add 10 to Manual_Ypos. Up input (0)
         // and Control_Key 0 subtract 10.
-        if (fqmain.Control_Key == 2 || fqmain.g_iCrossKeyIn == 0) {
+        if (fqmain.Control_Key == 2 || fqmain.g_iCrossKeyIn == 2) {
             fqmain.Manual_Ypos += 10;
             if (fqmain.Manual_Ypos > (wy-sh)) {
                 fqmain.Manual_Ypos = (int)(wy-sh);
             }
         }
-        if (fqmain.Control_Key == 0 || fqmain.g_iCrossKeyIn == 2) {
+        if (fqmain.Control_Key == 0 || fqmain.g_iCrossKeyIn == 0) {
             fqmain.Manual_Ypos -= 10;
             if (fqmain.Manual_Ypos < 0) {
                 fqmain.Manual_Ypos = 0;

@@ -1015,7 +1015,7 @@ public class Suuji : MonoBehaviour
 	/// <summary>
 	/// Maps a character code to a glyph index for paint_suuji_one. ' '..')' give 0-9, '0'..'9' give
 	/// 0-9, '@'..'_' give 9-40 ('A' is 10), and '`'..127 give 35-66 ('a' is 36). Results of 256 and
-	/// up, and -1 for unmapped codes, are never painted by the UTF_draw callers' i&lt;256 check.
+	/// up, and -1 for unmapped codes, are never painted by the UTF_draw callers' 0&lt;=i&lt;256 check.
 	/// </summary>
 	public int Excang_code(int cc)
 	{
@@ -1279,7 +1279,7 @@ public class Suuji : MonoBehaviour
 				if (cod != ' ')
 				{
 					i = Excang_code(cod);
-					if (i < 256)
+					if (i >= 0 && i < 256)
 					{
 						paint_suuji_one(i, color, sx, sy, fbai);
 					}
@@ -1330,7 +1330,7 @@ public class Suuji : MonoBehaviour
 				if (cod != ' ')
 				{
 					i = Excang_code(cod);
-					if (i < 256)
+					if (i >= 0 && i < 256)
 					{
 						paint_suuji_one_arg(i, color, sx, sy, fbai);
 					}

@@ -221,12 +221,18 @@ public class Gocha : MonoBehaviour {
 	
 	private IEnumerator chrload_fromURL( string url )
 	{
-		WWW www = new WWW(url);
+		using WWW www = new WWW(url);
 		yield return www;
 
 		// The texture is taken only once the request reports done. Until then CharaImage stays
-		// whatever the failed bundle lookup left.
+		// whatever the failed bundle lookup left; a failed download leaves it so, not loaded,
+		// and raises error 2, whose retry loads the units again.
 		if (www.isDone){
+			if( !string.IsNullOrEmpty(www.error) ){
+				Debug.LogError("---Gocha chrload_fromURL url:"+url+" DL error !!!");
+				fqmain.iLoad_error = 2;
+				yield break;
+			}
 			CharaImage = null;
 			CharaImageOk = true;
 			CharaImage = www.texture; 
@@ -1843,9 +1849,10 @@ public class Gocha : MonoBehaviour {
 				return -1;
 			}
 			
-			hassya_item_use( hanten,f_X,f_Y,0 );
-			if( status.get_item_use_lost( ITEM ) != 0 ) ITEM = 0;
-			return 1;
+			if( hassya_item_use( hanten,f_X,f_Y,0 ) ){
+				if( status.get_item_use_lost( ITEM ) != 0 ) ITEM = 0;
+				return 1;
+			}
 			
 		}else if( use_item_etc() ){
 			if( status.get_item_use_lost( ITEM ) != 0 ) ITEM = 0;
@@ -2003,6 +2010,7 @@ public class Gocha : MonoBehaviour {
 		if( mt == 14 ) j = 62;
 		
 		ret = ya.Ya_Init( mt,TOOSI_NUM,-1,x,y,DIR & 3,ZOKUJ,PAT,j,FLG0,false);
+		if( !ret ) return ret;
 
 		switch(mt){
 			case 0:   CUNTY = 120; megami = 5; break;

@@ -138,6 +138,20 @@ public class InputTests : FreshPrefs
 		Send(m, EventType.MouseUp, x, y);
 	}
 
+	// The manual menu's box is as wide as its own longest row (全体図を見る: 6 × 20 + FONTSIZE_L 16),
+	// and a press on its first row opens page 1.
+	[Fact]
+	public void ManualMenuFitsItsRowsAndOpensThePagePressed()
+	{
+		Main m = Scene();
+		Status st = St(m);
+		Tap(m, st.ic_soku + 24, st.ic_y + 24);
+		MenuPress(m, "manual_menu", 360, m.TITLE_BAR_YL + 16);
+		var drawn = (System.Collections.Generic.List<Draw>)typeof(Engine).GetField("drawing", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		Assert.Equal(136, drawn.FindLast(d => d.texture == "steam").rect.width / m.fScale, 0);
+		Assert.Equal(1, m.MANUAL_NUM);
+	}
+
 	[Fact]
 	public void SystemMenuSetsTheSpeedAndHidesTheUnderBar()
 	{

@@ -182,10 +182,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient http = new HttpClient();
-		readonly byte[] data;
+		byte[] data;
 
 		public string url { get; }
 		public string error { get; }
@@ -231,6 +231,9 @@ namespace UnityEngine
 		}
 
 		public AssetBundle assetBundle { get { return data == null ? null : AssetBundle.FromZip(data); } }
+
+		// Lets the downloaded bytes go.
+		public void Dispose() { data = null; }
 	}
 
 	public static class PlayerPrefs
