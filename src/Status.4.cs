@@ -281,11 +281,11 @@ public partial class Status : MonoBehaviour
 				int num3 = Status.fqmain.MT_Message_Y;
 				int num4 = 0;
 				int num5 = 0;
-				// Up to five dialogue lines are copied. A "\0", "1" or "2" entry ends the block
-				// early.
+				// Up to five dialogue lines are copied. A "\0", "1" or "2" entry or the array's end
+				// ends the block early.
 				for (int i = 0; i < 5; i++)
 				{
-					if (this.Serif[num] == "\0" || this.Serif[num] == "1" || this.Serif[num] == "2")
+					if (num >= this.Serif.Length || this.Serif[num] == "\0" || this.Serif[num] == "1" || this.Serif[num] == "2")
 					{
 						break;
 					}
@@ -296,7 +296,7 @@ public partial class Status : MonoBehaviour
 				// A "1" or "2" entry marks a continued message. With "2", the text is placed next
 				// to the controlled character if there is one. The index then skips past the
 				// marker, so MT_NextMessageNum points at the next block.
-				if (this.Serif[num] == "1" || this.Serif[num] == "2")
+				if (num < this.Serif.Length && (this.Serif[num] == "1" || this.Serif[num] == "2"))
 				{
 					if (this.Serif[num] == "2" && Status.fqmain.Control_Hito >= 0)
 					{
