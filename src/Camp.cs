@@ -241,7 +241,7 @@ public class Camp : MonoBehaviour
 		xl	= (int)(xl * fqmain.fScale);
 		yl	= (int)(yl * fqmain.fScale);
 
-		Fqweb.DrawTextureWithTexCoords_ (new Rect ((float)dxs, (float)dys, (float)xl, (float)yl), new Rect (0f, 0f, tex.width, tex.height), tex);
+		Fqweb.DrawTextureWithTexCoords_ (new Rect (dxs, dys, xl, yl), new Rect (0f, 0f, tex.width, tex.height), tex);
 	}
 
 	void g_drawImage(Texture tex, int dxs, int dys) {
@@ -249,7 +249,7 @@ public class Camp : MonoBehaviour
 		dxs = (int)(dxs * fqmain.fScale);
 		dys = (int)(dys * fqmain.fScale);
 
-		Fqweb.DrawTextureWithTexCoords_ (new Rect ((float)dxs, (float)dys, tex.width, tex.height), new Rect (0f, 0f, tex.width, tex.height), tex);
+		Fqweb.DrawTextureWithTexCoords_ (new Rect (dxs, dys, tex.width, tex.height), new Rect (0f, 0f, tex.width, tex.height), tex);
 	}
 
 
@@ -271,33 +271,33 @@ public class Camp : MonoBehaviour
 	}
 
 	void g_drawString_(string str, int sx, int sy) {
-		sx = (int)((float)sx * fqmain.fScale);
-		sy = (int)((float)sy * fqmain.fScale);
+		sx = (int)(sx * fqmain.fScale);
+		sy = (int)(sy * fqmain.fScale);
 
-		int strxl = (int)((float)str.Length * fqmain.fScale);
-		int stryl = (int)((float)str.Length * fqmain.fScale);
+		int strxl = (int)(str.Length * fqmain.fScale);
+		int stryl = (int)(str.Length * fqmain.fScale);
 		Rect rect = new Rect(sx, sy, strxl, stryl);
 		Fqweb.g_drawLabel(str, rect, font_style);
 	}
 	void g_drawString(string str, int sx, int sy) {
-		sx = (int)((float)sx * fqmain.fScale);
-		sy = (int)((float)sy * fqmain.fScale);
+		sx = (int)(sx * fqmain.fScale);
+		sy = (int)(sy * fqmain.fScale);
 
 		sy -= (int)(11f*fqmain.fScale);
 
-		int strxl = (int)((float)str.Length * fqmain.fScale);
-		int stryl = (int)((float)str.Length * fqmain.fScale);
+		int strxl = (int)(str.Length * fqmain.fScale);
+		int stryl = (int)(str.Length * fqmain.fScale);
 		Rect rect = new Rect(sx, sy, strxl, stryl);
 		Fqweb.g_drawLabel(str, rect, font_style);
 	}
 
 	void g_setFont_opt(int size, Color col) {
-		font_style.fontSize = (int)((float)size * fqmain.fScale);
+		font_style.fontSize = (int)(size * fqmain.fScale);
 		g_setColor (col);
 	}
 
 	void g_setFont(int size) {
-		font_style.fontSize = (int)((float)size * fqmain.fScale);
+		font_style.fontSize = (int)(size * fqmain.fScale);
 	}
 
 	void save_waku (int sx, int sy, int xl, int yl)
@@ -1031,7 +1031,7 @@ public class Camp : MonoBehaviour
 			}
 		}
 
-		int sx = fqmain.DialogX - (int)(xl / 2);
+		int sx = fqmain.DialogX - xl / 2;
 			int sy = fqmain.TITLE_BAR_YL;
 
 		_dxs = sx;
@@ -1244,7 +1244,7 @@ public class Camp : MonoBehaviour
 			slen = SaveSection_dummy [num].Length * FONTSIZE_2L;
 		}
 		int moji_size = slen + FONTSIZE_M;
-		int sx = (int)(cx - moji_size / 2);
+		int sx = cx - moji_size / 2;
 
 		// 色と文字
 		if (num == 2) {
@@ -1272,8 +1272,8 @@ public class Camp : MonoBehaviour
 		int syl = SAVELOAD_SIZE_Y;
 
 		// 表示位置
-		int sx = (int)(fqmain.DialogX - sxl / 2);
-		int sy = (int)(fqmain.DialogY - syl / 2);
+		int sx = fqmain.DialogX - sxl / 2;
+		int sy = fqmain.DialogY - syl / 2;
 
 		save_waku (sx, sy, sxl, syl);
 		sy += FONTSIZE_2L;
@@ -1390,7 +1390,7 @@ public class Camp : MonoBehaviour
 		// Visible rows fit the space under the title, capped at 21. For example, with SCREEN_Y 640
 		// and a title bar of 48, n = 560 and (560 - 56) / 32 = 15 rows, so the panel height is 56
 		// + 15 * 32 = 536.
-		int ynum2 = (int)(n - ynumy) / nneht;
+		int ynum2 = (n - ynumy) / nneht;
 		if (ynum2 > 21) {
 				ynum2 = 21;
 		}
@@ -1849,7 +1849,7 @@ public class Camp : MonoBehaviour
 		int nneht = 32;
 		int n = Fqweb.SCREEN_Y - ypos - 32;
 		int ynumy = 80;
-		int ynum2 = (int)(n - ynumy) / nneht;
+		int ynum2 = (n - ynumy) / nneht;
 		if (ynum2 > fqmain.MYTEAMMAX) {
 			ynum2 = fqmain.MYTEAMMAX;
 		}
@@ -2268,7 +2268,7 @@ public class Camp : MonoBehaviour
 		}
 
 		int hutei = 32;
-		int i5 = (int)(syuyc - hutei) / nneht2;
+		int i5 = (syuyc - hutei) / nneht2;
 		if (i5 > i3) {
 			i5 = i3;
 		}
@@ -2508,7 +2508,7 @@ public class Camp : MonoBehaviour
 		if (hosi) // 星を付けるキャラ
 		{
 			if (flag == 0 || flag == 3) {
-				g_drawImage_arg (Fqweb.FQ_Icon2, (int)sx, (int)sy, sx + 16, sy + 16, supx, 128, supx + 16, 144);
+				g_drawImage_arg (Fqweb.FQ_Icon2, sx, sy, sx + 16, sy + 16, supx, 128, supx + 16, 144);
 			}
 		}
 	}
@@ -2549,7 +2549,7 @@ public class Camp : MonoBehaviour
 		sy += 8;
 
 		if (flag == 0 || flag == 3) {
-			g_drawImage_arg (Fqweb.FQ_Icon2, (int)sx, (int)sy, sx + 16, sy + 16, supx, 128, supx + 16, 144);
+			g_drawImage_arg (Fqweb.FQ_Icon2, sx, sy, sx + 16, sy + 16, supx, 128, supx + 16, 144);
 			}
 	}
 
@@ -2872,7 +2872,7 @@ public class Camp : MonoBehaviour
 		int ypos = fqmain.TITLE_BAR_YL;
 		int n = Fqweb.SCREEN_Y - ypos - 32;
 		int ynumy = TM_X_C;		// min
-		int ynum2 = (int)(n - ynumy) / nneht;
+		int ynum2 = (n - ynumy) / nneht;
 
 		if (ynum2 > 21) {
 			ynum2 = 21;
@@ -3106,7 +3106,7 @@ public class Camp : MonoBehaviour
 		int mess_yoff = 80;		// 注意書きの位置
 		int mess_x = 40;
 		int ynumy = TM_X_C + mess_yoff;		// min
-		int ynum2 = (int)(n - ynumy) / nneht;
+		int ynum2 = (n - ynumy) / nneht;
 		if (ynum2 > 21) {
 			ynum2 = 21;
 		}
@@ -3620,8 +3620,8 @@ void point_item (int iMap) {
 			int y_off = 6;
 			int moji_yl = FONTSIZE_M;
 			int yl2 = yl * num + y_off;
-			int sx = (int)(fqmain.DialogX - _mx / 2);
-			int sy = (int)(fqmain.DialogY - MENYU_SIZE_Y / 2);
+			int sx = fqmain.DialogX - _mx / 2;
+			int sy = fqmain.DialogY - MENYU_SIZE_Y / 2;
 			// The menu is kept below the title bar on short screens.
 			if(sy < fqmain.TITLE_BAR_YL){
 					sy = fqmain.TITLE_BAR_YL;
@@ -3633,7 +3633,7 @@ void point_item (int iMap) {
 			fqmain.b_Mouseinflag = false;
 			if (fqmain.MouseX > sx && fqmain.MouseX < sx + _mx &&
 				fqmain.MouseY > sy + y_off  && fqmain.MouseY < sy  + yl2 + yl + y_off) {
-					g_corsor = (int)(fqmain.MouseY - (sy + y_off)) / yl;
+					g_corsor = (fqmain.MouseY - (sy + y_off)) / yl;
 					fqmain.b_Mouseinflag = true;
 			}
 
@@ -4029,11 +4029,11 @@ void point_item (int iMap) {
 	// 1キャラの結果表示
 	void paint_kekka_one(int hito_num, int sy, int tooshi) {
 		string s;
-		int sx = (int)(Fqweb.SCREEN_X / 10);
-		int sx2 = (int)(sx + 64);
-		int sx3 = (int)(3 * Fqweb.SCREEN_X / 10);
+		int sx = Fqweb.SCREEN_X / 10;
+		int sx2 = sx + 64;
+		int sx3 = 3 * Fqweb.SCREEN_X / 10;
 		int sx4;
-		int sx5 = (int)(5 * Fqweb.SCREEN_X / 10);
+		int sx5 = 5 * Fqweb.SCREEN_X / 10;
 
 		bool touka;
 		bool neru;
@@ -4244,7 +4244,7 @@ void point_item (int iMap) {
 				disp_num++;
 				// Defeat cards use their own sheet with 8 cells per column: x = p2 / 8 * 64 and y
 				// = (p2 & 7) * 64. For example, p2 = 19 gives x 128, y 192.
-				int sy = (int)(paint_kekka_yoffset - (disp_num - paint_kekka_start) * 64);
+				int sy = paint_kekka_yoffset - (disp_num - paint_kekka_start) * 64;
 
 				// Only cards that overlap the screen are drawn. A card at -64 or lower, or at
 				// SCREEN_Y or beyond, is skipped.
@@ -4267,8 +4267,8 @@ void point_item (int iMap) {
 		if (disp_return_mark) {
 			status.draw_skip_bottan();
 
-			int sx = Fqweb.SCREEN_X - (int)(fqmain.SKIPBOTTAN_RX);
-			int sy = Fqweb.SCREEN_Y - (int)(fqmain.SKIPBOTTAN_DY);
+			int sx = Fqweb.SCREEN_X - fqmain.SKIPBOTTAN_RX;
+			int sy = Fqweb.SCREEN_Y - fqmain.SKIPBOTTAN_DY;
 			int sxl = sx + 128;
 			int syl = sy + 64;
 

@@ -2542,15 +2542,15 @@ public class EventData : MonoBehaviour
 			{
 				//指定無しの場合は現在のウィンドウサイズに自動調整
 				if ( fqmain.isTatenaga ) {
-					Fqweb.g_fKakudai = (float)Fqweb.SCREEN_Y / (float)fqmain.MapHeight;
+					Fqweb.g_fKakudai = Fqweb.SCREEN_Y / (float)fqmain.MapHeight;
 				}  else {
-					Fqweb.g_fKakudai = (float)Fqweb.SCREEN_X / (float)fqmain.MapWidth;
+					Fqweb.g_fKakudai = Fqweb.SCREEN_X / (float)fqmain.MapWidth;
 				}
 			}
 			else if(param < 0){
-				Fqweb.g_fKakudai = (float)Fqweb.SCREEN_Y / (float)fqmain.MapHeight;
+				Fqweb.g_fKakudai = Fqweb.SCREEN_Y / (float)fqmain.MapHeight;
 			}else{
-				Fqweb.g_fKakudai = (float)Fqweb.SCREEN_X / (float)fqmain.MapWidth;
+				Fqweb.g_fKakudai = Fqweb.SCREEN_X / (float)fqmain.MapWidth;
 			}
 			Set_kakudai ();
 			fqmain.u_EventCount += 1;

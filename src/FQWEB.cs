@@ -770,27 +770,27 @@ public class FQWEB : MonoBehaviour
   /// </summary>
   public void g_drawRect(int sx, int sy, int xl, int yl)
   {
-    sx = (int)((float)sx * fqmain.fScale);
-    sy = (int)((float)sy * fqmain.fScale);
-    xl = (int)((float)xl * fqmain.fScale);
-    yl = (int)((float)yl * fqmain.fScale);
+    sx = (int)(sx * fqmain.fScale);
+    sy = (int)(sy * fqmain.fScale);
+    xl = (int)(xl * fqmain.fScale);
+    yl = (int)(yl * fqmain.fScale);
 
-    Rect rect = new Rect((float)sx, (float)sy, (float)xl, (float)yl);
+    Rect rect = new Rect(sx, sy, xl, yl);
     DrawRect(rect);
   }
 
   public void g_fillRect(int sx, int sy, int xl, int yl)
   {
-    sx = (int)((float)sx * fqmain.fScale);
-    sy = (int)((float)sy * fqmain.fScale);
-    xl = (int)((float)xl * fqmain.fScale);
-    yl = (int)((float)yl * fqmain.fScale);
+    sx = (int)(sx * fqmain.fScale);
+    sy = (int)(sy * fqmain.fScale);
+    xl = (int)(xl * fqmain.fScale);
+    yl = (int)(yl * fqmain.fScale);
 
     // Alpha is reduced here and again inside DrawBoxGL_one, so a fill ends at 0.7*0.7 = 0.49 of
     // the background colour's alpha.
     Color col = GUI.backgroundColor;
     col.a = col.a * 0.7f;
-    DrawBoxGL_one(new Rect((float)sx, (float)sy, (float)xl, (float)yl), col);
+    DrawBoxGL_one(new Rect(sx, sy, xl, yl), col);
   }
 
   public void g_drawLabel(string str, Rect rect , GUIStyle font_style)

@@ -794,7 +794,7 @@ public partial class Status : MonoBehaviour
 						byte b2 = Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j];
 						if (Status.Fqweb.DrawTestAtrState == 0 && b2 != 0)
 						{
-							Status.suuji.paint_16suu((int)b2, j & 1, j * 16, i * 16, 1f);
+							Status.suuji.paint_16suu(b2, j & 1, j * 16, i * 16, 1f);
 						}
 						if (Status.Fqweb.DrawTestAtrState == 1)
 						{
@@ -807,8 +807,8 @@ public partial class Status : MonoBehaviour
 								b3 += 1;
 								b3 &= 3;
 								b &= 252;
-								b |= (byte)b3;
-								b |= (byte)b4;
+								b |= b3;
+								b |= b4;
 								Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j] = b;
 								Status.fqmain.MouseBK = true;
 							}
@@ -854,7 +854,7 @@ public partial class Status : MonoBehaviour
 								b5 += 1;
 								b5 &= 7;
 								b &= 143;
-								b |= (byte)((int)b5 * 16);
+								b |= (byte)(b5 * 16);
 								b |= b6;
 								Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j] = b;
 								Status.fqmain.MouseBK = true;

@@ -98,7 +98,7 @@ public partial class Status : MonoBehaviour {
                 // Map 49 fades the effect in: a positive alpha_count counts down toward 1, e.g. 50
                 // gives alpha 0.5, 1 gives 0.99. A negative count counts up toward -1 and gives
                 // alpha |count|/100, fading it out. The count stops at 1 or -1, never reaching 0.
-                Whole_Alpha = 1.0f - (float)fqmain.alpha_count/100.0f;
+                Whole_Alpha = 1.0f - fqmain.alpha_count / 100.0f;
                 if (fqmain.alpha_count > 1) { fqmain.alpha_count--; }
             } else if (fqmain.alpha_count < 0) {
                 Whole_Alpha = -(float)fqmain.alpha_count/100.0f;

@@ -343,7 +343,7 @@ public partial class Status : MonoBehaviour {
 		int mlf;
 		int sp;
 		if (team.hito_[m_num].TOOSI_NUM == fqmain.Control_Hito) {
-			g_drawImage(Fqweb.FQ_Icon2, (float)(sx - FONTSIZE_LL_H), (float)sy, (float)(sx - FONTSIZE_LL_H + FONTSIZE_4L), (float)(sy + FONTSIZE_L), 352f, 48f, 384f, 64f);
+			g_drawImage(Fqweb.FQ_Icon2, sx - FONTSIZE_LL_H, sy, sx - FONTSIZE_LL_H + FONTSIZE_4L, sy + FONTSIZE_L, 352f, 48f, 384f, 64f);
 		}
 
 		mlf = team.hito_[m_num].MLIF;

@@ -178,16 +178,16 @@ public partial class Status : MonoBehaviour
 		// Slot 0 is placed at the origin, shifted down by -y so the topmost slot lands at 0 and
 		// all Y values are non-negative.
 		bufx = 0; bufy = 0 - y;
-		FormIcon[0].x = ((float)bufx) * xtatepara;
-		FormIcon[0].y = ((float)bufy) * ytatepara;
+		FormIcon[0].x = bufx * xtatepara;
+		FormIcon[0].y = bufy * ytatepara;
 		// Only 19 formation entries (0..18) are read here, each stored one index up, so FormIcon
 		// holds 20 entries with the leader first.
 		for (int j = 0; j < 19; j++)
 		{
 			bufx = team.Formation_X(f, j);
 			bufy = team.Formation_Y(f, j) - y;
-			FormIcon[j+1].x = ((float)bufx) * xtatepara;
-			FormIcon[j+1].y = ((float)bufy) * ytatepara;
+			FormIcon[j+1].x = bufx * xtatepara;
+			FormIcon[j+1].y = bufy * ytatepara;
 		}
 
 		// The whole layout is moved to the bottom strip, centred horizontally about SCREEN_X/2 -
@@ -226,7 +226,7 @@ public partial class Status : MonoBehaviour
 		}
 		// The Allchara sheet holds 4 characters per column of 64-pixel cells, each 4 cells tall;
 		// e.g. bufmap 9 gives gx = 2*64 = 128, gy = 1*4*64 = 256.
-		int gx = ((int)bufmap / 4) * 64;
+		int gx = (bufmap / 4) * 64;
 		int gy = (bufmap % 4) * 4 * 64;
 		g_drawImage_dl(Fqweb.Allchara, sx, sy, 64, 64, gx, gy, 64, 64);
 		// The GUI tint is reset to white so the tint does not carry over to later draws.
@@ -267,9 +267,9 @@ public partial class Status : MonoBehaviour
 			float w = 2;
 			// MLIF of 0 gives an infinite or NaN length; LIFE above MLIF would run past the black
 			// frame.
-			float life = max * (float)team.hito_[m_num].LIFE / (float)team.hito_[m_num].MLIF;
+			float life = max * team.hito_[m_num].LIFE / team.hito_[m_num].MLIF;
 			// The yellow bar shows remaining stamina: full at FATIG 0, empty at FATIG == HirouMax.
-			float fatig = max * (float)(team.HirouMax - team.hito_[m_num].FATIG) / (float)team.HirouMax;
+			float fatig = max * (team.HirouMax - team.hito_[m_num].FATIG) / team.HirouMax;
 
 			barx = (int)sx + FONTSIZE_L;
 			bary = (int)sy + 44;
@@ -719,8 +719,8 @@ public partial class Status : MonoBehaviour
 						float bary;
 						float max = (float)FONTSIZE_2L * team.hito_[tm].C_SIZE/2;
 						float w = 2;
-						float life = max * (float)team.hito_[tm].LIFE / (float)team.hito_[tm].MLIF;
-						float fatig = max * (float)(team.HirouMax - team.hito_[tm].FATIG) / (float)team.HirouMax;
+						float life = max * team.hito_[tm].LIFE / team.hito_[tm].MLIF;
+						float fatig = max * (team.HirouMax - team.hito_[tm].FATIG) / team.HirouMax;
 
 						barx = team.hito_[tm].drawx + FONTSIZE_L;
 						bary = team.hito_[tm].drawy + 52;

@@ -1257,7 +1257,7 @@ public class Suuji : MonoBehaviour
 		char[] tmp = str.ToCharArray();
 		for (int k = 0; k < len; k++)
 		{
-			int code = (int)tmp[k];
+			int code = tmp[k];
 			// では、8bitならそのまま、16なら上位8bit取り除く
 			if (code > 0xFF00)
 			{
@@ -1310,7 +1310,7 @@ public class Suuji : MonoBehaviour
 		char[] tmp = str.ToCharArray();
 		for (int k = 0; k < len; k++)
 		{
-			int code = (int)tmp[k];
+			int code = tmp[k];
 			// では、8bitならそのまま、16なら上位8bit取り除く
 			if (code > 0xFF00)
 			{
@@ -1440,7 +1440,7 @@ public class Suuji : MonoBehaviour
 		char[] tmp = disp_str.ToCharArray();
 		for (int k = 0; k < len; k++)
 		{
-			code = (int)tmp[k];
+			code = tmp[k];
 			// では、8bitならそのまま、16なら上位8bit取り除く
 			if (code > 0xFF00)
 			{

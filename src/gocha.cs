@@ -380,29 +380,29 @@ public class Gocha : MonoBehaviour {
 
 				// Randomly placed units are set to wander.
 				FLG3 |= 0x10;
-				f_X = (float)fqmain.MAP_XS + (float)fqmain.random(fqmain.MAP_XLM - C_SIZE );
-				f_Y = (float)fqmain.MAP_YS + (float)fqmain.random(fqmain.MAP_YLM - C_SIZE );
+				f_X = fqmain.MAP_XS + (float)fqmain.random(fqmain.MAP_XLM - C_SIZE );
+				f_Y = fqmain.MAP_YS + (float)fqmain.random(fqmain.MAP_YLM - C_SIZE );
 				
 				if( (CTOK & SIKO_C4) == 0){
 					// Retries until the body, checked from one row below its top, overlaps no
 					// wall. Units with CTOK bit 16 pass walls and take the first roll.
 					while( grand.map_hani_atari(f_X,f_Y+1, C_SIZE,C_SIZE-1) ){
-						f_X = (float)fqmain.MAP_XS + (float)fqmain.random(fqmain.MAP_XLM - C_SIZE );
-						f_Y = (float)fqmain.MAP_YS + (float)fqmain.random(fqmain.MAP_YLM - C_SIZE );
+						f_X = fqmain.MAP_XS + (float)fqmain.random(fqmain.MAP_XLM - C_SIZE );
+						f_Y = fqmain.MAP_YS + (float)fqmain.random(fqmain.MAP_YLM - C_SIZE );
 					}
 				}
 
 			}else{
 				
 				FLG3 |= 0x10;
-				f_X = (float)init_XS + (float)fqmain.random((init_XE - init_XS) );
-				f_Y = (float)init_YS + (float)fqmain.random((init_YE - init_YS) );
+				f_X = init_XS + (float)fqmain.random((init_XE - init_XS) );
+				f_Y = init_YS + (float)fqmain.random((init_YE - init_YS) );
 				
 				if( (CTOK & SIKO_C4) == 0){
 					while( grand.map_hani_atari(f_X,f_Y+1, C_SIZE,C_SIZE-1) ){
 						
-						f_X = (float)init_XS + (float)fqmain.random((init_XE - init_XS) );
-						f_Y = (float)init_YS + (float)fqmain.random((init_YE - init_YS) );
+						f_X = init_XS + (float)fqmain.random((init_XE - init_XS) );
+						f_Y = init_YS + (float)fqmain.random((init_YE - init_YS) );
 					}
 				}
 				
@@ -412,8 +412,8 @@ public class Gocha : MonoBehaviour {
 		}else{
 			
 			// A non-negative set_fl uses the start corner exactly, with no wall check.
-			f_X = (float)init_XS;
-			f_Y = (float)init_YS;
+			f_X = init_XS;
+			f_Y = init_YS;
 			
 		}
 
@@ -908,7 +908,7 @@ public class Gocha : MonoBehaviour {
 							// HEAL_C gathers a quarter of the heal rate per frame, and each 64
 							// gathered adds one LIFEBAI step. A heal of 32 gives 8 per frame, so
 							// one step every 8 frames.
-							HEAL_C += (int)(heal_temp / 4);
+							HEAL_C += heal_temp / 4;
 							if( HEAL_C >= SIKO_C10 ){
 								HEAL_C -= SIKO_C10;
 								LIFE += team.LIFEBAI;
@@ -920,7 +920,7 @@ public class Gocha : MonoBehaviour {
 							}else if( CHN == team.CHN_JANE ||
 									 team.Hito_CHN( TM_BOSS ) == team.CHN_JANE ){
 								if((FLG1 & 4) == 0){
-									FATC += (int)(heal_temp / 4);
+									FATC += heal_temp / 4;
 									// Rest with the Jane class (or under a Jane leader) removes
 									// one fatigue point per 256 gathered.
 									if(FATC >= 256){
