@@ -2010,7 +2010,6 @@ public class Gocha : MonoBehaviour {
 		if( mt == 14 ) j = 62;
 		
 		ret = ya.Ya_Init( mt,TOOSI_NUM,-1,x,y,DIR & 3,ZOKUJ,PAT,j,FLG0,false);
-		if( !ret ) return ret;
 
 		switch(mt){
 			case 0:   CUNTY = 120; megami = 5; break;

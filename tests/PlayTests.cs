@@ -92,7 +92,8 @@ public class PlayTests
 	}
 
 	// The magic menu's row is read from the list the caster's class shows: row 3 of the magic
-	// girl's list transforms her, row 0 of the bard's calls the elves (none have joined: warning 19).
+	// girl's list transforms her, row 2 casts 地震, which tires her and sets her cooldown though it
+	// turns no unit, and row 0 of the bard's calls the elves (none have joined: warning 19).
 	[Fact]
 	public void MenuRowCastsTheSpellOfTheCastersOwnList()
 	{
@@ -105,6 +106,13 @@ public class PlayTests
 		m.i_MagicNum = 3;
 		h.hassya(0);
 		Assert.Equal(t.CHN_MAGIC_BAT, h.CHN);
+		h.CHN = t.CHN_MAGICCHAN;
+		h.hito_tokusei();
+		h.CUNTY = h.FATIG = 0;
+		m.i_MagicNum = 2;
+		h.hassya(0);
+		Assert.Equal(160, h.CUNTY);
+		Assert.Equal(5, h.FATIG);
 		h.CHN = t.CHN_BARD;
 		h.hito_tokusei();
 		h.CUNTY = 0;
