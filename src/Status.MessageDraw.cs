@@ -64,64 +64,64 @@ public partial class Status : MonoBehaviour
 					// class. Only positive bonuses are added, and each stat is capped at ParaMax.
 					// Example: PAT 95 plus a bonus of 8 with ParaMax 99 gives 99.
 					Status.team.hito_[this.c_change_h_num].CHN = this.c_change_newchn;
-					int num = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 1);
-					if (num > 0)
+					int bonus = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 1);
+					if (bonus > 0)
 					{
-						Status.team.hito_[this.c_change_h_num].PAT += num;
+						Status.team.hito_[this.c_change_h_num].PAT += bonus;
 						if (Status.team.hito_[this.c_change_h_num].PAT > Status.team.ParaMax)
 						{
 							Status.team.hito_[this.c_change_h_num].PAT = Status.team.ParaMax;
 						}
 					}
-					num = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 2);
-					if (num > 0)
+					bonus = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 2);
+					if (bonus > 0)
 					{
-						Status.team.hito_[this.c_change_h_num].PAR += num;
+						Status.team.hito_[this.c_change_h_num].PAR += bonus;
 						if (Status.team.hito_[this.c_change_h_num].PAR > Status.team.ParaMax)
 						{
 							Status.team.hito_[this.c_change_h_num].PAR = Status.team.ParaMax;
 						}
 					}
-					num = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 3);
-					if (num > 0)
+					bonus = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 3);
+					if (bonus > 0)
 					{
-						Status.team.hito_[this.c_change_h_num].PDF += num;
+						Status.team.hito_[this.c_change_h_num].PDF += bonus;
 						if (Status.team.hito_[this.c_change_h_num].PDF > Status.team.ParaMax)
 						{
 							Status.team.hito_[this.c_change_h_num].PDF = Status.team.ParaMax;
 						}
 					}
-					num = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 4);
-					if (num > 0)
+					bonus = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 4);
+					if (bonus > 0)
 					{
-						Status.team.hito_[this.c_change_h_num].PDR += num;
+						Status.team.hito_[this.c_change_h_num].PDR += bonus;
 						if (Status.team.hito_[this.c_change_h_num].PDR > Status.team.ParaMax)
 						{
 							Status.team.hito_[this.c_change_h_num].PDR = Status.team.ParaMax;
 						}
 					}
-					num = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 5);
-					if (num > 0)
+					bonus = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 5);
+					if (bonus > 0)
 					{
-						Status.team.hito_[this.c_change_h_num].PYD += num;
+						Status.team.hito_[this.c_change_h_num].PYD += bonus;
 						if (Status.team.hito_[this.c_change_h_num].PYD > Status.team.ParaMax)
 						{
 							Status.team.hito_[this.c_change_h_num].PYD = Status.team.ParaMax;
 						}
 					}
-					num = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 6);
-					if (num > 0)
+					bonus = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 6);
+					if (bonus > 0)
 					{
-						Status.team.hito_[this.c_change_h_num].PMD += num;
+						Status.team.hito_[this.c_change_h_num].PMD += bonus;
 						if (Status.team.hito_[this.c_change_h_num].PMD > Status.team.ParaMax)
 						{
 							Status.team.hito_[this.c_change_h_num].PMD = Status.team.ParaMax;
 						}
 					}
-					num = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 7);
-					if (num > 0)
+					bonus = Status.team.CLACHA_ATR_GET(this.c_change_newchn, 7);
+					if (bonus > 0)
 					{
-						Status.team.hito_[this.c_change_h_num].HEAL += num;
+						Status.team.hito_[this.c_change_h_num].HEAL += bonus;
 						if (Status.team.hito_[this.c_change_h_num].HEAL > Status.team.ParaMax)
 						{
 							Status.team.hito_[this.c_change_h_num].HEAL = Status.team.ParaMax;
@@ -167,16 +167,16 @@ public partial class Status : MonoBehaviour
 	{
 		for (int i = 0; i < 20; i++)
 		{
-			int num = Status.fqmain.MEMBER_HAGURE[i, 0];
-			if (num >= 0)
+			int hagure = Status.fqmain.MEMBER_HAGURE[i, 0];
+			if (hagure >= 0)
 			{
 				// The first column picks the notice kind: above 1000 gives kind 2, 101 to 1000
 				// gives kind 1, and 0 to 100 gives kind 0. Negative means the entry is empty.
-				if (num > 1000)
+				if (hagure > 1000)
 				{
 					this.message_dead(2, Status.fqmain.MEMBER_HAGURE[i, 1], Status.fqmain.MEMBER_HAGURE[i, 2], Status.fqmain.MEMBER_HAGURE[i, 3]);
 				}
-				else if (num > 100)
+				else if (hagure > 100)
 				{
 					this.message_dead(1, Status.fqmain.MEMBER_HAGURE[i, 1], Status.fqmain.MEMBER_HAGURE[i, 2], Status.fqmain.MEMBER_HAGURE[i, 3]);
 				}
@@ -205,14 +205,14 @@ public partial class Status : MonoBehaviour
 			}
 			if (Status.fqmain.MT_KeikokuNum == 5)
 			{
-				int num = Status.fqmain.MapNum_Teki;
-				if (num >= Status.fqmain.MAP_HEYA)
+				int map_num = Status.fqmain.MapNum_Teki;
+				if (map_num >= Status.fqmain.MAP_HEYA)
 				{
 					// Map numbers at or above MAP_HEYA are turned into a camp table entry before
 					// display. Example: map 70 reads CAMPZA entry 250 (70 - 60 + 240).
-					num = Status.datatb.CAMPZA_GET(num - 60 + 240);
+					map_num = Status.datatb.CAMPZA_GET(map_num - 60 + 240);
 				}
-				this.message_mapat(num, 5);
+				this.message_mapat(map_num, 5);
 				return;
 			}
 			if (Status.fqmain.MT_KeikokuNum == 3)
@@ -276,45 +276,45 @@ public partial class Status : MonoBehaviour
 			}
 			else if (Status.fqmain.MT_MessageNum < 9000)
 			{
-				int num = Status.fqmain.MT_MessageNum;
-				int num2 = Status.fqmain.MT_Message_X;
-				int num3 = Status.fqmain.MT_Message_Y;
-				int num4 = 0;
-				int num5 = 0;
+				int s_num = Status.fqmain.MT_MessageNum;
+				int sx = Status.fqmain.MT_Message_X;
+				int sy = Status.fqmain.MT_Message_Y;
+				int line_cnt = 0;
+				int tuzuki = 0;
 				// Up to five dialogue lines are copied. A "\0", "1" or "2" entry or the array's end
 				// ends the block early.
 				for (int i = 0; i < 5; i++)
 				{
-					if (num >= this.Serif.Length || this.Serif[num] == "\0" || this.Serif[num] == "1" || this.Serif[num] == "2")
+					if (s_num >= this.Serif.Length || this.Serif[s_num] == "\0" || this.Serif[s_num] == "1" || this.Serif[s_num] == "2")
 					{
 						break;
 					}
-					this.SetSerif[i] = this.Serif[num];
-					num++;
-					num4++;
+					this.SetSerif[i] = this.Serif[s_num];
+					s_num++;
+					line_cnt++;
 				}
 				// A "1" or "2" entry marks a continued message. With "2", the text is placed next
 				// to the controlled character if there is one. The index then skips past the
 				// marker, so MT_NextMessageNum points at the next block.
-				if (num < this.Serif.Length && (this.Serif[num] == "1" || this.Serif[num] == "2"))
+				if (s_num < this.Serif.Length && (this.Serif[s_num] == "1" || this.Serif[s_num] == "2"))
 				{
-					if (this.Serif[num] == "2" && Status.fqmain.Control_Hito >= 0)
+					if (this.Serif[s_num] == "2" && Status.fqmain.Control_Hito >= 0)
 					{
-						num2 = Status.team.hito_[Status.fqmain.Control_Hito].drawx_g + Status.fqmain.SERIFDISPOFFX;
-						num3 = Status.team.hito_[Status.fqmain.Control_Hito].drawy_g + Status.fqmain.SERIFDISPOFFY;
+						sx = Status.team.hito_[Status.fqmain.Control_Hito].drawx_g + Status.fqmain.SERIFDISPOFFX;
+						sy = Status.team.hito_[Status.fqmain.Control_Hito].drawy_g + Status.fqmain.SERIFDISPOFFY;
 					}
 					else
 					{
-						num2 = Status.fqmain.MT_Message_X;
-						num3 = Status.fqmain.MT_Message_Y;
+						sx = Status.fqmain.MT_Message_X;
+						sy = Status.fqmain.MT_Message_Y;
 					}
-					num5 = 1;
-					num++;
+					tuzuki = 1;
+					s_num++;
 				}
-				this.message_serifu(num4, num2, num3, true);
-				if (num5 > 0)
+				this.message_serifu(line_cnt, sx, sy, true);
+				if (tuzuki > 0)
 				{
-					Status.fqmain.MT_NextMessageNum = num;
+					Status.fqmain.MT_NextMessageNum = s_num;
 				}
 			}
 			else if (Status.fqmain.MT_MessageNum >= 10000)
@@ -361,36 +361,36 @@ public partial class Status : MonoBehaviour
 		{
 		case 1:
 		{
-			int num6 = 74;
-			int num7 = 32;
+			int xl = 74;
+			int yl = 32;
 			// Blink of the pause icon. (Paint_count & 511) - 256 lies in -256..255 and is clamped
 			// to ±255. Alpha follows its absolute value over 256, a triangle wave with a 512-frame
 			// period, floored at 0.3. Example: count 300 gives 44/256 ≈ 0.17, which is raised to
 			// 0.3.
-			int num8 = (Status.fqmain.Paint_count & 511) - 256;
-			if (num8 > 255)
+			int blink = (Status.fqmain.Paint_count & 511) - 256;
+			if (blink > 255)
 			{
-				num8 = 255;
+				blink = 255;
 			}
-			if (num8 < -255)
+			if (blink < -255)
 			{
-				num8 = -255;
+				blink = -255;
 			}
 			float alpha;
-			if (num8 < 0)
+			if (blink < 0)
 			{
-				alpha = (-num8 & 255) / 256f;
+				alpha = (-blink & 255) / 256f;
 			}
 			else
 			{
-				alpha = (num8 & 255) / 256f;
+				alpha = (blink & 255) / 256f;
 			}
 			if (alpha < 0.3f)
 			{
 				alpha = 0.3f;
 			}
 			Status.Fqweb.g_setGUIColor(new Color(1f, 1f, 1f, alpha));
-			this.g_drawImageFQ_Icon(Status.Fqweb.FQ_Icon2, Status.fqmain.DialogX - num6 / 2 + 10, Status.Fqweb.SCREEN_Y - Status.fqmain.SITA_STATE_YL - 80, Status.fqmain.DialogX + num6 / 2 + 10, Status.Fqweb.SCREEN_Y - Status.fqmain.SITA_STATE_YL - 80 + num7, 0f, 192f, 0 + num6, 192 + num7);
+			this.g_drawImageFQ_Icon(Status.Fqweb.FQ_Icon2, Status.fqmain.DialogX - xl / 2 + 10, Status.Fqweb.SCREEN_Y - Status.fqmain.SITA_STATE_YL - 80, Status.fqmain.DialogX + xl / 2 + 10, Status.Fqweb.SCREEN_Y - Status.fqmain.SITA_STATE_YL - 80 + yl, 0f, 192f, 0 + xl, 192 + yl);
 			// The GUI colour is reset to opaque so later drawing is not faded.
 			Status.Fqweb.g_setGUIColor(new Color(1f, 1f, 1f, 1f));
 			break;
@@ -434,19 +434,19 @@ public partial class Status : MonoBehaviour
 			// The move is finished only after every straggler notice has been dismissed.
 			if (!this.message_mapout())
 			{
-				int num9 = Status.fqmain.check_tekiteam_inmap(Status.fqmain.MapNum, false);
-				int num10 = Status.fqmain.check_myteam_inmap(Status.fqmain.MapNum);
+				int teki_team = Status.fqmain.check_tekiteam_inmap(Status.fqmain.MapNum, false);
+				int my_team = Status.fqmain.check_myteam_inmap(Status.fqmain.MapNum);
 				// If an enemy team and one of the player's teams are both on this map, control
 				// passes to that team and the game goes to step 75. Otherwise the move continues
 				// normally.
-				if (num9 >= 0 && num10 >= 0)
+				if (teki_team >= 0 && my_team >= 0)
 				{
 					// The current team is stored back into the group buffer before NowMyTeam
 					// changes, so its state is kept.
 					Status.team.Team_Back(Status.fqmain.NowMyTeam, Status.team.MyStartTeam);
 					Status.team.HitoToGrBuf(Status.team.MyStartTeam);
 					Status.team.SetNextMapNumSet();
-					Status.fqmain.NowMyTeam = num10;
+					Status.fqmain.NowMyTeam = my_team;
 					Status.fqmain.GameStep = 75;
 					Status.fqmain.i_Pouse = Status.fqmain.Pouse_off;
 				}
@@ -545,20 +545,20 @@ public partial class Status : MonoBehaviour
 			break;
 		case 19:
 		{
-			int num11 = this.message_select_tuyosa();
-			if (num11 == 0)
+			int sel = this.message_select_tuyosa();
+			if (sel == 0)
 			{
 				Status.fqmain.GameLevel = 1;
 				Status.fqmain.ItemBuffa_Set(Status.fqmain.SET_GAMELEVEL);
 				Status.fqmain.i_Pouse = Status.fqmain.Pouse_off;
 			}
-			else if (num11 == 1)
+			else if (sel == 1)
 			{
 				Status.fqmain.GameLevel = 2;
 				Status.fqmain.ItemBuffa_Set(Status.fqmain.SET_GAMELEVEL);
 				Status.fqmain.i_Pouse = Status.fqmain.Pouse_off;
 			}
-			else if (num11 == 2)
+			else if (sel == 2)
 			{
 				Status.fqmain.GameLevel = 3;
 				Status.fqmain.ItemBuffa_Set(Status.fqmain.SET_GAMELEVEL);
@@ -570,31 +570,31 @@ public partial class Status : MonoBehaviour
 		{
 			// select_engun returns a team index, or a negative value while nothing has been
 			// chosen. From the question of case 20 (row 0) it is the squad engun_iru found.
-			int num12 = (Status.fqmain.i_Pouse == 13) ? this.select_engun() : this.engun_iru();
-			if (num12 >= 0)
+			int team_num = (Status.fqmain.i_Pouse == 13) ? this.select_engun() : this.engun_iru();
+			if (team_num >= 0)
 			{
 				Status.team.Team_Back(Status.fqmain.NowMyTeam, Status.team.MyStartTeam);
 				Status.team.HitoToGrBuf(Status.team.MyStartTeam);
 				// The reinforcing team's old map becomes the next map, and the team is then
 				// recorded as on the current map.
-				Status.fqmain.NextMapNum = Status.fqmain.Get_grbuf(num12, Status.team.TM_MAP);
+				Status.fqmain.NextMapNum = Status.fqmain.Get_grbuf(team_num, Status.team.TM_MAP);
 				Status.team.SetNextMapNumSet();
-				Status.fqmain.NowMyTeam = num12;
-				Status.fqmain.Set_grbuf(num12, Status.team.TM_MAP, Status.fqmain.MapNum);
-				byte value = 1;
-				byte value2 = 0;
+				Status.fqmain.NowMyTeam = team_num;
+				Status.fqmain.Set_grbuf(team_num, Status.team.TM_MAP, Status.fqmain.MapNum);
+				byte leadx = 1;
+				byte lead_dir = 0;
 				// The leader's start X and facing depend on the exit side. MapOutDir 0 uses X 2
 				// and direction 2. Any other side uses X 1 and direction 0.
 				if (Status.fqmain.MapOutDir == 0)
 				{
-					value = 2;
-					value2 = 2;
+					leadx = 2;
+					lead_dir = 2;
 				}
-				Status.fqmain.Set_grbuf(Status.fqmain.NowMyTeam, Status.team.TM_LEADX, value);
+				Status.fqmain.Set_grbuf(Status.fqmain.NowMyTeam, Status.team.TM_LEADX, leadx);
 				Status.fqmain.Set_grbuf(Status.fqmain.NowMyTeam, Status.team.TM_LEADX + 1, 0);
 				Status.fqmain.Set_grbuf(Status.fqmain.NowMyTeam, Status.team.TM_LEADY, 0);
 				Status.fqmain.Set_grbuf(Status.fqmain.NowMyTeam, Status.team.TM_LEADY + 1, 0);
-				Status.fqmain.Set_grbuf(Status.fqmain.NowMyTeam, Status.team.TM_DIR, value2);
+				Status.fqmain.Set_grbuf(Status.fqmain.NowMyTeam, Status.team.TM_DIR, lead_dir);
 				Status.team.Team_IrekaeInit();
 				Status.Fqweb.CharaLoad();
 				Status.fqmain.GameStep = 25;
@@ -615,13 +615,13 @@ public partial class Status : MonoBehaviour
 				Status.fqmain.i_Pouse = 5;
 				break;
 			}
-			int num13 = this.message_engun_irekae();
-			if (num13 >= 0)
+			int sel = this.message_engun_irekae();
+			if (sel >= 0)
 			{
-				Status.fqmain.b_YN_MODE = (num13 == 2);
-				Status.fqmain.i_Pouse = (num13 == 1) ? 13 : 5;
+				Status.fqmain.b_YN_MODE = (sel == 2);
+				Status.fqmain.i_Pouse = (sel == 1) ? 13 : 5;
 			}
-			if (num13 == 0)
+			if (sel == 0)
 			{
 				goto case 13;
 			}
@@ -638,49 +638,49 @@ public partial class Status : MonoBehaviour
 		// The joint table holds 8 entries per map, as four (map, flag) pairs. A joint is used only
 		// when its flag entry is non-zero, and unused joints stay -1.
 		this.JointMap1 = (this.JointMap2 = (this.JointMap3 = (this.JointMap4 = -1)));
-		int num = Status.fqmain.MapNum * 8;
-		if (Status.datatb.MAPJTAB_GET(num + 1) != 0)
+		int tab_ofs = Status.fqmain.MapNum * 8;
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 1) != 0)
 		{
-			this.JointMap1 = Status.datatb.MAPJTAB_GET(num);
+			this.JointMap1 = Status.datatb.MAPJTAB_GET(tab_ofs);
 		}
-		if (Status.datatb.MAPJTAB_GET(num + 3) != 0)
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 3) != 0)
 		{
-			this.JointMap2 = Status.datatb.MAPJTAB_GET(num + 2);
+			this.JointMap2 = Status.datatb.MAPJTAB_GET(tab_ofs + 2);
 		}
-		if (Status.datatb.MAPJTAB_GET(num + 5) != 0)
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 5) != 0)
 		{
-			this.JointMap3 = Status.datatb.MAPJTAB_GET(num + 4);
+			this.JointMap3 = Status.datatb.MAPJTAB_GET(tab_ofs + 4);
 		}
-		if (Status.datatb.MAPJTAB_GET(num + 7) != 0)
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 7) != 0)
 		{
-			this.JointMap4 = Status.datatb.MAPJTAB_GET(num + 6);
+			this.JointMap4 = Status.datatb.MAPJTAB_GET(tab_ofs + 6);
 		}
 		// Exit side 0 searches joints 1 and 2, and exit side 2 searches joints 3 and 4. Any other
 		// side finds nothing.
 		if (Status.fqmain.MapOutDir == 0)
 		{
-			int num2 = Status.fqmain.check_myteam_inmap(this.JointMap1);
-			if (num2 >= 0)
+			int team_num = Status.fqmain.check_myteam_inmap(this.JointMap1);
+			if (team_num >= 0)
 			{
-				return num2;
+				return team_num;
 			}
-			num2 = Status.fqmain.check_myteam_inmap(this.JointMap2);
-			if (num2 >= 0)
+			team_num = Status.fqmain.check_myteam_inmap(this.JointMap2);
+			if (team_num >= 0)
 			{
-				return num2;
+				return team_num;
 			}
 		}
 		if (Status.fqmain.MapOutDir == 2)
 		{
-			int num3 = Status.fqmain.check_myteam_inmap(this.JointMap3);
-			if (num3 >= 0)
+			int team_num = Status.fqmain.check_myteam_inmap(this.JointMap3);
+			if (team_num >= 0)
 			{
-				return num3;
+				return team_num;
 			}
-			num3 = Status.fqmain.check_myteam_inmap(this.JointMap4);
-			if (num3 >= 0)
+			team_num = Status.fqmain.check_myteam_inmap(this.JointMap4);
+			if (team_num >= 0)
 			{
-				return num3;
+				return team_num;
 			}
 		}
 		return -1;
@@ -692,22 +692,22 @@ public partial class Status : MonoBehaviour
 			return false;
 		}
 		this.JointMap1 = (this.JointMap2 = (this.JointMap3 = (this.JointMap4 = -1)));
-		int num = Status.fqmain.MapNum * 8;
-		if (Status.datatb.MAPJTAB_GET(num + 1) != 0)
+		int tab_ofs = Status.fqmain.MapNum * 8;
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 1) != 0)
 		{
-			this.JointMap1 = Status.datatb.MAPJTAB_GET(num);
+			this.JointMap1 = Status.datatb.MAPJTAB_GET(tab_ofs);
 		}
-		if (Status.datatb.MAPJTAB_GET(num + 3) != 0)
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 3) != 0)
 		{
-			this.JointMap2 = Status.datatb.MAPJTAB_GET(num + 2);
+			this.JointMap2 = Status.datatb.MAPJTAB_GET(tab_ofs + 2);
 		}
-		if (Status.datatb.MAPJTAB_GET(num + 5) != 0)
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 5) != 0)
 		{
-			this.JointMap3 = Status.datatb.MAPJTAB_GET(num + 4);
+			this.JointMap3 = Status.datatb.MAPJTAB_GET(tab_ofs + 4);
 		}
-		if (Status.datatb.MAPJTAB_GET(num + 7) != 0)
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 7) != 0)
 		{
-			this.JointMap4 = Status.datatb.MAPJTAB_GET(num + 6);
+			this.JointMap4 = Status.datatb.MAPJTAB_GET(tab_ofs + 6);
 		}
 		// Unlike engun_iru, this also counts a team on the current map and checks all four joints
 		// whatever the exit side.
@@ -720,44 +720,44 @@ public partial class Status : MonoBehaviour
 			return -1;
 		}
 		this.JointMap1 = (this.JointMap2 = (this.JointMap3 = (this.JointMap4 = -1)));
-		int num = Status.fqmain.MapNum * 8;
-		if (Status.datatb.MAPJTAB_GET(num + 1) != 0)
+		int tab_ofs = Status.fqmain.MapNum * 8;
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 1) != 0)
 		{
-			this.JointMap1 = Status.datatb.MAPJTAB_GET(num);
+			this.JointMap1 = Status.datatb.MAPJTAB_GET(tab_ofs);
 		}
-		if (Status.datatb.MAPJTAB_GET(num + 3) != 0)
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 3) != 0)
 		{
-			this.JointMap2 = Status.datatb.MAPJTAB_GET(num + 2);
+			this.JointMap2 = Status.datatb.MAPJTAB_GET(tab_ofs + 2);
 		}
-		if (Status.datatb.MAPJTAB_GET(num + 5) != 0)
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 5) != 0)
 		{
-			this.JointMap3 = Status.datatb.MAPJTAB_GET(num + 4);
+			this.JointMap3 = Status.datatb.MAPJTAB_GET(tab_ofs + 4);
 		}
-		if (Status.datatb.MAPJTAB_GET(num + 7) != 0)
+		if (Status.datatb.MAPJTAB_GET(tab_ofs + 7) != 0)
 		{
-			this.JointMap4 = Status.datatb.MAPJTAB_GET(num + 6);
+			this.JointMap4 = Status.datatb.MAPJTAB_GET(tab_ofs + 6);
 		}
-		int num2 = Status.fqmain.check_tekiteam_inmap(this.JointMap1, true);
-		if (num2 >= 0)
+		int team_num = Status.fqmain.check_tekiteam_inmap(this.JointMap1, true);
+		if (team_num >= 0)
 		{
 			// 1000 is added to a team found through joints 1 or 2. Teams found through joints 3 or
 			// 4 are returned as they are.
-			return num2 + 1000;
+			return team_num + 1000;
 		}
-		num2 = Status.fqmain.check_tekiteam_inmap(this.JointMap2, true);
-		if (num2 >= 0)
+		team_num = Status.fqmain.check_tekiteam_inmap(this.JointMap2, true);
+		if (team_num >= 0)
 		{
-			return num2 + 1000;
+			return team_num + 1000;
 		}
-		num2 = Status.fqmain.check_tekiteam_inmap(this.JointMap3, true);
-		if (num2 >= 0)
+		team_num = Status.fqmain.check_tekiteam_inmap(this.JointMap3, true);
+		if (team_num >= 0)
 		{
-			return num2;
+			return team_num;
 		}
-		num2 = Status.fqmain.check_tekiteam_inmap(this.JointMap4, true);
-		if (num2 >= 0)
+		team_num = Status.fqmain.check_tekiteam_inmap(this.JointMap4, true);
+		if (team_num >= 0)
 		{
-			return num2;
+			return team_num;
 		}
 		return -1;
 	}
@@ -766,10 +766,10 @@ public partial class Status : MonoBehaviour
 		// All four joints are pointed at the current map, so select_engun only offers teams that
 		// are already here.
 		this.JointMap1 = (this.JointMap2 = (this.JointMap3 = (this.JointMap4 = Status.fqmain.MapNum)));
-		int num = this.select_engun();
-		if (num >= 0)
+		int team_num = this.select_engun();
+		if (team_num >= 0)
 		{
-			Status.fqmain.NowMyTeam = num;
+			Status.fqmain.NowMyTeam = team_num;
 			Status.fqmain.GameStep = 75;
 			Status.fqmain.i_Pouse = Status.fqmain.Pouse_off;
 		}
@@ -790,29 +790,29 @@ public partial class Status : MonoBehaviour
 					// Only the upper end of the index is checked.
 					if ((Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + (Status.fqmain.Map_SX + j) < Status.fqmain.mapatrdata.Length)
 					{
-						byte b = Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j];
-						byte b2 = Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j];
-						if (Status.Fqweb.DrawTestAtrState == 0 && b2 != 0)
+						byte atr = Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j];
+						byte atr_org = Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j];
+						if (Status.Fqweb.DrawTestAtrState == 0 && atr_org != 0)
 						{
-							Status.suuji.paint_16suu(b2, j & 1, j * 16, i * 16, 1f);
+							Status.suuji.paint_16suu(atr_org, j & 1, j * 16, i * 16, 1f);
 						}
 						if (Status.Fqweb.DrawTestAtrState == 1)
 						{
-							byte b3 = (byte)(b2 & 3);
-							byte b4 = (byte)(b2 & 240);
+							byte atr_lo = (byte)(atr_org & 3);
+							byte atr_hi = (byte)(atr_org & 240);
 							// The mouse row is compared one tile lower, Map_Mouse_Y - 1.
 							if (Status.fqmain.Bottan_L && !Status.fqmain.MouseBK && Status.fqmain.Map_SX + j == Status.fqmain.Map_Mouse_X && Status.fqmain.Map_SY + i == Status.fqmain.Map_Mouse_Y - 1)
 							{
 								// Clicking cycles the value 0 to 3 and back to 0.
-								b3 += 1;
-								b3 &= 3;
-								b &= 252;
-								b |= b3;
-								b |= b4;
-								Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j] = b;
+								atr_lo += 1;
+								atr_lo &= 3;
+								atr &= 252;
+								atr |= atr_lo;
+								atr |= atr_hi;
+								Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j] = atr;
 								Status.fqmain.MouseBK = true;
 							}
-							switch (b3)
+							switch (atr_lo)
 							{
 							case 1:
 								this.g_drawImage_arg(Status.Fqweb.FQ_Icon2, j * 16, i * 16, j * 16 + 16, i * 16 + 16, 400f, 16f, 416f, 32f);
@@ -827,19 +827,19 @@ public partial class Status : MonoBehaviour
 						}
 						if (Status.Fqweb.DrawTestAtrState == 2)
 						{
-							if ((b2 & 128) != 0)
+							if ((atr_org & 128) != 0)
 							{
 								this.g_drawImage_arg(Status.Fqweb.FQ_Icon2, j * 16, i * 16, j * 16 + 16, i * 16 + 16, 464f, 0f, 480f, 16f);
 							}
 							if (Status.fqmain.Bottan_L && !Status.fqmain.MouseBK && Status.fqmain.Map_SX + j == Status.fqmain.Map_Mouse_X && Status.fqmain.Map_SY + i == Status.fqmain.Map_Mouse_Y - 1)
 							{
 								// Clicking toggles bit 7.
-								b &= 127;
-								if ((b2 & 128) == 0)
+								atr &= 127;
+								if ((atr_org & 128) == 0)
 								{
-									b |= 128;
+									atr |= 128;
 								}
-								Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j] = b;
+								Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j] = atr;
 								Status.fqmain.MouseBK = true;
 							}
 						}
@@ -847,19 +847,19 @@ public partial class Status : MonoBehaviour
 						{
 							// Example: byte 0x35 holds field value 3. A click makes it 4 and
 							// writes back (0x35 & 0x8F) | 0x40 = 0x45.
-							byte b5 = (byte)(b2 / 16 & 7);
-							byte b6 = (byte)(b2 & 143);
+							byte atr_mid = (byte)(atr_org / 16 & 7);
+							byte atr_rest = (byte)(atr_org & 143);
 							if (Status.fqmain.Bottan_L && !Status.fqmain.MouseBK && Status.fqmain.Map_SX + j == Status.fqmain.Map_Mouse_X && Status.fqmain.Map_SY + i == Status.fqmain.Map_Mouse_Y - 1)
 							{
-								b5 += 1;
-								b5 &= 7;
-								b &= 143;
-								b |= (byte)(b5 * 16);
-								b |= b6;
-								Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j] = b;
+								atr_mid += 1;
+								atr_mid &= 7;
+								atr &= 143;
+								atr |= (byte)(atr_mid * 16);
+								atr |= atr_rest;
+								Status.fqmain.mapatrdata[(Status.fqmain.Map_SY + i) * Status.fqmain.MAP_XLM_U + Status.fqmain.Map_SX + j] = atr;
 								Status.fqmain.MouseBK = true;
 							}
-							switch (b5)
+							switch (atr_mid)
 							{
 							case 1:
 								this.g_drawImage_arg(Status.Fqweb.FQ_Icon2, j * 16, i * 16, j * 16 + 16, i * 16 + 16, 128f, 0f, 144f, 16f);
@@ -895,9 +895,7 @@ public partial class Status : MonoBehaviour
 	/// </summary>
 	public void icon_setumei_draw(int sx, int sy, int num, bool flag)
 	{
-		int num2 = this.ic_szb_x;
-		int num3 = this.ic_szb_y;
-		if (Status.fqmain.MouseX > sx && Status.fqmain.MouseX < sx + num2 && Status.fqmain.MouseY > sy && Status.fqmain.MouseY < sy + num3)
+		if (Status.fqmain.MouseX > sx && Status.fqmain.MouseX < sx + this.ic_szb_x && Status.fqmain.MouseY > sy && Status.fqmain.MouseY < sy + this.ic_szb_y)
 		{
 			if (flag)
 			{
@@ -927,15 +925,15 @@ public partial class Status : MonoBehaviour
 	{
 		// The help band starts 25 pixels below sy and is 16 pixels tall. SETUMEI_XY holds 11 (x
 		// offset, width) pairs, and a later match overwrites an earlier one.
-		int num = 25;
-		int num2 = 16;
-		if (Status.fqmain.MouseY > sy + num && Status.fqmain.MouseY < sy + num + num2)
+		int yoff = 25;
+		int yl = 16;
+		if (Status.fqmain.MouseY > sy + yoff && Status.fqmain.MouseY < sy + yoff + yl)
 		{
 			for (int i = 0; i < 11; i++)
 			{
-				int num3 = this.SETUMEI_XY[i * 2];
-				int num4 = this.SETUMEI_XY[i * 2 + 1];
-				if (Status.fqmain.MouseX > sx + num3 && Status.fqmain.MouseX < sx + num3 + num4)
+				int xoff = this.SETUMEI_XY[i * 2];
+				int xl = this.SETUMEI_XY[i * 2 + 1];
+				if (Status.fqmain.MouseX > sx + xoff && Status.fqmain.MouseX < sx + xoff + xl)
 				{
 					this.g_CommentStr = this.SETUMEI[i];
 				}
@@ -997,12 +995,12 @@ public partial class Status : MonoBehaviour
 		}
 		// Slot 4 is shared by both attack kinds. Values up to 100 are plain attack, and 1000 and
 		// above are magic attack offset by 1000. Values from 101 to 999 read as 0 for both.
-		int num = this.Item_Mrk[i_num * 12 + 4];
-		if (num > 100)
+		int at = this.Item_Mrk[i_num * 12 + 4];
+		if (at > 100)
 		{
 			return 0;
 		}
-		return num;
+		return at;
 	}
 	public int get_item_MAT(int i_num)
 	{
@@ -1010,12 +1008,12 @@ public partial class Status : MonoBehaviour
 		{
 			return 0;
 		}
-		int num = this.Item_Mrk[i_num * 12 + 4];
-		if (num < 1000)
+		int mat = this.Item_Mrk[i_num * 12 + 4];
+		if (mat < 1000)
 		{
 			return 0;
 		}
-		return num - 1000;
+		return mat - 1000;
 	}
 	public int get_item_AR(int i_num)
 	{
@@ -1023,12 +1021,12 @@ public partial class Status : MonoBehaviour
 		{
 			return 0;
 		}
-		int num = this.Item_Mrk[i_num * 12 + 5];
-		if (num > 100)
+		int ar = this.Item_Mrk[i_num * 12 + 5];
+		if (ar > 100)
 		{
 			return 0;
 		}
-		return num;
+		return ar;
 	}
 	public int get_item_DF(int i_num)
 	{
@@ -1036,11 +1034,11 @@ public partial class Status : MonoBehaviour
 		{
 			return 0;
 		}
-		int num = this.Item_Mrk[i_num * 12 + 6];
-		if (num > 100)
+		int df = this.Item_Mrk[i_num * 12 + 6];
+		if (df > 100)
 		{
 			return 0;
 		}
-		return num;
+		return df;
 	}
 }
