@@ -488,14 +488,14 @@ public class Main : MonoBehaviour
 		return -1;
 	}
 
-	public int check_tekiteam_inmap(int mapNum, bool flag)
+	public int check_tekiteam_inmap(int mapNum, bool allmapOnly)
 	{
-		// An enemy squad on the map (not one of type 0, the player's side), or -1; with flag only one
+		// An enemy squad on the map (not one of type 0, the player's side), or -1; with allmapOnly only one
 		// the world map shows.
 		for (int t = MYTEAMMAX; t < MYTEAMMAX + TKTEAMMAX; t++) {
 			if (mapNum < 0 || Get_grbuf(t, team.TM_NINZU) == 0 || Get_grbuf(t, team.TM_MAP) != mapNum) continue;
 			int k = Get_grbuf(t, team.TM_TEKI) & 3;
-			if (k == 0 || (flag && (k == 1 || (k == 3 && (Get_grbuf(t, team.TM_SETFLAG) & 1) == 0)))) continue;
+			if (k == 0 || (allmapOnly && (k == 1 || (k == 3 && (Get_grbuf(t, team.TM_SETFLAG) & 1) == 0)))) continue;
 			return t;
 		}
 		return -1;
@@ -505,18 +505,18 @@ public class Main : MonoBehaviour
 	// its map with a team of the player's, or -1.
 	public bool CheckTekiTeam()
 	{
-		bool b = false;
+		bool iru = false;
 		MapNum_Teki = -1;
 		for (int i = MYTEAMMAX; i < MYTEAMMAX + TKTEAMMAX; i++) {
 			// A squad of type 0 is of the player's side, no enemy.
 			if (Get_grbuf(i, team.TM_NINZU) == 0 || (Get_grbuf(i, team.TM_TEKI) & 3) == 0) continue;
 			int map = Get_grbuf(i, team.TM_MAP);
-			if (map == MapNum) b = true;
+			if (map == MapNum) iru = true;
 			for (int j = 0; j < MYTEAMMAX && MapNum_Teki < 0; j++) {
 				if (Get_grbuf(j, team.TM_NINZU) > 0 && Get_grbuf(j, team.TM_MAP) == map) MapNum_Teki = map;
 			}
 		}
-		return b;
+		return iru;
 	}
 
 	// Debug only (test_debug_disp): every enemy on the map falls. The fixed-key toggle calls it.
@@ -821,7 +821,7 @@ public class Main : MonoBehaviour
 		return true;
 	}
 
-	// The boxes of flow 1.5: warnings (every 4 ticks) and alert lifts (TeamManeger's) count down;
+	// The message boxes: warnings (every 4 ticks) and alert lifts (TeamManeger's) count down;
 	// an item is handed over; the item and point boxes and the bubble wait for a tap. True while one
 	// of them holds the scene.
 	bool Message_Tick()
@@ -918,9 +918,9 @@ public class Main : MonoBehaviour
 			}
 		}
 		if (k >= 0 && k != KantiIn) {
-			int num = MAP_KANTI[k * 6 + 5];
+			int evNum = MAP_KANTI[k * 6 + 5];
 			MAP_KANTI[k * 6 + 5] = 0;
-			eventdata.SetAUTOEVENT(num, k);
+			eventdata.SetAUTOEVENT(evNum, k);
 		}
 		KantiIn = k;
 	}
@@ -1619,10 +1619,10 @@ public class Main : MonoBehaviour
 		return -1;
 	}
 
-	public int item_id_suu_check(int team, int hito)
+	public int item_id_suu_check(int team, int itemId)
 	{
-		// パックにある品番 hito の数
-		int slot = item_slot(team, hito);
+		// パックにある品番 itemId の数
+		int slot = item_slot(team, itemId);
 		return (slot < 0) ? 0 : grbufdata[pack_ad(team, slot) + 1];
 	}
 
@@ -1636,13 +1636,13 @@ public class Main : MonoBehaviour
 		return true;
 	}
 
-	public void item_set(int team, int itemId, int count, bool flag)
+	public void item_set(int team, int itemId, int count, bool stack)
 	{
-		// flag: 同じ品の枠に重ねる (false は空き枠に置く)
+		// stack: 同じ品の枠に重ねる (false は空き枠に置く)
 		if (itemId <= 0 || count <= 0) {
 			return;
 		}
-		int slot = flag ? item_set_sim(team, itemId) : item_slot(team, 0);
+		int slot = stack ? item_set_sim(team, itemId) : item_slot(team, 0);
 		if (slot < 0) {
 			return;
 		}
@@ -1716,33 +1716,33 @@ public class Main : MonoBehaviour
 		grbufdata[GRFLAG + (flagId >> 3)] |= (byte)(1 << (flagId & 7));
 	}
 
-	public void itempack_koukan(int team, int hito, int toTeam, int itemId)
+	public void itempack_koukan(int team, int itemId, int toTeam, int toItemId)
 	{
-		// team のパックの hito と toTeam のパックの itemId を一つずつ取り替える
-		if (item_id_suu_check(team, hito) <= 0 || item_id_suu_check(toTeam, itemId) <= 0) {
+		// team のパックの itemId と toTeam のパックの toItemId を一つずつ取り替える
+		if (item_id_suu_check(team, itemId) <= 0 || item_id_suu_check(toTeam, toItemId) <= 0) {
 			return;
 		}
-		item_dec(team, hito, 1);
-		item_dec(toTeam, itemId, 1);
-		if (item_set_sim(toTeam, hito) < 0 || item_set_sim(team, itemId) < 0) {
-			item_set(team, hito, 1, true);
-			item_set(toTeam, itemId, 1, true);
-		} else {
-			item_set(toTeam, hito, 1, true);
+		item_dec(team, itemId, 1);
+		item_dec(toTeam, toItemId, 1);
+		if (item_set_sim(toTeam, itemId) < 0 || item_set_sim(team, toItemId) < 0) {
 			item_set(team, itemId, 1, true);
+			item_set(toTeam, toItemId, 1, true);
+		} else {
+			item_set(toTeam, itemId, 1, true);
+			item_set(team, toItemId, 1, true);
 		}
 		item_sort(team);
 		item_sort(toTeam);
 	}
 
-	public void itempack_tuika(int team, int hito, int toTeam)
+	public void itempack_tuika(int team, int itemId, int toTeam)
 	{
-		// team のパックの品 hito を一つ toTeam のパックへ移す
-		if (item_id_suu_check(team, hito) <= 0 || item_set_sim(toTeam, hito) < 0) {
+		// team のパックの品 itemId を一つ toTeam のパックへ移す
+		if (item_id_suu_check(team, itemId) <= 0 || item_set_sim(toTeam, itemId) < 0) {
 			return;
 		}
-		item_dec(team, hito, 1);
-		item_set(toTeam, hito, 1, true);
+		item_dec(team, itemId, 1);
+		item_set(toTeam, itemId, 1, true);
 		item_sort(toTeam);
 	}
 
@@ -2308,12 +2308,12 @@ public class Main : MonoBehaviour
 		for (int i = 0; i < 2; i++) MapOutCheck[i] = team.NextMap_check(i) ? 1 : 0;
 	}
 
-	public void SetTama(int slot, int a1, int a2, int a3, int a4, float speed)
+	public void SetTama(int slot, int tooshiNum, int a2, int a3, int drawz, float speed)
 	{
-		// Shot slot: a component of its own object, numbered a1, drawn at depth a4.
+		// Shot slot: a component of its own object, numbered tooshiNum, drawn at depth drawz.
 		Tama t = new GameObject("Tama" + slot).AddComponent<Tama>();
-		t.TOOSHINUM = a1;
-		t.drawz = a4;
+		t.TOOSHINUM = tooshiNum;
+		t.drawz = drawz;
 		t.Speed = speed;
 		ya.tama[slot] = t;
 	}
