@@ -392,14 +392,14 @@ public class TeamManeger : MonoBehaviour
 		return v;
 	}
 
-	public int bougyoritu(int item, int baseValue, int p2, int p3)
+	public int bougyoritu(int item, int baseValue, int powup_kind, int powup_size)
 	{
-		return para_hosei(baseValue + status.get_item_DR(item), p2, 7, p3);
+		return para_hosei(baseValue + status.get_item_DR(item), powup_kind, 7, powup_size);
 	}
 
-	public int bougyoryoku(int item, int baseValue, int p2, int p3)
+	public int bougyoryoku(int item, int baseValue, int powup_kind, int powup_size)
 	{
-		return para_hosei(baseValue + status.get_item_DF(item), p2, 6, p3);
+		return para_hosei(baseValue + status.get_item_DF(item), powup_kind, 6, powup_size);
 	}
 
 	// False while a unit that loads its own image has not got it yet.
@@ -412,13 +412,13 @@ public class TeamManeger : MonoBehaviour
 		return true;
 	}
 
-	// Class-change bonus of class chn: k 1 AT, 2 AR, 3 DF, 4 DR, 5 YD, 6 MD, 7 HEAL; the gap
+	// Class-change bonus of class chn: atr 1 AT, 2 AR, 3 DF, 4 DR, 5 YD, 6 MD, 7 HEAL; the gap
 	// between the new class's defaults and a plain soldier's.
-	public int CLACHA_ATR_GET(int c_change_newchn, int p1)
+	public int CLACHA_ATR_GET(int c_change_newchn, int atr)
 	{
 		int[] hp = { 0, Hp_AT, Hp_AR, Hp_DF, Hp_DR, Hp_YD, Hp_MD, Hp_HEAL };
-		if (p1 < 1 || p1 > 7) return 0;
-		return charadata.HITO_PARA_GET(c_change_newchn, hp[p1]) - charadata.HITO_PARA_GET(CHN_MYSOLDER, hp[p1]);
+		if (atr < 1 || atr > 7) return 0;
+		return charadata.HITO_PARA_GET(c_change_newchn, hp[atr]) - charadata.HITO_PARA_GET(CHN_MYSOLDER, hp[atr]);
 	}
 
 	// The direction from the unit to the controlled unit, for a unit of another team standing
@@ -572,14 +572,14 @@ public class TeamManeger : MonoBehaviour
 		return LEADER[param];
 	}
 
-	// Takes damage off the target's life and stuns it for a moment.
-	public void givedam(int attacker, int target, int damage, bool flag)
+	// Takes damage off the target's life and, with yarare, stuns it for a moment.
+	public void givedam(int attacker, int target, int damage, bool yarare)
 	{
 		if (!deru(target) || damage <= 0) return;
 		Gocha h = hito_[target];
 		h.LIFE -= damage;
 		if (h.LIFE < 0) h.LIFE = 0;
-		if (flag) h.FLG0 |= fqmain.YARARE_CHECK;
+		if (yarare) h.FLG0 |= fqmain.YARARE_CHECK;
 		if (h.TM_NUM >= 0 && h.TM_NUM < TEAM_SUU) TEKI[h.TM_NUM] |= 0x08;
 		if (sonzai_chk(attacker)) { h.AITE_D = attacker; }
 	}
@@ -592,14 +592,14 @@ public class TeamManeger : MonoBehaviour
 		return heal_item(h.ITEM, h.HEAL, h.POWUP_KIND == 3 ? h.POWUP_SIZE : 0);
 	}
 
-	public int heal_item(int item, int baseValue, int p2)
+	public int heal_item(int item, int baseValue, int powup_size)
 	{
-		return para_hosei(baseValue + status.get_item_LR(item) + p2, 0, 1, 0);
+		return para_hosei(baseValue + status.get_item_LR(item) + powup_size, 0, 1, 0);
 	}
 
-	// The unit whose body the next step in dir would touch, or -1. flag 1 lets friends of the
+	// The unit whose body the next step in dir would touch, or -1. nakama_tooru 1 lets friends of the
 	// same team be stepped past (they side-step).
-	public int hito_check_dir(int toosi_num, float f_X, float f_Y, int dir, int flag)
+	public int hito_check_dir(int toosi_num, float f_X, float f_Y, int dir, int nakama_tooru)
 	{
 		float x = f_X, y = f_Y;
 		switch (dir & 3) { case 0: y--; break; case 1: x--; break; case 2: y++; break; default: x++; break; }
@@ -607,7 +607,7 @@ public class TeamManeger : MonoBehaviour
 		for (int i = 0; i < Total_Hito; i++) {
 			if (i == toosi_num || !deru(i) || (hito_[i].FLG0 & 15) != 0 || (hito_[i].FLG2 & 0x20) != 0) continue;
 			Gocha o = hito_[i];
-			if (flag != 0 && o.TM_NUM == hito_[toosi_num].TM_NUM && o.TOOSI_NUM != hito_[toosi_num].TM_BOSS) continue;
+			if (nakama_tooru != 0 && o.TM_NUM == hito_[toosi_num].TM_NUM && o.TOOSI_NUM != hito_[toosi_num].TM_BOSS) continue;
 			if (kasanaru(x, y, s, o.f_X, o.f_Y, o.C_SIZE) && !kasanaru(f_X, f_Y, s, o.f_X, o.f_Y, o.C_SIZE)) return i;
 		}
 		return -1;
@@ -618,11 +618,11 @@ public class TeamManeger : MonoBehaviour
 		return x < ox + os && ox < x + s && y < oy + os && oy < y + s;
 	}
 
-	// The controlled unit: p4 as hito_check_dir's flag (set_dir_c passes 1, so its own members
+	// The controlled unit: nakama_tooru as hito_check_dir's (set_dir_c passes 1, so its own members
 	// let it through and do not hold it inside its formation).
-	public int hito_check_dir_c(int toosi_num, float f_X, float f_Y, int dir, int p4)
+	public int hito_check_dir_c(int toosi_num, float f_X, float f_Y, int dir, int nakama_tooru)
 	{
-		return hito_check_dir(toosi_num, f_X, f_Y, dir, p4);
+		return hito_check_dir(toosi_num, f_X, f_Y, dir, nakama_tooru);
 	}
 
 	public int Hito_CHN(int tm_boss)
@@ -670,11 +670,11 @@ public class TeamManeger : MonoBehaviour
 		return -1;
 	}
 
-	public void hito_nerai_set(int toosi_num, int tm_boss, int temp_)
+	public void hito_nerai_set(int toosi_num, int tm_boss, int len)
 	{
 		if (!deru(toosi_num) || !deru(tm_boss)) return;
 		Gocha h = hito_[toosi_num];
-		h.TEKI_LEN = temp_;
+		h.TEKI_LEN = len;
 		h.AITE_A = tm_boss;
 		h.XNE = hito_[tm_boss].f_X;
 		h.YNE = hito_[tm_boss].f_Y;
@@ -752,14 +752,14 @@ public class TeamManeger : MonoBehaviour
 		return true;
 	}
 
-	public int kougekiritu(int item, int baseValue, int p2, int p3)
+	public int kougekiritu(int item, int baseValue, int powup_kind, int powup_size)
 	{
-		return para_hosei(baseValue + status.get_item_AR(item), p2, 5, p3);
+		return para_hosei(baseValue + status.get_item_AR(item), powup_kind, 5, powup_size);
 	}
 
-	public int kougekiryoku(int item, int baseValue, int p2, int p3)
+	public int kougekiryoku(int item, int baseValue, int powup_kind, int powup_size)
 	{
-		return para_hosei(baseValue + status.get_item_AT(item), p2, 4, p3);
+		return para_hosei(baseValue + status.get_item_AT(item), powup_kind, 4, powup_size);
 	}
 
 	public void kougr(int Control_Hito)
@@ -772,12 +772,12 @@ public class TeamManeger : MonoBehaviour
 
 	// Experience: a level every LEVELUP_EXP + 2*LV points, up to LevelMax, each raising the four
 	// battle values by one and the life by 2; LEVELUPC shows it.
-	public void levelup(int aite_a, int p1, int k_yumi_nige)
+	public void levelup(int aite_a, int p1, int exp)
 	{
 		if (!sonzai_chk(aite_a)) return;
 		Gocha h = hito_[aite_a];
 		if (h.LV >= LevelMax) return;
-		h.LEVELC += k_yumi_nige;
+		h.LEVELC += exp;
 		while (h.LEVELC >= LEVELUP_EXP + 2 * h.LV && h.LV < LevelMax) {
 			h.LEVELC -= LEVELUP_EXP + 2 * h.LV;
 			h.LV++;
@@ -1401,20 +1401,20 @@ public class TeamManeger : MonoBehaviour
 		h.YNE = hito_[i].f_Y;
 	}
 
-	public int teki_search(int toosi_num, float f_X, float f_Y, int k_sartch, int p4, int j)
+	public int teki_search(int toosi_num, float f_X, float f_Y, int k_sartch, int p4, int mode)
 	{
 		int len;
-		int i = sagasu(toosi_num, f_X, f_Y, k_sartch, j, out len);
+		int i = sagasu(toosi_num, f_X, f_Y, k_sartch, mode, out len);
 		if (i >= 0) teki_set(hito_[toosi_num], i, len);
 		else hito_[toosi_num].TEKI_LEN = -1;
 		return i;
 	}
 
 	// The same search from a probe point: only the distance is kept, to compare with.
-	public int teki_search_ja(int toosi_num, float f_X, float f_Y, int p3, int p4, int p5)
+	public int teki_search_ja(int toosi_num, float f_X, float f_Y, int k_sartch, int p4, int mode)
 	{
 		int len;
-		int i = sagasu(toosi_num, f_X, f_Y, p3, p5, out len);
+		int i = sagasu(toosi_num, f_X, f_Y, k_sartch, mode, out len);
 		if (i >= 0) hito_[toosi_num].TEKI_LEN = len;
 		return i;
 	}
@@ -1435,10 +1435,10 @@ public class TeamManeger : MonoBehaviour
 		return -1;
 	}
 
-	public int teki_search_thunder(int hito, float x, float y, float p3)
+	public int teki_search_thunder(int hito, float x, float y, float range)
 	{
 		int len;
-		return sagasu(hito, x, y, p3, 99, out len);
+		return sagasu(hito, x, y, range, 99, out len);
 	}
 
 	// Changes the side of every unaffiliated unit (ZOKUJ param; 7 attacks side 0, others 7).
