@@ -983,7 +983,7 @@ public class TeamManeger : MonoBehaviour
 		int m = fqmain.MapNum * 8 + side * 4;
 		// A room's way out leads to the field map it stands in.
 		bool heya = fqmain.MapNum >= fqmain.MAP_HEYA;
-		fqmain.NextMapNum_1 = heya ? datatb.CAMPZA_GET(fqmain.MapNum - 60 + 240) : datatb.MAPJTAB_GET(m);
+		fqmain.NextMapNum_1 = heya ? datatb.CAMPZA_GET(fqmain.MapNum - fqmain.MAP_HEYA + 240) : datatb.MAPJTAB_GET(m);
 		fqmain.NextMapNum_2 = !heya && datatb.MAPJTAB_GET(m + 3) != 0 ? datatb.MAPJTAB_GET(m + 2) : -1;
 		fqmain.MapOutCode_1 = fqmain.MapOutCode_2 = 0;
 		if (!heya && datatb.MAPJTAB_GET(m + 1) == 0) fqmain.NextMapNum_1 = fqmain.NextMapNum_2;
@@ -1237,7 +1237,7 @@ public class TeamManeger : MonoBehaviour
 			h.FLG3 &= ~0x10;
 			h.XFOR = fqmain.random(2 * r + 1) - r; h.YFOR = fqmain.random(2 * r + 1) - r;
 			h.POWUP_KIND = 1; h.POWUP_COUNT = jyumyou;
-			for (int l = 0; l < level; l++) levelup(k, 0, 10 + 2 * h.LV);
+			for (int l = 0; l < level; l++) levelup(k, 0, LEVELUP_EXP + 2 * h.LV);
 		}
 		TEKI[s] |= 0xc0;
 		TEKI_CNT[s] = 512;
