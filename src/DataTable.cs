@@ -49,25 +49,25 @@ public class DataTable : MonoBehaviour
 		return 150 + FUKIDASIDAT.Length;
 	}
 
-	public int Get_point_koukan_item(int i2, int j)
+	public int Get_point_koukan_item(int chiiki, int j)
 	{
-		if (i2 < 0 || i2 >= POINT_KOUKAN.Length || j < 2 || j >= POINT_KOUKAN[i2].Length) {
+		if (chiiki < 0 || chiiki >= POINT_KOUKAN.Length || j < 2 || j >= POINT_KOUKAN[chiiki].Length) {
 			return 0;
 		}
-		return POINT_KOUKAN[i2][j];
+		return POINT_KOUKAN[chiiki][j];
 	}
 
-	public int Get_point_Purchaser(int count, int i)
+	public int Get_point_Purchaser(int chiiki, int i)
 	{
-		if (count < 0 || count >= POINT_PURCHASER.Length || i < 0 || i >= POINT_PURCHASER[count].Length) {
+		if (chiiki < 0 || chiiki >= POINT_PURCHASER.Length || i < 0 || i >= POINT_PURCHASER[chiiki].Length) {
 			return -1;
 		}
-		return POINT_PURCHASER[count][i];
+		return POINT_PURCHASER[chiiki][i];
 	}
 
-	public string Get_Purchaser_cost(int trukXX)
+	public string Get_Purchaser_cost(int num)
 	{
-		return (trukXX >= 0 && trukXX < PURCHASER_COST.Length) ? PURCHASER_COST[trukXX] : null;
+		return (num >= 0 && num < PURCHASER_COST.Length) ? PURCHASER_COST[num] : null;
 	}
 
 	public string Get_Purchaser_itemID(int num)

@@ -113,13 +113,13 @@ public class Grand : MonoBehaviour
 		return KABE_SARTCH + 1;
 	}
 
-	// Walking along walls: d when free, else the turn (right first when i is 1, left first when
+	// Walking along walls: d when free, else the turn (right first when migi is 1, left first when
 	// 0), else -1.
-	public int Tutai_idosub(int d, float f_X, float f_Y, int i, int ctok, int c_size)
+	public int Tutai_idosub(int d, float f_X, float f_Y, int migi, int ctok, int c_size)
 	{
 		d &= 3;
 		if (step_atari(d, f_X, f_Y, ctok, c_size) == 0) return d;
-		int t1 = (i != 0) ? (d + 3) & 3 : (d + 1) & 3;
+		int t1 = (migi != 0) ? (d + 3) & 3 : (d + 1) & 3;
 		if (step_atari(t1, f_X, f_Y, ctok, c_size) == 0) return t1;
 		int t2 = (t1 + 2) & 3;
 		if (step_atari(t2, f_X, f_Y, ctok, c_size) == 0) return t2;
@@ -141,19 +141,19 @@ public class Grand : MonoBehaviour
 		return (dy < 0) ? 0 : 2;
 	}
 
-	public int Nerai(float f_X, float f_Y, int Map_Mouse_X, int Map_Mouse_Y, int p4)
+	public int Nerai(float f_X, float f_Y, int Map_Mouse_X, int Map_Mouse_Y, int siko_c4)
 	{
-		return Nerai_xy(f_X, f_Y, Map_Mouse_X, Map_Mouse_Y, p4);
+		return Nerai_xy(f_X, f_Y, Map_Mouse_X, Map_Mouse_Y, siko_c4);
 	}
 
-	// Direction away from (mx, my). With p4 set, a walled way (for a body of the usual 2 tiles)
+	// Direction away from (mx, my). With kabe_yoke set, a walled way (for a body of the usual 2 tiles)
 	// is replaced by a free side.
-	public int Nige(float f_X, float f_Y, float mx, float my, int p4)
+	public int Nige(float f_X, float f_Y, float mx, float my, int kabe_yoke)
 	{
 		int d = Nerai_xy(f_X, f_Y, mx, my, 0);
 		if (d < 0) return -1;
 		d = (d + 2) & 3;
-		if (p4 == 0 || step_atari(d, f_X, f_Y, 0, 2) == 0) return d;
+		if (kabe_yoke == 0 || step_atari(d, f_X, f_Y, 0, 2) == 0) return d;
 		for (int k = 1; k <= 3; k += 2) {
 			int s = (d + k) & 3;
 			if (step_atari(s, f_X, f_Y, 0, 2) == 0) return s;
@@ -213,14 +213,14 @@ public class Grand : MonoBehaviour
 	}
 
 	// Centres the field view on map dots (x, y), a little above the middle as units are scrolled
-	// (CASIMOTOHOSEI). p2 > 0 moves at most p2 dots toward it.
-	public void Hito_screen_d(float x, float y, int p2)
+	// (CASIMOTOHOSEI). pitch > 0 moves at most pitch dots toward it.
+	public void Hito_screen_d(float x, float y, int pitch)
 	{
 		int nx = (int)(x - fqmain.DRAW_SCR_X / 2 / Fqweb.g_fKakudai);
 		int ny = (int)(y - (fqmain.DRAW_SCR_Y / 2 - fqmain.CASIMOTOHOSEI) / Fqweb.g_fKakudai);
-		if (p2 > 0) {
-			nx = fqmain.DispMapX + lim(nx - fqmain.DispMapX, -p2, p2);
-			ny = fqmain.DispMapY + lim(ny - fqmain.DispMapY, -p2, p2);
+		if (pitch > 0) {
+			nx = fqmain.DispMapX + lim(nx - fqmain.DispMapX, -pitch, pitch);
+			ny = fqmain.DispMapY + lim(ny - fqmain.DispMapY, -pitch, pitch);
 		}
 		fqmain.DispMapX = nx;
 		fqmain.DispMapY = ny;
