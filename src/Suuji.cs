@@ -586,7 +586,7 @@ public class Suuji : MonoBehaviour
 		// run first.
 		font_style = new GUIStyle();                        // スタイル型の新しいインスタンス
 		font_style.font = null;      // デフォルトのフォント
-		font_style.fontSize = 16;                           // サイズを１６に設定
+		font_style.fontSize = FONTSIZE_L;                   // サイズを１６に設定
 		font_style.fontStyle = FontStyle.Normal;                // スタイルは通常体
 		font_style.normal.textColor = new Color(1, 1, 1, 1);    // 色は白に設定
 
@@ -1019,27 +1019,21 @@ public class Suuji : MonoBehaviour
 	/// </summary>
 	public int Excang_code(int cc)
 	{
-		int num;
-
 		if ((cc >= ' ') && (cc <= ')'))
 		{
-			num = cc - 32; 
-			return num;
+			return cc - 32;
 		}
 		if ((cc >= '0') && (cc <= '9'))
 		{
-			num = cc - '0';
-			return num;
+			return cc - '0';
 		}
 		if ((cc >= '@') && (cc <= '_'))
 		{
-			num = (cc - '@') + 9;
-			return num;
+			return (cc - '@') + 9;
 		}
 		if ((cc >= '`') && (cc <= 127))
 		{
-			num = ((cc - '`') + 36) - 1;
-			return num;
+			return ((cc - '`') + 36) - 1;
 		}
 		// These single-code checks only see codes that the ranges above did not match, so the
 		// order of the checks decides the result.
@@ -1083,13 +1077,11 @@ public class Suuji : MonoBehaviour
 		}
 		if ((cc >= 177) && (cc <= 222))
 		{
-			num = (cc - 177) + 256;
-			return num;
+			return (cc - 177) + 256;
 		}
 		if ((cc >= 167) && (cc <= 175))
 		{
-			num = ((cc - 167) + 46) + 256;
-			return num;
+			return ((cc - 167) + 46) + 256;
 		}
 		return -1;
 	}
@@ -1545,15 +1537,15 @@ public class Suuji : MonoBehaviour
 	/// </summary>
 	public void team_num_draw(int num, int sx, int sy, int col)
 	{
-		int num2 = num % 10;
-		int num1 = num / 10;
+		int units = num % 10;
+		int tens = num / 10;
 
-		if (num1 != 0)
+		if (tens != 0)
 		{
-			L_suuji_put(num1, sx, sy, col);
+			L_suuji_put(tens, sx, sy, col);
 			sx += 16;
 		}
-		L_suuji_put(num2, sx, sy, col);
+		L_suuji_put(units, sx, sy, col);
 	}
 
 }
