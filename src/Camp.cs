@@ -168,7 +168,7 @@ public class Camp : MonoBehaviour
 		font_style.font = null;
 		font_style.fontStyle = FontStyle.Normal;
 		font_style.normal.textColor = new Color (1, 1, 1, 1);
-		g_setFont (16);
+		g_setFont (FONTSIZE_L);
 
 		Debug.Log ("- Camp construct done! -");
 	}
@@ -884,7 +884,7 @@ public class Camp : MonoBehaviour
 	void campbook_menu() {
 		int	num = 4;
 		int moji_yl = FONTSIZE_LL_H;
-		int equalyl, equaly;
+		int i, moji_size;
 
 		if (fqmain.isTatenaga) {
 			moji_yl = FONTSIZE_LL_HT;
@@ -894,10 +894,10 @@ public class Camp : MonoBehaviour
 		int sx = 0;
 		int sy = 0;
 
-		for (equalyl = 0; equalyl < num; equalyl++) {
-			equaly = BOOKMENU [equalyl].Length * 16;
-			if (equaly > xl) {
-				xl = equaly;
+		for (i = 0; i < num; i++) {
+			moji_size = BOOKMENU [i].Length * 16;
+			if (moji_size > xl) {
+				xl = moji_size;
 			}
 		}
 
@@ -921,10 +921,10 @@ public class Camp : MonoBehaviour
 				sy += 4;
 			}
 		
-			for (equalyl = 0; equalyl < num; equalyl++) {
-				if (equalyl == b_corsor) {
+			for (i = 0; i < num; i++) {
+				if (i == b_corsor) {
 					// Row 2 (rations) is greyed when no ration is held at all.
-					if (equalyl == 2) {
+					if (i == 2) {
 						if (have == 0) {
 							g_setColor(new Color(0.4f, 0.4f, 0.4f));	// カラーを有効と無効で書き換え
 						} else {
@@ -934,7 +934,7 @@ public class Camp : MonoBehaviour
 					g_setColor(new Color(0.9f, 0.4f, 0.0f));
 					}
 				} else {
-					if (equalyl == 2) {
+					if (i == 2) {
 						if (have == 0) {
 							g_setColor(new Color(0.4f, 0.4f, 0.4f));	// カラーを有効と無効で書き換え
 						} else {
@@ -944,7 +944,7 @@ public class Camp : MonoBehaviour
 					g_setColor(new Color(0.9f, 0.9f, 0.9f));
 					}
 				}
-				g_drawString (BOOKMENU [equalyl], sx + 8, equalyl * moji_yl + sy + 16);
+				g_drawString (BOOKMENU [i], sx + 8, i * moji_yl + sy + 16);
 		}
 
 		fqmain.b_Mouseinflag = false;
@@ -1007,7 +1007,7 @@ public class Camp : MonoBehaviour
 			fqmain.camp_state = 0;
 			fqmain.Control_Key = -1;
 		}
-		g_setFont(16);
+		g_setFont(FONTSIZE_L);
 	}
 
 	void c_manual_menu () {
@@ -1112,7 +1112,7 @@ public class Camp : MonoBehaviour
 			fqmain.camp_state = 0;
 			fqmain.Control_Key = -1;
 		}
-		g_setFont(16);
+		g_setFont(FONTSIZE_L);
 	}
 
 	// CAMPSELECT SELECT_TITLE 表示
@@ -1130,7 +1130,7 @@ public class Camp : MonoBehaviour
 		int sx = cx - (slen + syas) / 2;
 		g_setColor(Color.white);
 		g_drawString(SlectTitle[num], sx + 10, sy + sxl + sxl / 4);
-		g_setFont(16);
+		g_setFont(FONTSIZE_L);
 	}
 		
 	// タイトルバーの背景
@@ -1257,7 +1257,7 @@ public class Camp : MonoBehaviour
 		} else {
 			g_drawString (SaveSection_dummy [num], sx + 4, (sy + 17));
 		}
-		g_setFont(16);
+		g_setFont(FONTSIZE_L);
 	}
 
 	// セーブパネルの描画と選択位置を返す
@@ -1361,19 +1361,19 @@ public class Camp : MonoBehaviour
 	// 部隊メンバーの表示と選択
 	int draw_teammember (int flg, int leader_ok, int t_znum, int LRflag) {
 
-		int titlesx				= 56;
-		int titlesx2			= 60;
-		int titlesx3			= 128;
-		int titlesx4			= 214;
+		int titlesx				= TM_X_C;
+		int titlesx2			= TM_X_NA;
+		int titlesx3			= TM_X_CL;
+		int titlesx4			= TM_X_LV;
 		int titlesx5			= 262;
-		int titlesx8			= 224;		// アイテム
-		int nnex				= 288;
-		int nney				= 368;
+		int titlesx8			= TM_X_ITM;		// アイテム
+		int nnex				= TEAM_SIZE_X;
+		int nney				= TEAM_SIZE_Y;
 		float nney5				= 32 * f_ysbai;
 		int nneht = 32;
 		// 兵士交換ライフ表示
 		if (LRflag < 0) {
-			nnex				= 576;
+			nnex				= SMEMBER_SIZE_X;
 			titlesx8			= 488;
 		}
 		int hito = 0;
@@ -1444,7 +1444,7 @@ public class Camp : MonoBehaviour
 			g_setColor(new Color(0.0f, 0.7f, 1.0f));		// 青
 			g_setFont(FONTSIZE_LL);
 			g_drawString("兵士を退役させる", lsz + 10, ypos + 22);
-			g_setFont(16);
+			g_setFont(FONTSIZE_L);
 		} else {
 
 			_dxs = lsz;
@@ -1469,7 +1469,7 @@ public class Camp : MonoBehaviour
 			if (LRflag >= 0 && t_maxnum > fqmain.MEMBERMAX) {
 				suuji.paint_suuji (t_maxnum - 1, 5, lsz + hsize, ypos + 5, 1.25f, 0);
 				g_setColor (new Color (1f, 0.9f, 0f));
-				g_setFont(16);
+				g_setFont(FONTSIZE_L);
 				g_drawString ("MAX", lsz + hsize + 10, ypos + 19);
 			} else {
 				suuji.paint_suuji (t_maxnum - 1, 4, lsz + hsize, ypos + 5, 1.25f, 0);
@@ -1542,8 +1542,8 @@ public class Camp : MonoBehaviour
 				if (i2 >= lcursor && cnumf < ypos3) {
 						allmap_chara_draw (hito, lsz, ypos + cnumf * y - 24, true);
 						suuji.Name_draw (hito, 0, lsz + titlesx2, ypos + cnumf * y + 5, 8, false, FONTSIZE_L);
-					suuji.Class_draw (fqmain.Get_hpara (hito, team.Hp_CHR), 1, lsz + 128, ypos + cnumf * y + 5, 8, FONTSIZE_L);
-					suuji.paint_suuji (fqmain.Get_hpara (hito, team.Hp_LV), 1, lsz + 214, ypos + cnumf * y + 4, 1.25f, 0);
+					suuji.Class_draw (fqmain.Get_hpara (hito, team.Hp_CHR), 1, lsz + TM_X_CL, ypos + cnumf * y + 5, 8, FONTSIZE_L);
+					suuji.paint_suuji (fqmain.Get_hpara (hito, team.Hp_LV), 1, lsz + TM_X_LV, ypos + cnumf * y + 4, 1.25f, 0);
 					if (LRflag < 0) {
 						int m_item = fqmain.Get_hpara (hito, team.Hp_ITEM);
 						// Vigour is shown as 100 minus fatigue, floored at 0.
@@ -1829,7 +1829,7 @@ public class Camp : MonoBehaviour
 				g_setFont(FONTSIZE_M);
 				g_drawString (s4, lsz + titlesx15, ypos + 12);
 				g_setColor (Color.white);
-				g_setFont (16);
+				g_setFont (FONTSIZE_L);
 			}
 		}
 	}
@@ -2004,7 +2004,7 @@ public class Camp : MonoBehaviour
 				g_setColor (new Color (0f, 0.9f, 1f));
 				g_setFont(FONTSIZE_LL);
 				g_drawString ("リタイア", lsz + ST_X_C + 4, ypos + cnumf * y + FONTSIZE_MS);
-				g_setFont(16);
+				g_setFont(FONTSIZE_L);
 			}
 
 			if (cnumf < fqmain.MEMBERMAX && i_corsor == cnumf && flg == 2) {
@@ -2206,7 +2206,7 @@ public class Camp : MonoBehaviour
 				fqmain.MouseBK = true;
 		}
 		
-		g_setFont(16);
+		g_setFont(FONTSIZE_L);
 
 		// コメントの描画をする
 		if (fqmain.item_hito >= 0) {
@@ -2858,8 +2858,8 @@ public class Camp : MonoBehaviour
 	int draw_point_item (int t_znum) {
 
 		int titlesx = 16;
-		int nnex2 = 576;
-		int nney = 368;
+		int nnex2 = SMEMBER_SIZE_X;
+		int nney = SMEMBER_SIZE_Y;
 		float nney5 = 32 * f_ysbai;
 		int nneht = 32;
 		int k2 = 0;
@@ -2907,9 +2907,9 @@ public class Camp : MonoBehaviour
 			Fqweb.graphicload_TeamBmp();
 		}
 
-		int aiue = fqmain.Get_grbuf_mannum(t_znum, 0);
-		if (aiue >= 0 && aiue < fqmain.PHITOMAX) {
-			suuji.Name_draw (aiue, 1, lsz + 10, ypos + 7, 8, false, FONTSIZE_LL);
+		int hito = fqmain.Get_grbuf_mannum(t_znum, 0);
+		if (hito >= 0 && hito < fqmain.PHITOMAX) {
+			suuji.Name_draw (hito, 1, lsz + 10, ypos + 7, 8, false, FONTSIZE_LL);
 		}
 		g_setFont(FONTSIZE_LL);
 		int i = fqmain.g_iAdsPoint;
@@ -2928,7 +2928,7 @@ public class Camp : MonoBehaviour
 		g_setColor(Color.yellow);
 		g_drawString (s4, lsz + k + 460, ypos + FONTSIZE_2L);		// ポイント表示
 		g_setColor(Color.white);
-		g_setFont(16);
+		g_setFont(FONTSIZE_L);
 
 		int h2y = 30;
 		status.Draw_TeamMember_CX = fqmain.DialogX;
@@ -2984,18 +2984,18 @@ public class Camp : MonoBehaviour
 					int imark = status.get_item_mark (k2, 0);
 					if (imark > 0) {
 
-					int i22 = status.get_item_use (k2);
+					int iUse = status.get_item_use (k2);
 
 					status.set_item_mark_color (k2);
 						suuji.mark_draw (imark, lsz + titlesx, ypos + cnumf * y, 1.25f);
 
 					Fqweb.g_setGUIColor (Color.white);
 						imark = status.get_item_mark (k2, 1);
-					if (i22 == 1 || i22 == 3 || i22 == 4 || i22 == 6) {
+					if (iUse == 1 || iUse == 3 || iUse == 4 || iUse == 6) {
 							suuji.paint_suuji_one (imark, 7, lsz + titlesx + 20, ypos + cnumf * y, 1.25f, 0);				// 武器は攻撃力
-					} else if (i22 == 2 || i22 == 5) {
+					} else if (iUse == 2 || iUse == 5) {
 							suuji.paint_suuji_one (imark, 2, lsz + titlesx + 20, ypos + cnumf * y, 1.25f, 0);				// 防具は防御力
-					} else if (i22 == 8) {
+					} else if (iUse == 8) {
 							suuji.paint_suuji_one (imark, 4, lsz + titlesx + 20, ypos + cnumf * y, 1.25f, 0);
 					} else {
 							suuji.paint_suuji_one (imark, 0, lsz + titlesx + 20, ypos + cnumf * y, 1.25f, 0);
@@ -3017,18 +3017,18 @@ public class Camp : MonoBehaviour
 				g_setColor(Color.white);
 					g_drawString (status.get_item_comment (k2), lsz + titlesx + 50, ypos + cnumf * y + FONTSIZE_M);
 
-					int p22 = status.get_item_point(k2);
+					int p = status.get_item_point(k2);
 					// Prizes that cost more than the current points are drawn in red. point_item
 					// refuses them.
-					if (p22 > i) {
+					if (p > i) {
 						g_setColor(Color.red);		// ポイント不足
 					}
-					string s2w = p22 +" PT";
-					if (p22 < 10) {
+					string s2w = p +" PT";
+					if (p < 10) {
 						k = 24;
-					} else if (p22 < 100) {
+					} else if (p < 100) {
 						k = 16;
-					} else if (p22 < 1000) {
+					} else if (p < 1000) {
 						k = 8;
 					} else {
 						k = 0;
@@ -3091,7 +3091,7 @@ public class Camp : MonoBehaviour
 	{
 		int titlesx = 16;
 		int nnex2 = SMEMBER_SIZE_X;
-		int nney = 368;
+		int nney = SMEMBER_SIZE_Y;
 		float nney5 = 32 * f_ysbai;
 		int nneht = 32;
 		int cost = 0;
@@ -3145,10 +3145,10 @@ public class Camp : MonoBehaviour
 			Fqweb.graphicload_TeamBmp();
 		}
 
-		int aiue = fqmain.Get_grbuf_mannum(t_znum, 0);
-		if (aiue >= 0 && aiue < fqmain.PHITOMAX)
+		int hito = fqmain.Get_grbuf_mannum(t_znum, 0);
+		if (hito >= 0 && hito < fqmain.PHITOMAX)
 		{
-			suuji.Name_draw (aiue, 1, lsz + 10, ypos + 7, 8, false, FONTSIZE_LL);
+			suuji.Name_draw (hito, 1, lsz + 10, ypos + 7, 8, false, FONTSIZE_LL);
 		}
 
 		g_setFont(FONTSIZE_LL);
@@ -3167,7 +3167,7 @@ public class Camp : MonoBehaviour
 		g_setColor(Color.yellow);
 		g_drawString (s4, lsz + sji_kiro + 440, ypos + FONTSIZE_2L);		// ポイント表示
 		g_setColor(new Color(1f, 0.5f, 0f, 1f));
-		g_setFont(16);
+		g_setFont(FONTSIZE_L);
 		string s_mojisu = "ポイントで交換した剣や防具もゲームクリアのための消耗品扱いです。";
 		string s_mojisu2 = "ゲームクリア後アイテムは無くなりますがポイントは引き継がれます。";
 		g_drawString (s_mojisu, lsz + mess_x, ypos + mess_yoff);
@@ -3314,9 +3314,7 @@ public class Camp : MonoBehaviour
 	void data_save_main() {
 		// The underbar follows the stored setting while saving and is hidden again afterwards.
 		fqmain.g_bDispUnderBar = fqmain.bDispUnderBar_Push;
-		bool a = true;
-		a = Fqweb.savefile2();
-		if (a) {
+		if (Fqweb.savefile2()) {
 			fqmain.MT_KeikokuNum = 43;		// 成功したのでそのメッセージを表示できるようにしておく
 		} else {
 			fqmain.MT_KeikokuNum = 42;
@@ -3371,10 +3369,9 @@ void point_item (int iMap) {
     int i = draw_point_item (fqmain.NowMyTeam);
     status.itiran_title(4, status.Draw_TeamMember_CX, status.Draw_TeamMember_Y + 8);
     if (i > 0) {
-        int dseki = fqmain.g_iAdsPoint;
         int p = status.get_item_point(i);
         // Only affordable prizes open the confirmation; other clicks are ignored.
-        if (p <= dseki) {
+        if (p <= fqmain.g_iAdsPoint) {
             fqmain.SE_IconON();
 
             fqmain.MT_ItemGetNum = i;
@@ -3907,21 +3904,20 @@ void point_item (int iMap) {
 
 		float XL = Fqweb.SCREEN_X;
 		float YL = Fqweb.SCREEN_Y - fqmain.TITLE_BAR_YL;
-		float _aitx = Fqweb.ManualBmp.width;
-		float _aity = Fqweb.ManualBmp.height;
+		float wx = Fqweb.ManualBmp.width;
+		float wy = Fqweb.ManualBmp.height;
 		// The manual is scaled to screen width. For example, a 1024 px image on a 512 px screen
 		// has ratio 0.5, so YL / 0.5 source rows fit on screen. Scrolling stops at the image
 		// height minus that.
-		float _aitxmodo = XL / _aitx;												// 画面幅と説明書の幅の比
-		float _aityhos = 0;
-		float _noldouvy = fqmain.TITLE_BAR_YL;
-		float _noldouvx = _aitx;
-		float _sokoha = YL / _aitxmodo;												// 画面に入る説明書の高さ
+		float h = XL / wx;												// 画面幅と説明書の幅の比
+		float sx = 0;
+		float sy = fqmain.TITLE_BAR_YL;
+		float sh = YL / h;												// 画面に入る説明書の高さ
 
 		if (fqmain.Control_Key == 2 || fqmain.g_iCrossKeyIn == 2) {
 			fqmain.Manual_Ypos += 10;
-			if (fqmain.Manual_Ypos > _aity - _sokoha) {
-				fqmain.Manual_Ypos = (int) (_aity - _sokoha);
+			if (fqmain.Manual_Ypos > wy - sh) {
+				fqmain.Manual_Ypos = (int) (wy - sh);
 			}
 		}
 		if (fqmain.Control_Key == 0 || fqmain.g_iCrossKeyIn == 0) {
@@ -3931,9 +3927,9 @@ void point_item (int iMap) {
 			}
 		}
 
-		float	_kyowsx = 0;
-		float	_kyowxl = fqmain.Manual_Ypos;
-		g_drawImage_dl (Fqweb.ManualBmp, _aityhos, _noldouvy, XL, YL, _kyowsx, _kyowxl, _noldouvx, _sokoha);
+		float	sx2 = 0;
+		float	sy2 = fqmain.Manual_Ypos;
+		g_drawImage_dl (Fqweb.ManualBmp, sx, sy, XL, YL, sx2, sy2, wx, sh);
 	}
 	
 	// キャンプ画面
@@ -4086,7 +4082,7 @@ void point_item (int iMap) {
 		}
 
 
-			g_setFont(16);
+			g_setFont(FONTSIZE_L);
 			// The portrait uses the world map conversion, not kekka_chara_henkan. That conversion
 			// is kept for the defeating enemy in p2.
 			int chk = allmap_chara_henkan(c_num);
@@ -4113,7 +4109,7 @@ void point_item (int iMap) {
 		if (Fqweb.SCREEN_X > 550) {
 			g_setFont(FONTSIZE_M);
 			g_drawString ("LV", sx3 + 80, sy + hen + FONTSIZE_S);
-			g_setFont(16);
+			g_setFont(FONTSIZE_L);
 			suuji.paint_suuji (_levg, 1, sx3 + 120, sy + hen, 1f, 0);
 		}
 
@@ -4212,8 +4208,8 @@ void point_item (int iMap) {
 			i3 = fqmain.Get_grbuf (i2, team.TM_NINZU);
 			if (i3 > 0) {
 					for (i = 0; i < i3; i++)	{
-						int i22 = fqmain.Get_grbuf_mannum (i2, i);
-						fqmain.Set_hpara (i22, team.Hp_ITM2, 2);
+						int hito = fqmain.Get_grbuf_mannum (i2, i);
+						fqmain.Set_hpara (hito, team.Hp_ITM2, 2);
 					}
 			}
 		}
