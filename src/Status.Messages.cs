@@ -397,16 +397,16 @@ public partial class Status : MonoBehaviour {
 				return;
 			}
 		}else if(mess_num==28) {		// 購入選択
-			int trukXX = fqmain.MT_PurchasNum;
-			if(trukXX >= 0) {
-				m1 = datatb.Get_Purchaser_str(trukXX);
+			int purch_num = fqmain.MT_PurchasNum;
+			if(purch_num >= 0) {
+				m1 = datatb.Get_Purchaser_str(purch_num);
 				// The two-line messages 28, 29 and 32 centre each line on its own width. In 28, m2
 				// is first set to the bare cost only to measure it, then replaced by the full
 				// sentence. The extra 240 (264 for 29) is the estimated width of the fixed text.
 				sizeX1 = (m1.Length-2) * FONTSIZE_2L;
-				m2 = datatb.Get_Purchaser_cost(trukXX);
+				m2 = datatb.Get_Purchaser_cost(purch_num);
 				sizeX2 = m2.Length * FONTSIZE_2L/2;
-				m2 = "を" + datatb.Get_Purchaser_cost(trukXX) + "円" + YNMES[28];
+				m2 = "を" + datatb.Get_Purchaser_cost(purch_num) + "円" + YNMES[28];
 				sizeX2 += 240;
 			} else {
 				m1 = "表示エラー";
@@ -415,13 +415,13 @@ public partial class Status : MonoBehaviour {
 				sizeX2 = 0;
 			}
 		} else if(mess_num==29) {	//アドポイント選択
-			int trukXX = fqmain.MT_ItemGetNum;
-			if(trukXX > 0) {
-				m1 = ITEMNAME[trukXX];
+			int item_num = fqmain.MT_ItemGetNum;
+			if(item_num > 0) {
+				m1 = ITEMNAME[item_num];
 				sizeX1 = m1.Length * FONTSIZE_2L + FONTSIZE_S;
-				m2 = get_item_point(trukXX). ToString();
+				m2 = get_item_point(item_num). ToString();
 				sizeX2 = m2.Length * FONTSIZE_2L/2;
-				m2 = "を " + get_item_point(trukXX) + "point" + YNMES[29];
+				m2 = "を " + get_item_point(item_num) + "point" + YNMES[29];
 				sizeX2 += 264;
 			} else {
 				m1 = "表示エラー";
@@ -582,19 +582,18 @@ public partial class Status : MonoBehaviour {
 		this.i_textHight = FONTSIZE_2L;
 		string m1 = YNMES[ntitle];
 		this.i_textWidth = m1.Length * FONTSIZE_2L;
-		int truvX = fqmain.g_iAdsPoint;
+		int adpoint = fqmain.g_iAdsPoint;
 
 		// Only the adpoint prompt (title 26) appends the point total. offX moves the number right
 		// when it has fewer digits, so it stays aligned.
 		if(ntitle == 26) {
-			string strXX = m1;
-			m1 = strXX + "  " + truvX + " PT";
+			m1 = m1 + "  " + adpoint + " PT";
 			int offX;
-			if(truvX < 10) {
+			if(adpoint < 10) {
 				offX = 40+FONTSIZE_LL_HT;	// 0－9点
-			} else if(truvX < 100) {
+			} else if(adpoint < 100) {
 				offX = 40+FONTSIZE_2L;	// 10-99点
-			} else if(truvX < 1000) {
+			} else if(adpoint < 1000) {
 				offX = 40+FONTSIZE_S;		// 100-999点
 			} else {
 				offX = 40;	// 1000点以上
@@ -668,13 +667,13 @@ public partial class Status : MonoBehaviour {
 		}
 		
 		if(ntitle == 26) {
-			m1 = "  " + truvX + " PT";
+			m1 = "  " + adpoint + " PT";
 			int offX;
-			if(truvX < 10) {
+			if(adpoint < 10) {
 				offX = 40+FONTSIZE_LL_HT;	// 0－9点
-			} else if(truvX < 100) {
+			} else if(adpoint < 100) {
 				offX = 40+FONTSIZE_2L;	// 10-99点
-			} else if(truvX < 1000) {
+			} else if(adpoint < 1000) {
 				offX = 40+FONTSIZE_S;		// 100-999点
 			} else {
 				offX = 40;	// 1000点以上

@@ -182,7 +182,6 @@ public partial class Status : MonoBehaviour {
 
         float sx = 0;
         float sy = fqmain.TITLE_BAR_YL;
-        float sw = wx;
 
         float sh = y/h;
 
@@ -204,7 +203,7 @@ public partial class Status : MonoBehaviour {
         float sy2 = fqmain.Manual_Ypos;
 
 
-        g_drawImage_dl(Fqweb.ManualBmp, sx,  sy,  x, y,   sx2,  sy2,  sw,  sh);
+        g_drawImage_dl(Fqweb.ManualBmp, sx,  sy,  x, y,   sx2,  sy2,  wx,  sh);
     }
 
     public void paint() {

@@ -781,13 +781,13 @@ public partial class Status : MonoBehaviour {
 				
 					// The values are passed to form_iconchara_draw as x then y, in the order it
 					// expects.
-					float yy = FormIcon[y].x;
-					float sxx = FormIcon[y].y;
+					float fx = FormIcon[y].x;
+					float fy = FormIcon[y].y;
 				
 					if (team.hito_[j].TOOSI_NUM == fqmain.Control_Hito) {
-						form_iconchara_draw(j, yy,  sxx, true);
+						form_iconchara_draw(j, fx,  fy, true);
 					} else {
-						form_iconchara_draw(j, yy,  sxx, false);
+						form_iconchara_draw(j, fx,  fy, false);
 					}
 				}
 				Fqweb.DrawFQ_Icon_DO();

@@ -147,26 +147,26 @@ public partial class Status : MonoBehaviour
 
 		int bufx;
 		int bufy;
-		int i = 0;
-		int x = 0;
-		int y = 0;
-		int go = 0;
-		// i and y start at 0 and only shrink, x and go start at 0 and only grow, so the bounding
-		// box always includes the origin where slot 0 (the leader) sits.
+		int xmin = 0;
+		int xmax = 0;
+		int ymin = 0;
+		int ymax = 0;
+		// xmin and ymin start at 0 and only shrink, xmax and ymax start at 0 and only grow, so the
+		// bounding box always includes the origin where slot 0 (the leader) sits.
 		for (int j = 0; j < 20; j++)
 		{
 			bufx = team.Formation_X(f, j);
 			bufy = team.Formation_Y(f, j);
-			if (i > bufx) { i = bufx; }
-			if (y > bufy) { y = bufy; }
-			if (x < bufx) { x = bufx; }
-			if (go < bufy) { go = bufy; }
+			if (xmin > bufx) { xmin = bufx; }
+			if (ymin > bufy) { ymin = bufy; }
+			if (xmax < bufx) { xmax = bufx; }
+			if (ymax < bufy) { ymax = bufy; }
 		}
 
 		// If every slot shares one X or one Y, the span here is 0 and the scale below becomes
 		// infinite or NaN.
-		float xbufl = x - i;
-		float ybufl = go - y;
+		float xbufl = xmax - xmin;
+		float ybufl = ymax - ymin;
 		float xtatebase = Fqweb.SCREEN_X - 64;
 		float ytatebase = fqmain.SITA_STATE_Y_PARA_TATE - 32 - 16;
 		float xtatepara = xtatebase / xbufl;
@@ -175,9 +175,9 @@ public partial class Status : MonoBehaviour
 		// unbounded.
 		if (xtatepara > 20) { xtatepara = 20; };
 
-		// Slot 0 is placed at the origin, shifted down by -y so the topmost slot lands at 0 and
+		// Slot 0 is placed at the origin, shifted down by -ymin so the topmost slot lands at 0 and
 		// all Y values are non-negative.
-		bufx = 0; bufy = 0 - y;
+		bufx = 0; bufy = 0 - ymin;
 		FormIcon[0].x = bufx * xtatepara;
 		FormIcon[0].y = bufy * ytatepara;
 		// Only 19 formation entries (0..18) are read here, each stored one index up, so FormIcon
@@ -185,7 +185,7 @@ public partial class Status : MonoBehaviour
 		for (int j = 0; j < 19; j++)
 		{
 			bufx = team.Formation_X(f, j);
-			bufy = team.Formation_Y(f, j) - y;
+			bufy = team.Formation_Y(f, j) - ymin;
 			FormIcon[j+1].x = bufx * xtatepara;
 			FormIcon[j+1].y = bufy * ytatepara;
 		}
@@ -788,7 +788,7 @@ public partial class Status : MonoBehaviour
 						int powupkind = team.hito_[tm].POWUP_KIND;
 						int powupcount2 = team.hito_[tm].POWUP_COUNT;
 						int powupsize = team.hito_[tm].POWUP_SIZE;
-						int powupkind2 = 3;
+						int powupcolor = 3;
 						// The level-up popup takes priority; a power-up text shows only when no
 						// level-up is counting down.
 						if (lvupcount > 0)
@@ -810,17 +810,17 @@ public partial class Status : MonoBehaviour
 								case 6: sBUF = "DF"; break;
 								case 7: sBUF = "DR"; break;
 							}
-							powupkind2 = 5;
+							powupcolor = 5;
 							// Kind 2 is shown without a number; other kinds add a signed size,
 							// with a non-negative size in colour 3 and a negative one in colour 2.
 							if (powupkind > 2)
 							{
 								if(powupsize >= 0){
 									sBUF += " +";
-									powupkind2 = 3;
+									powupcolor = 3;
 								}else{
 									sBUF += " ";
-									powupkind2 = 2;
+									powupcolor = 2;
 								}
 								sBUF += powupsize.ToString();
 							}
@@ -829,7 +829,7 @@ public partial class Status : MonoBehaviour
 							// scale 0.7), so it is roughly centred on sx.
 							int l = (int)(sBUF.Length *4 * fwkaku);
 							sx -= l;
-							suuji.UTF_draw_arg(sBUF, powupkind2, sx, sy, 8, 1,fwkaku);
+							suuji.UTF_draw_arg(sBUF, powupcolor, sx, sy, 8, 1,fwkaku);
 						}
 					}
 				}
@@ -927,12 +927,11 @@ public partial class Status : MonoBehaviour
 		}
 		i_textWidth = msg.Length * FONTSIZE_L;
 
-		int inte = fqmain.g_iAdsPoint;
-		string buf2 = "    " + inte + " PT";
-		msg += buf2;
+		string pt_str = "    " + fqmain.g_iAdsPoint + " PT";
+		msg += pt_str;
 		// The number part is counted at half width, matching narrower digit glyphs, so the
 		// centring stays close.
-		i_textWidth += buf2.Length * FONTSIZE_L/2;
+		i_textWidth += pt_str.Length * FONTSIZE_L/2;
 
 
 		int sx = Fqweb.SCREEN_X / 2 - i_textWidth / 2;
