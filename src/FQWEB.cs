@@ -816,17 +816,13 @@ public class FQWEB : MonoBehaviour
     bool bfirst = false;
     int length = fqmain.grbufdata.Length;
     int i;
-    string str_1;
-    string str_2;
 
-    str_1 = Fq1data_name;
-    str_2 = Fq2data_name;
-    if (PlayerPrefs.HasKey(str_1) && PlayerPrefs.HasKey(str_2))
+    if (PlayerPrefs.HasKey(Fq1data_name) && PlayerPrefs.HasKey(Fq2data_name))
     {
       string s1 = "test1";
-      s1 = PlayerPrefs.GetString(str_1, s1);
+      s1 = PlayerPrefs.GetString(Fq1data_name, s1);
       string s2 = "test2";
-      s2 = PlayerPrefs.GetString(str_2, s2);
+      s2 = PlayerPrefs.GetString(Fq2data_name, s2);
       // Both strings must be exactly as long as grbufdata. Any other length is treated as no save.
       if ((s1.Length == length) && (s2.Length == length))
       {
@@ -935,15 +931,13 @@ public class FQWEB : MonoBehaviour
   public void ParaReLoad()
   {
     TextAsset textasset = Resources.Load("binary/Fq1dataCL16", typeof(TextAsset)) as TextAsset;
-    byte[] dat_data;
     if (textasset == null)
     {
       Debug.LogError("*ParaReLoad Fq1dataCL16 NO DATA FILE == null error!!! ");
     }
     else
     {
-      dat_data = textasset.bytes;
-      fqmain.grbufdata = dat_data;
+      fqmain.grbufdata = textasset.bytes;
     }
 
     fqmain.SHUJINKOU = team.HM_CONSTANTIN;
@@ -970,15 +964,13 @@ public class FQWEB : MonoBehaviour
   public void ParaReLoad_Honpen()
   {
     TextAsset textasset = Resources.Load("binary/Fq1dataCL26", typeof(TextAsset)) as TextAsset;
-    byte[] dat_data;
     if (textasset == null)
     {
       Debug.LogError("*ParaReLoad Fq1dataCL26 NO DATA FILE == null error!!! ");
     }
     else
     {
-      dat_data = textasset.bytes;
-      fqmain.grbufdata = dat_data;
+      fqmain.grbufdata = textasset.bytes;
     }
     fqmain.SHUJINKOU = team.HM_RITCHIMOND;
     team.LevelMax = 50;

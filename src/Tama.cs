@@ -499,7 +499,6 @@ public class Tama : MonoBehaviour
     public void ya_move()
     {
         int atr;
-        int ret;
 
         if (Fqweb == null) return;
         if (fqmain == null) return;
@@ -545,13 +544,11 @@ public class Tama : MonoBehaviour
                         // Passes only when random(30) returns 6 or more, so about 1 in 5 fireballs
                         // stop on this tile if random(n) returns 0 to n-1. The case below stops
                         // about 1 in 15.
-                        ret = fqmain.random(30);
-                        if (ret < 6) FC = 0;
+                        if (fqmain.random(30) < 6) FC = 0;
                         break;
 
                     case 6://きわめて高確率で通行不可
-                        ret = fqmain.random(30);
-                        if (ret < 2) FC = 0;
+                        if (fqmain.random(30) < 2) FC = 0;
                         break;
 
                     case 7://全方向だめ

@@ -220,7 +220,7 @@ public class YaManeger : MonoBehaviour
 					   Int32 kind, Int32 count, Int32 cout_rand, Int32 aite, int zoku, int zokutype, int rate)
 	{
 		int chn_ur, ia;
-		float numX, numY;
+		float use_x, use_y;
 		int temp = 0;
 		bool rateup = true;
 		bool check = false;
@@ -243,15 +243,15 @@ public class YaManeger : MonoBehaviour
 			    (team.hito_[ia].FLG0 & 0x0F)== 0 &&
 			    (team.hito_[ia].FLG2 & 0x30) == 0)
 			{	//	無効になっていないキャラのとき
-				numX = team.hito_[ia].f_X;
-				numY = team.hito_[ia].f_Y;
+				use_x = team.hito_[ia].f_X;
+				use_y = team.hito_[ia].f_Y;
 				//	確率をかけれるかチェック
 				if (rate > fqmain.random(100))
 					rateup = true;
 				else
 					rateup = false;
 				
-				if (fqmain.Hani_chk(fmx, fmy, numX, numY, len)  == true && rateup == true)
+				if (fqmain.Hani_chk(fmx, fmy, use_x, use_y, len)  == true && rateup == true)
 				{	// 영향 범위 내라면
 					if (zokutype == 3)
 					{	// 전체
@@ -421,7 +421,7 @@ public class YaManeger : MonoBehaviour
 	{
 		int att,ia;
 		int temp = 0;
-		float numX, numY;
+		float use_x, use_y;
 		bool rateup = true;
 		bool check = false;
 		
@@ -441,15 +441,15 @@ public class YaManeger : MonoBehaviour
 			    (team.hito_[ia].FLG0 & 0x0F) == 0 &&
 			    (team.hito_[ia].FLG2 & 0x30) == 0)
 			{	//	無効になっていないキャラのとき
-				numX = team.hito_[ia].f_X;
-				numY = team.hito_[ia].f_Y;
+				use_x = team.hito_[ia].f_X;
+				use_y = team.hito_[ia].f_Y;
 				//	確率をかけれるかチェック
 				if (rate > fqmain.random(100))
 					rateup = true;
 				else
 					rateup = false;
 				
-				if (fqmain.Hani_chk(fmx, fmy, numX, numY, len) == true && rateup == true)
+				if (fqmain.Hani_chk(fmx, fmy, use_x, use_y, len) == true && rateup == true)
 				{	// Magic의 영향 범위 내면
 					if (zokutype == 2)
 					{	// 적원
@@ -525,7 +525,7 @@ public class YaManeger : MonoBehaviour
 							   int zoku, int zokutype, int ookisa, int rate)
 	{
 		int att, ia;
-		float numX, numY;
+		float use_x, use_y;
 		bool check = true;
 		
 		if (team.Total_Hito == 0)
@@ -541,15 +541,15 @@ public class YaManeger : MonoBehaviour
 			    (team.hito_[ia].FLG0 & 0x0F)== 0 &&
 			    (team.hito_[ia].FLG2 & 0x30) == 0)
 			{	//	無効になっていないキャラのとき
-				numX = team.hito_[ia].f_X;
-				numY = team.hito_[ia].f_Y;
+				use_x = team.hito_[ia].f_X;
+				use_y = team.hito_[ia].f_Y;
 				//	確率をかけれるかチェック
 				if (rate > fqmain.random(100))
 					check = true;
 				else
 					check = false;
 				
-				if (fqmain.Hani_chk(fmx, fmy, numX, numY, len) == true && check == true)
+				if (fqmain.Hani_chk(fmx, fmy, use_x, use_y, len) == true && check == true)
 				{	// 영향 범위 내면
 					if (zokutype == 2)
 					{	// 적
@@ -602,7 +602,6 @@ public class YaManeger : MonoBehaviour
 	/// </summary>
 	private bool Fukkatunoishi(int hito, int zoku, bool flag = false)
 	{	
-		int temp;
 		bool nyu = false;
 		
 		if (team.Total_Hito == 0)
@@ -620,8 +619,7 @@ public class YaManeger : MonoBehaviour
 				//	キャラのタイプ変更
 				if ( (team.hito_[ia].FLG0 & 0x80) != 0 || flag)
 				{
-					temp = team.hito_[ia].ZOKUA;	// 우호적이었는지 적대적이었는지
-					if (temp == zoku)
+					if (team.hito_[ia].ZOKUA == zoku)	// 우호적이었는지 적대적이었는지
 					{	// 우호적이었으면
 						if (team.hito_[ia].CHN == team.CHN_SKALHEISI)
 						{	// 해골병
@@ -1242,7 +1240,7 @@ public class YaManeger : MonoBehaviour
 	                     int CTOK, int DIR, int TOOSI_NUM,
 	                     ref int aite, ref int ya_dir)
 	{
-		int damege, yu;
+		int damege;
 		// Ya_damege only checks slots 0-63 and returns the first nonzero damage from a shot of
 		// another ZOKUJ, so at most one shot hits per call; only that shot sets aite and ya_dir.
 		PYD = yabougyo(item, PYD, CHN);
@@ -1252,8 +1250,7 @@ public class YaManeger : MonoBehaviour
 			if ((YA_DERU_FLG0[ia] & 8) == 0 &&
 			    tama[ia] && tama[ia].FC != 0)
 			{	// 소멸하지 않았으며, 유효한 투사체일 때
-				yu =  tama[ia].ZOKUJ;
-				if (zokuj != yu)
+				if (zokuj != tama[ia].ZOKUJ)
 				{	// Not same char type
 					damege = tama[ia].damege(x, y, size, zokuj, PYD,
 					                         PMD, PYR, FATIG);
