@@ -528,7 +528,7 @@ public class Camp : MonoBehaviour
 									// The message is shown only when an item number was set.
 									// MT_ItemGetNum is cleared either way so a later yes cannot
 									// grant it twice.
-									fqmain.MT_KeikokuY = fqmain.DialogY + 128;		// 128 == TM_X_CL
+									fqmain.MT_KeikokuY = fqmain.DialogY + 128;
 							}
 							fqmain.MT_ItemGetNum = 0;		// 番号をクリア
 							fqmain.MouseBK = true;			// アイテム購入の時にキャンプメニューに戻ってしまう対策
@@ -1788,7 +1788,7 @@ public class Camp : MonoBehaviour
 		int titlesx6			= 238;
 		int titlesx7			= 274;
 		int titlesx8			= 308;
-		int titlesx10			= ST_X_KZ;
+		int titlesx10			= 344;
 		int titlesx12			= 376;
 		int titlesx13			= 408;
 		int titlesx14			= 440;
@@ -2037,10 +2037,10 @@ public class Camp : MonoBehaviour
 
 		// The count starts at 3 so there is always one spare column to scroll onto, for dropping
 		// items into.
-		corsor [cor + FONTSIZE_S] = 3;
+		corsor [cor + 12] = 3;
 		for (i = 0; i < status.ITEMMAX; i++) {
 			if (fqmain.item_check (t_num, i) > 0) {
-				corsor [cor + FONTSIZE_S]++;
+				corsor [cor + 12]++;
 			}
 		}
 
@@ -2053,7 +2053,7 @@ public class Camp : MonoBehaviour
 
 		string daisuu;
 
-		if (corsor [cor + FONTSIZE_S] > sizex * 3) {
+		if (corsor [cor + 12] > sizex * 3) {
 
 
 			// スクロールバー関連
@@ -2065,15 +2065,15 @@ public class Camp : MonoBehaviour
 				fqmain.MouseY > st_sy2 + st_yl && fqmain.MouseY < t_sy + 32) {
 				bsel = true;
 				if (fqmain.Bottan_L) {
-					corsor [cor + FONTSIZE_M] = fqmain.MouseX - t_sx;
+					corsor [cor + 14] = fqmain.MouseX - t_sx;
 				}
 			}
-			draw_scrolbar_y (t_sx, t_sy, lxl, corsor [cor + FONTSIZE_M], bsel);
+			draw_scrolbar_y (t_sx, t_sy, lxl, corsor [cor + 14], bsel);
 
 
 			// The scroll offset over lxl px is mapped onto the scrollable slots, then divided by 3
 			// to get a column.
-			j = (corsor [cor + FONTSIZE_S] - (sizex - 1) * 3) * corsor [cor + FONTSIZE_M] / lxl;
+			j = (corsor [cor + 12] - (sizex - 1) * 3) * corsor [cor + 14] / lxl;
 			corsor [cor + 4] = j / 3;
 		} else {
 			corsor [cor + 4] = 0;
@@ -2871,7 +2871,7 @@ public class Camp : MonoBehaviour
 		int lsz = fqmain.DialogX - nnex2 / 2;
 		int ypos = fqmain.TITLE_BAR_YL;
 		int n = Fqweb.SCREEN_Y - ypos - 32;
-		int ynumy = TM_X_C;		// min
+		int ynumy = 56;		// min
 		int ynum2 = (n - ynumy) / nneht;
 
 		if (ynum2 > 21) {
@@ -3105,7 +3105,7 @@ public class Camp : MonoBehaviour
 		int n = Fqweb.SCREEN_Y - ypos - 32;
 		int mess_yoff = 80;		// 注意書きの位置
 		int mess_x = 40;
-		int ynumy = TM_X_C + mess_yoff;		// min
+		int ynumy = 56 + mess_yoff;		// min
 		int ynum2 = (n - ynumy) / nneht;
 		if (ynum2 > 21) {
 			ynum2 = 21;
@@ -3321,7 +3321,7 @@ public class Camp : MonoBehaviour
 		}
 		fqmain.g_bDispUnderBar = false;
 		fqmain.MT_KeikokuCont = 16;
-		fqmain.MT_KeikokuY = fqmain.DialogY + 128;		// 128 == TM_X_CL
+		fqmain.MT_KeikokuY = fqmain.DialogY + 128;
 	}
 	void data_load_main() {
 		fqmain.g_bDispUnderBar = true;
@@ -3659,12 +3659,11 @@ void point_item (int iMap) {
 
 			if (fqmain.b_Mouseinflag || fqmain.b_KeyPressd) {
 				if (fqmain.Bottan_L == true && fqmain.MouseBK == false) {
-				// Row 6 opens the points menu (90). Rows 0..5 open states 10, 20 … 60, using
-				// STEAM_SIZE_YH (10) as the step.
+				// Row 6 opens the points menu (90). Rows 0..5 open states 10, 20 … 60.
 				if (g_corsor == 6) {
 					fqmain.camp_state = 90;
 				} else {
-						fqmain.camp_state = (g_corsor + 1) * STEAM_SIZE_YH;
+						fqmain.camp_state = (g_corsor + 1) * 10;
 				}
 
 				fqmain.SE_IconON();

@@ -1981,18 +1981,17 @@ public class EventData : MonoBehaviour
 			// データ文字すうをAdjust
 			fqmain.UseFQ1Serif_T = true;
 			fqmain.MT_MessageNum_AT = SerifNum (fqmain.FQ1Serif_T, param);
-			// The display time comes from the line count using the numeric values of these
-			// constants: 4 or more lines give 150 frames, 3 give 110, 2 give 70, and 1 or 0 give
-			// 40. A following cmSetEventMessWait replaces this time.
+			// The display time comes from the line count: 4 or more lines give 150 frames, 3 give
+			// 110, 2 give 70, and 1 or 0 give 40. A following cmSetEventMessWait replaces this time.
 			p1 = this.SerifLineCount (fqmain.FQ1Serif_T, fqmain.MT_MessageNum_AT);
 			if (p1 > 3) {
-				u_EventMessWait = cmAttack_Jisin;
+				u_EventMessWait = 150;
 			} else if (p1 > 2) {
-				u_EventMessWait = cmSetKakudai;
+				u_EventMessWait = 110;
 			} else if (p1 > 1) {
-				u_EventMessWait = cmSetZako_free;
+				u_EventMessWait = 70;
 			} else {
-				u_EventMessWait = cmSetScreen_Hito_EventTooshiNum;
+				u_EventMessWait = 40;
 			} 
 			fqmain.u_EventCount += 1;
 			break;
@@ -2439,10 +2438,9 @@ public class EventData : MonoBehaviour
 			return false;
 			//--- 95
 		case cmOpeningJyosyouEnd:
-			// Does not advance u_EventCount. GameStep is set to 100, the numeric value of
-			// cmEventWait, so the script stops here.
+			// Does not advance u_EventCount. GameStep is set to 100, so the script stops here.
 			fqmain.OpeningEventEnd ();
-			fqmain.GameStep = cmEventWait;
+			fqmain.GameStep = 100;
 			break;
 		// Same as the 0,0 end, but it also turns the under bar back on, clears the small status
 		// display, and ends the frame.
@@ -2472,11 +2470,10 @@ public class EventData : MonoBehaviour
 			Auto_Event_ParaReset();
 			fqmain.AUTOEVENT_End ();
 			break;
-		// Does not advance u_EventCount. GameStep is set to 75, the numeric value of
-		// cmSetZako_AllZokuJ.
+		// Does not advance u_EventCount. GameStep is set to 75.
 		case cmSetNowMyTeam:
 			fqmain.NowMyTeam = param; 
-			fqmain.GameStep = cmSetZako_AllZokuJ;
+			fqmain.GameStep = 75;
 			break;
 		case cmOpeningEventEnd:
 			fqmain.OpeningEventEnd ();
@@ -2615,9 +2612,8 @@ public class EventData : MonoBehaviour
 			return false;
 			//--- 145
 		case cmPoint_set:
-			// The point counter always starts at 16, the numeric value of
-			// cmSetEventTooshiNum_MoveMax. The param is the number of points.
-			fqmain.MT_PointGetCont = cmSetEventTooshiNum_MoveMax;
+			// The point counter always starts at 16. The param is the number of points.
+			fqmain.MT_PointGetCont = 16;
 			fqmain.MT_PointGet = param;
 			fqmain.u_EventCount += 1;
 			return false;
@@ -2800,18 +2796,18 @@ public class EventData : MonoBehaviour
 
 		case 1016:
 			if (!fqmain.ItemBuffa_Check (1813)) {
-				// The value of cmSetMoveLen, 22, is used here as an item id. If a count is held,
-				// one is used up. Otherwise a team member's copy is removed. Without the item,
-				// KOUDOU_50_1 only shows a message.
-				if (0 < fqmain.item_id_check (fqmain.NowMyTeam, cmSetMoveLen)) {
+				// Item 22 (炎の石) is needed here. If a count is held, one is used up. Otherwise a
+				// team member's copy is removed. Without the item, KOUDOU_50_1 only shows a
+				// message.
+				if (0 < fqmain.item_id_check (fqmain.NowMyTeam, 22)) {
 					fqmain.FQ1AUTOEVENT = KOUDOU_50;
 					fqmain.b_EventData = true;
-					fqmain.item_dec (fqmain.NowMyTeam, cmSetMoveLen, 1);
+					fqmain.item_dec (fqmain.NowMyTeam, 22, 1);
 					Debug.Log("雪とけるイベントを起こした。");
-				} else if (0 <= fqmain.item_id_inteam (fqmain.NowMyTeam, cmSetMoveLen)) {
+				} else if (0 <= fqmain.item_id_inteam (fqmain.NowMyTeam, 22)) {
 					fqmain.FQ1AUTOEVENT = KOUDOU_50;
 					fqmain.b_EventData = true;
-					fqmain.item_del_inteam (fqmain.NowMyTeam, cmSetMoveLen);
+					fqmain.item_del_inteam (fqmain.NowMyTeam, 22);
 					Debug.Log("雪とけるイベントを起こした：２");
 				} else {
 					fqmain.FQ1AUTOEVENT = KOUDOU_50_1;
@@ -2834,17 +2830,17 @@ public class EventData : MonoBehaviour
 
 		case 1019:
 			if (!fqmain.ItemBuffa_Check (1810)) {
-				// The value of cmSetEventTooshiNumMoveDir, 21, is used here as an item id, handled
-				// as in trigger 1016. Without the item, no scene is set.
-				if (0 < fqmain.item_id_check (fqmain.NowMyTeam, cmSetEventTooshiNumMoveDir)) {
+				// Item 21 (古い鍵) is needed here, handled as in trigger 1016. Without the item, no
+				// scene is set.
+				if (0 < fqmain.item_id_check (fqmain.NowMyTeam, 21)) {
 					fqmain.FQ1AUTOEVENT = KOUDOU_4_2;
 					fqmain.b_EventData = true;
-					fqmain.item_dec (fqmain.NowMyTeam, cmSetEventTooshiNumMoveDir, 1);
+					fqmain.item_dec (fqmain.NowMyTeam, 21, 1);
 					Debug.Log("潮が引くイベントを起こした。");
-				} else if (0 <= fqmain.item_id_inteam (fqmain.NowMyTeam, cmSetEventTooshiNumMoveDir)) {
+				} else if (0 <= fqmain.item_id_inteam (fqmain.NowMyTeam, 21)) {
 					fqmain.FQ1AUTOEVENT = KOUDOU_4_2;
 					fqmain.b_EventData = true;
-					fqmain.item_del_inteam (fqmain.NowMyTeam, cmSetEventTooshiNumMoveDir);
+					fqmain.item_del_inteam (fqmain.NowMyTeam, 21);
 					Debug.Log("潮が引くイベントを起こした：２");
 				}
 			}

@@ -16,7 +16,7 @@ public class FQWEB : MonoBehaviour
   public int DrawGL_count;
 
   /// <summary>
-  /// Capacity of the queued icon batch. It also sets the SE6 replay gap in SET_SE6.
+  /// Capacity of the queued icon batch.
   /// </summary>
   const int DrawIcon_MAX = 100;
   public int DrawIcon_count;
@@ -1610,8 +1610,8 @@ public class FQWEB : MonoBehaviour
       return;
     }
     EffectSound.PlayOneShot(EffectClip[6]);
-    // Blocks SE6 for DrawIcon_MAX (100) fixed steps, so repeated calls do not stack the sound.
-    EQSE6_skipcount = DrawIcon_MAX;
+    // Blocks SE6 for 100 fixed steps, so repeated calls do not stack the sound.
+    EQSE6_skipcount = 100;
   }
   public void SET_SE9()
   {
