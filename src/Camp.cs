@@ -2236,7 +2236,7 @@ public class Camp : MonoBehaviour
 		int color_offsetx8 = 172;		// 地名
 		int i;
 		int hito;
-		int mojsz;
+		int ninzu;
 		float nney5 = 32 * f_ysbai;
 		int nneht2 = 32;
 		int kugisu = 0;
@@ -2346,8 +2346,8 @@ public class Camp : MonoBehaviour
 		mojisy = 0;
 		int lmax = z;
 		for (i = 0; i < fqmain.MYTEAMMAX; i++) {
-			mojsz = fqmain.Get_grbuf(i, team.TM_NINZU);
-			if (mojsz > 0) {
+			ninzu = fqmain.Get_grbuf(i, team.TM_NINZU);
+			if (ninzu > 0) {
 				if (mojisx >= lcursor && mojisy < lmax) {
 					hito = fqmain.Get_grbuf_mannum(i, 0);
 					if (hito >= 0 && hito < fqmain.PHITOMAX) {
@@ -2360,7 +2360,7 @@ public class Camp : MonoBehaviour
 							suuji.Name_draw (hito, 0, nkeisan + nnesize_oy, ypos + mojisy * y + 2, 8, false, FONTSIZE_LL);
 					}
 				suuji.paint_suuji (fqmain.Get_hpara (hito, team.Hp_LV), 1, nkeisan + color_offsetx6, ypos + mojisy * y, 1.5f, 0);
-						suuji.paint_suuji (mojsz, 4, nkeisan + color_offsetx7, ypos + mojisy * y, 1.5f, 0);
+						suuji.paint_suuji (ninzu, 4, nkeisan + color_offsetx7, ypos + mojisy * y, 1.5f, 0);
 							Color col;
 						if (i == fqmain.NowMyTeam) {
 							col = new Color(1f, 0.5f, 0f);

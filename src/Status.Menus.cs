@@ -128,19 +128,19 @@ public partial class Status : MonoBehaviour
         }
 
         g_setFont(20);
-        int     color   = team.hito_[fqmain.Control_Hito].CTOK;
+        int     ctok    = team.hito_[fqmain.Control_Hito].CTOK;
         int     chktag  = 0;
         int     sdrpg   = 0;
         int     menuNumMax  = 9;
         int     chn = team.hito_[fqmain.Control_Hito].CHN;
         int     newchn = -1;
-        if ((color & 8192) != 0){
+        if ((ctok & 8192) != 0){
             menuNumMax  = 5;
             sdrpg       = 3;
-        }else if ((color & 16384) != 0){
+        }else if ((ctok & 16384) != 0){
             menuNumMax  = 5;
             sdrpg       = 2;
-        }else if ((color & 32768) != 0){
+        }else if ((ctok & 32768) != 0){
             // For the 32768 list, two rows are always present, and each of the items 1960, 1961
             // and 1962 that passes ItemBuffa_Check adds one more row.
             menuNumMax      = 2;

@@ -670,20 +670,19 @@ public partial class Status : MonoBehaviour {
 			}
 				
 
-			// From here mcx is reused to hold the leader's member number, not the scroll length.
-			mcx = fqmain.Get_grbuf_mannum(j, 0);	//部隊リーダーの人員
+			int hito = fqmain.Get_grbuf_mannum(j, 0);	//部隊リーダーの人員
 
-			if (!((mcx < 0) || (mcx >= fqmain.PHITOMAX))) {
+			if (!((hito < 0) || (hito >= fqmain.PHITOMAX))) {
 
 				suuji.paint_suuji(j + 1, 1, ssx + syz, ssy + nin * lh, 1.5f, 0);
 				if (j == fqmain.NowMyTeam) {
 					//	今出撃中の部隊
-					suuji.Name_draw(mcx, 3, ssx + wx, ssy + nin * lh + 2, 8, false, 20);
+					suuji.Name_draw(hito, 3, ssx + wx, ssy + nin * lh + 2, 8, false, 20);
 				} else {
-					suuji.Name_draw(mcx, 0, ssx + wx, ssy + nin * lh + 2, 8, false, 20);
+					suuji.Name_draw(hito, 0, ssx + wx, ssy + nin * lh + 2, 8, false, 20);
 				}
 				//部隊リーダーのLvを表示する
-				suuji.paint_suuji(fqmain.Get_hpara(mcx, team.Hp_LV), 1, ssx + ld, ssy + nin * lh, 1.5f, 0);
+				suuji.paint_suuji(fqmain.Get_hpara(hito, team.Hp_LV), 1, ssx + ld, ssy + nin * lh, 1.5f, 0);
 
 				suuji.paint_suuji(ys, 4, ssx + jbx, ssy + nin * lh, 1.5f, 0);
 				Color col;
