@@ -397,16 +397,16 @@ public partial class Status : MonoBehaviour {
 				return;
 			}
 		}else if(mess_num==28) {		// 購入選択
-			int purch_num = fqmain.MT_PurchasNum;
-			if(purch_num >= 0) {
-				m1 = datatb.Get_Purchaser_str(purch_num);
+			int trukXX = fqmain.MT_PurchasNum;
+			if(trukXX >= 0) {
+				m1 = datatb.Get_Purchaser_str(trukXX);
 				// The two-line messages 28, 29 and 32 centre each line on its own width. In 28, m2
 				// is first set to the bare cost only to measure it, then replaced by the full
 				// sentence. The extra 240 (264 for 29) is the estimated width of the fixed text.
 				sizeX1 = (m1.Length-2) * FONTSIZE_2L;
-				m2 = datatb.Get_Purchaser_cost(purch_num);
+				m2 = datatb.Get_Purchaser_cost(trukXX);
 				sizeX2 = m2.Length * FONTSIZE_2L/2;
-				m2 = "を" + datatb.Get_Purchaser_cost(purch_num) + "円" + YNMES[28];
+				m2 = "を" + datatb.Get_Purchaser_cost(trukXX) + "円" + YNMES[28];
 				sizeX2 += 240;
 			} else {
 				m1 = "表示エラー";
