@@ -179,7 +179,7 @@ public class Gocha : MonoBehaviour {
 	public void CharaLoadone()
 	{
 		// Units with RTYP bit 64 have no sprite of their own, so nothing is loaded for them.
-		if( (RTYP & SIKO_C10) != 0 ) return;
+		if( (RTYP & 64) != 0 ) return;
 		if( CHN < 0 ) return;
 		// A second call for the same unit only logs. The flag is cleared again in initialize.
 		if( CharaLoadCalled ){
@@ -189,7 +189,7 @@ public class Gocha : MonoBehaviour {
 		
 		string fname;
 		// Numbers below 10 get a leading zero: CHN 7 loads "C07.png" and CHN 12 loads "C12.png".
-		if( CHN < K_YUMI_NIGE ){
+		if( CHN < 10 ){
 			fname = "C0"+CHN+".png";
 			
 		}else{
@@ -200,7 +200,7 @@ public class Gocha : MonoBehaviour {
 		if( CharaImage == null ){
 			Debug.Log("---Gocha CharaLoadone fname:"+fname+" バンドルに見つからない !!!");
 			string path;
-			if( CHN < K_YUMI_NIGE) path = fqmain.strMyUrl + "/_Chara/C0"+CHN+".png";
+			if( CHN < 10) path = fqmain.strMyUrl + "/_Chara/C0"+CHN+".png";
 			else                   path = fqmain.strMyUrl + "/_Chara/C"+CHN+".png";
 			
 			// Both flags are set before the download starts, so a repeat call is refused while
@@ -246,7 +246,7 @@ public class Gocha : MonoBehaviour {
 	/// </summary>
 	public int char_stock()
 	{
-		if( (RTYP & SIKO_C10) != 0 ) return -1;
+		if( (RTYP & 64) != 0 ) return -1;
 	
 		int cl = Fqweb.char_stock_load( CHN );
 		CHN_D = fqmain.gCHN_D;
@@ -345,7 +345,7 @@ public class Gocha : MonoBehaviour {
 // --------------まずは 隊長のサイズ
 
 		C_SIZE = 2;
-		PLM = SIKO_C8;
+		PLM = 32;
 		// Two class codes in the table mark big units that span 6 tiles. They get their own sprite
 		// size and PLM.
 		if( charadata.HMBUF_GET( CHN,1 ) == 121 ){
@@ -383,7 +383,7 @@ public class Gocha : MonoBehaviour {
 				f_X = fqmain.MAP_XS + (float)fqmain.random(fqmain.MAP_XLM - C_SIZE );
 				f_Y = fqmain.MAP_YS + (float)fqmain.random(fqmain.MAP_YLM - C_SIZE );
 				
-				if( (CTOK & SIKO_C4) == 0){
+				if( (CTOK & 16) == 0){
 					// Retries until the body, checked from one row below its top, overlaps no
 					// wall. Units with CTOK bit 16 pass walls and take the first roll.
 					while( grand.map_hani_atari(f_X,f_Y+1, C_SIZE,C_SIZE-1) ){
@@ -398,7 +398,7 @@ public class Gocha : MonoBehaviour {
 				f_X = init_XS + (float)fqmain.random((init_XE - init_XS) );
 				f_Y = init_YS + (float)fqmain.random((init_YE - init_YS) );
 				
-				if( (CTOK & SIKO_C4) == 0){
+				if( (CTOK & 16) == 0){
 					while( grand.map_hani_atari(f_X,f_Y+1, C_SIZE,C_SIZE-1) ){
 						
 						f_X = init_XS + (float)fqmain.random((init_XE - init_XS) );
@@ -529,8 +529,8 @@ public class Gocha : MonoBehaviour {
 		YMOKU = f_Y;
 
 		
-		CharaWidth = SIKO_C10;
-		CharaHeight = SIKO_C10;
+		CharaWidth = 64;
+		CharaHeight = 64;
 		if( C_SIZE == 6 ){
 			
 			CharaWidth = 112;
@@ -547,7 +547,7 @@ public class Gocha : MonoBehaviour {
 			
 			// On higher game levels big units hit harder: +10 attack above level 2, +5 at level 2.
 			if( fqmain.GameLevel > 2 ){
-				PAT += K_YUMI_NIGE;
+				PAT += 10;
 			}else if( fqmain.GameLevel > 1 ){
 				PAT += 5;
 			}
@@ -633,7 +633,7 @@ public class Gocha : MonoBehaviour {
 		
 		// Unaffiliated monsters with RTYP bit 32 start hidden (FLG2 bit 16) until they first want
 		// to fight.
-		if( TM_ZNUM < 0 && ZOKUJ == 7 && (RTYP & SIKO_C8) != 0 ) FLG2 |= SIKO_C4;
+		if( TM_ZNUM < 0 && ZOKUJ == 7 && (RTYP & 32) != 0 ) FLG2 |= 16;
 		
 		// The invisibility item sets FLG2 bit 0x4000, which draws the unit at half alpha.
 		if( ITEM == team.ITEM_KAKUREMINO ) FLG2 |= 0x4000;
@@ -716,7 +716,7 @@ public class Gocha : MonoBehaviour {
 		// The low two bits of the tile attribute are its floor kind. Kind 2 sets FLG3 bit 0x100
 		// (drawn at 70% alpha on some maps) unless the unit passes walls.
 		ataemap_value &= 3;
-		if((CTOK & SIKO_C4) == 0 && ataemap_value == 2){
+		if((CTOK & 16) == 0 && ataemap_value == 2){
 			FLG3 |= 0x100;
 		}else {
 			FLG3 &= ~0x100;
@@ -751,14 +751,14 @@ public class Gocha : MonoBehaviour {
 				}
 				// Kind 2 also deals 10 damage per frame to units with MTOK bit 8.
 				if ((FLG0 & fqmain.YARARE_CHECK) == 0 && (MTOK & 8) != 0) {
-					team.givedam(-1, TOOSI_NUM, K_YUMI_NIGE, true);
+					team.givedam(-1, TOOSI_NUM, 10, true);
 					if (FATIG < team.HirouMax)FATIG++;
 					if (LIFE <= 0)team.dead(TOOSI_NUM, -1);
 				}
 			}
 
 			if(PANIC_KIND == 1 && POWUP_KIND != 2
-				&& (FLG0 & fqmain.YARARE_CHECK) == 0 && (CTOK & SIKO_C4) == 0 && (MTOK & 8) == 0 ){
+				&& (FLG0 & fqmain.YARARE_CHECK) == 0 && (CTOK & 16) == 0 && (MTOK & 8) == 0 ){
 				// Kind 1 deals 5 damage exactly three times, at counts 150, 100 and 50.
 				if ( PANIC_COUNT == 150 || PANIC_COUNT == 100 || PANIC_COUNT == 50 ){
 					team.givedam(-1, TOOSI_NUM, 5, true);
@@ -909,8 +909,8 @@ public class Gocha : MonoBehaviour {
 							// gathered adds one LIFEBAI step. A heal of 32 gives 8 per frame, so
 							// one step every 8 frames.
 							HEAL_C += heal_temp / 4;
-							if( HEAL_C >= SIKO_C10 ){
-								HEAL_C -= SIKO_C10;
+							if( HEAL_C >= 64 ){
+								HEAL_C -= 64;
 								LIFE += team.LIFEBAI;
 								if( LIFE > MLIF ) LIFE = MLIF;
 							}
@@ -952,10 +952,10 @@ public class Gocha : MonoBehaviour {
 		if( POWUP_KIND > 1 ){
 			if( POWUP_SIZE > 0 ){
 				POWUPDISPC--;
-				if( POWUPDISPC < 0 ) POWUPDISPC = K_YUMI_FIRE;
+				if( POWUPDISPC < 0 ) POWUPDISPC = 24;
 			}else if( POWUP_SIZE < 0 ){
 				POWUPDISPC++;
-				if( POWUPDISPC > K_YUMI_FIRE ) POWUPDISPC = 0;
+				if( POWUPDISPC > 24 ) POWUPDISPC = 0;
 			}
 		}
 		
@@ -1011,7 +1011,7 @@ public class Gocha : MonoBehaviour {
 				if( (FLG0 & 6) == 0 ) FLG0 |= 1;
 			}
 			
-			if( ( FLG0 & fqmain.YARARE_CHECK ) != 0 ) FLG0 -= SIKO_C4;
+			if( ( FLG0 & fqmain.YARARE_CHECK ) != 0 ) FLG0 -= 16;
 			
 			// Every 32 ticks SIKO_C moves on. Its bits pick which way units turn when blocked.
 			if((CUNTK & 0x1f) == 0 ) SIKO_C++;
@@ -1088,7 +1088,7 @@ public class Gocha : MonoBehaviour {
       			if(team.mikata_engo( TOOSI_NUM ,f_X,f_Y, K_SARTCH , 0,2) >= 0){ FLG1 |= 2048; engo = true;}
   			
   	// キャピー目線
-				if( (STYP & SIKO_C10) != 0 || (LSHIP & 15) >= fqmain.MAXMORAL ){
+				if( (STYP & 64) != 0 || (LSHIP & 15) >= fqmain.MAXMORAL ){
       				// j is the search mode passed to teki_search. Full-morale units and those with
       				// STYP bit 64 use mode 1, escort-trait units mode 20, and the rest mode 4.
       				j = 1;
@@ -1180,7 +1180,7 @@ public class Gocha : MonoBehaviour {
   				    			// Codes 10 to 19 book an event flag, but only when DIR_NIGE falls
   				    			// in the event flag range, and the unit keeps moving. Other codes
   				    			// stop the unit facing the player for 64 frames.
-  				    			if( SERIFCOD >= K_YUMI_NIGE && SERIFCOD < 20 ){
+  				    			if( SERIFCOD >= 10 && SERIFCOD < 20 ){
   				    				if( DIR_NIGE >= fqmain.EFLAGSTART && DIR_NIGE <= fqmain.EFLAGMAX ){
 										fqmain.eventflagsetyoyaku = DIR_NIGE;
   				    				}
@@ -1203,10 +1203,10 @@ public class Gocha : MonoBehaviour {
   						// The team alert bits grow with distance: 8 for any enemy seen, 16 within
   						// chase range, 32 within close range.
   						if( TEKI_LEN >= 0 && TEKI_LEN < K_OIKAKE_L ) 
-							team.TEKI[ TM_NUM ] |= SIKO_C4;
+							team.TEKI[ TM_NUM ] |= 0x10;
 
 						if( TEKI_LEN >= 0 && TEKI_LEN < K_OIKAKE_S ){ 
-							team.TEKI[ TM_NUM ] |= SIKO_C8;
+							team.TEKI[ TM_NUM ] |= 0x20;
 							// 小さい範囲にはいったら
 							
   							if( fqmain.b_AutoMode == false &&
@@ -1232,7 +1232,7 @@ public class Gocha : MonoBehaviour {
   				    			fqmain.MT_KaijyoTeam = TM_NUM;
   							}
 							
-  							if( (FLG1 & SIKO_C10) != 0 || (STYP & 1) != 0 ){
+  							if( (FLG1 & 64) != 0 || (STYP & 1) != 0 ){
 								engo = true;
 							}
 						}
@@ -1251,14 +1251,14 @@ public class Gocha : MonoBehaviour {
   							}	
   						}
 
-						if( (STYP & SIKO_C8) != 0 && 
+						if( (STYP & 32) != 0 && 
   						team.teki_search_op1(TOOSI_NUM,f_X,f_Y,K_SARTCH,0,99) >= 0 ){
   							engo = true;
   						}
 						
   						if( nigyouge ) engo = false;
 				
-  						if( (STYP & SIKO_C10) != 0 ){
+  						if( (STYP & 64) != 0 ){
   							if( LIFE < MLIF / 4 && TOOSI_NUM == fqmain.Control_Hito ){
   								stop_move( DIR );
   								i = true;
@@ -1331,11 +1331,11 @@ public class Gocha : MonoBehaviour {
 					syasen = true;
 				}
 				
-				if((FLG2 & SIKO_C8)!=0) syasen=false;
+				if((FLG2 & 32)!=0) syasen=false;
 				
 // ************　逃げ処理
 				
-				if( syasen || (FLG3 & 4)!=0 || (FLG2 & SIKO_C8)!= 0 || 
+				if( syasen || (FLG3 & 4)!=0 || (FLG2 & 32)!= 0 || 
 				    (FLG3 & 0x7000) != 0 ){
   					
   		    		engo = false;
@@ -1362,9 +1362,9 @@ public class Gocha : MonoBehaviour {
 				
 				// Hidden monsters appear the first time they want to fight. RTYP bit 32 plays the
 				// 63-frame emerge animation, and no fighting is allowed during it.
-				if( engo && (FLG2 & SIKO_C4) != 0 ){
-					FLG2 &= ~SIKO_C4;
-					if( (RTYP & SIKO_C8) != 0 ){
+				if( engo && (FLG2 & 16) != 0 ){
+					FLG2 &= ~16;
+					if( (RTYP & 32) != 0 ){
 						WAKIDASI_C = 0x3f;
 					}
 				}
@@ -1380,7 +1380,7 @@ public class Gocha : MonoBehaviour {
   				if( KUROKOGE > 0 ){
   					// KUROKOGE above 0 freezes the unit, and above 64 it is also knocked about. At
   					// 0 it jumps to -128, which counts back up as a cooldown.
-  					if( KUROKOGE > SIKO_C10 ) team.random_mawari_check( TOOSI_NUM );
+  					if( KUROKOGE > 64 ) team.random_mawari_check( TOOSI_NUM );
   					i = true;
   					KUROKOGE--;
   					if( KUROKOGE == 0 ) KUROKOGE = -128;
@@ -1432,7 +1432,7 @@ public class Gocha : MonoBehaviour {
   							if( !syasen && !i && mov_off == 0
 							   && hassya_chk_auto() >= 0 
 							   && (team.TEKI[ TM_NUM ] & 0xc0) != 0 
-							   && (FLG3 & 8) == 0 && (FLG2 & SIKO_C4) == 0 ){
+							   && (FLG3 & 8) == 0 && (FLG2 & 16) == 0 ){
 											 
   								// Dragons and the big octopus breathe fire from 14 tiles. The
   								// queen summons within 16, and others shoot along a clear line
@@ -1447,7 +1447,7 @@ public class Gocha : MonoBehaviour {
   										i = true;
   									}
   								}else if( CHN == team.CHN_QUEEN ){
-                     				if( TEKI_LEN < SIKO_C4 && ya.QueenMagic_syoukan(TOOSI_NUM) ){
+                     				if( TEKI_LEN < 16 && ya.QueenMagic_syoukan(TOOSI_NUM) ){
                      					Debug.Log("キャサリン  召喚実行  TOOSI_NUM:"+TOOSI_NUM
                      							+", TEKI_LEN:"+TEKI_LEN);
                          				FLG2 |= 128;
@@ -1495,9 +1495,9 @@ public class Gocha : MonoBehaviour {
   					if( !i ){
   			    		if( kaishin || nigyouge ){
   						
-  							// Unaffiliated monsters with RTYP bit 4 flee off screen; others hide
+  							// Unaffiliated monsters with RTYP bit 16 flee off screen; others hide
   							// nearby.
-  							if( (RTYP & SIKO_C4) != 0 && TM_ZNUM == -1 ){
+  							if( (RTYP & 16) != 0 && TM_ZNUM == -1 ){
   								if( gamengai_nige() ) i = true;
   							}else if( sekkin_nige_move() ) i = true; //近くに逃げる
   						}
@@ -1516,11 +1516,11 @@ public class Gocha : MonoBehaviour {
   				    	}
   					}
 					
-  					if( !nigyouge && !i && (FLG3 & 4) == 0 && (FLG2 & SIKO_C8) == 0 ){// 特殊処理
+  					if( !nigyouge && !i && (FLG3 & 4) == 0 && (FLG2 & 32) == 0 ){// 特殊処理
 					
-  						if( (FLG2 & SIKO_C4) != 0 || WAKIDASI_C > 0 ){
+  						if( (FLG2 & 16) != 0 || WAKIDASI_C > 0 ){
   							i = true;
-  						}else if( (FLG3 & SIKO_C4) != 0 ){ //random_move
+  						}else if( (FLG3 & 0x10) != 0 ){ //random_move
   							if(random_move()) i = true;
   						}else if( TM_ZNUM < 0 && ZOKUJ == 7 && XFOR == 0 && YFOR == 0 ){
   							stop_dir( DIR );
@@ -1586,8 +1586,8 @@ public class Gocha : MonoBehaviour {
 					drawy = (int)(f_Y*16) + draw_dy - fqmain.DispMapY - 24;
 					break;
 			default:
-				drawx = (int)(f_X*16) + draw_dx - fqmain.DispMapX - SIKO_C4;
-				drawy = (int)(f_Y*16) + draw_dy - fqmain.DispMapY - SIKO_C4;
+				drawx = (int)(f_X*16) + draw_dx - fqmain.DispMapX - 16;
+				drawy = (int)(f_Y*16) + draw_dy - fqmain.DispMapY - 16;
 				break;
 			case 3:
 				drawx = (int)(f_X*16) + draw_dx - fqmain.DispMapX - 8;
@@ -1598,9 +1598,9 @@ public class Gocha : MonoBehaviour {
 				drawy = (int)(f_Y*16) + draw_dy - fqmain.DispMapY;
 				break;
 			case 6:
-				drawx = (int)(f_X*16) + draw_dx - fqmain.DispMapX - SIKO_C4;
-				drawy = ((int)(f_Y*16) + draw_dy - fqmain.DispMapY) - SIKO_C4 
-					- K_YUMI_FIRE;
+				drawx = (int)(f_X*16) + draw_dx - fqmain.DispMapX - 16;
+				drawy = ((int)(f_Y*16) + draw_dy - fqmain.DispMapY) - 16 
+					- 24;
 				break;
 
 
@@ -1688,8 +1688,8 @@ public class Gocha : MonoBehaviour {
 		
 		MovStep = HASYAWAITBAI;
 		bool kakudanf = false;
-		if( (FLG1 & 0x200) != 0 && (ATYP & SIKO_C8) != 0 ) kakudanf = true;
-		if( (FLG1 & 0x100) != 0 && (ATYP & SIKO_C4) != 0 ) kakudanf = true;
+		if( (FLG1 & 0x200) != 0 && (ATYP & 32) != 0 ) kakudanf = true;
+		if( (FLG1 & 0x100) != 0 && (ATYP & 16) != 0 ) kakudanf = true;
 		
 		int d = SPEED;
 		if( d != 0 && !kakudanf && TM_ZNUM >= 0 ){
@@ -1822,8 +1822,8 @@ public class Gocha : MonoBehaviour {
 				return 1;
 			}else{
 				fqmain.MT_KeikokuNum = 39;
-				fqmain.MT_KeikokuCont = SIKO_C4;
-				fqmain.MT_KeikokuY = fqmain.TITLE_BAR_YL + SIKO_C8;
+				fqmain.MT_KeikokuCont = 16;
+				fqmain.MT_KeikokuY = fqmain.TITLE_BAR_YL + 32;
 				return -1;
 			}
 		}else if( ITEM == team.ITEM_YAKUSOU || ITEM == team.ITEM_KIZUGUSURI ){
@@ -1832,8 +1832,8 @@ public class Gocha : MonoBehaviour {
 				return 1;
 			}else{
 				fqmain.MT_KeikokuNum = 39;
-				fqmain.MT_KeikokuCont = SIKO_C4;
-				fqmain.MT_KeikokuY = fqmain.TITLE_BAR_YL + SIKO_C8;
+				fqmain.MT_KeikokuCont = 16;
+				fqmain.MT_KeikokuY = fqmain.TITLE_BAR_YL + 32;
 				return -1;
 			}
 		//補助魔法系
@@ -1844,8 +1844,8 @@ public class Gocha : MonoBehaviour {
 			int hanten = status.get_item_category( ITEM );
 			if( hanten != 20 ){
 				fqmain.MT_KeikokuNum = 37;
-				fqmain.MT_KeikokuCont = SIKO_C4;
-				fqmain.MT_KeikokuY = fqmain.TITLE_BAR_YL + SIKO_C8;
+				fqmain.MT_KeikokuCont = 16;
+				fqmain.MT_KeikokuY = fqmain.TITLE_BAR_YL + 32;
 				return -1;
 			}
 			
@@ -1862,8 +1862,8 @@ public class Gocha : MonoBehaviour {
 		if( fqmain.MT_KeikokuNum <= 0 ){
 			fqmain.MT_KeikokuNum = 37;
 		}
-		fqmain.MT_KeikokuCont = SIKO_C4;
-		fqmain.MT_KeikokuY = fqmain.TITLE_BAR_YL + SIKO_C8;
+		fqmain.MT_KeikokuCont = 16;
+		fqmain.MT_KeikokuY = fqmain.TITLE_BAR_YL + 32;
 		return -1;
 	}
 	
@@ -1889,7 +1889,7 @@ public class Gocha : MonoBehaviour {
 		int y = status.get_item_use( ITEM );
 		if( y == 1 || y== 3 ) return z;
 		
-		if( (CTOK & SIKO_C10) != 0 )
+		if( (CTOK & 0x40) != 0 )
 			return 1;
 		if( (CTOK & 0x80) != 0 )
 			return 3;
@@ -1911,7 +1911,7 @@ public class Gocha : MonoBehaviour {
 		if( y == 1 ){
 			return z;
 		}
-		if( (CTOK & SIKO_C10) != 0 )
+		if( (CTOK & 0x40) != 0 )
 			return 1;
 		if( (CTOK & 0x80) != 0 )
 			return 3;
@@ -1958,10 +1958,10 @@ public class Gocha : MonoBehaviour {
 			ii = hassya_item_use( h,f_X,f_Y,autof );
 			
 			if( !ii && CUNTY == 0 ){
-				if( (CTOK & SIKO_C10) != 0 ){//弓
+				if( (CTOK & 0x40) != 0 ){//弓
 					ya.Ya_Init( 1,TOOSI_NUM,AITE_A,f_X,f_Y,DIR & 3,ZOKUJ,PAT,ITEM,FLG0,false);
 					if( ITEM == team.ITEM_KYUUKYOKUARROW ){
-						CUNTY = K_YUMI_NIGE;
+						CUNTY = 10;
 					}else{
 						CUNTY = 20;
 					}
@@ -2000,7 +2000,7 @@ public class Gocha : MonoBehaviour {
 
 		if( mt != 18 ){
 			if( FATIG >= team.HirouMax ){
-				fqmain.MT_KeikokuCont = SIKO_C10 / 8;
+				fqmain.MT_KeikokuCont = 8;
 				fqmain.MT_KeikokuNum = 14;
 				return false;
 			}
@@ -2027,7 +2027,7 @@ public class Gocha : MonoBehaviour {
 			case 19:  CUNTY = 200;  megami = 100;  break;
 			case 21: CUNTY = 120;  megami = 0;   break;
 			case 22: CUNTY = 120;  megami = 50;  break;
-			case 23: CUNTY =  40;  megami = K_YUMI_NIGE;  break;
+			case 23: CUNTY =  40;  megami = 10;  break;
 		}
 		
 		if( FATIG+megami < team.HirouMax ){ FATIG += megami; }
@@ -2088,7 +2088,7 @@ public class Gocha : MonoBehaviour {
 			case 19:  CUNTY = 200;  i = 100;  break;
 			case 21: CUNTY = 120;  i = 0;   break;
 			case 22: CUNTY = 120;  i = 50; break;
-			case 23: CUNTY =  40;  i = K_YUMI_NIGE; break;
+			case 23: CUNTY =  40;  i = 10; break;
 		}
 
 		if( FATIG+i < team.HirouMax ){ FATIG += i; }
@@ -2106,7 +2106,7 @@ public class Gocha : MonoBehaviour {
 	{
 
 		if( ( FLG0 & ( fqmain.YARARE_CHECK + 7 ) ) != 0 ) return false;
-		if((FLG2 & SIKO_C8) != 0) return false;
+		if((FLG2 & 32) != 0) return false;
 		
 		FLG2 &= ~0x1000;
 		
@@ -2128,7 +2128,7 @@ public class Gocha : MonoBehaviour {
 				if( team.sonzai_chk(AITE_A) 
 				    && (team.hito_[AITE_A].CTOK  & 192) != 0) {//通常の敵だったら
 						if( fqmain.GameLevel <= 1 ){
-							team.levelup( AITE_A, 0, K_YUMI_NIGE );
+							team.levelup( AITE_A, 0, 10 );
 						}else{
 							team.levelup( AITE_A, 0, 5 );
 						}
@@ -2346,7 +2346,7 @@ public class Gocha : MonoBehaviour {
 
 		// Walls are checked at the start of a step and refreshed when mov_off is above 10. Between
 		// those frames only the direction vector is set.
-		if( mov_off > K_YUMI_NIGE || mov_off == 0 ){ map_houkou_atari( DIR,f_X,f_Y ); }
+		if( mov_off > 10 || mov_off == 0 ){ map_houkou_atari( DIR,f_X,f_Y ); }
 		else{ map_houkou(DIR); }
 		
 		draw_dx = mov_x * MovStep * mov_off;
@@ -2470,7 +2470,7 @@ public class Gocha : MonoBehaviour {
 // === マップの大きさに応じて止める・・
 	private void map_limmit(int dir)
 	{
-		if( (CTOK & SIKO_C4) != 0 ) return;
+		if( (CTOK & 16) != 0 ) return;
 		
 		if( TM_POS1 == 0 ){
 			if( dir == DIR_NIGE ){
@@ -3020,7 +3020,7 @@ public class Gocha : MonoBehaviour {
 		}
 
 		if( ( FLG0 & fqmain.YARARE_CHECK ) != 0 ){
-			if( ( FLG0 & SIKO_C8 ) != 0 ) bf = 1;
+			if( ( FLG0 & 32 ) != 0 ) bf = 1;
 			else                          bf = 0; 
 			CPN = 6 + bf;
 		}
@@ -3073,11 +3073,11 @@ public class Gocha : MonoBehaviour {
 		if( ( FLG1 & 8 ) != 0 ){//勝利後
 			bf = fqmain.Sys_Count1 & 1;
 			CPN = 4 + bf*5;
-			if( (RTYP & SIKO_C8) != 0 ) CPN = K_YUMI_FIRE + bf*5;
+			if( (RTYP & 32) != 0 ) CPN = 24 + bf*5;
 		}
 
 		if( ( FLG0 & fqmain.YARARE_CHECK ) != 0 ){
-			if( ( FLG0 & SIKO_C8 ) != 0 ) bf = 1;
+			if( ( FLG0 & 32 ) != 0 ) bf = 1;
 			else                          bf = 0;
 			if( (CTOK & 4) != 0 ){
 				if( ( DIR & 1) != 0 ) CPN = 4 + bf*5;
@@ -3108,7 +3108,7 @@ public class Gocha : MonoBehaviour {
 			if( MO_CNT > fqmain.DEAD_MOTION/2 ) bf = 1;
 			if( MO_CNT > 3*fqmain.DEAD_MOTION/4 ) bf = 0;
 			if( POWUP_KIND == 1 ) CPN = 4 + bf*5;
-			else                  CPN = K_YUMI_FIRE + bf*5;
+			else                  CPN = 24 + bf*5;
 		}
 		
 
@@ -3203,15 +3203,15 @@ public class Gocha : MonoBehaviour {
 			
 			int szx = 80;
 			int szyoff = 352; //16*22
-			int szxl = SIKO_C10;
-			int szyl = SIKO_C10;
+			int szxl = 64;
+			int szyl = 64;
 			
 			// Above 64 the early burn frames are shown, otherwise the late ones, swapping every 4
 			// ticks.
 			if( KUROKOGE > 64 ){
-				szx = 80 + (i&1)*SIKO_C10;
+				szx = 80 + (i&1)*64;
 			}else{
-				szx = 208 + (i&1)*SIKO_C10;
+				szx = 208 + (i&1)*64;
 			}
   			g_drawImage_xlyl( Fqweb.MagicBmp, drawx, dy, szxl, szyl,
 							szx, szyoff, szxl, szyl );
@@ -3267,7 +3267,7 @@ public class Gocha : MonoBehaviour {
 				Fqweb.g_setGUIColor(new Color(1f,1f,1f,0.5f));
 			}
 			
-  			if( (RTYP & SIKO_C10) == 0 ){
+  			if( (RTYP & 64) == 0 ){
 				if((RTYP & 128) != 0){
 					if( CharaImage != null ){
 						g_drawImage_xlyl( CharaImage, drawx, dy, CharaWidth, CharaHeight,
@@ -3335,11 +3335,11 @@ public class Gocha : MonoBehaviour {
 	/// </summary>
 	private bool is_CharaPut()
 	{
-		if( (RTYP & SIKO_C10) != 0 ) return false;
+		if( (RTYP & 64) != 0 ) return false;
 		
-  		if( (FLG2 & SIKO_C8) != 0 ) return false;
+  		if( (FLG2 & 32) != 0 ) return false;
 		
-  		if( (FLG2 & SIKO_C4) != 0 && (RTYP & SIKO_C8) != 0 ) return false;
+  		if( (FLG2 & 16) != 0 && (RTYP & 32) != 0 ) return false;
 		
 		if( fqmain.GameMode != 3 ) return false;
 		
@@ -3347,7 +3347,7 @@ public class Gocha : MonoBehaviour {
   		
   		if( TOOSI_NUM == fqmain.Control_Hito && fqmain.i_Pouse == fqmain.Pouse_CCHANGE){
   			if( fqmain.Sys_SikouWait < 0.03f ){
-  				if( (fqmain.Paint_count & SIKO_C4) == 0 ) return false;
+  				if( (fqmain.Paint_count & 0x10) == 0 ) return false;
   			}else{
   				if( (fqmain.Paint_count & 0x08) == 0 ) return false;
   			}
@@ -3413,7 +3413,7 @@ public class Gocha : MonoBehaviour {
 
 		// The overlay is translucent, so the body shows through walls at 50% (70% on kind-2 floor
 		// for these maps). Event-held units of side 0 get the same alpha.
-		if( fqmain.MapNum == 4 || fqmain.MapNum == 7 || fqmain.MapNum == SIKO_C8 ){
+		if( fqmain.MapNum == 4 || fqmain.MapNum == 7 || fqmain.MapNum == 32 ){
 			if( (FLG3 & 256) != 0 ) {
 				Fqweb.g_setGUIColor( new Color(1f,1f,1f,0.7f) ); // 透明を3割にする。
 			}else if( (FLG3 & 4) == 0 || ZOKUJ == 0 ){
@@ -3424,7 +3424,7 @@ public class Gocha : MonoBehaviour {
 		}
 
 		// Units that pass walls are never covered by the map.
-		if( (CTOK & SIKO_C4) == 0 ){
+		if( (CTOK & 16) == 0 ){
 
   		switch(C_SIZE){
 			case 1: // ------- 1マス ------
@@ -3458,16 +3458,16 @@ public class Gocha : MonoBehaviour {
 
 					if( s1 != 0){
 
-						dx1 = fqmain.DispMapX + drawx + K_YUMI_FIRE;
-						dy1 = fqmain.DispMapY + drawy + K_YUMI_FIRE;
+						dx1 = fqmain.DispMapX + drawx + 24;
+						dy1 = fqmain.DispMapY + drawy + 24;
 				
-						dx3 = drawx + px1 + K_YUMI_FIRE;
-						dy3 = dry + py1 + K_YUMI_FIRE;
+						dx3 = drawx + px1 + 24;
+						dy3 = dry + py1 + 24;
 				
 						if( s1 == 2 ){ // kabeyoko
-							g_drawImage_xlyl( fqmain.Maptextex, dx3,dy3+8 , SIKO_C4,8, dx1,dy1+ 8, SIKO_C4, 8 );
+							g_drawImage_xlyl( fqmain.Maptextex, dx3,dy3+8 , 16,8, dx1,dy1+ 8, 16, 8 );
 						}else{
-							g_drawImage_xlyl( fqmain.Maptextex, dx3,dy3 , SIKO_C4,SIKO_C4 ,dx1,dy1 ,SIKO_C4, SIKO_C4);
+							g_drawImage_xlyl( fqmain.Maptextex, dx3,dy3 , 16,16 ,dx1,dy1 ,16, 16);
 						}
 					}
 				}
@@ -3516,8 +3516,8 @@ public class Gocha : MonoBehaviour {
 						dx3 = drawx + px1 + k*32;
 						dy3 = dry + py1;
 					
-						pat_xl = SIKO_C8;
-						pat_yL = SIKO_C8;
+						pat_xl = 32;
+						pat_yL = 32;
   						if( s1 == 1 ){
   							if( s2 == 1 ){ // KABE
   								g_drawImage_xlyl( fqmain.Maptextex, dx3, dy3, pat_xl,pat_yL,
@@ -3531,14 +3531,14 @@ public class Gocha : MonoBehaviour {
   					
 					if( s2 != 0 ){
 						dx1 = fqmain.DispMapX + drawx + k*32;
-						dy1 = fqmain.DispMapY + drawy + SIKO_C8;
+						dy1 = fqmain.DispMapY + drawy + 32;
 				
 						dx3 = drawx + px1 + k*32;
-						dy3 = dry + py1 + SIKO_C8;
+						dy3 = dry + py1 + 32;
 					
-						pat_y = SIKO_C4;
-						pat_xl = SIKO_C8;
-						pat_yL = SIKO_C8;
+						pat_y = 16;
+						pat_xl = 32;
+						pat_yL = 32;
   						if( s2 == 2 ){ // KABEYOKO
   							if( pat_yL - 8 > 0 )
   								g_drawImage_xlyl( fqmain.Maptextex, dx3, dy3+pat_y/2, pat_xl,pat_yL - 8,
@@ -3598,21 +3598,21 @@ public class Gocha : MonoBehaviour {
 
 						if( s1 == 3 || s2 == 3 ){
 					
-							dx1 = fqmain.DispMapX + drawx + k*SIKO_C4 + 8;
+							dx1 = fqmain.DispMapX + drawx + k*16 + 8;
 							dy1 = fqmain.DispMapY + drawy + 8;
 					
-							dx3 = drawx + px1 + k*SIKO_C4 + 8;
+							dx3 = drawx + px1 + k*16 + 8;
 							dy3 = dry + py1 + 8;
 					
 							g_drawImage_xlyl( fqmain.Maptextex, dx3,dy3, 16,16,dx1, dy1, 16,16 );
 						}
 						if( s2 != 0 || ss1 != 0 ){
 						
-							dx1 = fqmain.DispMapX + drawx + k*SIKO_C4 + 8;
-							dy1 = fqmain.DispMapY + drawy + K_YUMI_FIRE;
+							dx1 = fqmain.DispMapX + drawx + k*16 + 8;
+							dy1 = fqmain.DispMapY + drawy + 24;
 					
-							dx3 = drawx + k*SIKO_C4 + 8;
-							dy3 = fqmain.GameSY + dry + K_YUMI_FIRE;
+							dx3 = drawx + k*16 + 8;
+							dy3 = fqmain.GameSY + dry + 24;
 					
   							if( s2 == 1 ){
   								if( ss1 == 1 ){ // 城内　壁
@@ -3624,10 +3624,10 @@ public class Gocha : MonoBehaviour {
 						}
 
 						if( ss1 != 0 ){
-							dx1 = fqmain.DispMapX + drawx + k*SIKO_C4 + 8;
+							dx1 = fqmain.DispMapX + drawx + k*16 + 8;
 							dy1 = fqmain.DispMapY + drawy + 40;
 					
-							dx3 = drawx + px1 + k*SIKO_C4 + 8;
+							dx3 = drawx + px1 + k*16 + 8;
 							dy3 = dry + py1 + 40;
 					
   							if( ss1 == 2 ){
@@ -3690,21 +3690,21 @@ public class Gocha : MonoBehaviour {
 					
 						if( s1 == 3 || s2 == 3 ){
 					
-							dx1 = fqmain.DispMapX + drawx + k*SIKO_C4;
+							dx1 = fqmain.DispMapX + drawx + k*16;
 							dy1 = fqmain.DispMapY + drawy;
 					
-							dx3 = drawx + px1 + k*SIKO_C4;
+							dx3 = drawx + px1 + k*16;
 							dy3 = dry + py1;
 					
 							g_drawImage_xlyl( fqmain.Maptextex, dx3,dy3, 16,32, dx1, dy1, 16,32 );
 						}
 						if( ss1 != 0 || ss2 != 0 ){
 						
-							dx1 = fqmain.DispMapX + drawx + k*SIKO_C4;
-							dy1 = fqmain.DispMapY + drawy + SIKO_C8;
+							dx1 = fqmain.DispMapX + drawx + k*16;
+							dy1 = fqmain.DispMapY + drawy + 32;
 					
-							dx3 = drawx + k*SIKO_C4;
-							dy3 = fqmain.GameSY + dry + SIKO_C8;
+							dx3 = drawx + k*16;
+							dy3 = fqmain.GameSY + dry + 32;
 
   							if( ss1 == 1 ){
   								if( ss2 == 1 ){ // 城内　壁
@@ -3716,10 +3716,10 @@ public class Gocha : MonoBehaviour {
 						}
 
 						if( ss2 != 0 ){
-							dx1 = fqmain.DispMapX + drawx + k*SIKO_C4;
+							dx1 = fqmain.DispMapX + drawx + k*16;
 							dy1 = fqmain.DispMapY + drawy + 48;
 					
-							dx3 = drawx + px1 + k*SIKO_C4;
+							dx3 = drawx + px1 + k*16;
 							dy3 = dry + py1 + 48;
 					
   							if( ss2 == 2 ){
