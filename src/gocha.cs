@@ -2216,15 +2216,15 @@ public class Gocha : MonoBehaviour {
 		
 		FLG2 &= ~0x80;
 		
-		int flag = 1;
+		int nakama_tooru = 1;
 		int olddir = DIR;
 		DIR = ddd;
-		// Escorts, and units near an enemy, use check mode 0 for other units.
+		// Escorts, and units near an enemy, do not pass through their own squad members.
 		if( ZOKUJ == 8 || (TEKI_LEN >= 0 && TEKI_LEN < K_MIKATATUUKA )){
-			flag = 0;
+			nakama_tooru = 0;
 		}
 
-		int i = team.hito_check_dir( TOOSI_NUM,f_X,f_Y,DIR,flag );
+		int i = team.hito_check_dir( TOOSI_NUM,f_X,f_Y,DIR,nakama_tooru );
 
 		if( i >= 0 ){
 			// A unit in front that is side-stepping and not shooting holds this one still.
@@ -2240,7 +2240,7 @@ public class Gocha : MonoBehaviour {
 			
 			DIR &= 3;
 			
-			if( team.hito_check_dir( TOOSI_NUM,f_X,f_Y,DIR,flag ) >= 0 ){
+			if( team.hito_check_dir( TOOSI_NUM,f_X,f_Y,DIR,nakama_tooru ) >= 0 ){
 				stop_dir( olddir );
 				return -3; // 振り向いていない
 			}
